@@ -1,0 +1,12 @@
+namespace Verifier.Device
+{
+    /// <summary>
+    /// None is zero, so a default-initialized field means no add-on.
+    /// </summary>
+    public enum AddOnType
+    {
+        None = 0,
+        AddOn2 = 1,
+        AddOn5 = 2,
+    }
+}

@@ -1,0 +1,21 @@
+namespace Verifier.Device
+{
+    /// <summary>
+    /// Symbolizes all known orders for symbology matching.
+    /// </summary>
+    public enum SymbologyMatchOrder
+    {
+        /// <summary>
+        /// Single symbology.
+        /// </summary>
+        Single,
+        /// <summary>
+        /// Custom order.
+        /// </summary>
+        Custom,
+        /// <summary>
+        /// Automatic order.
+        /// </summary>
+        Automatic
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+
+namespace Verifier.Device
+{
+	/// <summary>
+	/// Values run consecutively from 0 to 39; Unknown, zero, is the default.
+	/// </summary>
+	public enum DeviceTypes : uint
+	{
+		Unknown				= 0,
+		MemberBRARIVOInkJet		= 1,
+		MemberBRARIVOVerifier   = 2,
+		MemberREAPOS		= 3,
+		ProtocolMorpheus    = 4,
+		Broadcast           = 5,
+		BRARIVODiscovery        = 6,
+		NetworkDevice       = 7,
+		SerialDevice        = 8,
+		Morpheus			= 9,
+		Marvin				= 10,
+		Douleus				= 11,
+		DevLD          		= 12,
+		DevLD3         		= 13,
+		DevLD3Plus     		= 14,
+		DevLD4         		= 15,
+		DevLD4Plus      	= 16,
+        DevCheck3           = 17,
+        DevCK4              = 18,
+        DevCK4Plus          = 19,
+        DevSC               = 20,
+        DevSC2              = 21,
+        DevSC3              = 22,
+        DevSC3Plus          = 23,
+        DevSC3n             = 24,
+        DevSC3nPlus         = 25,
+        DevMLV              = 26,
+        DevMLVPlus          = 27,
+        DevMLVCube          = 28,
+        DevMLVCubePlus      = 29,
+        DevCK2D             = 30,
+        DevCK2DPlus         = 31,
+        DevOLV              = 32,
+        DevSim10            = 33,
+        DevFile             = 34,
+        TransWin32          = 35,
+        DataBaseServer      = 36,
+        UpdateServer        = 37,
+        AcceptanceTrial     = 38,
+        Licence             = 39,
+
+	}
+	/// <summary>
+	/// Each feature is a distinct power of two, so several combine with bitwise OR in one value,
+	/// e.g. Compare | Database = 5. A new feature needs an unused bit such as 16384.
+	/// </summary>
+	public enum LicencedFeatures
+	{
+		Unknown					= 0,
+		Compare					= 1,
+		FullCodes				= 2,
+		Database				= 4,
+		Film					= 8,
+		TransWin32				= 16,
+		DemoMode				= 32,
+        ScanLink                = 64,
+        CodeAnalysis            = 128,
+        AlternativeLED          = 256,
+        DPM                     = 512,
+        Online                  = 1024,
+        NEWISO15416             = 2048,
+        AuditTrail              = 4096,
+        ScanlinkProfil          = 8192,
+	}
+
+    /// <summary>
+    /// Ready through Disconnect count up from 0 to 6; from Scanning on, each value is a single bit.
+    /// </summary>
+    public enum DeviceStatusID
+    {
+        Ready           = 0,
+        Busy            = 1,
+        TimeOut         = 2,
+        Calibrating     = 3,
+        StaticIXRORIO       = 4,
+        Connecting      = 5,
+        Disconnect      = 6,
+        Scanning        = 8,
+        Decoding        = 16,
+        Verifying       = 32,
+        Error           = 128,
+        ReadyAfterBusy  = 256,
+        LiveScan        = 1024,
+        EvalBusy        = 2048,
+        EndOnlineCube   = 4096
+    }
+
+    /// <summary>
+    /// Unknown is zero, so an unset message ID matches no calibration event.
+    /// </summary>
+    public enum MorpheusCalibrateMessageID : uint
+    {
+        Unknown = 0,
+        Started = 1,
+        Progress = 2,
+        Finished = 3,
+        Error = 4,
+    }
+
+    /// <summary>
+    /// Ok, not Unknown, is zero, so a default-initialized value reads as Ok.
+    /// </summary>
+    public enum MLVCalibrateStates: uint
+    {
+        Unknown           = 99,
+        Ok                = 0,
+        Invalid           = 1,
+        Expired           = 2,
+        MLVCalibStatus_manuallyOverridden       = 3,
+        MLVCalibStatus_automaticallyOverridden  = 4,
+        ClockError 		  = 5,
+        Default           = 6,
+        MLVCalibStatus_illuminationColourMismatch = 7,
+        StatusFileNotPresent = 8,
+        /// <summary>
+        /// Equals the number of consecutive states 0 to 8 above it.
+        /// </summary>
+        VRFCalibStatus_COUNT = 9,
+        /// <summary>
+        /// Lies in bit 30, far above the other values 0 to 9 and 99.
+        /// </summary>
+        CalibFactoryFromDefault = 0x40000000
+    }
+
+    /// <summary>
+    /// Values group by hex digit: 0x01x for disable and empty, 0x1xx before connection, 0x2xx once
+    /// connected.
+    /// </summary>
+    public enum DeviceStates: uint
+    {
+        Unknown       = 0x00000000,
+        Disable       = 0x00000011,
+        Empty         = 0x00000012,
+        Unconnected   = 0x00000100,
+        Unreachable   = 0x00000110,
+        Reachable     = 0x00000120,
+        Available     = 0x00000121,
+        Blocked       = 0x00000122,
+        Busy          = 0x00000124,
+        Connected     = 0x00000200,
+        Ready         = 0x00000210,
+        Progress      = 0x00000211,
+        DirectTCPIP   = 0x00008011
+    }
+
+    /// <summary>
+    /// Values are implicit, 0 to 3 in order, so reordering members changes them.
+    /// </summary>
+    public enum MessageTypes 
+    {
+        Info = 0,
+        Warning,
+        Error,
+        Formated
+    }
+
+
+} //end namespace
