@@ -86,7 +86,7 @@ namespace Verifier.Device
         /// </summary>
         public CommentData(XmlNode xmlnode)
         {
-            _encoding = XmlValueEncodings.NONE;
+            _encoding = XmlValueEncodings.None;
             _user = String.Empty;
             _gs1business = String.Empty;
             _gs1educational = String.Empty;
@@ -104,7 +104,7 @@ namespace Verifier.Device
                 }
                 switch (_encoding)
                 {
-                    case XmlValueEncodings.BASE64:
+                    case XmlValueEncodings.Base64:
                         {
                             // Each value is decoded in its own try, so one corrupt Base64
                             // attribute leaves only that comment empty.
@@ -214,7 +214,7 @@ namespace Verifier.Device
             XmlNode xmlgs1 = null;
             switch(encoding)
             {
-                case XmlValueEncodings.BASE64:
+                case XmlValueEncodings.Base64:
                     {
                         xmlatt = xmlnode.OwnerDocument.CreateAttribute("VALUE");
                         xmlatt.Value = Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(_user));

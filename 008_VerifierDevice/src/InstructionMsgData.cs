@@ -68,7 +68,7 @@ namespace Verifier.Device
         /// </summary>
         public InstructionMsgData(string nodename, XmlNode xmlparentnode)
         {
-            _encoding = XmlValueEncodings.NONE;
+            _encoding = XmlValueEncodings.None;
             _caption = String.Empty;
             _text = String.Empty;
             // The indexer returns the first child element with that name, or null if there is
@@ -78,7 +78,7 @@ namespace Verifier.Device
                 try
                 {
                     XmlNode xmlnode = xmlparentnode[nodename];
-                    _encoding = XmlValueEncodings.NONE;
+                    _encoding = XmlValueEncodings.None;
                     if (xmlnode.Attributes["ENCODE"] != null)
                     {
                         // Parsing failures are caught by the outer try, and any field still unread
@@ -89,7 +89,7 @@ namespace Verifier.Device
                     {
                         // Each attribute is decoded in its own try so that bad Base64 in CAPTION
                         // does not stop TEXT from being read; the failing field stays empty.
-                        case XmlValueEncodings.BASE64:
+                        case XmlValueEncodings.Base64:
                             {
                                 if (xmlnode.Attributes["CAPTION"] != null)
                                 {
@@ -157,7 +157,7 @@ namespace Verifier.Device
                 xmlnode.Attributes.Append(xmlatt);
                 switch(_encoding)
                 {
-                    case XmlValueEncodings.BASE64:
+                    case XmlValueEncodings.Base64:
                         {
                             // Empty values are omitted rather than written as empty attributes; on
                             // reading, a missing attribute gives an empty string, so both forms

@@ -66,7 +66,7 @@ namespace Verifier.Device
         /// </summary>
         public InstructionStorageData(string nodename, XmlNode xmlparentnode)
         {
-            _encoding = XmlValueEncodings.NONE;
+            _encoding = XmlValueEncodings.None;
             _usedirectory = String.Empty;
             _usefilename = String.Empty;
             // The parent's indexer returns the first child element with this name, or null when
@@ -86,7 +86,7 @@ namespace Verifier.Device
                     {
                         // Each attribute is decoded in its own try, so a corrupt directory value
                         // still lets the file name load, and the corrupt one stays empty.
-                        case XmlValueEncodings.BASE64:
+                        case XmlValueEncodings.Base64:
                             {
                                 if (xmlnode.Attributes["USEDIRECTORY"] != null)
                                 {
@@ -152,7 +152,7 @@ namespace Verifier.Device
                 xmlnode.Attributes.Append(xmlatt);
                 switch(_encoding)
                 {
-                    case XmlValueEncodings.BASE64:
+                    case XmlValueEncodings.Base64:
                         {
                             // Empty values are skipped; a missing attribute loads as an empty
                             // string, so the round trip is unchanged.

@@ -57,7 +57,7 @@ namespace Verifier.Device
         /// </summary>
         public OrdernumberData(XmlNode xmlnode)
         {
-            _encoding = XmlValueEncodings.NONE;
+            _encoding = XmlValueEncodings.None;
             _ordernumber = String.Empty;
             if (xmlnode == null)
 	        {
@@ -71,7 +71,7 @@ namespace Verifier.Device
                 }
                 switch (_encoding)
                 {
-                    case XmlValueEncodings.BASE64:
+                    case XmlValueEncodings.Base64:
                         {
                             if (xmlnode.Attributes["VALUE"] != null)
                             {
@@ -129,7 +129,7 @@ namespace Verifier.Device
             xmlnode.Attributes.Append(xmlatt);
             switch (encoding)
             {
-                case XmlValueEncodings.BASE64:
+                case XmlValueEncodings.Base64:
                     {
                         xmlatt = xmlnode.OwnerDocument.CreateAttribute("VALUE");
                         xmlatt.Value = Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(_ordernumber));

@@ -91,7 +91,7 @@ namespace Verifier.Device
 		{
 			// Default values
 
-			_encoding = XmlValueEncodings.Text;
+			_encoding = XmlValueEncodings.None;
 			_passwordmeasure  = string.Empty;
 			_passwordadmin    = string.Empty;
 			_passwordmaster   = string.Empty;
@@ -122,7 +122,7 @@ namespace Verifier.Device
 				switch (_encoding)
 				{
 					case XmlValueEncodings.ASCII:
-					case XmlValueEncodings.UTF8:
+					case XmlValueEncodings.Utf8:
 
 						// Set encoding
 						encode = null;
@@ -134,7 +134,7 @@ namespace Verifier.Device
 								encode = Encoding.ASCII;
 								break;
 
-							case XmlValueEncodings.UTF8:
+							case XmlValueEncodings.Utf8:
 								encode = Encoding.UTF8;
 								break;
 						}
@@ -263,7 +263,7 @@ namespace Verifier.Device
                 switch (encoding)
                 {
                     case XmlValueEncodings.ASCII:
-                    case XmlValueEncodings.UTF8:
+                    case XmlValueEncodings.Utf8:
 
                         // Set encoding
                         Encoding stringencode = null;
@@ -275,7 +275,7 @@ namespace Verifier.Device
                                 stringencode = Encoding.ASCII;
                                 break;
 
-                            case XmlValueEncodings.UTF8:
+                            case XmlValueEncodings.Utf8:
                                 stringencode = Encoding.UTF8;
                                 break;
                         }

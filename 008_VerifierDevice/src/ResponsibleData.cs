@@ -72,7 +72,7 @@ namespace Verifier.Device
 		{
 			// Default values
 
-			_encoding = XmlValueEncodings.Text;
+			_encoding = XmlValueEncodings.None;
 			_responsible = string.Empty;
             _userRole = "";
             _userAlias = "";
@@ -92,7 +92,7 @@ namespace Verifier.Device
 				// plain text, which is not how RegistrationData reads it.
 				switch (_encoding)
 				{
-					case XmlValueEncodings.UTF8:
+					case XmlValueEncodings.Utf8:
 
 						// Get data
 						if (xmlnode.Attributes["NAME"] != null)
@@ -190,7 +190,7 @@ namespace Verifier.Device
 
 				switch (_encoding)
 				{
-					case XmlValueEncodings.UTF8:
+					case XmlValueEncodings.Utf8:
 
 						// Values of elements
 						if (_responsible.Length>0) 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Ixberel.IO.Configuration;
-using Ixberel.Document.Measurement;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
 

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Reflection;
 
 using Verifier.Controls;
-using Device.Base;
 using Ixberel.Drawing;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;

@@ -7,7 +7,6 @@ namespace Verifier.Device
 	using System.IO;
 	using System.Xml;
 
-	using Ixberel.SymbolResult;
 	using Ixberel.IO.Configuration;
 	using Ixberel.IO.Localization;
 	using Ixberel.VrfDataServerClient;

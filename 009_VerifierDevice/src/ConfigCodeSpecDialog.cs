@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Ixberel.BasicFunctions;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 using Verifier.SymbolResult;

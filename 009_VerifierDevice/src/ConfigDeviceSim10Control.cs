@@ -3,8 +3,6 @@ using System.ComponentModel;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
 using Verifier.Morpheus;
-using Verifier.Morpheus.GUI;
-using Verifier.Morpheus.Device;
 
 namespace Verifier.Device
 {

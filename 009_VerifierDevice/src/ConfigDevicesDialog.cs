@@ -245,13 +245,13 @@ namespace Verifier.Device
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SE.ToString(), DeviceType.Image(DeviceTypes.SE));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.MOT.ToString(), DeviceType.Image(DeviceTypes.MOT));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LV.ToString(), DeviceType.Image(DeviceTypes.LV));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD.ToString(), DeviceType.Image(DeviceTypes.LD));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD3.ToString(), DeviceType.Image(DeviceTypes.LD3));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD.ToString(), DeviceType.Image(DeviceTypes.DevLD));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD3.ToString(), DeviceType.Image(DeviceTypes.DevLD3));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD3E.ToString(), DeviceType.Image(DeviceTypes.LD3E));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD3PAL.ToString(), DeviceType.Image(DeviceTypes.LD3PAL));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SRLV.ToString(), DeviceType.Image(DeviceTypes.SRLV));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL2.ToString(), DeviceType.Image(DeviceTypes.SCDLL2));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.FILE.ToString(), DeviceType.Image(DeviceTypes.FILE));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevFile.ToString(), DeviceType.Image(DeviceTypes.DevFile));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SIM10PD.ToString(), DeviceType.Image(DeviceTypes.SIM10PD));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDV.ToString(), DeviceType.Image(DeviceTypes.CDV));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVP.ToString(), DeviceType.Image(DeviceTypes.CDVP));
@@ -260,7 +260,7 @@ namespace Verifier.Device
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVET.ToString(), DeviceType.Image(DeviceTypes.CDVET));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.PDV.ToString(), DeviceType.Image(DeviceTypes.PDV));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL3.ToString(), DeviceType.Image(DeviceTypes.SCDLL3));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SC.ToString(), DeviceType.Image(DeviceTypes.SC));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC.ToString(), DeviceType.Image(DeviceTypes.DevSC));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCE.ToString(), DeviceType.Image(DeviceTypes.SCE));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL.ToString(), DeviceType.Image(DeviceTypes.SCDLL));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SIM10CCD.ToString(), DeviceType.Image(DeviceTypes.SIM10CCD));
@@ -317,7 +317,7 @@ namespace Verifier.Device
 					ConfigDeviceControl control = null;
 
 					// Linearspannungslichtquelle
-					if ( type == DeviceTypes.LD ) {
+					if ( type == DeviceTypes.DevLD ) {
 						control = new ConfigDeviceLDControl();
 						ConfigDeviceLDControl LDControl = control as ConfigDeviceLDControl;
 						LDControl.Device = new DeviceBase(name,"",type);
@@ -370,7 +370,7 @@ namespace Verifier.Device
 					}
 
 					// Laufzeitmeßlaserscanner
-					if ( type == DeviceTypes.LD3 || type == DeviceTypes.LD3E || type == DeviceTypes.LD3PAL || type == DeviceTypes.SRLV ) {
+					if ( type == DeviceTypes.DevLD3 || type == DeviceTypes.LD3E || type == DeviceTypes.LD3PAL || type == DeviceTypes.SRLV ) {
 						control = new ConfigDeviceLD3Control();
 						ConfigDeviceLD3Control ld3Control = control as ConfigDeviceLD3Control;
 						ld3Control.ExchangeLaserhead += new DeviceEventHandler(control_ExchangeLaserhead);
@@ -467,7 +467,7 @@ namespace Verifier.Device
 						}
 					}
 					// Fallback-Lösung
-					if ( type == DeviceTypes.SCDLL3 || type == DeviceTypes.SC || type == DeviceTypes.SCE || type == DeviceTypes.SCDLL) {
+					if ( type == DeviceTypes.SCDLL3 || type == DeviceTypes.DevSC || type == DeviceTypes.SCE || type == DeviceTypes.SCDLL) {
 						control = new ConfigDeviceSC3Control();
 						ConfigDeviceSC3Control SC3Control = control as ConfigDeviceSC3Control;
 						SC3Control.Device = new DeviceBase(name,"",type);
@@ -512,7 +512,7 @@ namespace Verifier.Device
 						lightpower.Device = new DeviceBase(name,"",type);
 					}
 						// Datei
-					else if ( type == DeviceTypes.FILE ) {
+					else if ( type == DeviceTypes.DevFile ) {
 						control = new ConfigDeviceFileControl();
 						ConfigDeviceFileControl filename = control as ConfigDeviceFileControl;
 						filename.Device = new DeviceBase(name,"",type);

@@ -8,7 +8,6 @@ using Verifier.SymbolResult;
 using Ixberel.IO.Localization;
 using System.Xml;
 
-using IniFile = Ixberel.IO.Configuration.IniParser;
 
 using Ixberel.Drawing;
 

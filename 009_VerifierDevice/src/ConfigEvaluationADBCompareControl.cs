@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Symbologies = Verifier.SymbolResult.Symbologies;
 
-using Ixberel.IO.Util;
 using Ixberel.IO.Configuration;
 using System.Xml;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 
-using Ixberel.IO.Util;
 using Ixberel.IO.Configuration;
 using System.Xml;
 
@@ -12,7 +11,6 @@ using DLS = Ixberel.IO.Localization.Localizator;
 using Ixberel.IO.Localization;
 
 using Symbologies = Verifier.SymbolResult.Symbologies;
-using Graphics = Ixberel.Drawing.Graphics;
 
 namespace Verifier.Device
 {

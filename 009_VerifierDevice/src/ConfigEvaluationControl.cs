@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using Symbologies = Verifier.SymbolResult.Symbologies;
 
 
-using Ixberel.IO.Util;
 using Ixberel.Drawing;
-using Ixberel.Drawing.Filter;
 
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
@@ -17,8 +15,6 @@ using Ixberel.IO.Localization;
 using DCM = Ixberel.IO.Configuration.SettingFile;
 using DLS = Ixberel.IO.Localization.Localizator;
 
-using Ixberel.Document;
-using Ixberel.Document.DocumentAttribute;
 
 
 namespace Verifier.Device

@@ -87,8 +87,8 @@ namespace Verifier.Device
 			// Initalize the class resources.
 			//
 			_config = null;
-			_devicetype = DeviceTypes.None;
-			_licencedfeatures = LicencedFeatures.NONE;
+			_devicetype = DeviceTypes.Unknown;
+			_licencedfeatures = LicencedFeatures.Unknown;
 			this._isDetailed = false;
 
 			int height = this.Height;

@@ -148,7 +148,7 @@ namespace Verifier.Device
 			{
 				// ANSIMH is tested first, so it wins if both buttons were ever checked. None is
 				// the fallback.
-				StructureIDType structureId  =  StructureIDType.None;
+				StructureIDType structureId  =  StructureIDType.NONE;
 				if(radioButtonANSIMH.Checked)
 				{
 					structureId = StructureIDType.ANSIMH;

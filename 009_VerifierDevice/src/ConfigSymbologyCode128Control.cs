@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Verifier.Device.Properties;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
-using Common;
 namespace Verifier.Device
 {
   internal partial class ConfigSymbologyCode128Control : ConfigSymbologyDefaultCodeControl
@@ -28,8 +27,8 @@ namespace Verifier.Device
         // Any state where neither HIBC nor ANSI is checked, even with None unchecked, reads as
         // None.
         if (radioHIBC.Checked) return StructureIDType.HIBC;
-        if (radioButtonANSIMH.Checked) return StructureIDType.ANSI_MH108;
-        return StructureIDType.None;
+        if (radioButtonANSIMH.Checked) return StructureIDType.ANSIMH;
+        return StructureIDType.NONE;
       }
       set
       {
@@ -37,7 +36,7 @@ namespace Verifier.Device
         // unchecks them, so any value other than HIBC or ANSI_MH108 leaves None selected.
         this.radioNone.Checked = true;
         this.radioHIBC.Checked = value == StructureIDType.HIBC;
-        this.radioButtonANSIMH.Checked = value == StructureIDType.ANSI_MH108;
+        this.radioButtonANSIMH.Checked = value == StructureIDType.ANSIMH;
       }
     }
 

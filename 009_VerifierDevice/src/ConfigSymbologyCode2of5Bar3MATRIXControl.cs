@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using Ixberel.IO.Localization;
-using ReaderBasics = Telrarex.Basics;
+using ReaderBasics = Verifier.Device;
 
 namespace Verifier.Device
 {
@@ -13,9 +13,9 @@ namespace Verifier.Device
             get
             {
                 if (radioCheckDigitModulo10.Checked)
-                    return ReaderBasics.CheckDigitTypes.CheckDigitModulo10;
+                    return ReaderBasics.CheckDigitTypes.Modulo10;
                 else
-                    return ReaderBasics.CheckDigitTypes.CheckDigitNone;
+                    return ReaderBasics.CheckDigitTypes.None;
             }
             set
             {
@@ -24,7 +24,7 @@ namespace Verifier.Device
                 radioCheckDigitNone.Checked = true;
                 // The start/stop variant also maps to Modulo 10; the getter then returns plain
                 // CheckDigitModulo10.
-                radioCheckDigitModulo10.Checked = ((value == ReaderBasics.CheckDigitTypes.CheckDigitModulo10) || (value == ReaderBasics.CheckDigitTypes.CheckDigitModulo10StartStop));
+                radioCheckDigitModulo10.Checked = ((value == ReaderBasics.CheckDigitTypes.Modulo10) || (value == ReaderBasics.CheckDigitTypes.CheckDigitModulo10StartStop));
             }
         }
         

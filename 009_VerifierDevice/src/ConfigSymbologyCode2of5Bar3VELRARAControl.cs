@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Symbology;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
 

@@ -139,7 +139,7 @@ namespace Verifier.Device
         public new CheckDigitTypes CheckDigit
         {
             // Anything other than a checked Modulo 10 reads as NoCheckDigit.
-            get { return radioCheckDigitModulo10.Checked ? CheckDigitTypes.Modulo10 : CheckDigitTypes.NoCheckDigit; }
+            get { return radioCheckDigitModulo10.Checked ? CheckDigitTypes.Modulo10 : CheckDigitTypes.None; }
             set
             {
                 // None is checked first so the group always ends with exactly one radio set;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using ReaderBasics = Telrarex.Basics;
+using ReaderBasics = Verifier.Device;
 
 namespace Verifier.Device
 {
@@ -21,9 +21,9 @@ namespace Verifier.Device
             get
             {
                 if (radioCheckDigitModulo43.Checked)
-                    return ReaderBasics.CheckDigitTypes.CheckDigitModulo43;
+                    return ReaderBasics.CheckDigitTypes.Modulo43;
                 else
-                    return ReaderBasics.CheckDigitTypes.CheckDigitNone;
+                    return ReaderBasics.CheckDigitTypes.None;
             }
             set 
             {
@@ -32,7 +32,7 @@ namespace Verifier.Device
                 radioCheckDigitNone.Checked = true;
                 // The mandatory-output variant also maps to Modulo 43, so the getter returns plain
                 // CheckDigitModulo43 and the variant is not kept.
-                radioCheckDigitModulo43.Checked = ((value == ReaderBasics.CheckDigitTypes.CheckDigitModulo43) || (value == ReaderBasics.CheckDigitTypes.CheckDigitModulo43MandatoryOutputDigitsRepectingStructure));
+                radioCheckDigitModulo43.Checked = ((value == ReaderBasics.CheckDigitTypes.Modulo43) || (value == ReaderBasics.CheckDigitTypes.CheckDigitModulo43MandatoryOutputDigitsRepectingStructure));
             }
         }
 
@@ -42,19 +42,19 @@ namespace Verifier.Device
             get
             {
                 if (radioHIBC.Checked)
-                    return ReaderBasics.StructureIDType.StructureIDHIBC;
+                    return ReaderBasics.StructureIDType.HIBC;
                 else if (radioButtonANSIMH.Checked)
-                    return ReaderBasics.StructureIDType.StructureIDANSMLABELINGSTANDARDMH;
+                    return ReaderBasics.StructureIDType.ANSIMH;
                 else
-                    return ReaderBasics.StructureIDType.StructureIDNone;
+                    return ReaderBasics.StructureIDType.NONE;
             }
             set
             {
                 // None is the fallback; any value other than HIBC or ANS MH leaves it selected.
                 radioNone.Checked = true;
 
-                radioHIBC.Checked = (value == ReaderBasics.StructureIDType.StructureIDHIBC);
-                radioButtonANSIMH.Checked = (value == ReaderBasics.StructureIDType.StructureIDANSMLABELINGSTANDARDMH);
+                radioHIBC.Checked = (value == ReaderBasics.StructureIDType.HIBC);
+                radioButtonANSIMH.Checked = (value == ReaderBasics.StructureIDType.ANSIMH);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Ixberel.IO.Framework;
 using Ixberel.IO.Localization;
 
 namespace Verifier.Device

@@ -214,7 +214,7 @@ namespace Verifier.Device
             // If neither radio button is checked, STRUCTUREID is written as an empty string.
             if(radioOthers.Checked)
             {
-                attrValue = ((int)StructureIDType.NORMAL).ToString();
+                attrValue = ((int)StructureIDType.NONE).ToString();
             }
             else if(radioEFPIA.Checked)
             {
@@ -321,12 +321,12 @@ namespace Verifier.Device
             }
 
 
-            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.NORMAL).ToString() + "\"]");
+            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.NONE).ToString() + "\"]");
 
             if (node == null)
             {
                 node = _configNode.OwnerDocument.CreateElement("STRUCTSPEC");
-                SettingFile.EditAttribute(_configNode.OwnerDocument, node, "ID", ((int)StructureIDType.NORMAL).ToString());
+                SettingFile.EditAttribute(_configNode.OwnerDocument, node, "ID", ((int)StructureIDType.NONE).ToString());
                 startNode.AppendChild(node);
             }
 
@@ -469,7 +469,7 @@ namespace Verifier.Device
             {
                 radioEFPIA.Checked = true;
             }
-            else if (structureid == StructureIDType.NORMAL)
+            else if (structureid == StructureIDType.NONE)
             {
                 radioOthers.Checked = true;
             }
@@ -569,7 +569,7 @@ namespace Verifier.Device
                 }
             }
 
-            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.NORMAL).ToString() + "\"]");
+            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.NONE).ToString() + "\"]");
 
             if (node != null)
             {

@@ -75,18 +75,18 @@ namespace Verifier.Device
                 // This falls back to STRUCTURE_NONE when neither radio is checked. That happens
                 // after the setter receives a value matching neither type.
                 if (radioNone.Checked)
-                    return StructureIDType.STRUCTURE_NONE;
+                    return StructureIDType.NONE;
                 else if (radioEAN.Checked)
-                    return StructureIDType.STRUCTURE_EAN128;
+                    return StructureIDType.GS1;
                 else
-                    return StructureIDType.STRUCTURE_NONE;
+                    return StructureIDType.NONE;
             }
             set
             {
                 // A value matching neither type unchecks both radios, and the getter then reports
                 // STRUCTURE_NONE.
-                radioNone.Checked = (value == StructureIDType.STRUCTURE_NONE);
-                radioEAN.Checked = (value == StructureIDType.STRUCTURE_EAN128);
+                radioNone.Checked = (value == StructureIDType.NONE);
+                radioEAN.Checked = (value == StructureIDType.GS1);
             }
         }
 

@@ -503,19 +503,19 @@ namespace Verifier.Device {
             // GS1.
             get {
                 if ( radioNone.Checked ) {
-                    return StructureIDType.None;
+                    return StructureIDType.NONE;
                 }
                 else if ( radioEAN.Checked ) {
                     return StructureIDType.GS1;
                 }
                 else {
-                    return StructureIDType.None;
+                    return StructureIDType.NONE;
                 }
             }
             // A value other than None or GS1 leaves both radios unchecked, and the getter then
             // reports None.
             set {
-                this.radioNone.Checked = value == StructureIDType.None;
+                this.radioNone.Checked = value == StructureIDType.NONE;
                 this.radioEAN.Checked = value == StructureIDType.GS1;
             }
         }

@@ -4,8 +4,6 @@ using System.Drawing;
 
 using Ixberel.IO.Localization;
 
-using Device;
-using Mivavan.Framework;
 
 namespace Verifier.Device
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
 using Verifier.Morpheus;
-using Verifier.Morpheus.GUI;
-using Verifier.Morpheus.Device;
 
 namespace Verifier.Device
 {
@@ -125,18 +123,18 @@ namespace Verifier.Device
                 // is not kept.
                 if (radioButtonANSIMH.Checked)
                 {
-                    return StructureIDType.ANSIMH10_8_2;
+                    return StructureIDType.ANSIMH;
                 }
                 else
                 {
-                    return StructureIDType.None;
+                    return StructureIDType.NONE;
                 }
             }
             set
             {
                 // None is checked first so unsupported values such as HIBC fall back to None.
                 this.radioNone.Checked = true;
-                this.radioButtonANSIMH.Checked = (value == StructureIDType.ANSIMH10_8_2);
+                this.radioButtonANSIMH.Checked = (value == StructureIDType.ANSIMH);
             }
         }
 

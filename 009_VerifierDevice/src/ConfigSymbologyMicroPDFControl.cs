@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Ixberel.IO.Util;
 using Ixberel.IO.Configuration;
 
 using DLS = Ixberel.IO.Localization.Localizator;
@@ -148,18 +147,18 @@ namespace Verifier.Device
                 // Checking another button in the group unchecks None automatically, and setting
                 // false never rechecks it.
                 radioNone.Checked = true;
-                radioButtonANSIMH.Checked = (int)value == (int)StructureIDType.ANSI_MH_10_8_2;
+                radioButtonANSIMH.Checked = (int)value == (int)StructureIDType.ANSIMH;
                 radioHIBC.Checked = (int)value == (int)StructureIDType.HIBC;
             }
             get
             {
                 // ANSI wins if both were somehow checked. Neither checked returns None.
                 if (radioButtonANSIMH.Checked)
-                    return StructureIDType.ANSI_MH_10_8_2;
+                    return StructureIDType.ANSIMH;
                 else if(radioHIBC.Checked)
                     return StructureIDType.HIBC;
                 else
-                    return StructureIDType.None;
+                    return StructureIDType.NONE;
             }
         }
         #endregion

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
 using Verifier.Morpheus;
-using Verifier.Morpheus.GUI;
-using Verifier.Morpheus.Device;
 
 namespace Verifier.Device
 {
@@ -49,7 +47,7 @@ namespace Verifier.Device
                 // if that ever fails.
                 if (radioButtonANSIMH.Checked)
                 {
-                    return StructureIDType.ANSIMH10_8_2;
+                    return StructureIDType.ANSIMH;
                 }
                 else if (radioHIBC.Checked)
                 {
@@ -57,7 +55,7 @@ namespace Verifier.Device
                 }
                 else
                 {
-                    return StructureIDType.None;
+                    return StructureIDType.NONE;
                 }
             }
             set
@@ -66,7 +64,7 @@ namespace Verifier.Device
                 // None selected. Example: HIBC checks None, leaves ANSI unchecked, then checks
                 // HIBC, which unchecks None because they share a group.
                 this.radioNone.Checked = true;
-                this.radioButtonANSIMH.Checked = (value == StructureIDType.ANSIMH10_8_2);
+                this.radioButtonANSIMH.Checked = (value == StructureIDType.ANSIMH);
                 this.radioHIBC.Checked = (value == StructureIDType.HIBC);
             }
         }

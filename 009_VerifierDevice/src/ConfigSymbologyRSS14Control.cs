@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using VrfCompare;
-using VrfData;
 using Ixberel.IO.Localization;
-using ConfigSymbology=Ixberel.Result.ConfigSymbology;
 using Ixberel.VrfDataServerClient;
-using Base;
 using System.ComponentModel;
 
 namespace Verifier.Device

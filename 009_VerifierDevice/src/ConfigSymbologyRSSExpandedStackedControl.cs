@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using SymbolResult;
 
 namespace Verifier.Device
 {

@@ -302,7 +302,7 @@ namespace Verifier.Device
         private void GenerateCalibReferenceDialog_Load(object sender, EventArgs e)
         {
             System.Xml.XmlNode node;
-            DeviceTypes deviceType = DeviceTypes.NONE;
+            DeviceTypes deviceType = DeviceTypes.Unknown;
             this._processStati = ProcessingStatus.None;
             this._createDateTime = DateTime.Now;
             node = Configuration.User.Xml.SelectSingleNode("Calibration");

@@ -1,5 +1,4 @@
 using System;
-using io.localization;
 
 namespace Verifier.Device
 {

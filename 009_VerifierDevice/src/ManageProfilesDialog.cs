@@ -10,8 +10,6 @@ using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
 using Ixberel.VrfDataServerClient;
 
-using Verifier.Controls.Morpheus;
-using Verifier.Controls.SymbolResult;
 
 namespace Verifier.Device
 {

@@ -40,9 +40,9 @@ namespace Verifier.Device
             set { this._config = value; }
         }
 
-        public int DlgAction
+        public ManageUserDialogAction DlgAction
         {
-            get { return this._dlgAction; }
+            get { return (ManageUserDialogAction)this._dlgAction; }
         }
 
         public List<Verifier.Device.User> ActionUsers
@@ -482,7 +482,7 @@ namespace Verifier.Device
                 // an existing user". Editing yields action 9 and adding yields action 1.
                 this._dlgAction = isChangePassWord ? 9 : 1;
                 User aUser = new User();
-                aUser.TxtEncoding = XmlValueEncodings.ConfigFine;
+                aUser.TxtEncoding = XmlValueEncodings.Utf8;
                 aUser.Name = this.textBoxNewUserName.Text.Trim();
                 aUser.AliasName = this.textBoxAliasName.Text.Trim();
                 String sPassword = this.textBoxNewPassword.Text.Trim();
@@ -530,7 +530,7 @@ namespace Verifier.Device
                 }
                 catch
                 {
-                    aUser.UserType = Verifier.Device.UserType.USERTYPE_UNDEFINED;
+                    aUser.UserType = Verifier.Device.UserType.None;
                 }
 
                 this._actionUsers.Add(aUser);
@@ -828,23 +828,23 @@ namespace Verifier.Device
             userTypeString = Localizator.Translate("UserTypes.UnknownUser", "Unknown User");
             if (!VrfDataServerDllClient.IsStrictMode)
             {
-                if (userType == UserType.USERTYPE_SIMPLE)
+                if (userType == UserType.SimpleUser)
                 {
                     userTypeString = Localizator.Translate("UserTypes.SimpleUser", "Simple User");
                 }
-                else if (userType == UserType.USERTYPE_ADVANCED)
+                else if (userType == UserType.AdvancedUser)
                 {
                     userTypeString = Localizator.Translate("UserTypes.AdvancedUser", "Advanced User");
                 }
-                else if (userType == UserType.USERTYPE_ADMIN)
+                else if (userType == UserType.AdminUser)
                 {
                     userTypeString = Localizator.Translate("UserTypes.AdminUser", "Administrator User");
                 }
-                else if (userType == UserType.USERTYPE_SERVICE)
+                else if (userType == UserType.ServiceUser)
                 {
                     userTypeString = Localizator.Translate("UserTypes.ServiceUser", "Service User");
                 }
-                else if (userType == UserType.USERTYPE_SPECIAL)
+                else if (userType == UserType.SpecialUser)
                 {
                     userTypeString = Localizator.Translate("UserTypes.SpecialUser", "Special User");
                 }
@@ -863,31 +863,31 @@ namespace Verifier.Device
         /// </summary>
         public static UserType GetUserTypeFromString(string userString)
         {
-            UserType userType = UserType.USERTYPE_UNDEFINED;
+            UserType userType = UserType.None;
             if (!VrfDataServerDllClient.IsStrictMode)
             {
                 String hotKeyText = Localizator.Translate("UserTypes.SimpleUser", "Simple User");
                 if (hotKeyText.CompareTo(userString) == 0)
                 {
-                    userType = UserType.USERTYPE_SIMPLE;
+                    userType = UserType.SimpleUser;
                     return userType;
                 }
                 hotKeyText = Localizator.Translate("UserTypes.AdvancedUser", "Advanced User");
                 if (hotKeyText.CompareTo(userString) == 0)
                 {
-                    userType = UserType.USERTYPE_ADVANCED;
+                    userType = UserType.AdvancedUser;
                     return userType;
                 }
                 hotKeyText = Localizator.Translate("UserTypes.AdminUser", "Administrator User");
                 if (hotKeyText.CompareTo(userString) == 0)
                 {
-                    userType = UserType.USERTYPE_ADMIN;
+                    userType = UserType.AdminUser;
                     return userType;
                 }
                 hotKeyText = Localizator.Translate("UserTypes.ServiceUser", "Service User");
                 if (hotKeyText.CompareTo(userString) == 0)
                 {
-                    userType = UserType.USERTYPE_SERVICE;
+                    userType = UserType.ServiceUser;
                     return userType;
                 }
             }

@@ -723,7 +723,7 @@ namespace Verifier.Device
             
             byte[] sendbytes = new byte[20]; 
 	        
-            Verifier.Network.Morpheus.Header header = new Verifier.Network.Morpheus.Header(new CommandIdentifier(command, DataType.Nodata), 0);
+            Verifier.Network.Morpheus.Header header = new Verifier.Network.Morpheus.Header(new CommandIdentifier(command, DataType.NoData), 0);
             
             Array.Copy(header.Bytes, sendbytes, 20);
             try
@@ -871,7 +871,7 @@ namespace Verifier.Device
                 databytes = (int)ms.Length;
 				
                 Verifier.Network.Morpheus.Header header = new Verifier.Network.Morpheus.Header(
-                        new CommandIdentifier( command, DataType.XmlData ),
+                        new CommandIdentifier( command, DataType.Xml ),
                         databytes);
                 _stateobject.WorkStream.Write(header.Bytes, 0, 20);
 				_stateobject.WorkStream.Write(ms.GetBuffer(), 0, databytes);
@@ -1060,7 +1060,7 @@ namespace Verifier.Device
                                     rbytes += chunk;
                                 }
 
-                                if (hd.ID.Type == DataType.BinData)
+                                if (hd.ID.Type == DataType.Binary)
                                 {
                                     _receivings.Add(new DataReceivedEventArgs(hd, buffer));
                                     _eventReceiving.Set();
@@ -1069,7 +1069,7 @@ namespace Verifier.Device
                                 {
                                     _eventReceiving.Set();
                                 }
-                                else if (hd.ID.Type == DataType.XmlData)
+                                else if (hd.ID.Type == DataType.Xml)
                                 {
                                     try
                                     {

@@ -228,7 +228,7 @@ namespace Verifier.Device
                 // A missing USERLIST or ACTIVEUSER element ends in the catch below with activeUser
                 // still null.
                 activeUser = new User((XmlNode)_config.DocumentElement["USERLIST"]["ACTIVEUSER"]);
-                if ((string.IsNullOrEmpty(activeUser.Name)) || (activeUser.UserType == UserType.NotInitialized))
+                if ((string.IsNullOrEmpty(activeUser.Name)) || (activeUser.UserType == UserType.None))
                 {
                     activeUser = null;
                 }
@@ -265,8 +265,8 @@ namespace Verifier.Device
                             // listed; other user types are skipped.
                             if (_isActivateUserManage)
                             {
-                                if ((user.UserType == UserType.Operator) ||
-                                    (user.UserType == UserType.Administrator))
+                                if ((user.UserType == UserType.SimpleUser) ||
+                                    (user.UserType == UserType.AdminUser))
                                 {
                                     this.comboBoxUserName.Items.Add(user.Name);
                                     _userList.Add(user);

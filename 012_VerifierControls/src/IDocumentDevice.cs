@@ -13,7 +13,7 @@ namespace Verifier.Controls
     /// Contract for a document bound to a measuring device: connection state, login and the events
     /// raised as the device reports back.
     /// </summary>
-    public interface IDocumentDevice
+    public interface IDocumentDevice : IDocument
     {
         IDevice Device { get;}
 

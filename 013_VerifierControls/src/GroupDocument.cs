@@ -218,12 +218,13 @@ namespace Verifier.Controls
                     }
                 }
                 // With no such group, the new group hangs directly under the device document
-                // reached through the OwnerDocument chain.
+                // reached through the OwnerDocument chain, or under the department when no device
+                // document is above the owner.
                 if( !foundowner )
                 {
                     while( true )
                     {
-                        if( ownerdocument is IDocumentDevice )
+                        if( ownerdocument is IDocumentDevice || ownerdocument is IDocumentDepartment )
                         {
                             break;
                         }
@@ -255,7 +256,7 @@ namespace Verifier.Controls
                     
                     string returntext = "";
                     actionText = Ixberel.VrfDataServerClient.Actions.createTextActionText(
-                        Ixberel.VrfDataServerClient.ActionIDs.ID_GROUP_CREATED,
+                        Ixberel.VrfDataServerClient.ActionIDs.Create_new_Directory,
                         false,
                         actionText,
                         "",

@@ -554,7 +554,7 @@ namespace Ixberel.IO.Configuration
                     string msg;
                     string text = "Transwin32 has been closed. Modified Configuration file has been saved!";
                     string textdescrpt = "";
-                    text = VrfDataServerClient.Actions.createTextActionText(VrfDataServerClient.ActionIDs.InformEvent, true, text,"", ref textdescrpt);
+                    text = VrfDataServerClient.Actions.createTextActionText(VrfDataServerClient.ActionIDs.Save_TW32_Config, true, text,"", ref textdescrpt);
                     // The strict-mode flag is passed for both of the last two arguments.
                     VrfDataServerClient.VrfDataServerDllClient.SaveXmlDocumentToFile(_document, out msg, _filename, text, textdescrpt, bcontrolhw,bcontrolhw);
                     // The returned hash becomes the new baseline, so a second Dispose with no

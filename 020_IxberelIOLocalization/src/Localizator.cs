@@ -294,6 +294,11 @@ namespace Ixberel.IO.Localization
         }
 
 
+        public static string TranslateWithMessageID(string id, string defaulttranslation)
+        {
+            return TranslateWithMessageID(id, defaulttranslation, "");
+        }
+
         public static string TranslateWithMessageID(string id, string defaulttranslation, string postFix)
         {
             // Text "File not found", postFix "!" and message ID "E12" give "File not

@@ -62,7 +62,7 @@ namespace MorpheusHost
             {
                var pId = System.Diagnostics.Process.GetCurrentProcess().Id;
 
-               foreach(var p1 in System.Diagnostics.Process.GetProcessesByName("MorpheusHost"))
+               foreach(var p1 in System.Diagnostics.Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName)))
                {
                   if(p1.Id != pId)
                   {

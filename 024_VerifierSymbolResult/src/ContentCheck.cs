@@ -152,7 +152,7 @@ namespace Verifier.SymbolResult
             get
             {
                 return (this._checkType == ContentCheckType.Structure ||
-                        this._checkType == ContentCheckType.ElmeVik ||
+                        this._checkType == ContentCheckType.BrarivoVerifier ||
                         this._checkType == ContentCheckType.Generic
                         );
             }
@@ -181,17 +181,17 @@ namespace Verifier.SymbolResult
                         ncheck = ((StructureIDType)this._structureType).ToString();
                         ncheck = ncheck.Replace('_', ' ');
 
-                        if (this._structureType == StructureIDType.ANSI_MH10_8_2)
+                        if (this._structureType == StructureIDType.ANSIMH)
                         {
                             ncheck = "ANS MH 10.8.2";
                         }
                         else
-                            if (this._structureType == StructureIDType.GS1_CI)
+                            if (this._structureType == StructureIDType.GS1_EFPIA_CIP)
                             {
                                 ncheck = "GS1 Pharma C.I.P";
                             }
                             else
-                                if (this._structureType == StructureIDType.GS1_PPN)
+                                if (this._structureType == StructureIDType.PPN_OTHER)
                                 {
                                     ncheck = "PPN";
                                 }
@@ -201,17 +201,17 @@ namespace Verifier.SymbolResult
                                         ncheck = "American Ass. Blood Banks";
                                     }
                                     else
-                                        if (this._structureType == StructureIDType.ISBT128)
+                                        if (this._structureType == StructureIDType.ISBT)
                                         {
                                             ncheck = "Int. Society for Blood Transfusion";
                                         }
                                         else
-                                            if (this._structureType == StructureIDType.IFA_IBLA)
+                                            if (this._structureType == StructureIDType.IBLS)
                                             {
                                                 ncheck = "Eurocode-IBLS";
                                             }
                                             else
-                                                if (this._structureType == StructureIDType.CD_ADMIN)
+                                                if (this._structureType == StructureIDType.CHINADRUG)
                                                 {
                                                     ncheck = Localizator.Translate("SymbolResult.Text.ChinaDrugAdmin", "China Drug Administration");
                                 }
@@ -298,7 +298,7 @@ namespace Verifier.SymbolResult
                 case "ElmeVik":
                 case "3":
                     {
-                        return ContentCheckType.ElmeVik;
+                        return ContentCheckType.BrarivoVerifier;
                     }
                 case "Generic":
                 case "4":

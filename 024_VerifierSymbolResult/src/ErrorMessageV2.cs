@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Text;
-using Verifier.Common.io;
 using Ixberel.IO.Localization;
 
 namespace Verifier.SymbolResult

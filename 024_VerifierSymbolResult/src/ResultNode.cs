@@ -146,7 +146,7 @@ namespace Verifier.SymbolResult {
 		protected string _cameraSerialNumber;
 		public string CameraSerialNumber {
 			get {
-				if (_deviceType == DeviceTypes.MLV_Cube || _deviceType == DeviceTypes.MLV_Cube_Boost || _deviceType == DeviceTypes.MLV_Cube_Narrow || _deviceType == DeviceTypes.MLV_Cube_Wide) {
+				if (_deviceType == DeviceTypes.DevMLVCube || _deviceType == DeviceTypes.DevMLVCubePlus || _deviceType == DeviceTypes.MLV_Cube_Narrow || _deviceType == DeviceTypes.MLV_Cube_Wide) {
 					// For the four MLV_Cube variants a camera serial starting with "0030." loses
 					// its first character, so "0030.1234" is shown as "030.1234". The field must
 					// be non-null for these device types, because StartsWith is called on it
@@ -167,7 +167,7 @@ namespace Verifier.SymbolResult {
 		}
 		public string SerialNumberText {
 			get {
-				if (_deviceType == DeviceTypes.MLV_Cube || _deviceType == DeviceTypes.MLV_Cube_Boost || _deviceType == DeviceTypes.MLV_Cube_Narrow || _deviceType == DeviceTypes.MLV_Cube_Wide) {
+				if (_deviceType == DeviceTypes.DevMLVCube || _deviceType == DeviceTypes.DevMLVCubePlus || _deviceType == DeviceTypes.MLV_Cube_Narrow || _deviceType == DeviceTypes.MLV_Cube_Wide) {
 					// Same trimming rule as CameraSerialNumber: for MLV_Cube variants "0030.1234"
 					// becomes "030.1234". Every other device type gets the stored serial
 					// unchanged.
@@ -191,7 +191,7 @@ namespace Verifier.SymbolResult {
 				return _devVersion;
 			}
 		}
-		protected LicencedFeatures _features = LicencedFeatures.None;
+		protected LicencedFeatures _features = LicencedFeatures.Unknown;
 		public LicencedFeatures Features {
 			get {
 				return _features;
@@ -785,7 +785,7 @@ namespace Verifier.SymbolResult {
 			_reference = null;
 			_difference = null;
 			_hashvalue = new Dictionary<string, object>();
-			_deviceType = DeviceTypes.NoDeviceDetected;
+			_deviceType = DeviceTypes.Unknown;
 			_serialNumber = "";
 			_swVersion = null;
 			_features = 0;

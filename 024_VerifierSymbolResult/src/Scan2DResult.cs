@@ -6,7 +6,6 @@ using System.Xml;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Verifier.Device;
-using io.localization;
 
 namespace Verifier.SymbolResult
 {
@@ -1359,7 +1358,7 @@ public override void MapResult(XmlNode xmlresult)
         }
         // The device type is always derived from the serial number, including when that number is
         // empty.
-        _deviceType = DeviceType.Parse(_serialNumber);
+        _deviceType = Verifier.Device.DeviceType.Parse(_serialNumber);
 
         try
         {

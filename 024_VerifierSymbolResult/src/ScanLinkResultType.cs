@@ -1,5 +1,3 @@
-using io.localization;
-using Verifier.Base;
 
 namespace Verifier.SymbolResult
 {

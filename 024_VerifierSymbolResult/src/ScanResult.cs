@@ -617,7 +617,7 @@ namespace Verifier.SymbolResult
 					SettingFile.EditAttribute(resultDoc,statisticNode,"ST_DONE","0");
 					// A new statistic starts with index 1 of total, not finished, and marked as
 					// temporary.
-					SettingFile.EditAttribute(resultDoc,statisticNode,"TYPE",((int)StatisticStatus.Temp).ToString());
+					SettingFile.EditAttribute(resultDoc,statisticNode,"TYPE",((int)MeasureTypes.StaticModule).ToString());
 
 					try
 					{
@@ -786,12 +786,12 @@ namespace Verifier.SymbolResult
 					if ( this._scanReflectanceProfileClassNumber < _selectedGradeNumber)
 					{
 						SettingFile.EditAttribute(resultDoc1, symbolResultNode["STATUS"],
-							"LIGHT", ((int)DeviceStatus.SymbolReject).ToString());
+							"LIGHT", ((int)ResultLights.Fail).ToString());
 					}
 					else
 					{
 						SettingFile.EditAttribute(resultDoc1, symbolResultNode["STATUS"],
-							"LIGHT", ((int)DeviceStatus.Pass).ToString());
+							"LIGHT", ((int)ResultLights.Good).ToString());
 					}
 
 					// Written back as ten times the class, matching how ACTUAL is read elsewhere;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml;
-using Verifier.Common.io;
 using Ixberel.IO.Localization;
 
 namespace Verifier.SymbolResult

@@ -1,5 +1,4 @@
 using System;
-using Verifier.Base;
 
 namespace Verifier.SymbolResult
 {

@@ -205,7 +205,7 @@ namespace Verifier.Controls
                                 e.Node.Text = (e.Node.Tag as IDocumentDevice).Device.Name;
                                 string message = "VeriCube device name exceeds maximum length. Max. Length is 16 bytes.";
                                 message = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.VeriCubeDeviceNameLongThan16Bytes", message, "");
-                                _documentmanager.ShowErrorMessage(null, message, MessageTypes.Critical, true);
+                                _documentmanager.ShowErrorMessage(null, message, MessageTypes.Error, true);
                                 return;
                             }
                         }

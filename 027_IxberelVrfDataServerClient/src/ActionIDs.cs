@@ -48,9 +48,10 @@ namespace Ixberel.VrfDataServerClient
         Auto_Chang_FileName             = 5033,
         Auto_CloseTW32                  = 5034,
         Generate_StandardDirectory      = 5035,
-        /// <summary>
-        /// The highest code in this block is 5036, so the next free one is 5037.
-        /// </summary>
         Print_Document                  = 5036,
+        /// <summary>
+        /// The highest code in this block is 5037, so the next free one is 5038.
+        /// </summary>
+        FirstStartAfterInstall          = 5037,
 	}
 }

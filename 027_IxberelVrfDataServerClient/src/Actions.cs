@@ -179,6 +179,9 @@ namespace Ixberel.VrfDataServerClient
                     retString = "Print document";
                     detailedString = "Print document";
                     break;
+                case ActionIDs.FirstStartAfterInstall:
+                    retString = "First start after installation";
+                    break;
 
                 default:
                     retString = "Unknown Action";

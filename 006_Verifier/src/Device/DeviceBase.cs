@@ -12,15 +12,6 @@ namespace Verifier.Device
     /// </summary>
     public class DeviceBase : IDevice
     {
-        #region Delegates
-        /// <summary>
-        /// Device Event Handler
-        /// </summary>
-        /// <param name="RefenceToDevice">Reference to the device generating the event</param>
-        /// <param name="e"></param>
-        public delegate void DeviceEventHandler(object RefenceToDevice, DeviceEventArgs e);
-        #endregion
-
         #region Events
         /// <summary>
         /// Event for changes in the State of a Device

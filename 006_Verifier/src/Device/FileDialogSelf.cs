@@ -1006,7 +1006,7 @@ namespace Verifier.Device {
 						string descNewDirPassive = "";
 						// The server records the creation with this action text, so the
 						// description is built before the call.
-						descNewDir = Ixberel.VrfDataServerClient.Actions.createTextActionText(Ixberel.VrfDataServerClient.ActionIDs.VcCmdTransWin32FileCreateDir,
+						descNewDir = Ixberel.VrfDataServerClient.Actions.createTextActionText(Ixberel.VrfDataServerClient.ActionIDs.Create_new_Directory,
 																						false,descNewDir,"",ref descNewDirPassive);
 						createOK = Ixberel.VrfDataServerClient.VrfDataServerDllClient.createNewDirectory(dirName, descNewDir, descNewDirPassive);
 					}

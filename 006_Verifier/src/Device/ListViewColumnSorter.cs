@@ -44,7 +44,7 @@ namespace Verifier.Device
                 }
                 else
                 {
-                    if (itemX.Type == Ixberel.VrfDataServerClient.SvnItemType.Directory)
+                    if (itemX.Type == (int)Ixberel.VrfDataServerClient.SVNListItemType.Directory)
                     {
                         compareResult = -1;
                     }
@@ -64,7 +64,7 @@ namespace Verifier.Device
                 }
                 else
                 {
-                    if (itemX.Type == Ixberel.VrfDataServerClient.SvnItemType.Directory)
+                    if (itemX.Type == (int)Ixberel.VrfDataServerClient.SVNListItemType.Directory)
                     {
                         compareResult = -1;
                     }

@@ -14,21 +14,6 @@ namespace Verifier.Device
     /// </summary>
     public class NetworkClient : DeviceBase, INetworkDevice
     {
-        #region Delegates
-        /// <summary>
-        /// Delegate for a DeviceClient Event do a XML File is received
-        /// </summary>
-        /// <param name="refenceToDevice">Reference to sender</param>
-        /// <param name="e">Event with Received XML File</param>
-        public delegate void DataReceivedEventHandler(object refenceToDevice, DataReceivedEventArgs e);
-        /// <summary>
-        /// Delegate for a Connection Event
-        /// </summary>
-        /// <param name="refenceToDevice">Referece to Device generating the Event</param>
-        /// <param name="e">ConnectionControlEventArguments with enum telling if connected or not connected</param>
-        public delegate void ConnectionControlEventHandler(object refenceToDevice, ConnectionControlEventArgs e);
-        #endregion
-
         #region Events
         /// <summary>
         /// Event that is invoked when data is received

@@ -119,7 +119,7 @@ namespace Verifier.Device
 
                     // The data server write carries an action text naming the new and old printer,
                     // so the change is recorded with it.
-                    text = Ixberel.VrfDataServerClient.Actions.createListActionText(Ixberel.VrfDataServerClient.ActionIDs.PrinterSettingsChanged, list, false, "", "", ref parameters);
+                    text = Ixberel.VrfDataServerClient.Actions.createListActionText(Ixberel.VrfDataServerClient.ActionIDs.Change_PrinterSetting, list, false, "", "", ref parameters);
                     MemoryStream fs2 = new MemoryStream();
                     StreamWriter sw2 = new StreamWriter(fs2, System.Text.Encoding.ASCII);
                     sw2.Write(base64encoded);

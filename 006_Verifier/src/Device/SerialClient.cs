@@ -234,13 +234,13 @@ namespace Verifier.Device
         public SerialClient(string name, string serialnumber, DeviceTypes type, DeviceStates state, string comport, int baudrate, int databits, Parity parity, StopBits stopbits, Handshake handshake) : base(name, serialnumber, type, state)
             {
                 // Type is set by the base constructor, so this check runs after it. Only DevLD,
-                // DevCheck3, DevSC, DevSC2 and DevUnknown are accepted; any other type throws
+                // DevCheck3, DevSC, DevSC2 and Unknown are accepted; any other type throws
                 // before a port setting is assigned.
                 if (Type != DeviceTypes.DevLD    &&
                     Type != DeviceTypes.DevCheck3&&
                     Type != DeviceTypes.DevSC    &&
                     Type != DeviceTypes.DevSC2   &&
-                    Type != DeviceTypes.DevUnknown)
+                    Type != DeviceTypes.Unknown)
                 {
                     throw new System.Exception("Not a valid type for a serial Device");	
                 }
@@ -267,7 +267,7 @@ namespace Verifier.Device
                     Type != DeviceTypes.DevCheck3&&
                     Type != DeviceTypes.DevSC    &&
                     Type != DeviceTypes.DevSC2   &&
-                    Type != DeviceTypes.DevUnknown)
+                    Type != DeviceTypes.Unknown)
                 {
                     throw new System.Exception("Not a valid type for a serial Device");	
                 }
@@ -311,7 +311,7 @@ namespace Verifier.Device
                     Type != DeviceTypes.DevCheck3&&
                     Type != DeviceTypes.DevSC    &&
                     Type != DeviceTypes.DevSC2   &&
-                    Type != DeviceTypes.DevUnknown)
+                    Type != DeviceTypes.Unknown)
                 {
                     throw new System.Exception("Not a valid type for a serial Device");	
                 }

@@ -6,6 +6,10 @@ namespace Verifier.Device
     public enum UserType
     {
         /// <summary>
+        /// User type not known; below None, so no user role is shown for it.
+        /// </summary>
+        UnknownUser = -3,
+        /// <summary>
         /// No user selected.
         /// </summary>
         None = -2,

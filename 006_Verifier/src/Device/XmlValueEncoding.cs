@@ -22,6 +22,8 @@ namespace Verifier.Device
 					return XmlValueEncodings.Utf8;
 				case "Unicode":
 					return XmlValueEncodings.Unicode;
+				case "None":
+					return XmlValueEncodings.None;
 			}
 			return XmlValueEncodings.ASCII;
 		}

@@ -20,6 +20,10 @@ namespace Verifier.Device
         /// <summary>
         /// Unicode encoding.
         /// </summary>
-        Unicode
+        Unicode,
+        /// <summary>
+        /// No encoding: values are written as plain text.
+        /// </summary>
+        None
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Verifier.Device
 {
 	/// <summary>
-	/// Values run consecutively from 0 to 39; Unknown, zero, is the default.
+	/// Values run consecutively from 0 to 43; Unknown, zero, is the default.
 	/// </summary>
 	public enum DeviceTypes : uint
 	{
@@ -47,6 +47,10 @@ namespace Verifier.Device
         UpdateServer        = 37,
         AcceptanceTrial     = 38,
         Licence             = 39,
+        MLV_Cube_Narrow     = 40,
+        MLV_Cube_Wide       = 41,
+        MLV_Cube_V2         = 42,
+        MLV_Cube_Boost_V2   = 43,
 
 	}
 	/// <summary>

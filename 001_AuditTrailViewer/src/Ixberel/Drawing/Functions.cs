@@ -83,5 +83,129 @@ namespace Ixberel.Drawing
 
             return imagePreview;
         }
+
+        /// <summary>
+        /// Copies the part of the image that lies under rectangle into a new image of the
+        /// rectangle's size; the part of the rectangle outside the image stays transparent.
+        /// </summary>
+        public static Image Clip(Image image, Rectangle rectangle)
+        {
+            Bitmap clipped = new Bitmap(Math.Max(rectangle.Width, 1), Math.Max(rectangle.Height, 1));
+            using (Graphics graphics = Graphics.FromImage(clipped))
+            {
+                graphics.DrawImage(image, new Rectangle(0, 0, rectangle.Width, rectangle.Height), rectangle, GraphicsUnit.Pixel);
+            }
+            return clipped;
+        }
+
+        /// <summary>
+        /// Copies the pixels of the image under the mask placed at location (rounded to whole
+        /// pixels) into a new image of the mask's size. Only pixels where the mask is not
+        /// transparent are taken; the others, and those outside the image, stay transparent.
+        /// </summary>
+        public static Image Clip(Image image, PointF location, Bitmap mask)
+        {
+            Bitmap source = image as Bitmap ?? new Bitmap(image);
+            Point offset = Point.Round(location);
+            Bitmap clipped = new Bitmap(mask.Width, mask.Height);
+            for (int y = 0; y < mask.Height; y++)
+            {
+                for (int x = 0; x < mask.Width; x++)
+                {
+                    int sx = offset.X + x;
+                    int sy = offset.Y + y;
+                    if (mask.GetPixel(x, y).A > 0 && sx >= 0 && sy >= 0 && sx < source.Width && sy < source.Height)
+                    {
+                        clipped.SetPixel(x, y, source.GetPixel(sx, sy));
+                    }
+                }
+            }
+            return clipped;
+        }
+
+        /// <summary>
+        /// Returns a new image of the background's size with the foreground drawn over the
+        /// background at its top left corner.
+        /// </summary>
+        public static Image Merge(Image imageForeground, Image imageBackground)
+        {
+            Bitmap merged = new Bitmap(imageBackground.Width, imageBackground.Height);
+            using (Graphics graphics = Graphics.FromImage(merged))
+            {
+                graphics.DrawImage(imageBackground, new Rectangle(Point.Empty, imageBackground.Size));
+                graphics.DrawImage(imageForeground, new Rectangle(Point.Empty, imageForeground.Size));
+            }
+            return merged;
+        }
+
+        /// <summary>
+        /// Returns a new image of the first image's size with imageInsert drawn over it at
+        /// location (unscaled, in pixels).
+        /// </summary>
+        public static Image Merge(Image image, Image imageInsert, Point location)
+        {
+            Bitmap merged = new Bitmap(image.Width, image.Height);
+            using (Graphics graphics = Graphics.FromImage(merged))
+            {
+                graphics.DrawImage(image, new Rectangle(Point.Empty, image.Size));
+                graphics.DrawImage(imageInsert, new Rectangle(location, imageInsert.Size));
+            }
+            return merged;
+        }
+
+        /// <summary>
+        /// Gray statistic of the image pixels under the non-transparent pixels of the mask placed
+        /// at location. Each gray value ((R+G+B)/3) is taken relative to the two reference
+        /// values, in percent: (gray - grayValueNullPercent) * 100 / (grayValue100Percent -
+        /// grayValueNullPercent). statistic receives { mean, standard deviation, minimum,
+        /// maximum, median } in that percent scale; it is left unchanged when no pixel of the
+        /// image lies under the mask or the reference values are equal. debug traces the result.
+        /// </summary>
+        public static void AverageColorWithStatistic(Image image, Point location, Bitmap mask, int grayValueNullPercent, int grayValue100Percent, bool debug, ref float[] statistic)
+        {
+            if (image == null || mask == null || grayValue100Percent == grayValueNullPercent)
+            {
+                return;
+            }
+            Bitmap source = image as Bitmap ?? new Bitmap(image);
+            System.Collections.Generic.List<float> values = new System.Collections.Generic.List<float>();
+            for (int y = 0; y < mask.Height; y++)
+            {
+                for (int x = 0; x < mask.Width; x++)
+                {
+                    int sx = location.X + x;
+                    int sy = location.Y + y;
+                    if (mask.GetPixel(x, y).A > 0 && sx >= 0 && sy >= 0 && sx < source.Width && sy < source.Height)
+                    {
+                        Color color = source.GetPixel(sx, sy);
+                        float gray = (color.R + color.G + color.B) / 3f;
+                        values.Add((gray - grayValueNullPercent) * 100f / (grayValue100Percent - grayValueNullPercent));
+                    }
+                }
+            }
+            if (values.Count == 0)
+            {
+                return;
+            }
+            values.Sort();
+            double sum = 0;
+            foreach (float value in values)
+            {
+                sum += value;
+            }
+            double mean = sum / values.Count;
+            double squares = 0;
+            foreach (float value in values)
+            {
+                squares += (value - mean) * (value - mean);
+            }
+            float median = (values.Count % 2 == 1) ? values[values.Count / 2] : (values[values.Count / 2 - 1] + values[values.Count / 2]) / 2f;
+            statistic = new float[] { (float)mean, (float)Math.Sqrt(squares / values.Count), values[0], values[values.Count - 1], median };
+            if (debug)
+            {
+                Trace.WriteLine(string.Format("AverageColorWithStatistic: {0} pixels, mean {1:F1}, sd {2:F1}, min {3:F1}, max {4:F1}, median {5:F1}",
+                    values.Count, statistic[0], statistic[1], statistic[2], statistic[3], statistic[4]));
+            }
+        }
     }
 }

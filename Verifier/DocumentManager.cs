@@ -1,0 +1,724 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using Ixberel.IO.Configuration;
+using Ixberel.IO.Localization;
+using Ixberel.IO.Report;
+using Ixberel.VrfDataServerClient;
+using Verifier.Controls;
+using Verifier.Device;
+
+namespace Verifier
+{
+    /// <summary>
+    /// Owns the open documents of the main program, below one DepartmentDocument, and the active
+    /// document; the document explorer and the document canvas follow its events.
+    /// </summary>
+    public class DocumentManager : IDocumentManager
+    {
+        private List<IDocument> _documents;
+        private IDocument _activedocument;
+        private DepartmentDocument _department;
+        private Form _mainformapp;
+        private User _activeuser;
+        private WorktoolManager _worktoolmanager;
+        private List<MessageBoxWithTimer> _messageboxes;
+
+        public event DocumentEventHandler DocumentAdded;
+        public event DocumentEventHandler DocumentRemoved;
+        public event DocumentChangeEventHandler DocumentActivate;
+        public event ReportEventHandler StatusReceived;
+
+        public DocumentManager()
+        {
+            _documents = new List<IDocument>();
+            _messageboxes = new List<MessageBoxWithTimer>();
+            BasicFunctions.MessageBoxDialogClosed += new DeviceEventHandler(BasicFunctions_MessageBoxDialogClosed);
+
+            string username = "";
+            try
+            {
+                username = Configuration.User.GetUserReadableName();
+            }
+            catch
+            {
+            }
+            _department = new DepartmentDocument();
+            _department.DocumentManager = this;
+            _department.UpdateTitle(username);
+            Add(_department, false);
+        }
+
+        #region Properties
+
+        public IDocument ActiveDocument
+        {
+            get { return _activedocument; }
+            set { Activate(value, false); }
+        }
+
+        public List<IDocument> Documents
+        {
+            get { return _documents; }
+        }
+
+        public Form MainFormApp
+        {
+            get { return _mainformapp; }
+            set { _mainformapp = value; }
+        }
+
+        /// <summary>
+        /// The manager of the panes; the explorers it holds are the ones whose tree nodes are
+        /// expanded and collapsed here.
+        /// </summary>
+        public WorktoolManager WorktoolManager
+        {
+            get { return _worktoolmanager; }
+            set { _worktoolmanager = value; }
+        }
+
+        public string LastUserConnectedMLV { get; set; }
+        public string LastUserConnectedMLVCube { get; set; }
+        public string LastUserConnectedMLVSerial { get; set; }
+        public string LastUserConnectedMLVCubeSerial { get; set; }
+
+        public User ActiveUser
+        {
+            get { return _activeuser; }
+            set { _activeuser = value; }
+        }
+
+        #endregion
+
+        #region Add, Activate, Find
+
+        /// <summary>
+        /// Adds the document once and tells the listeners; showIt also makes it the active one.
+        /// </summary>
+        public void Add(IDocument document, bool showIt)
+        {
+            if (document == null)
+            {
+                return;
+            }
+            if (!_documents.Contains(document))
+            {
+                if (document.DocumentManager == null)
+                {
+                    document.DocumentManager = this;
+                }
+                _documents.Add(document);
+                if (document is IDocumentDevice)
+                {
+                    (document as IDocumentDevice).StatusReceived += new ReportEventHandler(Document_StatusReceived);
+                }
+                if (DocumentAdded != null)
+                {
+                    DocumentAdded(this, new DocumentEventArgs(document));
+                }
+            }
+            if (showIt)
+            {
+                Activate(document, false);
+            }
+        }
+
+        /// <summary>
+        /// Makes the document the active one; with alwayseRefresh the listeners are told even when
+        /// it is already active.
+        /// </summary>
+        public void Activate(IDocument document, bool alwayseRefresh)
+        {
+            if (document == _activedocument && !alwayseRefresh)
+            {
+                return;
+            }
+            _activedocument = document;
+            if (DocumentActivate != null)
+            {
+                DocumentActivate(this, new DocumentChangeEventArgs(document));
+            }
+        }
+
+        public IDocument Find(IDocument document)
+        {
+            return _documents.Contains(document) ? document : null;
+        }
+
+        public IDocument Find(IDocument document, IDocument rootdocument)
+        {
+            if (rootdocument == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < rootdocument.Documents.Count; i++)
+            {
+                if (rootdocument.Documents[i] == document)
+                {
+                    return document;
+                }
+                IDocument found = Find(document, rootdocument.Documents[i]);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public IDocumentDepartment GetDepartmentDocument()
+        {
+            return _department;
+        }
+
+        public IDocument GetDeviceDocument(IDocument currentDocument)
+        {
+            if (currentDocument == null)
+            {
+                return null;
+            }
+            return currentDocument.DeviceDocument;
+        }
+
+        #endregion
+
+        #region Document explorer
+
+        public void CollapseTreeNodeInDocumentExplorer(IDocument document, bool ignoreChildren)
+        {
+            foreach (TreeNode node in FindTreeNodes(document))
+            {
+                node.Collapse(ignoreChildren);
+            }
+        }
+
+        public void ExpandTreeNodeInDocumentExplorer(IDocument document, bool expandAll)
+        {
+            foreach (TreeNode node in FindTreeNodes(document))
+            {
+                if (expandAll)
+                {
+                    node.ExpandAll();
+                }
+                else
+                {
+                    node.Expand();
+                }
+            }
+        }
+
+        public void SetIsExpandNodeByAddingDoc(bool shouldExpand)
+        {
+            DocumentExplorer.IsExpandNodeByAddingDoc = shouldExpand;
+        }
+
+        private List<TreeNode> FindTreeNodes(IDocument document)
+        {
+            List<TreeNode> nodes = new List<TreeNode>();
+            if (_worktoolmanager == null)
+            {
+                return nodes;
+            }
+            foreach (Ixberel.Controls.IWorktool worktool in _worktoolmanager.FindDocumentExplorers())
+            {
+                TreeNode node = (worktool as DocumentExplorer).Find(document);
+                if (node != null)
+                {
+                    nodes.Add(node);
+                }
+            }
+            return nodes;
+        }
+
+        #endregion
+
+        #region Device documents
+
+        // The device documents are MorpheusDeviceDocument (014): until that part is in the build,
+        // a device that has no document open yet gets the code's message instead of one.
+
+        public IDocumentDevice CreateDeviceDocument(XmlNode devicNode, bool connect, IDocument document)
+        {
+            string serialnumber = "";
+            try
+            {
+                serialnumber = devicNode.Attributes["SERIALNO"].Value;
+            }
+            catch
+            {
+            }
+            return FindOrRefuseDeviceDocument(serialnumber);
+        }
+
+        public IDocumentDevice CreateDeviceDocument(IDevice device, bool connect, IDocument document)
+        {
+            return FindOrRefuseDeviceDocument(device == null ? "" : device.SerialNumber);
+        }
+
+        public IDocumentDevice CreateDeviceDocumentFromNetworkDevice(INetworkDevice templatedevice, List<IDevice> reachabledevices, bool connectdesired, IDocument document)
+        {
+            return FindOrRefuseDeviceDocument(templatedevice == null ? "" : templatedevice.SerialNumber);
+        }
+
+        private IDocumentDevice FindOrRefuseDeviceDocument(string serialnumber)
+        {
+            for (int i = 0; i < _documents.Count; i++)
+            {
+                IDocumentDevice devicedocument = _documents[i] as IDocumentDevice;
+                if (devicedocument != null && devicedocument.Device != null
+                    && serialnumber.Length > 0 && devicedocument.Device.SerialNumber == serialnumber)
+                {
+                    return devicedocument;
+                }
+            }
+            ShowErrorMessage(null, "Cannot create MorpheusDeviceDocument for an unknown reason", MessageTypes.Error, true);
+            return null;
+        }
+
+        #endregion
+
+        #region Group documents
+
+        /// <summary>
+        /// Asks for the name of a new group folder and creates it below the document, in the user's
+        /// document path.
+        /// </summary>
+        public void CreateDocumentGroup(IDocument document)
+        {
+            if (document == null)
+            {
+                return;
+            }
+            using (GroupNameDialog dialog = new GroupNameDialog())
+            {
+                if (dialog.ShowDialog(_mainformapp) != DialogResult.OK)
+                {
+                    return;
+                }
+                try
+                {
+                    GroupDocument.CreateDocument(dialog.GroupName, DefaultDocPath, this, document);
+                }
+                catch (Exception ex)
+                {
+                    ShowErrorMessage(null, ex.Message, MessageTypes.Error, true);
+                }
+            }
+        }
+
+        private static string DefaultDocPath
+        {
+            get
+            {
+                try
+                {
+                    return Configuration.User.GetDefaultDocPath();
+                }
+                catch
+                {
+                    return Configuration.User.UserDocPath;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Open, save, rename, delete
+
+        public void OpenDocument()
+        {
+            using (OpenFileDialog dialog = CreateOpenFileDialog())
+            {
+                if (dialog.ShowDialog(_mainformapp) != DialogResult.OK)
+                {
+                    return;
+                }
+                for (int i = 0; i < dialog.FileNames.Length; i++)
+                {
+                    OpenDocument(dialog.FileNames[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The open dialog, with the filters of the documents that can be opened.
+        /// </summary>
+        public OpenFileDialog CreateOpenFileDialog()
+        {
+            string tws = "Symbolresult (*.tws)|*.tws";
+            Localizator.Translate("DocumentManager.FileIO.Filter.tws", ref tws);
+            string xml = "Generic Xml-DataFormat (*.xml)|*.xml";
+            Localizator.Translate("DocumentManager.FileIO.Filter.xml", ref xml);
+
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = BasicFunctions.createWinFilterString(tws, "*.tws") + "|" + BasicFunctions.createWinFilterString(xml, "*.xml");
+            dialog.Multiselect = true;
+            dialog.CheckFileExists = true;
+            dialog.InitialDirectory = DefaultDocPath;
+            return dialog;
+        }
+
+        /// <summary>
+        /// Opens the file as the document its extension names, below the department. Measurement
+        /// files (.tws, .xml: ScanDocument, 016) and ScanCheck2 results (.twr, 015) open once their
+        /// parts are in the build; until then every file gets the code's message.
+        /// </summary>
+        public bool OpenDocument(string filename)
+        {
+            string msg = "Initialization for the document failed by an unknown reason!";
+            Localizator.Translate("ScanDocument.ErrorMsg.InitFailedUnknown", ref msg);
+            ShowErrorMessage(null, msg + "\n" + filename, MessageTypes.Error, true);
+            return false;
+        }
+
+        public bool SaveDocument(IDocument document)
+        {
+            IDocumentFile file = document as IDocumentFile;
+            if (file == null)
+            {
+                return false;
+            }
+            if (!file.SavedInFile)
+            {
+                return SaveDocumentAs(document);
+            }
+            return file.Save(false);
+        }
+
+        public bool SaveDocumentAs(IDocument document)
+        {
+            IDocumentFile file = document as IDocumentFile;
+            if (file == null)
+            {
+                return false;
+            }
+            string extension = Path.GetExtension(file.FileName ?? "").ToLower();
+            string filter = "Symbolresult (*.tws)|*.tws";
+            string key = "DocumentManager.FileIO.Filter.tws";
+            if (extension == ".xml")
+            {
+                filter = "Generic Xml-DataFormat (*.xml)|*.xml";
+                key = "DocumentManager.FileIO.Filter.xml";
+            }
+            else if (extension.Length > 0 && extension != ".tws")
+            {
+                filter = extension.Substring(1) + " (*" + extension + ")|*" + extension;
+                key = "DocumentManager.FileIO.Filter." + extension.Substring(1);
+            }
+            else
+            {
+                extension = ".tws";
+            }
+            Localizator.Translate(key, ref filter);
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = BasicFunctions.createWinFilterString(filter, "*" + extension);
+                dialog.FileName = file.SavedInFile ? Path.GetFileName(file.FileName) : document.Title + extension;
+                dialog.InitialDirectory = file.SavedInFile ? Path.GetDirectoryName(file.FileName) : DefaultDocPath;
+                if (dialog.ShowDialog(_mainformapp) != DialogResult.OK)
+                {
+                    return false;
+                }
+                return SaveDocumentAs(document, dialog.FileName);
+            }
+        }
+
+        public bool SaveDocumentAs(IDocument document, string filename)
+        {
+            IDocumentFile file = document as IDocumentFile;
+            if (file == null)
+            {
+                return false;
+            }
+            return file.SaveAs(filename);
+        }
+
+        /// <summary>
+        /// Starts editing the document's name in the explorer, which passes the new name on to
+        /// RenameDocument(document, newtitle).
+        /// </summary>
+        public void RenameDocument(IDocument document)
+        {
+            foreach (TreeNode node in FindTreeNodes(document))
+            {
+                node.TreeView.SelectedNode = node;
+                node.BeginEdit();
+                return;
+            }
+        }
+
+        /// <summary>
+        /// A saved file gets the new title as its name, in its folder; the old file is removed
+        /// once the document is saved under the new one.
+        /// </summary>
+        public void RenameDocument(IDocument document, string newtitle)
+        {
+            IDocumentFile file = document as IDocumentFile;
+            if (file == null || !file.SavedInFile || string.IsNullOrEmpty(newtitle))
+            {
+                return;
+            }
+            string oldname = file.FileName;
+            string newname = Path.Combine(Path.GetDirectoryName(oldname), newtitle + Path.GetExtension(oldname));
+            if (string.Compare(oldname, newname, true) == 0)
+            {
+                return;
+            }
+            if (file.SaveAs(newname) && File.Exists(newname))
+            {
+                File.Delete(oldname);
+                document.GenerateTitle();
+            }
+        }
+
+        /// <summary>
+        /// Closes the document without saving it and removes its file.
+        /// </summary>
+        public void DeleteDocument(IDocument document)
+        {
+            IDocumentFile file = document as IDocumentFile;
+            string filename = (file != null && file.SavedInFile) ? file.FileName : "";
+            CloseDocument(document, RequireSaveTypes.Ignore, true, true);
+            if (filename.Length > 0 && Find(document) == null)
+            {
+                File.Delete(filename);
+            }
+        }
+
+        #endregion
+
+        #region Close
+
+        /// <summary>
+        /// Closes the document's children, then the document. Ask lets the user save, discard or
+        /// cancel a modified file; Silent saves it; Ignore discards. deleteMemory disposes the
+        /// document, stopReceiving stops passing on its status reports.
+        /// </summary>
+        public void CloseDocument(IDocument document, RequireSaveTypes savemodify, bool deleteMemory, bool stopReceiving)
+        {
+            if (document == null || document == _department || !_documents.Contains(document))
+            {
+                return;
+            }
+            bool isAbort = false;
+            if (!CloseAllChildDocuments(document, savemodify, ref isAbort))
+            {
+                return;
+            }
+
+            IDocumentFile file = document as IDocumentFile;
+            if (file != null && file.Modified)
+            {
+                if (savemodify == RequireSaveTypes.Silent)
+                {
+                    if (file.SavedInFile)
+                    {
+                        file.Save(true);
+                    }
+                    else
+                    {
+                        file.SaveAutoFilename();
+                    }
+                }
+                else if (savemodify == RequireSaveTypes.Ask)
+                {
+                    string message = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.ConfirmToSave", "Do you want to save the document?", "");
+                    DialogResult result = FlexibleMessagingBox.Show(message + "\n" + document.Title, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    if (result == DialogResult.Cancel)
+                    {
+                        return;
+                    }
+                    if (result == DialogResult.Yes && !SaveDocument(document))
+                    {
+                        return;
+                    }
+                }
+            }
+
+            _documents.Remove(document);
+            if (document.OwnerDocument != null)
+            {
+                document.OwnerDocument.Documents.Remove(document);
+            }
+            if (stopReceiving && document is IDocumentDevice)
+            {
+                (document as IDocumentDevice).StatusReceived -= new ReportEventHandler(Document_StatusReceived);
+            }
+            if (DocumentRemoved != null)
+            {
+                DocumentRemoved(this, new DocumentEventArgs(document));
+            }
+            if (_activedocument == document)
+            {
+                Activate(document.OwnerDocument != null ? document.OwnerDocument : _department, false);
+            }
+            if (deleteMemory && document is IDisposable)
+            {
+                (document as IDisposable).Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Closes the documents below the document, last first. False when one stays open; isAbort
+        /// then tells that the user cancelled.
+        /// </summary>
+        public bool CloseAllChildDocuments(IDocument document, RequireSaveTypes savemodify, ref bool isAbort)
+        {
+            if (document == null)
+            {
+                return true;
+            }
+            for (int i = document.Documents.Count - 1; i >= 0; i--)
+            {
+                if (i >= document.Documents.Count)
+                {
+                    continue;
+                }
+                IDocument child = document.Documents[i];
+                CloseDocument(child, savemodify, true, true);
+                if (_documents.Contains(child))
+                {
+                    isAbort = true;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public bool CloseDepartment(ref bool isAbort)
+        {
+            return CloseAllChildDocuments(_department, RequireSaveTypes.Ask, ref isAbort);
+        }
+
+        /// <summary>
+        /// Saves the modified files (without asking when autosave) if saveDocuments, then signs the
+        /// user out.
+        /// </summary>
+        public void doLogoutInGMPMode(bool saveDocuments, bool autosave)
+        {
+            if (saveDocuments)
+            {
+                for (int i = 0; i < _documents.Count; i++)
+                {
+                    IDocumentFile file = _documents[i] as IDocumentFile;
+                    if (file == null || !file.Modified)
+                    {
+                        continue;
+                    }
+                    if (!autosave)
+                    {
+                        string message = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.ConfirmToSave", "Do you want to save the document?", "");
+                        if (FlexibleMessagingBox.Show(message + "\n" + _documents[i].Title, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                        {
+                            continue;
+                        }
+                    }
+                    SaveDocument(_documents[i]);
+                }
+            }
+            _activeuser = null;
+            _department.UpdateTitle(Localizator.Translate("TransWin32.Text.NoUserLoggedIn", "No user logged in"));
+        }
+
+        #endregion
+
+        #region Messages
+
+        public MessageBoxWithTimer CreateMessageBoxWithTimer(bool triggeredByMorpheus)
+        {
+            MessageBoxWithTimer messagebox = new MessageBoxWithTimer(triggeredByMorpheus);
+            if (_mainformapp != null && !_mainformapp.InvokeRequired)
+            {
+                messagebox.Owner = _mainformapp;
+            }
+            lock (_messageboxes)
+            {
+                _messageboxes.Add(messagebox);
+            }
+            return messagebox;
+        }
+
+        public void ShowErrorMessage(IDevice dev, string errormessage, MessageTypes errorType, bool useTimer)
+        {
+            if (_mainformapp != null && _mainformapp.InvokeRequired)
+            {
+                _mainformapp.Invoke(new Action<IDevice, string, MessageTypes, bool>(ShowErrorMessage), dev, errormessage, errorType, useTimer);
+                return;
+            }
+            CreateMessageBoxWithTimer(false).ShowMessage(dev, errormessage, 0, errorType, useTimer);
+        }
+
+        /// <summary>
+        /// Closes the open messages of the device, e.g. once it is connected again.
+        /// </summary>
+        public void CloseMessageBoxForTheDevice(IDevice dev)
+        {
+            List<MessageBoxWithTimer> boxes;
+            lock (_messageboxes)
+            {
+                boxes = _messageboxes.FindAll(box => box.isTheSameDevciceMessage(dev));
+            }
+            foreach (MessageBoxWithTimer box in boxes)
+            {
+                CloseMessageBox(box);
+            }
+        }
+
+        /// <summary>
+        /// A message reports its closing (OK, closing the window or the end of its timer) with its
+        /// MessageDateTime; it is then hidden and released.
+        /// </summary>
+        private void BasicFunctions_MessageBoxDialogClosed(object sender, DeviceEventArgs e)
+        {
+            if (!(e.Tag is long))
+            {
+                return;
+            }
+            List<MessageBoxWithTimer> boxes;
+            lock (_messageboxes)
+            {
+                boxes = _messageboxes.FindAll(box => box.MessageDateTime == (long)e.Tag);
+            }
+            foreach (MessageBoxWithTimer box in boxes)
+            {
+                CloseMessageBox(box);
+            }
+        }
+
+        private void CloseMessageBox(MessageBoxWithTimer box)
+        {
+            lock (_messageboxes)
+            {
+                if (!_messageboxes.Remove(box))
+                {
+                    return;
+                }
+            }
+            if (box.IsDisposed)
+            {
+                return;
+            }
+            if (box.InvokeRequired)
+            {
+                box.BeginInvoke(new Action(box.Dispose));
+            }
+            else
+            {
+                box.Dispose();
+            }
+        }
+
+        private void Document_StatusReceived(ReportEventArgs e)
+        {
+            if (StatusReceived != null)
+            {
+                StatusReceived(e);
+            }
+        }
+
+        #endregion
+    }
+}

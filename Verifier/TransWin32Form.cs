@@ -1,0 +1,259 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+using Ixberel.IO.Localization;
+using Verifier.Controls;
+
+namespace Verifier
+{
+    /// <summary>
+    /// The main window: the document explorer on the left, the document canvas with the output
+    /// view below it on the right, built by the WorktoolManager; the File menu and tool strip work
+    /// on the active document through the DocumentManager.
+    /// </summary>
+    public class TransWin32Form : Form
+    {
+        private IContainer components;
+        private MenuStrip menuMain;
+        private ToolStripMenuItem menuFile;
+        private ToolStripMenuItem menuFileOpen;
+        private ToolStripMenuItem menuFileSave;
+        private ToolStripMenuItem menuFileSaveAs;
+        private ToolStripMenuItem menuFileClose;
+        private ToolStripSeparator menuFileSeparator1;
+        private ToolStripMenuItem menuFilePrint;
+        private ToolStripMenuItem menuFilePrintPreview;
+        private ToolStripSeparator menuFileSeparator2;
+        private ToolStripMenuItem menuFileExit;
+        private ToolStrip toolstripMain;
+        private ToolStripButton toolFileOpen;
+        private ToolStripButton toolFileSave;
+        private ToolStripButton toolFilePrint;
+        private SplitContainer splitMain;
+        private SplitContainer splitDocument;
+
+        private DocumentManager _documentmanager;
+        private WorktoolManager _worktoolmanager;
+
+        public TransWin32Form()
+        {
+            InitializeComponent();
+
+            _documentmanager = new DocumentManager();
+            _documentmanager.MainFormApp = this;
+            _worktoolmanager = new WorktoolManager(this.components);
+            _documentmanager.WorktoolManager = _worktoolmanager;
+
+            // The canvases take no settings from their node yet.
+            XmlDocument layout = new XmlDocument();
+            XmlNode canvasnode = layout.AppendChild(layout.CreateElement("WORKTOOLCANVAS"));
+
+            WorktoolCanvas explorercanvas = WorktoolCanvas.CreateWorktoolCanvas(canvasnode, null, _worktoolmanager, splitMain.Panel1);
+            WorktoolCanvas documentcanvas = WorktoolCanvas.CreateWorktoolCanvas(canvasnode, null, _worktoolmanager, splitDocument.Panel1);
+            WorktoolCanvas outputcanvas = WorktoolCanvas.CreateWorktoolCanvas(canvasnode, null, _worktoolmanager, splitDocument.Panel2);
+
+            DocumentExplorer.CreateDocumentExplorer(Localizator.Translate("TransWin32Form.DocumentExplorer", "Documents"), _documentmanager, null, _worktoolmanager, explorercanvas);
+            DocumentCanvas.CreateDocumentCanvas(_documentmanager, null, _worktoolmanager, documentcanvas);
+            OutputView.CreateOutputView(Localizator.Translate("TransWin32Form.OutputView", "Output"), null, _worktoolmanager, outputcanvas);
+        }
+
+        public DocumentManager DocumentManager
+        {
+            get { return _documentmanager; }
+        }
+
+        private void TransWin32Form_Load(object sender, EventArgs e)
+        {
+            this.Text = Application.ProductName;
+            Localizator.Translate(this);
+        }
+
+        /// <summary>
+        /// Leaving closes every document; the user may cancel on an unsaved one.
+        /// </summary>
+        private void TransWin32Form_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            bool isAbort = false;
+            if (!_documentmanager.CloseDepartment(ref isAbort))
+            {
+                e.Cancel = true;
+            }
+        }
+
+        private void menuFileOpen_Click(object sender, EventArgs e)
+        {
+            _documentmanager.OpenDocument();
+        }
+
+        private void menuFileSave_Click(object sender, EventArgs e)
+        {
+            _documentmanager.SaveDocument(_documentmanager.ActiveDocument);
+        }
+
+        private void menuFileSaveAs_Click(object sender, EventArgs e)
+        {
+            _documentmanager.SaveDocumentAs(_documentmanager.ActiveDocument);
+        }
+
+        private void menuFileClose_Click(object sender, EventArgs e)
+        {
+            _documentmanager.CloseDocument(_documentmanager.ActiveDocument, RequireSaveTypes.Ask, true, true);
+        }
+
+        private void menuFilePrint_Click(object sender, EventArgs e)
+        {
+            IDocumentPrint document = _documentmanager.ActiveDocument as IDocumentPrint;
+            if (document != null)
+            {
+                document.ShowPrintDialog();
+            }
+        }
+
+        private void menuFilePrintPreview_Click(object sender, EventArgs e)
+        {
+            IDocumentPrint document = _documentmanager.ActiveDocument as IDocumentPrint;
+            if (document != null)
+            {
+                document.ShowPrintPreviewDialog();
+            }
+        }
+
+        private void menuFileExit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuMain = new System.Windows.Forms.MenuStrip();
+            this.menuFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileSaveAs = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuFilePrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFilePrintPreview = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuFileExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolstripMain = new System.Windows.Forms.ToolStrip();
+            this.toolFileOpen = new System.Windows.Forms.ToolStripButton();
+            this.toolFileSave = new System.Windows.Forms.ToolStripButton();
+            this.toolFilePrint = new System.Windows.Forms.ToolStripButton();
+            this.splitMain = new System.Windows.Forms.SplitContainer();
+            this.splitDocument = new System.Windows.Forms.SplitContainer();
+            this.menuMain.SuspendLayout();
+            this.toolstripMain.SuspendLayout();
+            this.splitMain.Panel2.SuspendLayout();
+            this.splitMain.SuspendLayout();
+            this.splitDocument.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuMain
+            // 
+            this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuFile });
+            this.menuMain.Name = "menuMain";
+            // 
+            // menuFile
+            // 
+            this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+                this.menuFileOpen, this.menuFileSave, this.menuFileSaveAs, this.menuFileClose, this.menuFileSeparator1,
+                this.menuFilePrint, this.menuFilePrintPreview, this.menuFileSeparator2, this.menuFileExit });
+            this.menuFile.Name = "menuFile";
+            this.menuFile.Text = "&File";
+            this.menuFileOpen.Name = "menuFileOpen";
+            this.menuFileOpen.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
+            this.menuFileOpen.Text = "&Open...";
+            this.menuFileOpen.Click += new System.EventHandler(this.menuFileOpen_Click);
+            this.menuFileSave.Name = "menuFileSave";
+            this.menuFileSave.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
+            this.menuFileSave.Text = "&Save";
+            this.menuFileSave.Click += new System.EventHandler(this.menuFileSave_Click);
+            this.menuFileSaveAs.Name = "menuFileSaveAs";
+            this.menuFileSaveAs.Text = "Save &As...";
+            this.menuFileSaveAs.Click += new System.EventHandler(this.menuFileSaveAs_Click);
+            this.menuFileClose.Name = "menuFileClose";
+            this.menuFileClose.Text = "&Close";
+            this.menuFileClose.Click += new System.EventHandler(this.menuFileClose_Click);
+            this.menuFileSeparator1.Name = "menuFileSeparator1";
+            this.menuFilePrint.Name = "menuFilePrint";
+            this.menuFilePrint.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P;
+            this.menuFilePrint.Text = "&Print...";
+            this.menuFilePrint.Click += new System.EventHandler(this.menuFilePrint_Click);
+            this.menuFilePrintPreview.Name = "menuFilePrintPreview";
+            this.menuFilePrintPreview.Text = "Print Pre&view";
+            this.menuFilePrintPreview.Click += new System.EventHandler(this.menuFilePrintPreview_Click);
+            this.menuFileSeparator2.Name = "menuFileSeparator2";
+            this.menuFileExit.Name = "menuFileExit";
+            this.menuFileExit.Text = "E&xit";
+            this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
+            // 
+            // toolstripMain
+            // 
+            this.toolstripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolFileOpen, this.toolFileSave, this.toolFilePrint });
+            this.toolstripMain.Name = "toolstripMain";
+            this.toolFileOpen.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolFileOpen.Name = "toolFileOpen";
+            this.toolFileOpen.Text = "Open";
+            this.toolFileOpen.Click += new System.EventHandler(this.menuFileOpen_Click);
+            this.toolFileSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolFileSave.Name = "toolFileSave";
+            this.toolFileSave.Text = "Save";
+            this.toolFileSave.Click += new System.EventHandler(this.menuFileSave_Click);
+            this.toolFilePrint.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolFilePrint.Name = "toolFilePrint";
+            this.toolFilePrint.Text = "Print";
+            this.toolFilePrint.Click += new System.EventHandler(this.menuFilePrint_Click);
+            // 
+            // splitMain: the explorer beside the documents
+            // 
+            this.splitMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitMain.Name = "splitMain";
+            this.splitMain.Orientation = System.Windows.Forms.Orientation.Vertical;
+            this.splitMain.Panel2.Controls.Add(this.splitDocument);
+            this.splitMain.Size = new System.Drawing.Size(1024, 680);
+            this.splitMain.SplitterDistance = 240;
+            // 
+            // splitDocument: the documents above the output
+            // 
+            this.splitDocument.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitDocument.Name = "splitDocument";
+            this.splitDocument.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitDocument.Size = new System.Drawing.Size(780, 680);
+            this.splitDocument.SplitterDistance = 520;
+            // 
+            // TransWin32Form
+            // 
+            this.ClientSize = new System.Drawing.Size(1024, 730);
+            this.Controls.Add(this.splitMain);
+            this.Controls.Add(this.toolstripMain);
+            this.Controls.Add(this.menuMain);
+            this.MainMenuStrip = this.menuMain;
+            this.Name = "TransWin32Form";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Load += new System.EventHandler(this.TransWin32Form_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TransWin32Form_FormClosing);
+            this.menuMain.ResumeLayout(false);
+            this.menuMain.PerformLayout();
+            this.toolstripMain.ResumeLayout(false);
+            this.toolstripMain.PerformLayout();
+            this.splitMain.Panel2.ResumeLayout(false);
+            this.splitMain.ResumeLayout(false);
+            this.splitDocument.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
