@@ -22,7 +22,7 @@ namespace Verifier
 
             try
             {
-                Configuration.Initialize(Application.StartupPath + "\\config.xml", "TRANSWIN32", true, false);
+                Configuration.Initialize(Application.StartupPath + "\\config.xml", "/CONFIG/VERIFIER/TRANSWIN32", true, false);
             }
             catch (Exception ex)
             {

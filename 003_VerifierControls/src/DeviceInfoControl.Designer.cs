@@ -10,7 +10,6 @@ namespace Verifier.Controls
   using Ixberel.IO.Localization;
 
   using Verifier.Device;
-  using Verifier.Functions;
 
   using SymbolResult;
 

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using Ixberel.Drawing;
 using Verifier.Device;
 using Ixberel.IO.Localization;
-using SymbolResult;
-
-using Verifier.Functions;
 
 namespace Verifier.Controls
 {
@@ -212,34 +209,34 @@ namespace Verifier.Controls
       {
         bool on = LicencedFeature.Contains(value, LicencedFeatures.Compare);
         labelFeatureCompare.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.Compare, on), labelFeatureCompare.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.FullListSymbologies);
-        labelFeatureFullCode.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.FullListSymbologies, on), labelFeatureFullCode.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.RemoteDataBase);
-        labelFeatureDataBase.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.RemoteDataBase, on), labelFeatureDataBase.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.OlineMonitor);
-        labelFeatureOnline.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.OlineMonitor, on), labelFeatureOnline.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.TransWin32Grid);
-        labelFeatureTransWin32.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.TransWin32Grid, on), labelFeatureTransWin32.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.FullCodes);
+        labelFeatureFullCode.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.FullCodes, on), labelFeatureFullCode.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.Database);
+        labelFeatureDataBase.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.Database, on), labelFeatureDataBase.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.Online);
+        labelFeatureOnline.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.Online, on), labelFeatureOnline.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.TransWin32);
+        labelFeatureTransWin32.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.TransWin32, on), labelFeatureTransWin32.Size);
         on = LicencedFeature.Contains(value, LicencedFeatures.DemoMode);
         labelFeatureDemo.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.DemoMode, on), labelFeatureDemo.Size);
         on = LicencedFeature.Contains(value, LicencedFeatures.ScanLink);
         labelScanLink.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.ScanLink, on), labelScanLink.Size);
         on = LicencedFeature.Contains(value, LicencedFeatures.CodeAnalysis);
         labelCodeAnalysis.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.CodeAnalysis, on), labelCodeAnalysis.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.AlternativeLighting);
-        labelFeatureSecondLED.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.AlternativeLighting, on), labelFeatureSecondLED.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.DpM);
-        labelFeatureDPM.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.DpM, on), labelFeatureDPM.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.AimUriTest);
+        on = LicencedFeature.Contains(value, LicencedFeatures.AlternativeLED);
+        labelFeatureSecondLED.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.AlternativeLED, on), labelFeatureSecondLED.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.DPM);
+        labelFeatureDPM.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.DPM, on), labelFeatureDPM.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.Online);
         // This writes to the same icon as the OlineMonitor step above, so the icon shows the
         // AimUriTest state, whatever OlineMonitor was.
-        labelFeatureOnline.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.AimUriTest, on), labelFeatureOnline.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.ISO1546_2016);
-        labelNEWISO15416.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.ISO1546_2016, on), labelNEWISO15416.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.AuditTrailSystem);
-        labelAuditTrail.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.AuditTrailSystem, on), labelAuditTrail.Size);
-        on = LicencedFeature.Contains(value, LicencedFeatures.ScanLinkProfile);
-        labelScanlinkWithProfile.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.ScanLinkProfile, on), labelScanlinkWithProfile.Size);
+        labelFeatureOnline.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.Online, on), labelFeatureOnline.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.NEWISO15416);
+        labelNEWISO15416.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.NEWISO15416, on), labelNEWISO15416.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.AuditTrail);
+        labelAuditTrail.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.AuditTrail, on), labelAuditTrail.Size);
+        on = LicencedFeature.Contains(value, LicencedFeatures.ScanlinkProfil);
+        labelScanlinkWithProfile.Image = Functions.Preview(LicencedFeature.Image(LicencedFeatures.ScanlinkProfil, on), labelScanlinkWithProfile.Size);
       }
     }
 
@@ -335,7 +332,7 @@ namespace Verifier.Controls
     private void DeviceInfoControl_Load(object sender, EventArgs e)
     {
       // Every feature icon starts in its off state until DeviceFeatures is set.
-      DeviceFeatures = LicencedFeatures.None;
+      DeviceFeatures = LicencedFeatures.Unknown;
       if (!_showCloseButton)
       {
         // With no close button there is free space, so type and serial widen to the responsible

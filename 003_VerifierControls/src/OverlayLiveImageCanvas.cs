@@ -202,7 +202,7 @@ namespace Verifier.Controls
                 }
                 // The wheel goes to the ROI only when the pointer is over it. Otherwise it falls
                 // through to the capture circle or to zooming.
-                OverlayROIControl roiControl = this._activeROI.checkHitInRoi(e.X, e.Y);
+                OverlayComponent roiControl = this._activeROI.checkHitInRoi(e.X, e.Y);
                 if (roiControl != null)
                 {
                     this._activeROI.MouseWheel(sender, e);

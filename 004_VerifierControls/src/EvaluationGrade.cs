@@ -219,7 +219,7 @@ namespace Verifier.Controls
 
 
       // QualGreaterZero is a flag bit. The bar is drawn only while it is set in the status.
-      if (0 != (_resultStatus & SymbolResult.ResultStatus.QualGreaterZero))
+      if (0 != (_resultStatus & SymbolResult.ResultStatus.Grade))
       {
         this.DrawBar(e);
       }
@@ -276,7 +276,7 @@ namespace Verifier.Controls
 
         // When the error flag is set but the QualGreaterZero bit is clear, the error is turned
         // into a warning and stored in the fields, so later paints and DrawBar also see a warning.
-        if (_errorvalue && (0 == (_resultStatus & SymbolResult.ResultStatus.QualGreaterZero)))
+        if (_errorvalue && (0 == (_resultStatus & SymbolResult.ResultStatus.Grade)))
         {
           _errorvalue = false;
           _warningvalue = true;
@@ -298,7 +298,7 @@ namespace Verifier.Controls
           // texts[3], then texts[2], then texts[1]. x is moved past texts[3] even when its value
           // is not drawn, so the other fields keep their places.
           x = (int)(barRect.Right - TextRenderer.MeasureText(texts[3], _axisFont).Width - 5);
-          if (0 != (_resultStatus & SymbolResult.ResultStatus.QualGreaterZero))
+          if (0 != (_resultStatus & SymbolResult.ResultStatus.Grade))
             e.Graphics.DrawString(texts[3], this.Font, valueBrush, x, barRect.Top + barRect.Height / 2 - textSize.Height * 3 / 4);
         }
         catch (Exception)
@@ -319,7 +319,7 @@ namespace Verifier.Controls
         {
           // When the quality check is off, texts[1] is replaced by the localized "Off", with "Off"
           // as fallback.
-          if (_resultStatus == SymbolResult.ResultStatus.Off)
+          if (_resultStatus == SymbolResult.ResultStatus.Result_Off)
           {
             texts[1] = Localizator.Translate("SymbolResult.Text.ConfigParameterOff", "Off");
           }
@@ -365,7 +365,7 @@ namespace Verifier.Controls
         float barWidth = _drawwidth * ((float)Math.Max(0.15f,_grade) / 4.0F);
         
 
-        if (_errorvalue && (0 == (_resultStatus & SymbolResult.ResultStatus.QualGreaterZero)))
+        if (_errorvalue && (0 == (_resultStatus & SymbolResult.ResultStatus.Grade)))
         {
           _errorvalue = false;
           _warningvalue = true;

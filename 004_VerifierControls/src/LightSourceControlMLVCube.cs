@@ -595,8 +595,8 @@ namespace Verifier.Controls
                     {
                         // Defaults used when LIGHTTYPERED or LIGHTTYPEWHITE is missing or not an
                         // integer.
-                        this._redlighttype = MLVLEDType.LightType625;
-                        this._whitelighttype = MLVLEDType.LightType38K;
+                        this._redlighttype = MLVLEDType.Red_625nm;
+                        this._whitelighttype = MLVLEDType.White_4400K;
                         try { this._redlighttype = (MLVLEDType)int.Parse(ndDevice.Attributes["LIGHTTYPERED"].Value); }
                         catch { }
                         try { this._whitelighttype = (MLVLEDType)int.Parse(ndDevice.Attributes["LIGHTTYPEWHITE"].Value); }
@@ -656,32 +656,32 @@ namespace Verifier.Controls
             // unboxing a Tag to LightSourceMLVCubeLEDPosition succeeds only while that enum's
             // underlying type is long. The string tags from InitializeComponent are overwritten
             // here.
-            this.lb90Q.Tag = (long)LightSourceMLVCubeLEDPosition.CENTER90;
-            this.lbE45.Tag = (long)LightSourceMLVCubeLEDPosition.E45;
-            this.lbN45.Tag = (long)LightSourceMLVCubeLEDPosition.N45;
-            this.lbNE45.Tag = (long)LightSourceMLVCubeLEDPosition.NE45;
-            this.lbNW45.Tag = (long)LightSourceMLVCubeLEDPosition.NW45;
-            this.lbS45.Tag = (long)LightSourceMLVCubeLEDPosition.S45;
-            this.lbSE45.Tag = (long)LightSourceMLVCubeLEDPosition.SE45;
-            this.lbSW45.Tag = (long)LightSourceMLVCubeLEDPosition.SW45;
-            this.lbW45.Tag = (long)LightSourceMLVCubeLEDPosition.W45;
-            this.lbE10.Tag = (long)LightSourceMLVCubeLEDPosition.E10;
+            this.lb90Q.Tag = (long)LightSourceMLVCubeLEDPosition.LED_90_Q;
+            this.lbE45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_E;
+            this.lbN45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_N;
+            this.lbNE45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_NE_Single;
+            this.lbNW45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_NW_Single;
+            this.lbS45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_S;
+            this.lbSE45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_SE_Single;
+            this.lbSW45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_SW_Single;
+            this.lbW45.Tag = (long)LightSourceMLVCubeLEDPosition.LED_45_W;
+            this.lbE10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_E;
             // The 10° labels stay in panelLight and are still coloured by the refresh. Hidden
             // labels receive no clicks, so these positions cannot be toggled here.
             this.lbE10.Visible = false;
-            this.lbN10.Tag = (long)LightSourceMLVCubeLEDPosition.N10;
+            this.lbN10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_N;
             this.lbN10.Visible = false;
-            this.lbNE10.Tag = (long)LightSourceMLVCubeLEDPosition.NE10;
+            this.lbNE10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_NE_Single;
             this.lbNE10.Visible = false;
-            this.lbNW10.Tag = (long)LightSourceMLVCubeLEDPosition.NW10;
+            this.lbNW10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_NW_Single;
             this.lbNW10.Visible = false;
-            this.lbS10.Tag = (long)LightSourceMLVCubeLEDPosition.S10;
+            this.lbS10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_S;
             this.lbS10.Visible = false;
-            this.lbSE10.Tag = (long)LightSourceMLVCubeLEDPosition.SE10;
+            this.lbSE10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_SE_Single;
             this.lbSE10.Visible = false;
-            this.lbSW10.Tag = (long)LightSourceMLVCubeLEDPosition.SW10;
+            this.lbSW10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_SW_Single;
             this.lbSW10.Visible = false;
-            this.lbW10.Tag = (long)LightSourceMLVCubeLEDPosition.W10;
+            this.lbW10.Tag = (long)LightSourceMLVCubeLEDPosition.LED_10_W;
             this.lbW10.Visible = false;
             try
             {
@@ -738,7 +738,7 @@ namespace Verifier.Controls
 
             SetLightConfigureToXML(ref this._configureXML, actualSetting);
             LightSourceMLVCubeLEDPosition ldp = LightSourceMLVCubeStandardLights.ParseLEDPostion(actualSetting);
-            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.NONE;
+            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.LED_0;
             int ledset = LightSourceMLVCubeStandardLights.ParseLEDSet(actualSetting);
             if (this.checkQuadCenter.Checked)
             {
@@ -752,16 +752,16 @@ namespace Verifier.Controls
                     this.checkBoxDPM45N.Checked = false;
                 // A preset replaces the whole position mask. ledset is taken from the old setting,
                 // so the colour stays the same.
-                ldp = LightSourceMLVCubeLEDPosition.CENTER90;
+                ldp = LightSourceMLVCubeLEDPosition.LED_90_Q;
             }
             else
             {
                 //remove flag
-                evaldp = ldp & ~LightSourceMLVCubeLEDPosition.CENTER90;
+                evaldp = ldp & ~LightSourceMLVCubeLEDPosition.LED_90_Q;
                 // If clearing this preset's bits would leave no LED, the old mask is kept.
                 // Example: unchecking with ldp = CENTER90 gives NONE, so CENTER90 stays and
                 // unchecking never yields an empty setting.
-                if (evaldp != LightSourceMLVCubeLEDPosition.NONE)
+                if (evaldp != LightSourceMLVCubeLEDPosition.LED_0)
                     ldp = evaldp;
             }
 
@@ -786,7 +786,7 @@ namespace Verifier.Controls
 
             SetLightConfigureToXML(ref this._configureXML, actualSetting);
             LightSourceMLVCubeLEDPosition ldp = LightSourceMLVCubeStandardLights.ParseLEDPostion(actualSetting);
-            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.NONE;
+            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.LED_0;
             int ledset = LightSourceMLVCubeStandardLights.ParseLEDSet(actualSetting);
             if (this.checkBox45QSide.Checked)
             {
@@ -798,13 +798,13 @@ namespace Verifier.Controls
                     this.checkBoxDPM45NW.Checked = false;
                 if (this.checkBoxDPM45N.Checked)
                     this.checkBoxDPM45N.Checked = false;
-                ldp = LightSourceMLVCubeLEDPosition.E45 | LightSourceMLVCubeLEDPosition.N45 | LightSourceMLVCubeLEDPosition.S45 | LightSourceMLVCubeLEDPosition.W45;
+                ldp = LightSourceMLVCubeLEDPosition.LED_45_E | LightSourceMLVCubeLEDPosition.LED_45_N | LightSourceMLVCubeLEDPosition.LED_45_S | LightSourceMLVCubeLEDPosition.LED_45_W;
             }
             else
             {
                 //remove flag
-                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.E45 | LightSourceMLVCubeLEDPosition.N45 | LightSourceMLVCubeLEDPosition.S45 | LightSourceMLVCubeLEDPosition.W45);
-                if (evaldp != LightSourceMLVCubeLEDPosition.NONE)
+                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.LED_45_E | LightSourceMLVCubeLEDPosition.LED_45_N | LightSourceMLVCubeLEDPosition.LED_45_S | LightSourceMLVCubeLEDPosition.LED_45_W);
+                if (evaldp != LightSourceMLVCubeLEDPosition.LED_0)
                     ldp = evaldp;
             }
 
@@ -826,7 +826,7 @@ namespace Verifier.Controls
 
             SetLightConfigureToXML(ref this._configureXML, actualSetting);
             LightSourceMLVCubeLEDPosition ldp = LightSourceMLVCubeStandardLights.ParseLEDPostion(actualSetting);
-            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.NONE;
+            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.LED_0;
             int ledset = LightSourceMLVCubeStandardLights.ParseLEDSet(actualSetting);
             if (this.checkBoxDPM45W.Checked)
             {
@@ -838,13 +838,13 @@ namespace Verifier.Controls
                     this.checkBoxDPM45NW.Checked = false;
                 if (this.checkBoxDPM45N.Checked)
                     this.checkBoxDPM45N.Checked = false;
-                ldp = LightSourceMLVCubeLEDPosition.W45;
+                ldp = LightSourceMLVCubeLEDPosition.LED_45_W;
             }
             else
             {
                 //remove flag
-                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.W45);
-                if (evaldp != LightSourceMLVCubeLEDPosition.NONE)
+                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.LED_45_W);
+                if (evaldp != LightSourceMLVCubeLEDPosition.LED_0)
                     ldp = evaldp;
             }
 
@@ -866,7 +866,7 @@ namespace Verifier.Controls
 
             SetLightConfigureToXML(ref this._configureXML, actualSetting);
             LightSourceMLVCubeLEDPosition ldp = LightSourceMLVCubeStandardLights.ParseLEDPostion(actualSetting);
-            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.NONE;
+            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.LED_0;
             int ledset = LightSourceMLVCubeStandardLights.ParseLEDSet(actualSetting);
             if (this.checkBoxDPM45NW.Checked)
             {
@@ -878,13 +878,13 @@ namespace Verifier.Controls
                     this.checkBoxDPM45W.Checked = false;
                 if (this.checkBoxDPM45N.Checked)
                     this.checkBoxDPM45N.Checked = false;
-                ldp = LightSourceMLVCubeLEDPosition.W45 | LightSourceMLVCubeLEDPosition.N45;
+                ldp = LightSourceMLVCubeLEDPosition.LED_45_W | LightSourceMLVCubeLEDPosition.LED_45_N;
             }
             else
             {
                 //remove flag
-                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.W45 | LightSourceMLVCubeLEDPosition.N45);
-                if (evaldp != LightSourceMLVCubeLEDPosition.NONE)
+                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.LED_45_W | LightSourceMLVCubeLEDPosition.LED_45_N);
+                if (evaldp != LightSourceMLVCubeLEDPosition.LED_0)
                     ldp = evaldp;
             }
 
@@ -906,7 +906,7 @@ namespace Verifier.Controls
 
             SetLightConfigureToXML(ref this._configureXML, actualSetting);
             LightSourceMLVCubeLEDPosition ldp = LightSourceMLVCubeStandardLights.ParseLEDPostion(actualSetting);
-            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.NONE;
+            LightSourceMLVCubeLEDPosition evaldp = LightSourceMLVCubeLEDPosition.LED_0;
             int ledset = LightSourceMLVCubeStandardLights.ParseLEDSet(actualSetting);
             if (this.checkBoxDPM45N.Checked)
             {
@@ -918,13 +918,13 @@ namespace Verifier.Controls
                     this.checkBoxDPM45W.Checked = false;
                 if (this.checkBoxDPM45NW.Checked)
                     this.checkBoxDPM45NW.Checked = false;
-                ldp = LightSourceMLVCubeLEDPosition.N45;
+                ldp = LightSourceMLVCubeLEDPosition.LED_45_N;
             }
             else
             {
                 //remove flag
-                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.N45);
-                if (evaldp != LightSourceMLVCubeLEDPosition.NONE)
+                evaldp = ldp & ~(LightSourceMLVCubeLEDPosition.LED_45_N);
+                if (evaldp != LightSourceMLVCubeLEDPosition.LED_0)
                     ldp = evaldp;
             }
 
@@ -1053,30 +1053,30 @@ namespace Verifier.Controls
             {
                 // Only these exact masks tick a preset; any other mask, such as one a developer
                 // built LED by LED, ticks none here.
-                if (ldp == LightSourceMLVCubeLEDPosition.CENTER90)
+                if (ldp == LightSourceMLVCubeLEDPosition.LED_90_Q)
                     this.checkQuadCenter.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.E45 | LightSourceMLVCubeLEDPosition.N45
-                    | LightSourceMLVCubeLEDPosition.S45 | LightSourceMLVCubeLEDPosition.W45))
+                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_E | LightSourceMLVCubeLEDPosition.LED_45_N
+                    | LightSourceMLVCubeLEDPosition.LED_45_S | LightSourceMLVCubeLEDPosition.LED_45_W))
                     this.checkBox45QSide.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.W45))
+                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_W))
                     this.checkBoxDPM45W.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.N45))
+                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_N))
                     this.checkBoxDPM45N.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.W45 | LightSourceMLVCubeLEDPosition.N45))
+                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_W | LightSourceMLVCubeLEDPosition.LED_45_N))
                     this.checkBoxDPM45NW.Checked = true;
             }
 
             foreach (Control ctr in this.panelLight.Controls)
             {
                 Label curLabel = null;
-                LightSourceMLVCubeLEDPosition tagPos = LightSourceMLVCubeLEDPosition.NONE;
+                LightSourceMLVCubeLEDPosition tagPos = LightSourceMLVCubeLEDPosition.LED_0;
                 if (ctr is Label)
                 {
                     curLabel = ctr as Label;
                     if (curLabel.Tag is long)
                     {
                         tagPos = (LightSourceMLVCubeLEDPosition)curLabel.Tag;
-                        if ((ldp & tagPos) != LightSourceMLVCubeLEDPosition.NONE)
+                        if ((ldp & tagPos) != LightSourceMLVCubeLEDPosition.LED_0)
                         {
                             if (ledset == 0)
                             {

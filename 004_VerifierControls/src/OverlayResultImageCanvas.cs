@@ -8,7 +8,6 @@ using Ixberel.IO.Localization;
 using Ixberel.Drawing;
 using Ixberel.Drawing.Overlay;
 
-using Verifier.Presenter;
 using System.Timers;
 
 namespace Verifier.Controls

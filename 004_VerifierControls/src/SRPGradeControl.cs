@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Ixberel.IO.Localization;
-using Ixberel.IO.Configurator;
+using Ixberel.IO.Configuration;
 
 
 namespace Verifier.Controls
@@ -175,7 +175,7 @@ namespace Verifier.Controls
       _content = "";
       _profileName = "";
       _orderNumber = "";
-      _light = Verifier.SymbolResult.ResultLights.GREEN;
+      _light = Verifier.SymbolResult.ResultLights.Good;
     }
 
     public SRPGradeControl(string contents, Verifier.SymbolResult.ResultLights lights)
@@ -210,13 +210,13 @@ namespace Verifier.Controls
       System.Drawing.Font myFont = new System.Drawing.Font("Arial", (float)24, System.Drawing.FontStyle.Bold);
 
       // Configuración del semaforo.
-      if (_light == Verifier.SymbolResult.ResultLights.RED||_light==Verifier.SymbolResult.ResultLights.NEGATIVE)
+      if (_light == Verifier.SymbolResult.ResultLights.Fail||_light==Verifier.SymbolResult.ResultLights.NoDecode)
       {
         // RED and NEGATIVE both paint a red light with red text, YELLOW paints yellow with red
         // text, and any other value paints green with blue text.
         backC = Brushes.Red; foreC = Brushes.Red;
       }
-      else if (_light == Verifier.SymbolResult.ResultLights.YELLOW)
+      else if (_light == Verifier.SymbolResult.ResultLights.Warning)
       {
         backC = Brushes.Yellow; foreC = Brushes.Red;
       }

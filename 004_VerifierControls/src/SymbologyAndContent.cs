@@ -206,7 +206,7 @@ namespace Verifier.Controls
             int val = idx + 1;
             RepresentationType representationType = (RepresentationType)val;
 
-            if (representationType == RepresentationType.Default 
+            if (representationType == RepresentationType.NotDefined 
                 || representationType == RepresentationType.HumanReadableWithStructureCheck)
             {
                 textCodeContent.Tag = _scanResult.HumanRead;
@@ -433,17 +433,17 @@ namespace Verifier.Controls
             // A result of a grouped measure type shows "index <total>". A child of such a result
             // shows "index / total". Only a result with neither is not individual, and that hides
             // labelMulti.
-            if (_scanResult.MeasureType == MeasureTypes.Multi)
+            if (_scanResult.MeasureType == MeasureTypes.Stacked15416)
             {
                 _isIndividual = true;
                 labelMulti.Text = _scanResult.RowIndex.ToString() + " <" + _scanResult.TotalRows.ToString() + ">";
             }
-            else if (_scanResult.MeasureType == MeasureTypes.Batch || _scanResult.MeasureType == MeasureTypes.Scan2D_OCV)
+            else if (_scanResult.MeasureType == MeasureTypes.Multiaverage || _scanResult.MeasureType == MeasureTypes.Multi2D)
             {
                 _isIndividual = true;
                 labelMulti.Text = _scanResult.ScanNumber.ToString() + " <" + _scanResult.TotalResults.ToString() + ">";
             }
-            else if (_scanResult.MeasureType == MeasureTypes.ScanningTest)
+            else if (_scanResult.MeasureType == MeasureTypes.StaticModule)
             {
                 _isIndividual = true;
                 labelMulti.Text = _scanResult.ST_Index.ToString() + " <" + _scanResult.ST_Total.ToString() + ">";
@@ -451,15 +451,15 @@ namespace Verifier.Controls
             else if (_scanResult.ParentNode != null)
             {
                 _isIndividual = true;
-                if (_scanResult.ParentNode.MeasureType == MeasureTypes.Batch || _scanResult.ParentNode.MeasureType == MeasureTypes.Scan2D_OCV)
+                if (_scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage || _scanResult.ParentNode.MeasureType == MeasureTypes.Multi2D)
                 {
                     labelMulti.Text = _scanResult.ScanNumber.ToString() + " / " + _scanResult.TotalResults.ToString();
                 }
-                else if (_scanResult.ParentNode.MeasureType == MeasureTypes.Multi)
+                else if (_scanResult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     labelMulti.Text = _scanResult.RowIndex.ToString() + " / " + _scanResult.TotalRows.ToString();
                 }
-                else if (_scanResult.ParentNode.MeasureType == MeasureTypes.ScanningTest)
+                else if (_scanResult.ParentNode.MeasureType == MeasureTypes.StaticModule)
                 {
                     labelMulti.Text = _scanResult.ST_Index.ToString() + " / " + _scanResult.ST_Total.ToString();
                 }
@@ -469,7 +469,7 @@ namespace Verifier.Controls
                 _isIndividual = false;
             }
 
-            if (_scanResult.Symbology != Symbologies.Unknown)
+            if (_scanResult.Symbology != Symbologies.None)
             {
                 // The display name comes from SymbologyName or the enum name. The translation key
                 // always uses the enum name.
@@ -576,7 +576,7 @@ namespace Verifier.Controls
 
                         // A lone space flagged FNC1 is measured as "[SP]" so that it is visible in
                         // the table.
-                        if (abc.CompareTo(" ") == 0 && (allWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
+                        if (abc.CompareTo(" ") == 0 && ((UInt64)allWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
                         {
                             abc = "[SP]";
                         }
@@ -623,18 +623,18 @@ namespace Verifier.Controls
             if (cdChar == null)
                 return;
 
-            if ((cdChar.Flag & (UInt64)HumanReadFlags.HT_NON_DATA) != 0)
+            if (((UInt64)cdChar.Flag & (UInt64)HumanReadFlags.HT_NON_DATA) != 0)
             {
                 // A new Font is created here, so the caller must reset its font to the base font
                 // before each call, as CreatePanelTable does.
                 fontType = new Font(fontType, FontStyle.Italic);
             }
 
-            if ((cdChar.Flag & (UInt64)HumanReadFlags.HT_DECODER_NOTE) != 0)
+            if (((UInt64)cdChar.Flag & (UInt64)HumanReadFlags.HT_DECODER_NOTE) != 0)
             {
                 brushType = Brushes.Green;
             }
-            else if ((cdChar.Flag & (UInt64)HumanReadFlags.HT_STRUCT_CHECK) != 0)
+            else if (((UInt64)cdChar.Flag & (UInt64)HumanReadFlags.HT_STRUCT_CHECK) != 0)
             {
                 brushType = Brushes.Blue;
             }
@@ -644,13 +644,13 @@ namespace Verifier.Controls
             }
 
             //if associated with SWAP, set to violet
-            if ((cdChar.Flag & (UInt64)HumanReadFlags.HT_DO_SWAP) != 0)
+            if (((UInt64)cdChar.Flag & (UInt64)HumanReadFlags.HT_DO_SWAP) != 0)
             {
                 brushType = Brushes.Violet;
             }
 
             //错误用红色
-            if ((cdChar.Flag & (UInt64)HumanReadFlags.HT_DECODE_ERROR) != 0)
+            if (((UInt64)cdChar.Flag & (UInt64)HumanReadFlags.HT_DECODE_ERROR) != 0)
             {
                 fontType = new Font(fontType, fontType.Style | FontStyle.Underline);
                 brushType = Brushes.Red;
@@ -668,32 +668,32 @@ namespace Verifier.Controls
             if (hrChar == null)
                 return;
 
-            if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) != 0)
+            if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) != 0)
             {
                 fontType = new Font(fontType, FontStyle.Strikeout);
             }
-            else if ((hrChar.Flag & (UInt64)(HumanReadFlags.HT_DEC_W_STIGLE | HumanReadFlags.HT_DEC_NON_DATA)) != 0)
+            else if (((UInt64)hrChar.Flag & (UInt64)(HumanReadFlags.HT_DEC_W_STIGLE | HumanReadFlags.HT_DEC_NON_DATA)) != 0)
             {
                 fontType = new Font(fontType, FontStyle.Italic);
             }
-            else if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
+            else if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
             {
                 fontType = new Font(fontType, FontStyle.Bold);
             }
 
-            if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_STRUCT_CHECK) != 0)
+            if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_STRUCT_CHECK) != 0)
             {
                 brushType = Brushes.Blue;
             }
-            else if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_PRIVATE_USE) != 0)
+            else if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_PRIVATE_USE) != 0)
             {
                 brushType = Brushes.Green;
             }
-            else if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_APPLICATION_DEFINED) != 0)
+            else if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_APPLICATION_DEFINED) != 0)
             {
                 brushType = Brushes.Brown;
             }
-            else if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_ERROR_HANDLING) != 0)
+            else if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_ERROR_HANDLING) != 0)
             {
                 brushType = Brushes.DarkOrange;
             }
@@ -702,13 +702,13 @@ namespace Verifier.Controls
                 brushType = Brushes.Black;
             }
 
-            if ((hrChar.Flag & (UInt64)HumanReadFlags.HT_DEC_W_STIPPLE) != 0)
+            if (((UInt64)hrChar.Flag & (UInt64)HumanReadFlags.HT_DEC_W_STIPPLE) != 0)
             {
                 brushType = Brushes.DarkGray;
             }
 
             //错误用红色
-            if ((hrChar.Flag & (UInt64)(HumanReadFlags.HT_DECODER_DAMAGE | HumanReadFlags.HT_DECODER_ORIGINAL_TEXT)) != 0)
+            if (((UInt64)hrChar.Flag & (UInt64)(HumanReadFlags.HT_DECODER_DAMAGE | HumanReadFlags.HT_DECODER_ORIGINAL_TEXT)) != 0)
             {
                 // The underline is OR-ed onto the style already chosen, so a strikeout or bold
                 // word keeps that style.
@@ -789,8 +789,8 @@ namespace Verifier.Controls
             // Index 1 is the second combo item, the Byte view; only then are HexVal strings drawn
             // in place of Val.
             bool isDecVal = comboBoxRepresentation.SelectedIndex == 1;
-            bool isHexByte = (_scanResult.CodeWords.MeasureType == MeasureTypes.Data
-                || _scanResult.CodeWords.MeasureType == MeasureTypes.ECC);
+            bool isHexByte = (_scanResult.CodeWords.MeasureType == MeasureTypes.Single2D
+                || _scanResult.CodeWords.MeasureType == MeasureTypes.Multi2D);
 
             string symbolText = "";
             for (int i = 0; i < _scanResult.CodeWords.AllWords.Count; i++)
@@ -798,7 +798,7 @@ namespace Verifier.Controls
                 // For Data and ECC codewords, dropped codewords get no cell. For other types every
                 // codeword is drawn.
                 if (!isHexByte ||
-                    (_scanResult.CodeWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) == 0)
+                    ((UInt64)_scanResult.CodeWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) == 0)
                 {
                     // A negative ValInt leaves the top cell empty, but the human-readable words
                     // below it are still drawn.
@@ -872,7 +872,7 @@ namespace Verifier.Controls
                                 symbolText = humanReadableGroup[j].HexVal;
                             }
 
-                            if (symbolText.CompareTo(" ") == 0 && (humanReadableGroup[j].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
+                            if (symbolText.CompareTo(" ") == 0 && ((UInt64)humanReadableGroup[j].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0)
                             {
                                 symbolText = "[SP]";
                             }
@@ -993,8 +993,8 @@ namespace Verifier.Controls
                 for (int i = 0; i < _scanResult.HumanReadWords.AllWords.Count; i++)
                 {
                     // The Display line shows only words flagged FNC1 that were not dropped.
-                    if ((_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0
-                        && (_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) == 0)
+                    if (((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0
+                        && ((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) == 0)
                     {
                         printFont = _printFont;
                         SetFontTypeAndColorFormHRWord(_scanResult.HumanReadWords.AllWords[i], ref printFont, ref contentItemBrush);
@@ -1059,20 +1059,20 @@ namespace Verifier.Controls
                 {
                     // Toggled words (HT_DEC_TIGGLE) skip every filter below and are always drawn
                     // on the decoder line.
-                    if ((_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_TIGGLE) == 0)
+                    if (((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_TIGGLE) == 0)
                     {
                         // Without separate decoder data, the FNC1 words form the decoder line.
                         // With it, the words flagged HT_DECODER_SEPARATE do.
                         if (!_scanResult.HumanReadWords.IsDecoderSeparate)
                         {
-                            if ((_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) == 0)
+                            if (((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) == 0)
                             {
                                 continue;
                             }
                         }
                         else
                         {
-                            if ((_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DECODER_SEPARATE) == 0)
+                            if (((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DECODER_SEPARATE) == 0)
                             {
                                 continue;
                             }
@@ -1080,9 +1080,9 @@ namespace Verifier.Controls
 
                         // The && binds tighter than ||, so a word is skipped when it is dropped,
                         // or when it is both application-defined and HT_DEC_W_STIGLE.
-                        if ((_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_DEC_VAL_DROPED)) != 0
-                            || (_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_APPLICATION_DEFINED)) != 0
-                            && (_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_DEC_W_STIGLE)) != 0)
+                        if (((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_DEC_VAL_DROPED)) != 0
+                            || ((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_APPLICATION_DEFINED)) != 0
+                            && ((UInt64)_scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)(HumanReadFlags.HT_DEC_W_STIGLE)) != 0)
                         {
                             continue;
                         }
@@ -1189,7 +1189,7 @@ namespace Verifier.Controls
             int tmpLenStructTmp = _itemLen;
 
             // The section is omitted when no structure check was run.
-            if (_scanResult.StructureCheck != null && _scanResult.StructureCheck.CheckStatus != ResultStatus.NOT_DONE)
+            if (_scanResult.StructureCheck != null && _scanResult.StructureCheck.CheckStatus != ResultStatus.None)
             {
                 strHT = _scanResult.StructureCheck.TextLabel;
                 tmpLenStruct = TextRenderer.MeasureText(strHT, printFontBigBold).Width;
@@ -1338,7 +1338,7 @@ namespace Verifier.Controls
             }
 
             // The Scan Link section appears only when a link check was done.
-            if (_scanResult.ScanLinkRes != null && _scanResult.ScanLinkRes.Status != ResultStatus.NOT_DONE)
+            if (_scanResult.ScanLinkRes != null && _scanResult.ScanLinkRes.Status != ResultStatus.None)
             {
                 tmpRect.X = tmpBorderLen;
                 tmpRect.Y = tmpPosY;
@@ -1346,7 +1346,7 @@ namespace Verifier.Controls
                 tmpRect.Width = _itemLen;
 
                 // bPass reads the PASS bit of a flags value.
-                bool bPass = (_scanResult.ScanLinkRes.Status & ResultStatus.PASS) != 0;
+                bool bPass = (_scanResult.ScanLinkRes.Status & ResultStatus.Grade) != 0;
                 if(g != null)
                 {
                     string profile = "";
@@ -1362,7 +1362,7 @@ namespace Verifier.Controls
                     g.DrawString(szScanLink, printFontBigBold, Brushes.Black, tmpRect, format);
                     // A non-QUALIFIED result shows "Fail", red when the PASS bit is set and brown
                     // otherwise. QUALIFIED always shows a blue "Pass".
-                    if (_scanResult.ScanLinkRes.Result != ScanLinkResultType.QUALIFIED)
+                    if (_scanResult.ScanLinkRes.Result != ScanLinkResultType.Pass)
                     {
                         if (bPass)
                         {

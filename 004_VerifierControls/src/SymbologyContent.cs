@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Ixberel.IO.Localization;
-using Ixberel.IO.Configurator;
+using Ixberel.IO.Configuration;
 
 using System.Drawing;
 

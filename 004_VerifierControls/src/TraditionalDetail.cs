@@ -230,7 +230,7 @@ namespace Verifier.Controls
             {
                 bool isCode128 = false;
                 Verifier.SymbolResult.SymbologiesGroup group = Verifier.SymbolResult.Functions.GetCodeGroupfromCodeType(_scanResult.Symbology);
-                isCode128 = group == Verifier.SymbolResult.SymbologiesGroup.Code128 || group == Verifier.SymbolResult.SymbologiesGroup.GS1_128;
+                isCode128 = group == Verifier.SymbolResult.SymbologiesGroup.CodeGroup_128 || group == Verifier.SymbolResult.SymbologiesGroup.CodeGroup_EAN128;
                 if (isCode128)
                 {
                     int columns = _scanResult.TraditionalDetail.GetLength(1);
@@ -255,7 +255,7 @@ namespace Verifier.Controls
             int sizeoftest = sizeoftestSize.Width;
             // Composite codes use the one-line-per-column reflectance layout; every other
             // symbology uses the deviation layout.
-            if ((this._scanResult != null) && (this._scanResult.Symbology == Verifier.SymbolResult.Symbologies.Composite)
+            if ((this._scanResult != null) && (this._scanResult.Symbology == Verifier.SymbolResult.Symbologies.Code_Composite)
                 && (_scanResult.TraditionalDetail != null))//Composite only measure program
             {
                 // Composite cells carry a "%" suffix, so columns are 1.2 times wider. For example,

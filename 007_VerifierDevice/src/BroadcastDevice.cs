@@ -124,7 +124,7 @@ namespace Verifier.Device
 		{
             // Only the two broadcast types are accepted, and RunAdapters uses the type to choose
             // the discovery protocol.
-            if ((this.Type != Verifier.DeviceTypes.BROADCASTMORPHEUS) && (this.Type != Verifier.DeviceTypes.BROADCASTREAPACKAGING))
+            if ((this.Type != DeviceTypes.Broadcast) && (this.Type != DeviceTypes.BRARIVODiscovery))
                 throw new Exception ("type of Xml Device is not Broadcast Type");
 
 			// A missing or invalid attribute falls back to the default, so a device node with no
@@ -321,10 +321,10 @@ namespace Verifier.Device
                 {
                     DeviceTypes type = DeviceType.Parse(_foundDevices[i].SerialNumber);
 
-                    if ((type == Verifier.DeviceTypes.BRARIVODigitBox) ||
-                        (type == Verifier.DeviceTypes.BRARIVODigitSC))
+                    if ((type == DeviceTypes.BRARIVODigitBox) ||
+                        (type == DeviceTypes.BRARIVODigitSC))
                     {
-                        if ((string.IsNullOrEmpty(_foundDevices[i].MacAdress)) && (_foundDevices[i].Type == Verifier.DeviceTypes.BRARIVODaemonPRO))
+                        if ((string.IsNullOrEmpty(_foundDevices[i].MacAdress)) && (_foundDevices[i].Type == DeviceTypes.BRARIVODaemonPRO))
                            _foundDevices.RemoveAt(i);
                     }
                 }
@@ -376,10 +376,10 @@ namespace Verifier.Device
                 {
                     DeviceTypes type = DeviceType.Parse(_foundDevices[i].SerialNumber);
 
-                    if ((type == Verifier.DeviceTypes.BRARIVODigitBox) ||
-                        (type == Verifier.DeviceTypes.BRARIVODigitSC))
+                    if ((type == DeviceTypes.BRARIVODigitBox) ||
+                        (type == DeviceTypes.BRARIVODigitSC))
                     {
-                        if ((string.IsNullOrEmpty(_foundDevices[i].MacAdress)) && (_foundDevices[i].Type == Verifier.DeviceTypes.BRARIVODaemonPRO))
+                        if ((string.IsNullOrEmpty(_foundDevices[i].MacAdress)) && (_foundDevices[i].Type == DeviceTypes.BRARIVODaemonPRO))
                             _foundDevices.RemoveAt(i);
                     }
                 }
@@ -421,9 +421,9 @@ namespace Verifier.Device
                 st.Sender = new IPEndPoint(IPAddress.Loopback, _ipport);
                 st.Destination = new IPEndPoint(GetBroadcastAddress(IPAddress.Loopback), _ipport);
 
-                if (this.Type == Verifier.DeviceTypes.BROADCASTMORPHEUS)
+                if (this.Type == DeviceTypes.Broadcast)
                     st.Thread = new Thread(new ParameterizedThreadStart(RoundTripMorpheus));
-                else if (this.Type == Verifier.DeviceTypes.BROADCASTREAPACKAGING)
+                else if (this.Type == DeviceTypes.BRARIVODiscovery)
                     st.Thread = new Thread(new ParameterizedThreadStart(RoundTripGarlaZaDiscovery));
 
                 st.Thread.IsBackground = false;
@@ -444,9 +444,9 @@ namespace Verifier.Device
 							st.Sender = new IPEndPoint(localHosts[i], _ipport);
 							st.Destination = new IPEndPoint(GetBroadcastAddress(localHosts[i]), _ipport);
 
-                            if (this.Type == Verifier.DeviceTypes.BROADCASTMORPHEUS)
+                            if (this.Type == DeviceTypes.Broadcast)
                                 st.Thread = new Thread(new ParameterizedThreadStart(RoundTripMorpheus));
-                            else if (this.Type == Verifier.DeviceTypes.BROADCASTREAPACKAGING)
+                            else if (this.Type == DeviceTypes.BRARIVODiscovery)
                                 st.Thread = new Thread(new ParameterizedThreadStart(RoundTripGarlaZaDiscovery));
 
 							st.Thread.IsBackground = false;
@@ -507,7 +507,7 @@ namespace Verifier.Device
 				{
 					try
 					{
-						Verifier.Network.Morpheus.Header morpheusheader = new Verifier.Network.Morpheus.Header(Verifier.Network.Morpheus.CommandType.DeviceDiscover, 0);
+						Verifier.Network.Morpheus.Header morpheusheader = new Verifier.Network.Morpheus.Header(Verifier.Network.Morpheus.CommandType.RequestBrowseDevice, 0);
 
 						sendsock.SendTo(morpheusheader.Bytes, destination);
 
@@ -562,7 +562,7 @@ namespace Verifier.Device
 								try
 								{
 									// Eigentliche Aktion
-									if (header.ID.Command == Verifier.Network.Morpheus.CommandType.DeviceSearch)
+									if (header.ID.Command == Verifier.Network.Morpheus.CommandType.BrowseDeviceInfo)
 									{
 										// parse data from response
 										string stringdata = Encoding.GetEncoding("iso-8859-1").GetString(data, 20, data.Length - 20);
@@ -590,9 +590,9 @@ namespace Verifier.Device
                                                     bool accepted = false;
                                                     DeviceTypes mtype = DeviceType.Parse(device.SerialNumber);
 
-                                                    if ((mtype == Verifier.DeviceTypes.BRARIVODigitBox) || (mtype == Verifier.DeviceTypes.BRARIVODigitSC))
+                                                    if ((mtype == DeviceTypes.BRARIVODigitBox) || (mtype == DeviceTypes.BRARIVODigitSC))
                                                     {
-                                                        if (device.Type == Verifier.DeviceTypes.BRARIVODaemonPRO)
+                                                        if (device.Type == DeviceTypes.BRARIVODaemonPRO)
                                                         {
                                                             // Morpheus devices have to be found with BRARIVO package vista
 
@@ -613,7 +613,7 @@ namespace Verifier.Device
                                                            }
                                                            
                                                         }
-                                                        else if (device.Type == Verifier.DeviceTypes.READPRO)
+                                                        else if (device.Type == DeviceTypes.READPRO)
                                                         {
                                                             // Remote Stations are corrupted if this filter failure
                                                             if ((device as INetworkDevice).EndPoint.Address.ToString().CompareTo("127.0.0.1") != 0)
@@ -625,10 +625,10 @@ namespace Verifier.Device
                                                        
                                                         
                                                     }
-                                                    else if (mtype == Verifier.DeviceTypes.BRARIVODpromx || mtype == Verifier.DeviceTypes.BRARIVODmicrotec)
+                                                    else if (mtype == DeviceTypes.BRARIVODpromx || mtype == DeviceTypes.BRARIVODmicrotec)
                                                     {
                                                         // Remote Stations are corrupted if this filter failure
-                                                        if (device.Type == Verifier.DeviceTypes.READPRO)
+                                                        if (device.Type == DeviceTypes.READPRO)
                                                         {
                                                             if ((device as INetworkDevice).EndPoint.Address.ToString().CompareTo("127.0.0.1") != 0)
                                                                 accepted = true;
@@ -802,7 +802,7 @@ namespace Verifier.Device
 								try
 								{
 									// Eigentliche Aktion
-                                    if (header.Command == Verifier.Network.GarlaZaDiscovery.CommandType.REDiscoverAnswer)
+                                    if (header.Command == Verifier.Network.GarlaZaDiscovery.CommandType.DiscoveryAnswer)
 									{
                                         GarlaZaAnswerPacket answerpacket = new GarlaZaAnswerPacket (data);
                                         // BRARIVODaemon answers carry an XML device list in their
@@ -1109,7 +1109,7 @@ namespace Verifier.Device
 			{
 				// This always uses the Morpheus protocol and the default TTL, and any failure
 				// returns an empty list instead of throwing.
-				BroadcastDevice broadcastdev = new BroadcastDevice("", DeviceTypes.BROADCASTMORPHEUS, DeviceStates.UNKNOWN, ipport, BroadcastDevice.DefaultTTL, timeout);
+				BroadcastDevice broadcastdev = new BroadcastDevice("", DeviceTypes.Broadcast, DeviceStates.Unknown, ipport, BroadcastDevice.DefaultTTL, timeout);
 				return broadcastdev.Browse(roundtrips);
 			}
 			catch (Exception)
@@ -1307,24 +1307,24 @@ namespace Verifier.Device
             {
                 DeviceTypes type = DeviceType.Parse(targets[0].SerialNumber);
                 
-                if ((type == Verifier.DeviceTypes.BRARIVODpromx) ||
-                     (type == Verifier.DeviceTypes.BRARIVODmicrotec))
+                if ((type == DeviceTypes.BRARIVODpromx) ||
+                     (type == DeviceTypes.BRARIVODmicrotec))
                 {
                     targets[0].Tag = null;
-                    DeviceTypes mtype = DeviceTypes.READUNKNOWN;
+                    DeviceTypes mtype = DeviceTypes.Unknown;
                     for (int i = 0; i < reachabledevices.Count; i++)
                     {
                         // This looks for a local READPRO entry of the same family, meaning one
                         // with a loopback endpoint. It takes over the remote target's identity,
                         // and its Tag is set to "address\tport" of the target.
-                        if ((reachabledevices[i].Type == Verifier.DeviceTypes.READPRO) &&
+                        if ((reachabledevices[i].Type == DeviceTypes.READPRO) &&
                             reachabledevices[i] is INetworkDevice &&
                             targets[0] is INetworkDevice && (reachabledevices[i] as INetworkDevice).EndPoint.Address.ToString().CompareTo("127.0.0.1") == 0)
                         {
 
                             mtype = DeviceType.Parse(reachabledevices[i].SerialNumber);
 
-                            if ((mtype == Verifier.DeviceTypes.BRARIVODpromx) || (mtype == Verifier.DeviceTypes.BRARIVODmicrotec))
+                            if ((mtype == DeviceTypes.BRARIVODpromx) || (mtype == DeviceTypes.BRARIVODmicrotec))
                             {
                                 reachabledevices[i].Tag = null;
                                 reachabledevices[i].Tag = (targets[0] as INetworkDevice).EndPoint.Address.ToString() + "\t" + (targets[0] as INetworkDevice).EndPoint.Port.ToString();
@@ -1344,21 +1344,21 @@ namespace Verifier.Device
 
                     }
                 }
-                else if ((type == Verifier.DeviceTypes.BRARIVODigitBox) ||
-                   (type == Verifier.DeviceTypes.BRARIVODigitSC))
+                else if ((type == DeviceTypes.BRARIVODigitBox) ||
+                   (type == DeviceTypes.BRARIVODigitSC))
                 {
                     targets[0].Tag = null;
-                    DeviceTypes mtype = DeviceTypes.READUNKNOWN;
+                    DeviceTypes mtype = DeviceTypes.Unknown;
                     bool needGenerateRemoteStation = false;
                     INetworkDevice remotestation = null;
                     for (int i = 0; i < reachabledevices.Count; i++)
                     {
-                        if ((reachabledevices[i].Type == Verifier.DeviceTypes.READPRO) &&
+                        if ((reachabledevices[i].Type == DeviceTypes.READPRO) &&
                             reachabledevices[i] is INetworkDevice &&
                             targets[0] is INetworkDevice && (reachabledevices[i] as INetworkDevice).EndPoint.Address.ToString().CompareTo("127.0.0.1") == 0)
                         {
                             mtype = DeviceType.Parse(reachabledevices[i].SerialNumber);
-                            if ((mtype == Verifier.DeviceTypes.BRARIVODigitBox) || (mtype == Verifier.DeviceTypes.BRARIVODigitSC))
+                            if ((mtype == DeviceTypes.BRARIVODigitBox) || (mtype == DeviceTypes.BRARIVODigitSC))
                             {
                                 needGenerateRemoteStation = true;
                                 remotestation = reachabledevices[i] as INetworkDevice;
@@ -1374,7 +1374,7 @@ namespace Verifier.Device
                     INetworkDevice templateremotestation = targets[0] as INetworkDevice;
                     if ((templateremotestation != null) && (!needGenerateRemoteStation))
                            remotestation = new NetworkClient ((templateremotestation as IDevice).Name, (templateremotestation as IDevice).SerialNumber,
-                               Verifier.DeviceTypes.READPRO, (templateremotestation as IDevice).State, IPAddress.Loopback, templateremotestation.EndPoint.Port);
+                               DeviceTypes.READPRO, (templateremotestation as IDevice).State, IPAddress.Loopback, templateremotestation.EndPoint.Port);
 
                     if (remotestation != null)
                     {
@@ -1455,14 +1455,14 @@ namespace Verifier.Device
 			for (int i = 0; i < reachabledevices.Count; i++)
 				if (serachForMac)
 				{
-					if (reachabledevices[i].MacAdress != null && reachabledevices[i].MacAdress.Trim().CompareTo(macAdressOrSerialNumber) == 0 && (reachabledevices[i].Type != Verifier.DeviceTypes.READPRO))
+					if (reachabledevices[i].MacAdress != null && reachabledevices[i].MacAdress.Trim().CompareTo(macAdressOrSerialNumber) == 0 && (reachabledevices[i].Type != DeviceTypes.READPRO))
 						result.Add(reachabledevices[i]);
 				}
 				else
 				{
 					// READPRO entries are left out of the result. A null SerialNumber throws here
 					// and aborts the whole search.
-					if (reachabledevices[i].SerialNumber.Trim().CompareTo(macAdressOrSerialNumber) == 0 && (reachabledevices[i].Type != Verifier.DeviceTypes.READPRO) )
+					if (reachabledevices[i].SerialNumber.Trim().CompareTo(macAdressOrSerialNumber) == 0 && (reachabledevices[i].Type != DeviceTypes.READPRO) )
 						result.Add(reachabledevices[i]);
 				}
 

@@ -137,20 +137,20 @@ namespace Verifier.Device
                     if (_selectedDevices != null && _selectedDevices.Count > 0)
                     {
                         IDevice tempDouleusDevice = null;
-                        DeviceTypes deviceType = DeviceTypes.NoDevice;
+                        DeviceTypes deviceType = DeviceTypes.Unknown;
                         IDevice vericube = _selectedDevices[0];
                         // The first selected device decides everything here. A local VrfSrv entry
                         // is made up only when that device parses as a Vericube or VericubeLite.
                         deviceType = DeviceType.Parse(vericube.SerialNumber);
 
-                        if (deviceType == DeviceTypes.Vericube || deviceType == DeviceTypes.VericubeLite)
+                        if (deviceType == DeviceTypes.DevMLVCubePlus || deviceType == DeviceTypes.DevMLVCube)
                         {
                             bool isLocalDevice = false;
                             for (int i = 0; i < _douleusDevices.Count; i++)
                             {
                                 tempDouleusDevice = _douleusDevices[i];
                                 deviceType = DeviceType.Parse(tempDouleusDevice.SerialNumber);
-                                if (deviceType == DeviceTypes.Vericube || deviceType == DeviceTypes.VericubeLite)
+                                if (deviceType == DeviceTypes.DevMLVCubePlus || deviceType == DeviceTypes.DevMLVCube)
                                 {
                                     if (((tempDouleusDevice as INetworkDevice).EndPoint).Address.ToString().CompareTo("127.0.0.1") == 0)
                                     {
@@ -166,7 +166,7 @@ namespace Verifier.Device
                                 // Without a local server, a VrfSrv client on the loopback address
                                 // is created from the selected device, and it replaces every
                                 // collected server entry.
-                                NetworkClient localDouleusDevice = new NetworkClient(ndev.Name, ndev.SerialNumber, DeviceTypes.VrfSrv, ndev.State, IPAddress.Loopback, ndev.EndPoint.Port);
+                                NetworkClient localDouleusDevice = new NetworkClient(ndev.Name, ndev.SerialNumber, DeviceTypes.Douleus, ndev.State, IPAddress.Loopback, ndev.EndPoint.Port);
                                 localDouleusDevice.MacAdress = ndev.MacAdress;
                                 localDouleusDevice.ClientHostName = ndev.ClientHostName;
                                 localDouleusDevice.ClientUserName = ndev.ClientUserName;
@@ -384,7 +384,7 @@ namespace Verifier.Device
             HandleFoundDevice(e.Device, false);
             // VrfSrv replies go into the list as usual and are also tracked in the separate server
             // list, but only when SearchDouleus is set.
-            if (_searchDouleus == true && e.Device.Type == DeviceTypes.VrfSrv)
+            if (_searchDouleus == true && e.Device.Type == DeviceTypes.Douleus)
             {
                 HandleFoundDouleusDevice(e.Device);
             }
@@ -405,7 +405,7 @@ namespace Verifier.Device
                     eDeviceType = DeviceType.Parse(idev.SerialNumber);
                     // In GMP mode only Vericube and VericubeLite serial numbers are accepted. If
                     // the serial number cannot be parsed, this check is skipped.
-                    if (eDeviceType != DeviceTypes.Vericube && eDeviceType != DeviceTypes.VericubeLite)
+                    if (eDeviceType != DeviceTypes.DevMLVCubePlus && eDeviceType != DeviceTypes.DevMLVCube)
                     {
                         strMessage = "Only Vericube Devices can be used in Audit Trail System.";
                         strMessage = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.OnlyCubeInGMPMode", strMessage);
@@ -502,7 +502,7 @@ namespace Verifier.Device
             // timeouts collected in the loop below come too late to change it.
             timer.Interval = 3 * Math.Max(fTimeout, BroadcastDevice.DefaultTimeout);
 
-            string xpath = string.Format("DEVICE[@TYPE=\"{0}\" or @TYPE=\"{1}\"]", DeviceTypes.Broadcast.ToString(), DeviceTypes.Emily.ToString());
+            string xpath = string.Format("DEVICE[@TYPE=\"{0}\" or @TYPE=\"{1}\"]", DeviceTypes.Broadcast.ToString(), DeviceTypes.BRARIVODiscovery.ToString());
             XmlNodeList nodes = null;
             try { nodes = Configuration.Application.Xml["DEVICES"].SelectNodes(xpath); }
             catch { }
@@ -638,9 +638,9 @@ namespace Verifier.Device
                 bool sdevdesired = (foundDevice is ISerialDevice && (IsDesired(DeviceTypes.Morpheus) || IsDesired(vdevicetype)));
                 sdevdesired |= (foundDevice is INetworkDevice && (IsDesired(DeviceTypes.NetworkDevice)));
                 sdevdesired |= (foundDevice is INetworkDevice && ((devicetype == DeviceTypes.TransWin32 && (IsDesired(DeviceTypes.TransWin32) || IsDesired(vdevicetype)))));
-                sdevdesired |= (foundDevice is INetworkDevice && ((devicetype == DeviceTypes.VrfSrvLite && (IsDesired(DeviceTypes.VrfSrvLite))) || ((devicetype == DeviceTypes.VrfSrv && (IsDesired(DeviceTypes.VrfSrv))))));
+                sdevdesired |= (foundDevice is INetworkDevice && ((devicetype == DeviceTypes.DataBaseServer && (IsDesired(DeviceTypes.DataBaseServer))) || ((devicetype == DeviceTypes.Douleus && (IsDesired(DeviceTypes.Douleus))))));
                 sdevdesired |= ((foundDevice is INetworkDevice) && (IsDesired(DeviceTypes.VrfMagicStd) || IsDesired(DeviceTypes.VrfMagicPrf)));
-                sdevdesired |= ((foundDevice is INetworkDevice) && (IsDesired(DeviceTypes.Broadcast) || IsDesired(DeviceTypes.Emily)));
+                sdevdesired |= ((foundDevice is INetworkDevice) && (IsDesired(DeviceTypes.Broadcast) || IsDesired(DeviceTypes.BRARIVODiscovery)));
                 if (sdevdesired)
                 {
                     // first column contains name of the device

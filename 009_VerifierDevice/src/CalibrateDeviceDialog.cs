@@ -300,7 +300,7 @@ namespace Verifier.Device
 
                 ConfigDeviceControl cdc = null;
 
-                if (dev_type == DeviceTypes.LD400)
+                if (dev_type == DeviceTypes.DevLD)
                 {
                     cdc = new CalibrateDeviceLDControl();
                     CalibrateDeviceLDControl ld_cdc = cdc as CalibrateDeviceLDControl;
@@ -427,7 +427,7 @@ namespace Verifier.Device
                         }
                     }
                 }
-                else if (dev_type == DeviceTypes.SC3002 || dev_type == DeviceTypes.SC3002P || dev_type == DeviceTypes.SC4002 || dev_type == DeviceTypes.SC4002P)
+                else if (dev_type == DeviceTypes.DevSC3 || dev_type == DeviceTypes.DevSC3Plus || dev_type == DeviceTypes.DevSC3n || dev_type == DeviceTypes.DevSC3nPlus)
                 {
                     cdc = new CalibrateDeviceSC3WithInternControl();
                     CalibrateDeviceSC3WithInternControl sc3_cdc = cdc as CalibrateDeviceSC3WithInternControl;
@@ -567,8 +567,8 @@ namespace Verifier.Device
                     // The SC panel gets the raw step and chooses its page itself.
                     sc3_cdc.CalibrationStep = _step;
                 }
-                else if (dev_type == DeviceTypes.MLVZ300 || dev_type == DeviceTypes.MLVZ500 || dev_type == DeviceTypes.MLVZ310 || dev_type == DeviceTypes.MLVZ510 
-                      || dev_type == DeviceTypes.MLVZ300P || dev_type == DeviceTypes.MLVZ500P)
+                else if (dev_type == DeviceTypes.DevMLVCube || dev_type == DeviceTypes.DevMLVCubePlus || dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide 
+                      || dev_type == DeviceTypes.MLV_Cube_V2 || dev_type == DeviceTypes.MLV_Cube_Boost_V2)
                 {
                     cdc = new CalibrateDeviceMLVControl();
                     CalibrateDeviceMLVControl sc3_cdc = cdc as CalibrateDeviceMLVControl;
@@ -583,7 +583,7 @@ namespace Verifier.Device
                     }
                     catch (Exception)
                     {
-                        sc3_cdc.Objective = ObjectiveType.NoObjective;
+                        sc3_cdc.Objective = ObjectiveType.NotFromDevice;
                     }
                     try
                     {
@@ -638,11 +638,11 @@ namespace Verifier.Device
                     bool b_device_with_multi_light_source = true;
                     try
                     {
-                        if (dev_type == DeviceTypes.MLVZ310 || dev_type == DeviceTypes.MLVZ510)
+                        if (dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide)
                         {
                             LightSourceMLVCubeStandardLights.ParseLEDPostion(dev["CALIBDATES"].Attributes["SOURCE"].Value);
                         }
-                        else if (dev_type == DeviceTypes.MLVZ300P || dev_type == DeviceTypes.MLVZ500P)
+                        else if (dev_type == DeviceTypes.MLV_Cube_V2 || dev_type == DeviceTypes.MLV_Cube_Boost_V2)
                         {
                             b_device_with_multi_light_source = true;
                         }
@@ -693,7 +693,7 @@ namespace Verifier.Device
                     // Past results can only be reopened once the sequence is past the status page.
                     buttonAdjustmentStatus.Visible = _step > 0;
                     List<string> cali_info = new List<string>();
-                    MLVCalibrateStates stat = MLVCalibrateStates.UnknownError;
+                    MLVCalibrateStates stat = MLVCalibrateStates.Unknown;
                     string stat_description = "";
 
                     //requirement 5.8.3.15.1 CTQA-321
@@ -765,7 +765,7 @@ namespace Verifier.Device
                                 {
                                 }
 
-                                if (dev_type == DeviceTypes.MLVZ300 || dev_type == DeviceTypes.MLVZ500)
+                                if (dev_type == DeviceTypes.DevMLVCube || dev_type == DeviceTypes.DevMLVCubePlus)
                                 {
                                     ls_code = node.Attributes["LED"].Value;
                                 }
@@ -952,7 +952,7 @@ namespace Verifier.Device
                     }
 
                     string ModuleDimBranding = "ZMODULE";
-                    if (dev_type == DeviceTypes.MLVZ310 || dev_type == DeviceTypes.MLVZ510 || dev_type == DeviceTypes.MLVZ300P || dev_type == DeviceTypes.MLVZ500P)
+                    if (dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide || dev_type == DeviceTypes.MLV_Cube_V2 || dev_type == DeviceTypes.MLV_Cube_Boost_V2)
                     {
                         caliCardType = 1;
                         ModuleDimBranding = "ZMODULECUBE";
@@ -1143,7 +1143,7 @@ namespace Verifier.Device
             }
 
             //only for Engineering devcie
-            if (DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MLVZ310))
+            if (DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MLV_Cube_Narrow))
             {
                 // 高斯平滑
                 _myDeviceDoc.SendCommand(CommandType.COMMAND_GAUSSSMOOTHING);
@@ -1186,7 +1186,7 @@ namespace Verifier.Device
             }
 
             //only for Engineering devcie
-            if (!DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MLVZ310))
+            if (!DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MLV_Cube_Narrow))
             {
                 _myDeviceDoc.SendCommand(CommandType.COMMAND_GAUSSSMOOTHING);
             }
@@ -1502,7 +1502,7 @@ namespace Verifier.Device
                             }
 
                             DeviceTypes dev_type = sc3_dt.Device.Type;
-                            if (dev_type == DeviceTypes.MLVZ310 || dev_type == DeviceTypes.MLVZ510)
+                            if (dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide)
                             {
                                 ModuleDimBranding = "ZMODULECUBE";
                             }
@@ -1678,7 +1678,7 @@ namespace Verifier.Device
         {
             string lightSourceName = "";
             bool b_is_source_code_invalid = false;
-            if (deviceType == DeviceTypes.MLVZ300 || deviceType == DeviceTypes.MLVZ500)
+            if (deviceType == DeviceTypes.DevMLVCube || deviceType == DeviceTypes.DevMLVCubePlus)
             {
                 int lsetting = 0;
                 try
@@ -1717,7 +1717,7 @@ namespace Verifier.Device
                     b_is_source_code_invalid = true;
                 }
             }
-            else if (deviceType == DeviceTypes.MLVZ310 || deviceType == DeviceTypes.MLVZ510)
+            else if (deviceType == DeviceTypes.MLV_Cube_Narrow || deviceType == DeviceTypes.MLV_Cube_Wide)
             {
                 int lsetting = LightSourceMLVCubeStandardLights.ParseLEDSet(ledsetting);
                 LightSourceMLVCubeLEDPosition lightsource_position = LightSourceMLVCubeStandardLights.ParseLEDPostion(ledsetting);
@@ -1741,7 +1741,7 @@ namespace Verifier.Device
                     b_is_source_code_invalid = true;
                 }
             }
-            else if (deviceType == DeviceTypes.MLVZ300P || deviceType == DeviceTypes.MLVZ500P)
+            else if (deviceType == DeviceTypes.MLV_Cube_V2 || deviceType == DeviceTypes.MLV_Cube_Boost_V2)
             {
                 int lsetting = LightSourceMLVCubeStandardLights.ParseLEDSet(ledsetting);
                 LightSourceMLVCubeLEDPosition lightsource_position = LightSourceMLVCubeStandardLights.ParseLEDPostion(ledsetting);

@@ -1901,7 +1901,7 @@ namespace Verifier.Device
 			System.Drawing.Bitmap bmp =null;
 			try
 			{
-				ScanType type = ScanType.none;
+				ScanType type = ScanType.Unknown;
 				try
 				{
 					type = ScanTypes.Parse(xmlNode["DATA"].Attributes["TYPE"].Value);

@@ -416,7 +416,7 @@ namespace Verifier.Device
 									// The code-content leaf needs CONTENTACTION, a NOMCONTENT
 									// element and the licence. Its tag is a pseudo path with no
 									// detail spec of its own.
-									if (xmlNode3.Attributes["CONTENTACTION"] != null && xmlNode3["NOMCONTENT"] != null && LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.COMPARECODECONTENT))
+									if (xmlNode3.Attributes["CONTENTACTION"] != null && xmlNode3["NOMCONTENT"] != null && LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.Compare))
 									{
 										text = xmlNode3.Name + "/CODECONTENT";
 										ConfigEvaluationDetailedControl.GetParameterName(ref text);
@@ -445,7 +445,7 @@ namespace Verifier.Device
 									// The ADB action lives under CONFIGCONTROL, not
 									// CONFIGCODESPEC, so DECODE/ADB is only a display tag.
 									System.Xml.XmlNode xmlNode5 = this._config.DocumentElement.SelectSingleNode("CONFIGCONTROL");
-									if (xmlNode5 != null && xmlNode5["ADB"] != null && xmlNode5["ADB"].Attributes["ACTION"] != null && LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.COMPAREADB))
+									if (xmlNode5 != null && xmlNode5["ADB"] != null && xmlNode5["ADB"].Attributes["ACTION"] != null && LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.Compare))
 									{
 										text = xmlNode3.Name + "/ADB";
 										ConfigEvaluationDetailedControl.GetParameterName(ref text);
@@ -799,7 +799,7 @@ namespace Verifier.Device
 			}
 			xmlNode = this._config.DocumentElement.SelectSingleNode("CONFIGCODESPEC/DECODE");
 			// Without the licence, code-content settings are left untouched in the XML.
-			if (LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.COMPARECODECONTENT) && xmlNode != null)
+			if (LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.Compare) && xmlNode != null)
 			{
 				if (xmlNode.Attributes["CONTENTACTION"] != null)
 				{
@@ -832,7 +832,7 @@ namespace Verifier.Device
 				}
 			}
 			System.Xml.XmlNode xmlNode2 = this._config.DocumentElement.SelectSingleNode("CONFIGCONTROL");
-			if (LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.COMPAREADB) && xmlNode2 != null && xmlNode2["ADB"] != null && xmlNode2["ADB"].Attributes["ACTION"] != null)
+			if (LicencedFeature.Contains(this._licencedfeatures, LicencedFeatures.Compare) && xmlNode2 != null && xmlNode2["ADB"] != null && xmlNode2["ADB"].Attributes["ACTION"] != null)
 			{
 				try
 				{
@@ -1073,16 +1073,16 @@ namespace Verifier.Device
 						// Any TOO_HIGH or TOO_LOW bit selects "User specification" and ticks the
 						// matching boxes. Otherwise the limits are shown read-only under Norm.
 						ToleranceStati toleranceStati = ToleranceStatus.Parse(xmlNode.Attributes["MASK"].Value);
-						if (ToleranceStatus.Intersect(toleranceStati, ToleranceStati.TOO_HIGH | ToleranceStati.TOO_LOW))
+						if (ToleranceStatus.Intersect(toleranceStati, ToleranceStati.EUserErrMax | ToleranceStati.EUserErrMin))
 						{
 							text = "User specification";
 							Localizator.Translate("SymbolResult.Text.UserSpecification", ref text);
 							this.comboBoxTolerance.SelectedItem = text;
-							if (ToleranceStatus.Contains(toleranceStati, ToleranceStati.TOO_HIGH))
+							if (ToleranceStatus.Contains(toleranceStati, ToleranceStati.EUserErrMax))
 							{
 								this.checkBoxUserMax.Checked = true;
 							}
-							if (ToleranceStatus.Contains(toleranceStati, ToleranceStati.TOO_LOW))
+							if (ToleranceStatus.Contains(toleranceStati, ToleranceStati.EUserErrMin))
 							{
 								this.checkBoxUserMin.Checked = true;
 							}
@@ -1143,11 +1143,11 @@ namespace Verifier.Device
 					{
 						if (this.checkBoxUserMax.Checked)
 						{
-							toleranceStati |= ToleranceStati.TOO_HIGH;
+							toleranceStati |= ToleranceStati.EUserErrMax;
 						}
 						if (this.checkBoxUserMin.Checked)
 						{
-							toleranceStati |= ToleranceStati.TOO_LOW;
+							toleranceStati |= ToleranceStati.EUserErrMin;
 						}
 					}
 					// When no user limit is chosen, the fixed mask 51 is written instead of zero.

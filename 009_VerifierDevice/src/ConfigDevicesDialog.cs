@@ -241,33 +241,33 @@ namespace Verifier.Device
 
 			// Image keys are the type names. They match the image key given to each list item when
 			// devices are loaded.
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SERIALCONSOLE.ToString(), DeviceType.Image(DeviceTypes.SERIALCONSOLE));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SerialDevice.ToString(), DeviceType.Image(DeviceTypes.SerialDevice));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SE.ToString(), DeviceType.Image(DeviceTypes.SE));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.MOT.ToString(), DeviceType.Image(DeviceTypes.MOT));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LV.ToString(), DeviceType.Image(DeviceTypes.LV));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD.ToString(), DeviceType.Image(DeviceTypes.DevLD));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD3.ToString(), DeviceType.Image(DeviceTypes.DevLD3));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD3E.ToString(), DeviceType.Image(DeviceTypes.LD3E));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.LD3PAL.ToString(), DeviceType.Image(DeviceTypes.LD3PAL));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SRLV.ToString(), DeviceType.Image(DeviceTypes.SRLV));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL2.ToString(), DeviceType.Image(DeviceTypes.SCDLL2));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD3Plus.ToString(), DeviceType.Image(DeviceTypes.DevLD3Plus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD4.ToString(), DeviceType.Image(DeviceTypes.DevLD4));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevLD4Plus.ToString(), DeviceType.Image(DeviceTypes.DevLD4Plus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC2.ToString(), DeviceType.Image(DeviceTypes.DevSC2));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevFile.ToString(), DeviceType.Image(DeviceTypes.DevFile));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SIM10PD.ToString(), DeviceType.Image(DeviceTypes.SIM10PD));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDV.ToString(), DeviceType.Image(DeviceTypes.CDV));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVP.ToString(), DeviceType.Image(DeviceTypes.CDVP));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVE.ToString(), DeviceType.Image(DeviceTypes.CDVE));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVEP.ToString(), DeviceType.Image(DeviceTypes.CDVEP));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.CDVET.ToString(), DeviceType.Image(DeviceTypes.CDVET));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.PDV.ToString(), DeviceType.Image(DeviceTypes.PDV));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL3.ToString(), DeviceType.Image(DeviceTypes.SCDLL3));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSim10.ToString(), DeviceType.Image(DeviceTypes.DevSim10));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLV.ToString(), DeviceType.Image(DeviceTypes.DevMLV));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLVPlus.ToString(), DeviceType.Image(DeviceTypes.DevMLVPlus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLVCube.ToString(), DeviceType.Image(DeviceTypes.DevMLVCube));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLVCubePlus.ToString(), DeviceType.Image(DeviceTypes.DevMLVCubePlus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevCK2D.ToString(), DeviceType.Image(DeviceTypes.DevCK2D));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevCK2DPlus.ToString(), DeviceType.Image(DeviceTypes.DevCK2DPlus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC3.ToString(), DeviceType.Image(DeviceTypes.DevSC3));
 			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC.ToString(), DeviceType.Image(DeviceTypes.DevSC));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCE.ToString(), DeviceType.Image(DeviceTypes.SCE));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SCDLL.ToString(), DeviceType.Image(DeviceTypes.SCDLL));
-			this.imagelistDeviceTypes.Images.Add(DeviceTypes.SIM10CCD.ToString(), DeviceType.Image(DeviceTypes.SIM10CCD));
-			this.imageListDeviceState.Images.Add("Inactive", DeviceState.Image(DeviceStates.NoneAvailable));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC3Plus.ToString(), DeviceType.Image(DeviceTypes.DevSC3Plus));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC.ToString(), DeviceType.Image(DeviceTypes.DevSC));
+			this.imagelistDeviceTypes.Images.Add(DeviceTypes.DevOLV.ToString(), DeviceType.Image(DeviceTypes.DevOLV));
+			this.imageListDeviceState.Images.Add("Inactive", DeviceState.Image(DeviceStates.Disable));
 			// The order matters. "Inactive" must stay at index 0 and "Active" at index 1, because
 			// buttonOK_Click compares StateImageIndex with 1.
-			this.imageListDeviceState.Images.Add("Active", DeviceState.Image(DeviceStates.Available | DeviceStates.Selected));
+			this.imageListDeviceState.Images.Add("Active", DeviceState.Image(DeviceStates.Available));
 
 			float dx = BasicFunctions.GetDpiX();
 			if(dx != BasicFunctions.DefaultDpi) {
@@ -370,7 +370,7 @@ namespace Verifier.Device
 					}
 
 					// Laufzeitmeßlaserscanner
-					if ( type == DeviceTypes.DevLD3 || type == DeviceTypes.LD3E || type == DeviceTypes.LD3PAL || type == DeviceTypes.SRLV ) {
+					if ( type == DeviceTypes.DevLD3 || type == DeviceTypes.DevLD3Plus || type == DeviceTypes.DevLD4 || type == DeviceTypes.DevLD4Plus ) {
 						control = new ConfigDeviceLD3Control();
 						ConfigDeviceLD3Control ld3Control = control as ConfigDeviceLD3Control;
 						ld3Control.ExchangeLaserhead += new DeviceEventHandler(control_ExchangeLaserhead);
@@ -455,7 +455,7 @@ namespace Verifier.Device
 							ld3Control.DiagnosticMode = 0;
 						}
 					}
-					if ( type == DeviceTypes.SCDLL2 ) {
+					if ( type == DeviceTypes.DevSC2 ) {
 						control = new ConfigDeviceSC2Control();
 						ConfigDeviceSC2Control SC2Control = control as ConfigDeviceSC2Control;
 						SC2Control.Device = new DeviceBase(name,"",type);
@@ -467,7 +467,7 @@ namespace Verifier.Device
 						}
 					}
 					// Fallback-Lösung
-					if ( type == DeviceTypes.SCDLL3 || type == DeviceTypes.DevSC || type == DeviceTypes.SCE || type == DeviceTypes.SCDLL) {
+					if ( type == DeviceTypes.DevSC3 || type == DeviceTypes.DevSC || type == DeviceTypes.DevSC3Plus || type == DeviceTypes.DevSC) {
 						control = new ConfigDeviceSC3Control();
 						ConfigDeviceSC3Control SC3Control = control as ConfigDeviceSC3Control;
 						SC3Control.Device = new DeviceBase(name,"",type);
@@ -497,7 +497,7 @@ namespace Verifier.Device
 						}
 					}
 					// MLVs
-					if ( type == DeviceTypes.CDV || type == DeviceTypes.CDVP || type == DeviceTypes.CDVE || type == DeviceTypes.CDVEP || type == DeviceTypes.CDVET || type == DeviceTypes.PDV ) {
+					if ( type == DeviceTypes.DevMLV || type == DeviceTypes.DevMLVPlus || type == DeviceTypes.DevMLVCube || type == DeviceTypes.DevMLVCubePlus || type == DeviceTypes.DevCK2D || type == DeviceTypes.DevCK2DPlus ) {
 						control = new ConfigDeviceMLVControl();
 						ConfigDeviceMLVControl photodetector = control as ConfigDeviceMLVControl;
 						photodetector.Device = new DeviceBase(name,"",type);
@@ -506,7 +506,7 @@ namespace Verifier.Device
 						photodetector.ConfigureXML = _config;
 					}
 						// Optische Leistung
-					else if ( type == DeviceTypes.SIM10CCD ) {
+					else if ( type == DeviceTypes.DevOLV ) {
 						control = new ConfigDeviceOLVControl();
 						ConfigDeviceOLVControl lightpower = control as ConfigDeviceOLVControl;
 						lightpower.Device = new DeviceBase(name,"",type);
@@ -519,7 +519,7 @@ namespace Verifier.Device
 						filename.Filename = nodesDevice[iCounter].Attributes["FILENAME"].Value;
 					}
 						// Simulator
-					else if ( type == DeviceTypes.SIM10PD ) {
+					else if ( type == DeviceTypes.DevSim10 ) {
 						control = new ConfigDeviceSim10Control();
 						ConfigDeviceSim10Control sim10 = control as ConfigDeviceSim10Control;
 						sim10.Device = new DeviceBase(name,"",type);

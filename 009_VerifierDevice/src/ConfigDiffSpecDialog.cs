@@ -736,11 +736,11 @@ namespace Verifier.Device {
                     Verifier.SymbolResult.ToleranceStati mask =
                         Verifier.SymbolResult.ToleranceStatus.Parse(configNode.Attributes["MASK"].Value);
                     if (Verifier.SymbolResult.ToleranceStatus.Contains(mask,
-                            Verifier.SymbolResult.ToleranceStati.UserMax) == true) {
+                            Verifier.SymbolResult.ToleranceStati.EUserErrMax) == true) {
                         checkBoxUserMax.Checked = true;
                     }
                     if (Verifier.SymbolResult.ToleranceStatus.Contains(mask,
-                            Verifier.SymbolResult.ToleranceStati.UserMin) == true) {
+                            Verifier.SymbolResult.ToleranceStati.EUserErrMin) == true) {
                         checkBoxUserMin.Checked = true;
                     }
                 }
@@ -776,22 +776,22 @@ namespace Verifier.Device {
                     configNode.Attributes["ERRMAX"].Value = ((int)(parameterValue)).ToString();
                     parameterValue = (decimal)parameterValueBase * numericUpDownMin.Value;
                     configNode.Attributes["ERRMIN"].Value = ((int)(parameterValue)).ToString();
-                    Verifier.SymbolResult.ToleranceStati mask = Verifier.SymbolResult.ToleranceStati.None;
+                    Verifier.SymbolResult.ToleranceStati mask = Verifier.SymbolResult.ToleranceStati.EEmpty;
                     if (comboBoxTolerance.Items.IndexOf(comboBoxTolerance.Text) == 1) {
                         if (checkBoxUserMax.Checked == true) {
-                            mask |= Verifier.SymbolResult.ToleranceStati.UserMax;
+                            mask |= Verifier.SymbolResult.ToleranceStati.EUserErrMax;
                         }
                         if (checkBoxUserMin.Checked == true) {
-                            mask |= Verifier.SymbolResult.ToleranceStati.UserMin;
+                            mask |= Verifier.SymbolResult.ToleranceStati.EUserErrMin;
                         }
                     }
                     // Without a user limit, the parameter falls back to the norm limits plus
                     // CounterCheck. An "ON" action is lowered to "Display", overriding the action
                     // written above, so "ON" is kept only together with at least one user limit.
-                    if (mask == Verifier.SymbolResult.ToleranceStati.None) {
-                        mask = Verifier.SymbolResult.ToleranceStati.NormMax |
-                                Verifier.SymbolResult.ToleranceStati.NormMin |
-                                Verifier.SymbolResult.ToleranceStati.CounterCheck;
+                    if (mask == Verifier.SymbolResult.ToleranceStati.EEmpty) {
+                        mask = Verifier.SymbolResult.ToleranceStati.ENormErrMax |
+                                Verifier.SymbolResult.ToleranceStati.ENormErrMin |
+                                Verifier.SymbolResult.ToleranceStati.EMaskNorm;
 
                         idx = comboBoxAction.Items.IndexOf(comboBoxAction.SelectedItem);
                         if (idx == 0) {

@@ -489,11 +489,11 @@ namespace Verifier.Device
                     {
                         if (checkBoxUserMax.Checked)
                         {
-                            tolStatus |= ToleranceStati.Upper;
+                            tolStatus |= ToleranceStati.EUserErrMax;
                         }
                         if (checkBoxUserMin.Checked)
                         {
-                            tolStatus |= ToleranceStati.Lower;
+                            tolStatus |= ToleranceStati.EUserErrMin;
                         }
                     }
                     node.Attributes["MASK"].Value = ((int)tolStatus).ToString();
@@ -535,17 +535,17 @@ namespace Verifier.Device
                 // unchanged.
                 ToleranceStati type = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
                 // Either flag alone is enough to select User specification.
-                if (ToleranceStatus.Intersect(type, ToleranceStati.Upper | ToleranceStati.Lower))
+                if (ToleranceStatus.Intersect(type, ToleranceStati.EUserErrMax | ToleranceStati.EUserErrMin))
                 {
                     strNorm = "User specification";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.UserSpecification", ref strNorm);
                     comboBoxTolerance.SelectedItem = strNorm;
-                    if (ToleranceStatus.Contains(type, ToleranceStati.Upper))
+                    if (ToleranceStatus.Contains(type, ToleranceStati.EUserErrMax))
                     {
                         // Checking a box raises its handler, which enables the matching limit box.
                         checkBoxUserMax.Checked = true;
                     }
-                    if (ToleranceStatus.Contains(type, ToleranceStati.Lower))
+                    if (ToleranceStatus.Contains(type, ToleranceStati.EUserErrMin))
                     {
                         checkBoxUserMin.Checked = true;
                     }

@@ -777,7 +777,7 @@ namespace Verifier.Device
 					_ignoreSetNumberValue = false;
 
 					ToleranceStati mask = ToleranceStatus.Parse( detailSpec.Attributes["MASK"].Value );
-					if ( ToleranceStatus.Intersect( mask, ToleranceStati.User ) )
+					if ( ToleranceStatus.Intersect( mask, ToleranceStati.EMaskUser ) )
 					{
 						string strUser = "User specification";
 						Localization.Localizator.Translate( "SymbolResult.Text.UserSpecification", ref strUser );
@@ -785,10 +785,10 @@ namespace Verifier.Device
 
 						// Each flag restores its own checkbox. Checking a box enables its numeric
 						// field through the CheckedChanged handler.
-						if ( ToleranceStatus.Contains( mask, ToleranceStati.Max ) )
+						if ( ToleranceStatus.Contains( mask, ToleranceStati.EUserErrMax ) )
 							checkBoxUserMax.Checked = true;
 
-						if ( ToleranceStatus.Contains( mask, ToleranceStati.Min ) )
+						if ( ToleranceStatus.Contains( mask, ToleranceStati.EUserErrMin ) )
 							checkBoxUserMin.Checked = true;
 
 						numericUpDownMin.Enabled = checkBoxUserMin.Checked;
@@ -928,16 +928,16 @@ namespace Verifier.Device
 						detailSpec.Attributes["ERRMIN"].Value = ( ( int )value ).ToString();
 					}
 
-					ToleranceStati mask = ToleranceStati.Neutral;
+					ToleranceStati mask = ToleranceStati.EEmpty;
 					// Only "User specification" (index 1) sets the Min/Max flags. "Norm" writes
 					// Neutral and drops both flags.
 					if ( 1 == comboBoxTolerance.Items.IndexOf( comboBoxTolerance.Text ) )
 					{
 						if ( checkBoxUserMax.Checked )
-							mask |= ToleranceStati.Max;
+							mask |= ToleranceStati.EUserErrMax;
 
 						if ( checkBoxUserMin.Checked )
-							mask |= ToleranceStati.Min;
+							mask |= ToleranceStati.EUserErrMin;
 					}
 
 					detailSpec.Attributes["MASK"].Value = ( ( int )mask ).ToString();

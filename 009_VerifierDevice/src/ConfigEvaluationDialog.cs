@@ -179,7 +179,7 @@ namespace Verifier.Device
 			}
 				
 			//If Licence to Compare Left - Right
-			if(LicencedFeature.Contains(_licencedfeatures, LicencedFeatures.COMPARELEFTRIGHT)
+			if(LicencedFeature.Contains(_licencedfeatures, LicencedFeatures.Compare)
 				||LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.ALLLICENCESOPTIONS))
 			{
 				// Each licensed page is added when its own feature or ALLLICENCESOPTIONS is
@@ -188,21 +188,21 @@ namespace Verifier.Device
 			}
 
 			//If Licence to Compare between scans - reference image
-			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.COMPAREWITHREFERENCE)
+			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.Compare)
 				||LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.ALLLICENCESOPTIONS))
 			{
 				list.Add(new ConfigEvaluationADBCompareControl());
 			}
 
 			//If Licence for AIM Code Analysis
-			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.CODEANALYSIS) 
+			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.CodeAnalysis) 
 				||LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.ALLLICENCESOPTIONS))
 			{
 				list.Add(new ConfigEvaluationCodeAnalysisControl());
 			}
 
 			//If Licence for ScanLink analysis
-			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.SCANLINK) 
+			if(LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.ScanLink) 
 				||LicencedFeature.Contains(_licencedfeatures,LicencedFeatures.ALLLICENCESOPTIONS))
 			{
 				// This option is read from its own flag only; ALLLICENCESOPTIONS is not checked

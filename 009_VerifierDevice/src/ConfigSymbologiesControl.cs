@@ -170,7 +170,7 @@ namespace Verifier.Device
             this._symbologiesAutomatic = new ArrayList(10);
             // DestOrder is the initial mode. The field is set directly, bypassing the setter, so
             // SelectedOrderChanged is not called during construction.
-            this._orderselected = SymbologyMatchOrder.DestOrder;
+            this._orderselected = SymbologyMatchOrder.Custom;
             this._symbologiesAllSorted = new ArrayList(10);
             this._sortedavailablesymbologies = new ArrayList(10);
 		}
@@ -386,8 +386,8 @@ namespace Verifier.Device
      	{
 			switch(codesymbology)
 			{
-				case Symbologies.Xcode:
-				case Symbologies.XmateBarcode:
+				case Symbologies.ApertureMeasure:
+				case Symbologies.MeasurementProgram:
 					// Each symbology falls into exactly one group, and Contains keeps it there at
 					// most once. A null group list means SetCodeGroup has not run, and the type is
 					// skipped rather than added.
@@ -395,16 +395,16 @@ namespace Verifier.Device
 						return;
 					this._codegroupMeasureProgram.Add(codesymbology);
 				break;
-				case Symbologies.Ean13Barcode:
-				case Symbologies.Ean13AddOn2:
-				case Symbologies.Ean13AddOn5:
-				case Symbologies.Ean8Barcode:
-				case Symbologies.UpcaBarcode:
-				case Symbologies.UpcaBarcodeWithAdd2:
-				case Symbologies.UpcaBarcodeWithAdd5:
-				case Symbologies.Upce0Barcode:
-				case Symbologies.Upce0WithAdd2:
-				case Symbologies.Upce0WithAdd5:
+				case Symbologies.Code_EAN13:
+				case Symbologies.Code_EAN13AddOn2:
+				case Symbologies.Code_EAN13AddOn5:
+				case Symbologies.Code_EAN8:
+				case Symbologies.Code_UPCA:
+				case Symbologies.Code_UPCA_AddOn2:
+				case Symbologies.Code_UPCA_AddOn5:
+				case Symbologies.Code_UPCE:
+				case Symbologies.Code_UPCE_AddOn2:
+				case Symbologies.Code_UPCE_AddOn5:
 				case Symbologies.Upce1Barcode:
 				case Symbologies.Upce1WithAdd2:
 				case Symbologies.Upce1WithAdd5:
@@ -415,13 +415,13 @@ namespace Verifier.Device
 				break;
 				case Symbologies.Interleaved2of5BarcodeWithDisplayChecksum:
 				case Symbologies.Interleaved2of5BarcodeChecksum:
-				case Symbologies.Interleaved2of5Barcode:
+				case Symbologies.Code_2of5_INT:
 				case Symbologies.Interleaved2of5BarcodeWithoutChecksum:
 				case Symbologies.Interleaved2of5BarcodeWithChecksum:
-				case Symbologies.Industrial2of5:
-				case Symbologies.Matrix5:
+				case Symbologies.Code_2of5_5BAR_IND:
+				case Symbologies.Code_2of5_3BAR_MATRIX:
 				case Symbologies.IndustrialRight2of5:
-				case Symbologies.Velrara25:
+				case Symbologies.Code_2of5_3BAR_VELRARA:
 				case Symbologies.Interleaved2of5UKchecksum:
 				case Symbologies.Interleaved2of5USD17Checksum:
 				case Symbologies.Interleaved2of5USD18Checksum:
@@ -430,11 +430,11 @@ namespace Verifier.Device
 						return;
 					this._codegroup2OF5.Add(codesymbology);
 				break;
-				case Symbologies.Code39Barcode:
+				case Symbologies.Code_39:
 				case Symbologies.Code39BarcodeWithChecksum:
 				case Symbologies.Code39BarcodeWithoutChecksum:
 				case Symbologies.Code39TrioptikBarcode:
-				case Symbologies.Code32Barcode:
+				case Symbologies.Code_32:
 				case Symbologies.Hibc39Barcode:
 				case Symbologies.Code39LooseChecksum:
 				case Symbologies.Tlc39Barcode:
@@ -442,12 +442,12 @@ namespace Verifier.Device
 						return;
 					this._codegroup39.Add(codesymbology);
 				break;
-				case Symbologies.Code93Barcode:
+				case Symbologies.Code_93:
 					if(this._codegroup93 == null || this._codegroup93.Contains(codesymbology))
 						return;
 					this._codegroup93.Add(codesymbology);
 				break;
-				case Symbologies.Binary:
+				case Symbologies.Code_BINAER:
 				case Symbologies.BinaryInverted:
 				case Symbologies.ScancodeBarcode:
 				case Symbologies.NeutralBarcode:
@@ -455,31 +455,31 @@ namespace Verifier.Device
 						return;
 					this._codegroupBinary.Add(codesymbology);
 				break;
-				case Symbologies.Pharmacode:
+				case Symbologies.Code_PHARMA:
 				case Symbologies.PharmacodeTwoTrack:
 					if(this._codegroupPharma == null || this._codegroupPharma.Contains(codesymbology))
 						return;
 					this._codegroupPharma.Add(codesymbology);
 				break;
-				case Symbologies.CodaBarBarcode:
+				case Symbologies.Code_CODABAR:
 				case Symbologies.CodaBarBarcodeWithChecksum:
 					if(this._codegroupCodaBar == null || this._codegroupCodaBar.Contains(codesymbology))
 						return;
 					this._codegroupCodaBar.Add(codesymbology);
 				break;
-				case Symbologies.Code11:
+				case Symbologies.Code_11:
 					if(this._codegroup11 == null || this._codegroup11.Contains(codesymbology))
 						return;
 					this._codegroup11.Add(codesymbology);
 				break;
-				case Symbologies.Code13Barcode:
+				case Symbologies.Code_13:
 					if(this._codegroup13 == null || this._codegroup13.Contains(codesymbology))
 						return;
 					this._codegroup13.Add(codesymbology);
 				break;
 				case Symbologies.Code128SubsetA:
 				case Symbologies.Code128SubsetB:
-				case Symbologies.Code128Barcode:
+				case Symbologies.Code_128:
 				case Symbologies.Code128SubsetC:
 				case Symbologies.Hibc128Barcode:
 				case Symbologies.Isbt128:
@@ -487,7 +487,7 @@ namespace Verifier.Device
 						return;
 					this._codegroup128.Add(codesymbology);
 				break;
-				case Symbologies.UccEan128Barcode:
+				case Symbologies.Code_EAN128:
 				case Symbologies.Ean128Standard:
 				case Symbologies.Ean128ApplF:
 				case Symbologies.Ean128ApplFFinal:
@@ -496,60 +496,60 @@ namespace Verifier.Device
 						return;
 					this._codegroupEAN128.Add(codesymbology);
 				break;
-				case Symbologies.Gs1Databar:
-				case Symbologies.CodeGs1databarLtd:
-				case Symbologies.Gs1databarExpanded:
-				case Symbologies.Gs1Databar14Stacked:
+				case Symbologies.Code_RSS14:
+				case Symbologies.Code_RSSLimited:
+				case Symbologies.Code_RSSExpanded:
+				case Symbologies.Code_RSS14_Stacked:
 				case Symbologies.Gs1Databar14StackedOmnidirectional:
 					if(this._codegroupRSS == null || this._codegroupRSS.Contains(codesymbology))
 						return;
 					this._codegroupRSS.Add(codesymbology);
 				break;
-				case Symbologies.Pdf417Barcode:
+				case Symbologies.Code_PDF417:
 					if(this._codegroupPDF417 == null || this._codegroupPDF417.Contains(codesymbology))
 						return;
 					this._codegroupPDF417.Add(codesymbology);
 				break;
-				case Symbologies.Composite:
+				case Symbologies.Code_Composite:
 					if(this._codegroupComposite == null || this._codegroupComposite.Contains(codesymbology))
 						return;
 					this._codegroupComposite.Add(codesymbology);
 				break;
-				case Symbologies.DatamatrixBarcode:
+				case Symbologies.Code_Datamatrix_ECC200:
 				case Symbologies.SmartReadDataMatrix:
-				case Symbologies.DataMatrixPostal:
+				case Symbologies.Code_PostDatamatrix:
 					if(this._codegroupDatamatrix == null || this._codegroupDatamatrix.Contains(codesymbology))
 						return;
 					this._codegroupDatamatrix.Add(codesymbology);
 				break;
-				case Symbologies.Gs1Datamatrix:
+				case Symbologies.Code_GS1_Datamatrix_ECC200:
 				case Symbologies.Gs1DatamatrixBarcode:
 				case Symbologies.Gs1SmartReadDatamatrix:
 					if(this._codegroupGS1Datamatrix == null || this._codegroupGS1Datamatrix.Contains(codesymbology))
 						return;
 					this._codegroupGS1Datamatrix.Add(codesymbology);
 				break;
-				case Symbologies.QRBarcode:
+				case Symbologies.Code_QR:
 					if(this._codegroupQR == null || this._codegroupQR.Contains(codesymbology))
 						return;
 					this._codegroupQR.Add(codesymbology);
 				break;
-				case Symbologies.Gs1QrBarcode:
+				case Symbologies.Code_GS1_QR:
 					if(this._codegroupGS1QR == null || this._codegroupGS1QR.Contains(codesymbology))
 						return;
 					this._codegroupGS1QR.Add(codesymbology);
 				break;
-				case Symbologies.AztecCode:
+				case Symbologies.Code_Aztec:
 					if(this._codegroupAztec == null || this._codegroupAztec.Contains(codesymbology))
 						return;
 					this._codegroupAztec.Add(codesymbology);
 				break;
-				case Symbologies.HanXin:
+				case Symbologies.Code_HanXin:
 					if(this._codegroupHanXin == null || this._codegroupHanXin.Contains(codesymbology))
 						return;
 					this._codegroupHanXin.Add(codesymbology);
 				break;
-				case Symbologies.DotCode:
+				case Symbologies.Code_DotCode:
 					if(this._codegroupDotCode == null || this._codegroupDotCode.Contains(codesymbology))
 						return;
 					this._codegroupDotCode.Add(codesymbology);
@@ -571,12 +571,12 @@ namespace Verifier.Device
             // The add-on variants and the UPC-E1 and UPCE-and types are dropped, while
             // Ean13Barcode, Ean8Barcode, UpcaBarcode and Upce0Barcode stay. ArrayList.Remove drops
             // only the first match, so a type passed in twice keeps one copy.
-            this._symbologiesAvailable.Remove(Symbologies.Ean13AddOn2);
-            this._symbologiesAvailable.Remove(Symbologies.Ean13AddOn5);
-            this._symbologiesAvailable.Remove(Symbologies.UpcaBarcodeWithAdd2);
-            this._symbologiesAvailable.Remove(Symbologies.UpcaBarcodeWithAdd5);
-            this._symbologiesAvailable.Remove(Symbologies.Upce0WithAdd2);
-            this._symbologiesAvailable.Remove(Symbologies.Upce0WithAdd5);
+            this._symbologiesAvailable.Remove(Symbologies.Code_EAN13AddOn2);
+            this._symbologiesAvailable.Remove(Symbologies.Code_EAN13AddOn5);
+            this._symbologiesAvailable.Remove(Symbologies.Code_UPCA_AddOn2);
+            this._symbologiesAvailable.Remove(Symbologies.Code_UPCA_AddOn5);
+            this._symbologiesAvailable.Remove(Symbologies.Code_UPCE_AddOn2);
+            this._symbologiesAvailable.Remove(Symbologies.Code_UPCE_AddOn5);
             this._symbologiesAvailable.Remove(Symbologies.UpceandBarcode);
             this._symbologiesAvailable.Remove(Symbologies.Upce1Barcode);
             this._symbologiesAvailable.Remove(Symbologies.Upce1WithAdd2);
@@ -593,7 +593,7 @@ namespace Verifier.Device
             // Xcode stays available only when both the DEVELOPER and the SUPPORTTEST permission
             // nodes are present. If either is missing, or reading it threw, Xcode is removed.
             if (!isdeveloperversion || !issupporttestversion)
-                this._symbologiesAvailable.Remove(Symbologies.Xcode);            
+                this._symbologiesAvailable.Remove(Symbologies.ApertureMeasure);            
         }
 
         /// <summary>
@@ -692,19 +692,19 @@ namespace Verifier.Device
             // Every result starts with XmateBarcode and Xcode, so every other symbology excludes
             // both.
             ArrayList liste = new ArrayList(10);
-            liste.Add(Symbologies.XmateBarcode);
-            liste.Add(Symbologies.Xcode);
+            liste.Add(Symbologies.MeasurementProgram);
+            liste.Add(Symbologies.ApertureMeasure);
  
             // Cases not listed here return only the two base entries. These include the EAN/UPC
             // types, QR, Aztec, DotCode, HanXin, Code128SubsetC and the four Interleaved 2of5
             // checksum variants.
             switch (symbology)
             {
-                case Symbologies.Interleaved2of5Barcode:
-                case Symbologies.Industrial2of5:
-                case Symbologies.Matrix5:
+                case Symbologies.Code_2of5_INT:
+                case Symbologies.Code_2of5_5BAR_IND:
+                case Symbologies.Code_2of5_3BAR_MATRIX:
                 case Symbologies.IndustrialRight2of5:
-                case Symbologies.Velrara25:
+                case Symbologies.Code_2of5_3BAR_VELRARA:
                 case Symbologies.Interleaved2of5UKchecksum:
                 case Symbologies.Interleaved2of5USD17Checksum:
                 case Symbologies.Interleaved2of5USD18Checksum:
@@ -723,11 +723,11 @@ namespace Verifier.Device
                     liste.Remove(Symbologies.Interleaved2of5BarcodeWithDisplayChecksum);
                     liste.Remove(Symbologies.Interleaved2of5BarcodeChecksum);
                     break;
-                case Symbologies.Code39Barcode:
+                case Symbologies.Code_39:
                 case Symbologies.Code39BarcodeWithChecksum:
                 case Symbologies.Code39BarcodeWithoutChecksum:
                 case Symbologies.Code39TrioptikBarcode:
-                case Symbologies.Code32Barcode:
+                case Symbologies.Code_32:
                 case Symbologies.Hibc39Barcode:
                 case Symbologies.Code39LooseChecksum:
                 case Symbologies.Tlc39Barcode:
@@ -735,12 +735,12 @@ namespace Verifier.Device
                         liste.Add(this._codegroup39[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Code93Barcode:
+                case Symbologies.Code_93:
                     for (int i = 0; i < this._codegroup93.Count; i++)
                         liste.Add(this._codegroup93[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Binary:
+                case Symbologies.Code_BINAER:
                 case Symbologies.BinaryInverted:
                 case Symbologies.ScancodeBarcode:
                 case Symbologies.NeutralBarcode:
@@ -750,26 +750,26 @@ namespace Verifier.Device
                     break;
                 // Choosing Xcode or XmateBarcode excludes every other available symbology,
                 // including the other one of this pair when it is available.
-                case Symbologies.Xcode:
-                case Symbologies.XmateBarcode:
-                    liste.Remove(Symbologies.XmateBarcode);
-                    liste.Remove(Symbologies.Xcode);
+                case Symbologies.ApertureMeasure:
+                case Symbologies.MeasurementProgram:
+                    liste.Remove(Symbologies.MeasurementProgram);
+                    liste.Remove(Symbologies.ApertureMeasure);
                     for (int i = 0; i < this._symbologiesAvailable.Count; i++)
                         liste.Add(this._symbologiesAvailable[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.CodaBarBarcode:
+                case Symbologies.Code_CODABAR:
                 case Symbologies.CodaBarBarcodeWithChecksum:
                     for (int i = 0; i < this._codegroupCodaBar.Count; i++)
                         liste.Add(this._codegroupCodaBar[i]);
                     liste.Remove(symbology);
                     break;
-		        case Symbologies.Code11:
+		        case Symbologies.Code_11:
                     for (int i = 0; i < this._codegroup11.Count; i++)
                         liste.Add(this._codegroup11[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Code13Barcode:
+                case Symbologies.Code_13:
                     for (int i = 0; i < this._codegroup13.Count; i++)
                         liste.Add(this._codegroup13[i]);
                     liste.Remove(symbology);
@@ -785,17 +785,17 @@ namespace Verifier.Device
                 // Plain Code128 also excludes the whole EAN128 group. UccEan128Barcode and the
                 // Ean128 variants exclude Code128Barcode in turn, so the rule holds in both
                 // directions.
-                case Symbologies.Code128Barcode:
+                case Symbologies.Code_128:
                     for (int i = 0; i < this._codegroup128.Count; i++)
                         liste.Add(this._codegroup128[i]);
                     for (int i = 0; i < this._codegroupEAN128.Count; i++)
                         liste.Add(this._codegroupEAN128[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.UccEan128Barcode:
+                case Symbologies.Code_EAN128:
                     for (int i = 0; i < this._codegroupEAN128.Count; i++)
                         liste.Add(this._codegroupEAN128[i]);
-                    liste.Add(Symbologies.Code128Barcode);
+                    liste.Add(Symbologies.Code_128);
                     liste.Remove(symbology);
                     break;
                 // These four also exclude Composite, matching the Composite case below.
@@ -806,25 +806,25 @@ namespace Verifier.Device
                 case Symbologies.Ean128EccElements:
                     for (int i = 0; i < this._codegroupEAN128.Count; i++)
                         liste.Add(this._codegroupEAN128[i]);
-                    liste.Add(Symbologies.Code128Barcode);
-                    liste.Add(Symbologies.Composite);
+                    liste.Add(Symbologies.Code_128);
+                    liste.Add(Symbologies.Code_Composite);
                     liste.Remove(symbology);
                     break;
                 // These pairs are added whether or not the scanner offers them. The group-based
                 // cases, by contrast, list only available types.
-                case Symbologies.CodeGs1databarLtd:
+                case Symbologies.Code_RSSLimited:
                 case Symbologies.Gs1Databar14StackedOmnidirectional:
-                    liste.Add(Symbologies.CodeGs1databarLtd);
+                    liste.Add(Symbologies.Code_RSSLimited);
                     liste.Add(Symbologies.Gs1Databar14StackedOmnidirectional);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Gs1Databar:
-                case Symbologies.Gs1Databar14Stacked:
-                    liste.Add(Symbologies.Gs1Databar);
-                    liste.Add(Symbologies.Gs1Databar14Stacked);
+                case Symbologies.Code_RSS14:
+                case Symbologies.Code_RSS14_Stacked:
+                    liste.Add(Symbologies.Code_RSS14);
+                    liste.Add(Symbologies.Code_RSS14_Stacked);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Composite:
+                case Symbologies.Code_Composite:
                     liste.Add(Symbologies.Ean128ApplF);
                     liste.Add(Symbologies.Ean128Standard);
                     liste.Add(Symbologies.Ean128ApplFFinal);
@@ -833,24 +833,24 @@ namespace Verifier.Device
                     break;
                 // The base list never contains Pdf417, so this Remove has no effect and the result
                 // equals the base list.
-                case Symbologies.Pdf417Barcode:
+                case Symbologies.Code_PDF417:
                     liste.Remove(symbology);
                     break;
-                case Symbologies.DatamatrixBarcode:
+                case Symbologies.Code_Datamatrix_ECC200:
                 case Symbologies.SmartReadDataMatrix:
-                case Symbologies.DataMatrixPostal:
+                case Symbologies.Code_PostDatamatrix:
                     for (int i = 0; i < this._codegroupDatamatrix.Count; i++)
                         liste.Add(this._codegroupDatamatrix[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Gs1Datamatrix:
+                case Symbologies.Code_GS1_Datamatrix_ECC200:
                 case Symbologies.Gs1DatamatrixBarcode:
                 case Symbologies.Gs1SmartReadDatamatrix:
                     for (int i = 0; i < this._codegroupGS1Datamatrix.Count; i++)
                         liste.Add(this._codegroupGS1Datamatrix[i]);
                     liste.Remove(symbology);
                     break;
-                case Symbologies.Gs1QrBarcode:
+                case Symbologies.Code_GS1_QR:
                     for (int i = 0; i < this._codegroupGS1QR.Count; i++)
                         liste.Add(this._codegroupGS1QR[i]);
                     liste.Remove(symbology);
@@ -899,40 +899,37 @@ namespace Verifier.Device
                 this.CodeGroupfromCodeType((Symbologies)this._symbologiesAvailable[i]);
 
             // add the codegroups in correct order
-            this._codegroups.Add(SymbologiesGroup.Code128);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_128);
             this._codegroups.Add(SymbologiesGroup.Code16K);
-            this._codegroups.Add(SymbologiesGroup.Code93);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_93);
 
-            this._codegroups.Add(SymbologiesGroup.CodaBar);
-            this._codegroups.Add(SymbologiesGroup.Int2of5);
-            this._codegroups.Add(SymbologiesGroup.Code39);
-            this._codegroups.Add(SymbologiesGroup.MsiPlessey);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_CODABAR);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_2of5);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_39);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_BINARY);
             
-            this._codegroups.Add(SymbologiesGroup.Pharmacode);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_PHARMA);
             
-            this._codegroups.Add(SymbologiesGroup.UpcEan);                       
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_EANUPC);                       
             
             this._codegroups.Add(SymbologiesGroup.Postnet);
             
-            this._codegroups.Add(SymbologiesGroup.Aztec);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_Aztec);
             this._codegroups.Add(SymbologiesGroup.MaxiCode);
-            this._codegroups.Add(SymbologiesGroup.Qr);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_QR);
 
-            this._codegroups.Add(SymbologiesGroup.DataBar);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_RSS);
 
-            this._codegroups.Add(SymbologiesGroup.GsComposite);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_Composite);
 
-            this._codegroups.Add(SymbologiesGroup.GsDatamatrix);
-            this._codegroups.Add(SymbologiesGroup.Pdf417);         
-            this._codegroups.Add(SymbologiesGroup.Datamatrix);            
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_GS1Datamatrix);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_PDF417);         
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_Datamatrix);            
 
-            this._codegroups.Add(SymbologiesGroup.Composite);
-
-            this._codegroups.Add(SymbologiesGroup.Binary);
-            this._codegroups.Add(SymbologiesGroup.Ean128);                           
-            this._codegroups.Add(SymbologiesGroup.DotCode);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_EAN128);                           
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_DotCode);
             
-            this._codegroups.Add(SymbologiesGroup.Others);
+            this._codegroups.Add(SymbologiesGroup.CodeGroup_UNKNOWN);
 		}
 
         /// <summary>

@@ -475,7 +475,7 @@ namespace Verifier.Device
         {
             ConfigSymbologyControl codecontrol = null;
             Verifier.SymbolResult.Symbologies code = codeType; // reference to an enum type isn't considered to be 'ref' hence errors..
-            if (codeType == Verifier.SymbolResult.Symbologies.EAN_13)
+            if (codeType == Verifier.SymbolResult.Symbologies.Code_EAN13)
             {
                 codecontrol = new ConfigSymbologyEAN13Control();
                 ConfigSymbologyEAN13Control control = codecontrol as ConfigSymbologyEAN13Control;
@@ -496,7 +496,7 @@ namespace Verifier.Device
                 // every page.
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
-                control.CodeType = Verifier.SymbolResult.Symbologies.EAN_13;
+                control.CodeType = Verifier.SymbolResult.Symbologies.Code_EAN13;
                 control.Symbology = codeType;
                 control.Reload();
                 try
@@ -539,14 +539,14 @@ namespace Verifier.Device
                     control.IsGS1PrefixesDetection = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.EAN_8)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_EAN8)
             {
                 codecontrol = new ConfigSymbologyEAN8Control();
                 ConfigSymbologyEAN8Control control = codecontrol as ConfigSymbologyEAN8Control;
                 XmlNode node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEAN8");
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
-                control.CodeType = Verifier.SymbolResult.Symbologies.EAN_8;
+                control.CodeType = Verifier.SymbolResult.Symbologies.Code_EAN8;
                 control.Symbology = codeType;
                 control.Reload();
                 try
@@ -566,7 +566,7 @@ namespace Verifier.Device
                     control.IsGS1PrefixesDetection = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.EAN_UPC_E)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_UPCE)
             {
                 codecontrol = new ConfigSymbologyEANUPCControl();
                 ConfigSymbologyEANUPCControl control = codecontrol as ConfigSymbologyEANUPCControl;
@@ -582,7 +582,7 @@ namespace Verifier.Device
                 XmlNode node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEANUPCE");
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
-                control.CodeType = Verifier.SymbolResult.Symbologies.EAN_UPC_E;
+                control.CodeType = Verifier.SymbolResult.Symbologies.Code_UPCE;
                 control.Symbology = codeType;
                 control.Reload();
                 try
@@ -602,7 +602,7 @@ namespace Verifier.Device
                     control.CodeExpand = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.UPC_A)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_UPCA)
             {
                 codecontrol = new ConfigSymbologyUPCAControl();
                 ConfigSymbologyUPCAControl control = codecontrol as ConfigSymbologyUPCAControl;
@@ -621,7 +621,7 @@ namespace Verifier.Device
                 XmlNode node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEANUPCA");
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
-                control.CodeType = Verifier.SymbolResult.Symbologies.UPC_A;
+                control.CodeType = Verifier.SymbolResult.Symbologies.Code_UPCA;
                 control.Symbology = codeType;
                 control.Reload();
                 try
@@ -658,7 +658,7 @@ namespace Verifier.Device
                     control.IsDisplayLeadingZero = true;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_INT)
             {
                 codecontrol = new ConfigSymbologyCode2of5IntControl();
                 ConfigSymbologyCode2of5IntControl control = codecontrol as ConfigSymbologyCode2of5IntControl;
@@ -687,7 +687,7 @@ namespace Verifier.Device
                     control.IsAnsi = false;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_ITF_14)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_INTITF)
             {
                 codecontrol = new ConfigSymbologyGS1ModuleSizeControl();
                 ConfigSymbologyGS1ModuleSizeControl control = codecontrol as ConfigSymbologyGS1ModuleSizeControl;
@@ -712,7 +712,7 @@ namespace Verifier.Device
                     control.ModuleSize = (ZModuleSizeType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_IATA)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_INT_IATA)
             {
                 codecontrol = new ConfigSymbologyCode2of5IntIATAControl();
                 ConfigSymbologyCode2of5IntIATAControl control = codecontrol as ConfigSymbologyCode2of5IntIATAControl;
@@ -731,7 +731,7 @@ namespace Verifier.Device
                     control.IATASize = (IATASizeType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_3_VELRARA)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_3BAR_VELRARA)
             {
                 if (null != _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODE2OF5BAR3VELRARA"))
                 {
@@ -760,7 +760,7 @@ namespace Verifier.Device
                     codecontrol = new ConfigSymbologyCommonControl();
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_3_MATRIX)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_3BAR_MATRIX)
             {
                 if (null != _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODE2OF5BAR3MATRIX"))
                 {
@@ -788,7 +788,7 @@ namespace Verifier.Device
                     codecontrol = new ConfigSymbologyCommonControl();
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_5_IATA)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_5BAR_IATA)
             {
                 if (null != _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODE2OF5BAR5IATA"))
                 {
@@ -816,7 +816,7 @@ namespace Verifier.Device
                     codecontrol = new ConfigSymbologyCommonControl();
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_5_IND)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_2of5_5BAR_IND)
             {
                 if (null != _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODE2OF5BAR5IND"))
                 {
@@ -844,7 +844,7 @@ namespace Verifier.Device
                     codecontrol = new ConfigSymbologyCommonControl();
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_39)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_39)
             {
                 codecontrol = new ConfigSymbologyCode39Control();
                 ConfigSymbologyCode39Control control = codecontrol as ConfigSymbologyCode39Control;
@@ -879,7 +879,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_39_FULL_ASCII)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_39FULLASCII)
             {
                 codecontrol = new ConfigSymbologyCode39FULLASCIIControl();
                 ConfigSymbologyCode39FULLASCIIControl control = codecontrol as ConfigSymbologyCode39FULLASCIIControl;
@@ -914,7 +914,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_32)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_32)
             {
                 codecontrol = new ConfigSymbologyCode32Control();
                 ConfigSymbologyCode32Control control = codecontrol as ConfigSymbologyCode32Control;
@@ -934,7 +934,7 @@ namespace Verifier.Device
                 }
             }
             //      Code 39 (RED) <CODE39RED CHECKDIGIT="1" />
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_39_RED)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_39RED)
             {
                 codecontrol = new ConfigSymbologyCode39REDControl();
                 ConfigSymbologyCode39REDControl control = codecontrol as ConfigSymbologyCode39REDControl;
@@ -953,7 +953,7 @@ namespace Verifier.Device
                     control.CheckDigit = (CheckDigitTypes)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_39_ASCII_CIP)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_39CIP)
             {
                 codecontrol = new ConfigSymbologyCode39CIPControl();
                 ConfigSymbologyCode39CIPControl control = codecontrol as ConfigSymbologyCode39CIPControl;
@@ -974,7 +974,7 @@ namespace Verifier.Device
                     control.IsCheckDigit = false;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_P)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_PLESSEY)
             {
                 codecontrol = new ConfigSymbologyCodePlesseyControl();
                 ConfigSymbologyCodePlesseyControl control = codecontrol as ConfigSymbologyCodePlesseyControl;
@@ -1003,7 +1003,7 @@ namespace Verifier.Device
                     control.ModuleSize = (PlesseySizeType)3;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_MSI)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_MSI)
             {
                 codecontrol = new ConfigSymbologyCodeMSIControl();
                 ConfigSymbologyCodeMSIControl control = codecontrol as ConfigSymbologyCodeMSIControl;
@@ -1038,7 +1038,7 @@ namespace Verifier.Device
                     control.IsAnsi = false;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_32_PHARMA)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_PHARMA)
             {
                 codecontrol = new ConfigSymbologyCodePHARMAControl();
                 ConfigSymbologyCodePHARMAControl control = codecontrol as ConfigSymbologyCodePHARMAControl;
@@ -1055,7 +1055,7 @@ namespace Verifier.Device
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
                 control.CodeType = code;
-                control.Symbology = Verifier.SymbolResult.Symbologies.CODE_32_PHARMA;
+                control.Symbology = Verifier.SymbolResult.Symbologies.Code_PHARMA;
                 control.Reload();
                 try
                 {
@@ -1068,7 +1068,7 @@ namespace Verifier.Device
                     control.SizeDetection = (PharmaSize)(-1);
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODABAR)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_CODABAR)
             {
                 codecontrol = new ConfigSymbologyCodabarControl();
                 ConfigSymbologyCodabarControl control = codecontrol as ConfigSymbologyCodabarControl;
@@ -1095,7 +1095,7 @@ namespace Verifier.Device
                     control.IsAnsi = false;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_CODABAR_18)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_CODABAR18)
             {
                 if (null != _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODABAR18"))
                 {
@@ -1131,7 +1131,7 @@ namespace Verifier.Device
                     codecontrol = new ConfigSymbologyCommonControl();
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_128)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_128)
             {
                 codecontrol = new ConfigSymbologyCode128Control();
                 ConfigSymbologyCode128Control control = codecontrol as ConfigSymbologyCode128Control;
@@ -1150,7 +1150,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_EAN_128)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_EAN128)
             {
                 codecontrol = new ConfigSymbologyEAN128Control();
                 ConfigSymbologyEAN128Control control = codecontrol as ConfigSymbologyEAN128Control;
@@ -1285,7 +1285,7 @@ namespace Verifier.Device
                     control.ExpirationDateTo = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.RSS_EXPANDED)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_RSSExpanded)
             {
                 codecontrol = new ConfigSymbologyRSSExpandedControl();
                 ConfigSymbologyRSSExpandedControl control = codecontrol as ConfigSymbologyRSSExpandedControl;
@@ -1393,7 +1393,7 @@ namespace Verifier.Device
                     control.ExpirationDateTo = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.RSS_14)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_RSS14)
             {
                 codecontrol = new ConfigSymbologyRSS14Control();
                 ConfigSymbologyRSS14Control control = codecontrol as ConfigSymbologyRSS14Control;
@@ -1424,7 +1424,7 @@ namespace Verifier.Device
                 }
                 control.IsTruncatedVersion = nTemp > 0;
             }
-            else if (codeType == (Verifier.SymbolResult.Symbologies.RSS_14STACKED))
+            else if (codeType == (Verifier.SymbolResult.Symbologies.Code_RSS14_Stacked))
             {
                 codecontrol = new ConfigSymbologyRSS14StackedControl();
                 ConfigSymbologyRSS14StackedControl control = codecontrol as ConfigSymbologyRSS14StackedControl;
@@ -1454,7 +1454,7 @@ namespace Verifier.Device
                 }
                 control.IsOmniVersion = nTemp > 0;
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.RSS_LIMITED)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_RSSLimited)
             {
                 codecontrol = new ConfigSymbologyGS1ModuleSizeControl();
                 ConfigSymbologyGS1ModuleSizeControl control = codecontrol as ConfigSymbologyGS1ModuleSizeControl;
@@ -1475,7 +1475,7 @@ namespace Verifier.Device
                 }
 
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.RSS_EXPANDED_STACKED)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_RSSExpanded_Stacked)
             {
                 codecontrol = new ConfigSymbologyRSSExpandedStackedControl();
                 ConfigSymbologyRSSExpandedStackedControl control = codecontrol as ConfigSymbologyRSSExpandedStackedControl;
@@ -1583,7 +1583,7 @@ namespace Verifier.Device
                     control.ExpirationDateTo = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.GS1_DATAMATRIX)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_GS1_Datamatrix_ECC200)
             {
                 codecontrol = new ConfigSymbologyGS1DatamatrixECC200Control(); // for ECC200
                 ConfigSymbologyGS1DatamatrixECC200Control control = codecontrol as ConfigSymbologyGS1DatamatrixECC200Control;
@@ -1712,7 +1712,7 @@ namespace Verifier.Device
                     control.ExpirationDateTo = 0;
                 }
             }
-            else if (codeType == Symbologies.QRCODE_GS1)
+            else if (codeType == Symbologies.Code_GS1_QR)
             {
                 codecontrol = new ConfigSymbologyGS1DatamatrixECC200Control(); // for ECC200
                 ConfigSymbologyGS1DatamatrixECC200Control control = codecontrol as ConfigSymbologyGS1DatamatrixECC200Control;
@@ -1842,7 +1842,7 @@ namespace Verifier.Device
                     control.ExpirationDateTo = 0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.GS1_DATAMATRIX_EFPIA)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_GS1_Datamatrix_EFPIA)
             {
                 codecontrol = new ConfigSymbologyGS1DatamatrixEFPIAControl(); // for ECC200
                 ConfigSymbologyGS1DatamatrixEFPIAControl control = codecontrol as ConfigSymbologyGS1DatamatrixEFPIAControl;
@@ -1853,7 +1853,7 @@ namespace Verifier.Device
                 control.Symbology = codeType;
                 control.Reload();
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.DATAMATRIX_PPN)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_Datamatrix_PPN)
             {
                 codecontrol = new ConfigSymbologyDatamatrixPPNControl();
                 ConfigSymbologyDatamatrixPPNControl control = codecontrol as ConfigSymbologyDatamatrixPPNControl;
@@ -1864,7 +1864,7 @@ namespace Verifier.Device
                 control.Symbology = codeType;
                 control.Reload();
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.POSTMATRIX)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_PostDatamatrix)
             {
                 codecontrol = new ConfigSymbologyPostMatrixControl();
                 ConfigSymbologyPostMatrixControl control = codecontrol as ConfigSymbologyPostMatrixControl;
@@ -1897,7 +1897,7 @@ namespace Verifier.Device
                 }
                 control.CheckPad = nTemp;
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.DATAMATRIX)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_Datamatrix_ECC200)
             {
                 codecontrol = new ConfigSymbologyDataMatrixCodeControl();
                 ConfigSymbologyDataMatrixCodeControl control = codecontrol as ConfigSymbologyDataMatrixCodeControl;
@@ -1926,7 +1926,7 @@ namespace Verifier.Device
                 }
                 control.CheckPad = nTemp;
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.DOTCODE)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_DotCode)
             {
                 codecontrol = new ConfigSymbologyDotCodeControl();
                 ConfigSymbologyDotCodeControl control = codecontrol as ConfigSymbologyDotCodeControl;
@@ -1945,7 +1945,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_HAN_XIN)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_HanXin)
             {
                 codecontrol = new ConfigSymbologyHanXinCodeControl();
                 ConfigSymbologyHanXinCodeControl control = codecontrol as ConfigSymbologyHanXinCodeControl;
@@ -1964,7 +1964,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.QRCODE)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_QR)
             {
                 codecontrol = new ConfigSymbologyQRCodeControl();
                 ConfigSymbologyQRCodeControl control = codecontrol as ConfigSymbologyQRCodeControl;
@@ -1992,7 +1992,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.AZTECCODE)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_Aztec)
             {
                 codecontrol = new ConfigSymbologyAztecCodeControl();
                 ConfigSymbologyAztecCodeControl control = codecontrol as ConfigSymbologyAztecCodeControl;
@@ -2013,11 +2013,11 @@ namespace Verifier.Device
                 }
                 control.IsParameterIndividuell = isIndividualSetting;
                 control.ConfigNode = node;
-                control.CodeType = Symbologies.AZTECCODE;
+                control.CodeType = Symbologies.Code_Aztec;
                 control.Symbology = codeType;
                 control.Reload();
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.CODE_PDF_417)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_PDF417)
             {
                 codecontrol = new ConfigSymbologyPDF417CodeControl();
                 ConfigSymbologyPDF417CodeControl control = codecontrol as ConfigSymbologyPDF417CodeControl;
@@ -2036,7 +2036,7 @@ namespace Verifier.Device
                     control.StructureID = (StructureIDType)0;
                 }
             }
-            else if (codeType == Verifier.SymbolResult.Symbologies.MICROPDF417)
+            else if (codeType == Verifier.SymbolResult.Symbologies.Code_MicroPDF)
             {
                 codecontrol = new ConfigSymbologyMicroPDFControl();
                 ConfigSymbologyMicroPDFControl control = codecontrol as ConfigSymbologyMicroPDFControl;
@@ -2114,10 +2114,10 @@ namespace Verifier.Device
                     // The single-mode default is these four retail symbologies, in this order.
                     ArrayList singleOrder = new ArrayList();
                     // Standards: EAN_13 - EAN_8 - UPC_A - EAN_UPC_E
-                    singleOrder.Add(Verifier.SymbolResult.Symbologies.EAN_13);
-                    singleOrder.Add(Verifier.SymbolResult.Symbologies.EAN_8);
-                    singleOrder.Add(Verifier.SymbolResult.Symbologies.UPC_A);
-                    singleOrder.Add(Verifier.SymbolResult.Symbologies.EAN_UPC_E);
+                    singleOrder.Add(Verifier.SymbolResult.Symbologies.Code_EAN13);
+                    singleOrder.Add(Verifier.SymbolResult.Symbologies.Code_EAN8);
+                    singleOrder.Add(Verifier.SymbolResult.Symbologies.Code_UPCA);
+                    singleOrder.Add(Verifier.SymbolResult.Symbologies.Code_UPCE);
                     _symbologiesselectcontrol.SingleSymbologies = singleOrder;
                 }
             }
@@ -2214,7 +2214,7 @@ namespace Verifier.Device
                     code = (panelControls.Controls[controlIndex] as ConfigSymbologyControl).Symbology;
                     switch (code)
                     {
-                        case Verifier.SymbolResult.Symbologies.EAN_13:
+                        case Verifier.SymbolResult.Symbologies.Code_EAN13:
                             {
                                 ConfigSymbologyEAN13Control control = panelControls.Controls[controlIndex] as ConfigSymbologyEAN13Control;
                                 if (control == null) break;
@@ -2229,7 +2229,7 @@ namespace Verifier.Device
                                     // Attributes[name].Value throws when the attribute is absent.
                                     // The catch drops that write silently, so such a value is not
                                     // stored at all.
-                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.AddOn_Off ? "0" : "1";
+                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.None ? "0" : "1";
                                 }
                                 catch (System.Exception) { }
                                 node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEAN13");
@@ -2290,7 +2290,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.EAN_8:
+                        case Verifier.SymbolResult.Symbologies.Code_EAN8:
                             {
                                 ConfigSymbologyEAN8Control control = panelControls.Controls[controlIndex] as ConfigSymbologyEAN8Control;
                                 if (control == null) break;
@@ -2319,7 +2319,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.EAN_UPC_E:
+                        case Verifier.SymbolResult.Symbologies.Code_UPCE:
                             {
                                 ConfigSymbologyEANUPCControl control = panelControls.Controls[controlIndex] as ConfigSymbologyEANUPCControl;
                                 if (control == null) break;
@@ -2329,7 +2329,7 @@ namespace Verifier.Device
                                 XmlNode node = _config.DocumentElement.SelectSingleNode("CONFIGDECODE/CODES/EAN");
                                 try
                                 {
-                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.AddOn_Off ? "0" : "1";
+                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.None ? "0" : "1";
                                 }
                                 catch (System.Exception) { }
                                 node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEANUPCE");
@@ -2356,7 +2356,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.UPC_A:
+                        case Verifier.SymbolResult.Symbologies.Code_UPCA:
                             {
                                 ConfigSymbologyUPCAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyUPCAControl;
                                 if (control == null) break;
@@ -2367,7 +2367,7 @@ namespace Verifier.Device
                                 XmlNode node = _config.DocumentElement.SelectSingleNode("CONFIGDECODE/CODES/EAN");
                                 try
                                 {
-                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.AddOn_Off ? "0" : "1";
+                                    node.Attributes["ADDONS"].Value = control.IsAddOn == AddOnType.None ? "0" : "1";
                                 }
                                 catch (System.Exception) { }
                                 node = _config.DocumentElement.SelectSingleNode("CONFIGVERIFY/CODES/CODEEANUPCA");
@@ -2419,7 +2419,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_INT:
                             {
                                 ConfigSymbologyCode2of5IntControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5IntControl;
                                 if (control == null) break;
@@ -2438,7 +2438,7 @@ namespace Verifier.Device
                             }
                             break;
 
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_3_VELRARA:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_3BAR_VELRARA:
                             {
                                 ConfigSymbologyCode2of5Bar3VELRARAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5Bar3VELRARAControl;
                                 if (control == null) break;
@@ -2451,7 +2451,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_3_MATRIX:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_3BAR_MATRIX:
                             {
                                 ConfigSymbologyCode2of5Bar3MATRIXControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5Bar3MATRIXControl;
                                 if (control == null) break;
@@ -2464,7 +2464,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_5_IATA:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_5BAR_IATA:
                             {
                                 ConfigSymbologyCode2of5Bar5IATAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5Bar5IATAControl;
                                 if (control == null) break;
@@ -2477,7 +2477,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_BAR_5_IND:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_5BAR_IND:
                             {
                                 ConfigSymbologyCode2of5Bar5INDControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5Bar5INDControl;
                                 if (control == null) break;
@@ -2490,7 +2490,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_ITF_14:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_INTITF:
                             {
                                 ConfigSymbologyGS1ModuleSizeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyGS1ModuleSizeControl;
                                 if (control == null) break;
@@ -2514,7 +2514,7 @@ namespace Verifier.Device
                                 }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_2_OF_5_INTERLEAVED_IATA:
+                        case Verifier.SymbolResult.Symbologies.Code_2of5_INT_IATA:
                             {
                                 ConfigSymbologyCode2of5IntIATAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode2of5IntIATAControl;
                                 if (control == null) break;
@@ -2527,7 +2527,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_39:
+                        case Verifier.SymbolResult.Symbologies.Code_39:
                             {
                                 ConfigSymbologyCode39Control control = panelControls.Controls[controlIndex] as ConfigSymbologyCode39Control;
                                 if (control == null) break;
@@ -2550,7 +2550,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_39_FULL_ASCII:
+                        case Verifier.SymbolResult.Symbologies.Code_39FULLASCII:
                             {
                                 ConfigSymbologyCode39FULLASCIIControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode39FULLASCIIControl;
                                 if (control == null) break;
@@ -2573,7 +2573,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_32:
+                        case Verifier.SymbolResult.Symbologies.Code_32:
                             {
                                 ConfigSymbologyCode32Control control = panelControls.Controls[controlIndex] as ConfigSymbologyCode32Control;
                                 if (control == null) break;
@@ -2593,7 +2593,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_39_RED:
+                        case Verifier.SymbolResult.Symbologies.Code_39RED:
                             {
                                 ConfigSymbologyCode39REDControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode39REDControl;
                                 if (control == null) break;
@@ -2606,7 +2606,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_39_ASCII_CIP:
+                        case Verifier.SymbolResult.Symbologies.Code_39CIP:
                             {
                                 ConfigSymbologyCode39CIPControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCode39CIPControl;
                                 if (control == null) break;
@@ -2621,7 +2621,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_P:
+                        case Verifier.SymbolResult.Symbologies.Code_PLESSEY:
                             {
                                 ConfigSymbologyCodePlesseyControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCodePlesseyControl;
                                 if (control == null) break;
@@ -2640,7 +2640,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_MSI:
+                        case Verifier.SymbolResult.Symbologies.Code_MSI:
                             {
                                 ConfigSymbologyCodeMSIControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCodeMSIControl;
                                 if (control == null) break;
@@ -2663,7 +2663,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_32_PHARMA:
+                        case Verifier.SymbolResult.Symbologies.Code_PHARMA:
                             {
                                 ConfigSymbologyCodePHARMAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCodePHARMAControl;
                                 if (control == null) break;
@@ -2691,7 +2691,7 @@ namespace Verifier.Device
                                 }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODABAR:
+                        case Verifier.SymbolResult.Symbologies.Code_CODABAR:
                             {
                                 ConfigSymbologyCodabarControl control = panelControls.Controls[controlIndex] as ConfigSymbologyCodabarControl;
                                 if (control == null) break;
@@ -2709,7 +2709,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_CODABAR_18:
+                        case Verifier.SymbolResult.Symbologies.Code_CODABAR18:
                             {
                                 ConfigSymbologyCodabar18Control control = panelControls.Controls[controlIndex] as ConfigSymbologyCodabar18Control;
                                 if (control == null) break;
@@ -2727,7 +2727,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_128:
+                        case Verifier.SymbolResult.Symbologies.Code_128:
                             {
                                 ConfigSymbologyCode128Control control = panelControls.Controls[controlIndex] as ConfigSymbologyCode128Control;
                                 if (control == null) break;
@@ -2740,7 +2740,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_EAN_128:
+                        case Verifier.SymbolResult.Symbologies.Code_EAN128:
                             {
                                 ConfigSymbologyEAN128Control control = panelControls.Controls[controlIndex] as ConfigSymbologyEAN128Control;
                                 if (control == null) break;
@@ -2840,7 +2840,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.RSS_EXPANDED:
+                        case Verifier.SymbolResult.Symbologies.Code_RSSExpanded:
                             {
                                 ConfigSymbologyRSSExpandedControl control = panelControls.Controls[controlIndex] as ConfigSymbologyRSSExpandedControl;
                                 if (control == null) break;
@@ -2922,7 +2922,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.RSS_14:
+                        case Verifier.SymbolResult.Symbologies.Code_RSS14:
                             {
                                 ConfigSymbologyRSS14Control control = panelControls.Controls[controlIndex] as ConfigSymbologyRSS14Control;
                                 if (control == null) break;
@@ -2954,7 +2954,7 @@ namespace Verifier.Device
                             break;
 
 
-                        case Verifier.SymbolResult.Symbologies.RSS_14STACKED:
+                        case Verifier.SymbolResult.Symbologies.Code_RSS14_Stacked:
                             {
                                 ConfigSymbologyRSS14StackedControl control = panelControls.Controls[controlIndex] as ConfigSymbologyRSS14StackedControl;
                                 if (control == null) break;
@@ -2984,7 +2984,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.RSS_LIMITED:
+                        case Verifier.SymbolResult.Symbologies.Code_RSSLimited:
                             {
                                 ConfigSymbologyGS1ModuleSizeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyGS1ModuleSizeControl;
                                 if (control == null) break;
@@ -3008,7 +3008,7 @@ namespace Verifier.Device
                                 }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.RSS_EXPANDED_STACKED:
+                        case Verifier.SymbolResult.Symbologies.Code_RSSExpanded_Stacked:
                             {
                                 ConfigSymbologyRSSExpandedStackedControl control = panelControls.Controls[controlIndex] as ConfigSymbologyRSSExpandedStackedControl;
                                 if (control == null) break;
@@ -3090,7 +3090,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.GS1_DATAMATRIX:
+                        case Verifier.SymbolResult.Symbologies.Code_GS1_Datamatrix_ECC200:
                             {
                                 ConfigSymbologyGS1DatamatrixECC200Control control = panelControls.Controls[controlIndex] as ConfigSymbologyGS1DatamatrixECC200Control;
                                 // GS1 DataMatrix and GS1 QR use the same control class, told apart
@@ -3179,7 +3179,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.QRCODE_GS1:
+                        case Verifier.SymbolResult.Symbologies.Code_GS1_QR:
                             {
                                 ConfigSymbologyGS1DatamatrixECC200Control control = panelControls.Controls[controlIndex] as ConfigSymbologyGS1DatamatrixECC200Control;
                                 // Mirror of the DataMatrix check. Only a page built with IsQRCode
@@ -3273,7 +3273,7 @@ namespace Verifier.Device
                                 catch (System.Exception) { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.GS1_DATAMATRIX_EFPIA:
+                        case Verifier.SymbolResult.Symbologies.Code_GS1_Datamatrix_EFPIA:
                             {
                                 ConfigSymbologyGS1DatamatrixEFPIAControl control = panelControls.Controls[controlIndex] as ConfigSymbologyGS1DatamatrixEFPIAControl;
                                 if (control == null) break;
@@ -3282,7 +3282,7 @@ namespace Verifier.Device
                                 control.SaveConfigToXml();
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.DATAMATRIX_PPN:
+                        case Verifier.SymbolResult.Symbologies.Code_Datamatrix_PPN:
                             {
                                 ConfigSymbologyDatamatrixPPNControl control = panelControls.Controls[controlIndex] as ConfigSymbologyDatamatrixPPNControl;
                                 if (control == null) break;
@@ -3291,7 +3291,7 @@ namespace Verifier.Device
                                 control.SaveConfigToXml();
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.POSTMATRIX:
+                        case Verifier.SymbolResult.Symbologies.Code_PostDatamatrix:
                             {
                                 ConfigSymbologyPostMatrixControl control = panelControls.Controls[controlIndex] as ConfigSymbologyPostMatrixControl;
                                 if (control == null) break;
@@ -3314,7 +3314,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.DATAMATRIX:
+                        case Verifier.SymbolResult.Symbologies.Code_Datamatrix_ECC200:
                             {
                                 ConfigSymbologyDataMatrixCodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyDataMatrixCodeControl;
                                 if (control == null) break;
@@ -3336,7 +3336,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.DOTCODE:
+                        case Verifier.SymbolResult.Symbologies.Code_DotCode:
                             {
                                 ConfigSymbologyDotCodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyDotCodeControl;
                                 if (control == null) break;
@@ -3354,7 +3354,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_HAN_XIN:
+                        case Verifier.SymbolResult.Symbologies.Code_HanXin:
                             {
                                 ConfigSymbologyHanXinCodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyHanXinCodeControl;
                                 if (control == null) break;
@@ -3372,7 +3372,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.QRCODE:
+                        case Verifier.SymbolResult.Symbologies.Code_QR:
                             {
                                 ConfigSymbologyQRCodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyQRCodeControl;
                                 if (control == null) break;
@@ -3392,7 +3392,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.AZTECCODE:
+                        case Verifier.SymbolResult.Symbologies.Code_Aztec:
                             {
                                 ConfigSymbologyAztecCodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyAztecCodeControl;
                                 if (control == null) break;
@@ -3428,7 +3428,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.CODE_PDF_417:
+                        case Verifier.SymbolResult.Symbologies.Code_PDF417:
                             {
                                 ConfigSymbologyPDF417CodeControl control = panelControls.Controls[controlIndex] as ConfigSymbologyPDF417CodeControl;
                                 if (control == null) break;
@@ -3446,7 +3446,7 @@ namespace Verifier.Device
                                 catch { }
                             }
                             break;
-                        case Verifier.SymbolResult.Symbologies.MICROPDF417:
+                        case Verifier.SymbolResult.Symbologies.Code_MicroPDF:
                             {
                                 ConfigSymbologyMicroPDFControl control = panelControls.Controls[controlIndex] as ConfigSymbologyMicroPDFControl;
                                 if (control == null) break;

@@ -274,11 +274,11 @@ namespace Verifier.Device
                 // tempcodetype stays 0.
                 Symbologies tempcodetype = 0;
 
-                if (_orderselected == SymbologyMatchOrder.All)
+                if (_orderselected == SymbologyMatchOrder.Custom)
                 {
                     tempcodetype = (Symbologies)_symbologiesCustom[0];
                 }
-                else if (_orderselected == SymbologyMatchOrder.FastMatch)
+                else if (_orderselected == SymbologyMatchOrder.Single)
                 {
                     tempcodetype = (Symbologies)_symbologiesSingle[0];
                 }
@@ -303,11 +303,11 @@ namespace Verifier.Device
                 }
                 return;
             }
-            if (_orderselected == SymbologyMatchOrder.All)
+            if (_orderselected == SymbologyMatchOrder.Custom)
             {
                 _symbologiesCustom.Clear();
             }
-            else if (_orderselected == SymbologyMatchOrder.FastMatch)
+            else if (_orderselected == SymbologyMatchOrder.Single)
             {
                 _symbologiesSingle.Clear();
             }
@@ -330,11 +330,11 @@ namespace Verifier.Device
                 ListViewItem lsiCode1 = new ListViewItem(temp);
                 lsiCode1.Tag = new SymbologyAndOrdernumber(tempsymbologylst[i].Symbology,tempsymbologylst[i].Ordernumber);
                 listActiveSymbologies.Items.Add(lsiCode1);
-                if (_orderselected == SymbologyMatchOrder.All)
+                if (_orderselected == SymbologyMatchOrder.Custom)
                 {
                     _symbologiesCustom.Add((Symbologies)tempsymbologylst[i].Symbology);
                 }
-                else if (_orderselected == SymbologyMatchOrder.FastMatch)
+                else if (_orderselected == SymbologyMatchOrder.Single)
                 {
                     _symbologiesSingle.Add((Symbologies)tempsymbologylst[i].Symbology);
                 }
@@ -376,14 +376,14 @@ namespace Verifier.Device
                     }
                 }
                 listActiveSymbologies.Items.Remove(lsiCode);
-                if (_orderselected == SymbologyMatchOrder.All)
+                if (_orderselected == SymbologyMatchOrder.Custom)
                 {
                     if (_symbologiesCustom.Contains(((SymbologyAndOrdernumber)lsiCode.Tag).Symbology))
                     {
                         _symbologiesCustom.Remove(((SymbologyAndOrdernumber)lsiCode.Tag).Symbology);
                     }
                 }
-                else if (_orderselected == SymbologyMatchOrder.FastMatch)
+                else if (_orderselected == SymbologyMatchOrder.Single)
                 {
                     if (_symbologiesSingle.Contains(((SymbologyAndOrdernumber)lsiCode.Tag).Symbology))
                     {
@@ -466,7 +466,7 @@ namespace Verifier.Device
                 // childnodes
                 if (e.Node.Parent != null)
                 {
-                    if (e.Node.Checked && _orderselected == SymbologyMatchOrder.All)
+                    if (e.Node.Checked && _orderselected == SymbologyMatchOrder.Custom)
                     {
                         exclusivesymbologylst = ExclusiveRules(((SymbologyAndOrdernumber)e.Node.Tag).Symbology);
                         if (exclusivesymbologylst.Count != 0)
@@ -515,7 +515,7 @@ namespace Verifier.Device
                                 // warning can cancel the check.
                                 bool unauto = true;
                                 // make an exception for Laetus Pharmacode: autodiscrimination increases the risk of incorrect detection
-                                if (((SymbologyAndOrdernumber)e.Node.Tag).Symbology == Symbologies.Laetuspharmacode)
+                                if (((SymbologyAndOrdernumber)e.Node.Tag).Symbology == Symbologies.Code_PHARMA)
                                 {
                                     string temp = "Laetus Pharma code in  autodisrimination mode detected.\r\nThis increases the risk of incorrect code detection.\r\nDo you want to continue?";
                                     temp = Localizator.TranslateWithMessageID("ConfigSymbologiesDialog.ErrorMsg.PharmaWarning", temp);
@@ -549,7 +549,7 @@ namespace Verifier.Device
                             }
                         }
                     }
-                    if (e.Node.Checked && _orderselected == SymbologyMatchOrder.FastMatch)
+                    if (e.Node.Checked && _orderselected == SymbologyMatchOrder.Single)
                     {
                         exclusivesymbologylst = ExclusiveRules(((SymbologyAndOrdernumber)e.Node.Tag).Symbology);
                         // In FastMatch all active entries must come from one group. Checking a
@@ -780,7 +780,7 @@ namespace Verifier.Device
                 if (group.Nodes.Count > 0)
                     treeViewAvailableSymbologies.Nodes.Add(group);
             }
-            if (_orderselected == SymbologyMatchOrder.All)
+            if (_orderselected == SymbologyMatchOrder.Custom)
             {
                 for (int i = 0; i < _symbologiesCustom.Count; i++)
                 {
@@ -790,7 +790,7 @@ namespace Verifier.Device
                     listActiveSymbologies.Items.Add(item);
                 }
             }
-            else if (_orderselected == SymbologyMatchOrder.FastMatch)
+            else if (_orderselected == SymbologyMatchOrder.Single)
             {
                 // Only entries from the group of the first saved entry are shown. This matches the
                 // one-group rule applied in AfterCheck.

@@ -47,7 +47,7 @@ namespace Verifier.Device
                 {
                     // Standard has no button of its own and is shown as Modulo 11. Reading the
                     // property back then gives Modulo11, not Standard.
-                    case CheckDigitTypes.Standard:
+                    case CheckDigitTypes.Generic:
                     case CheckDigitTypes.Modulo11: radioCheckDigitModulo11.Checked = true; break;
                     case CheckDigitTypes.Modulo16: radioCheckDigitModulo16.Checked = true; break;
                     case CheckDigitTypes.Modulo10: radioCheckDigitModulo10.Checked = true; break;

@@ -26,7 +26,7 @@ namespace Verifier.Device
                 // reads as None.
                 if (radioCheckDigitModulo10.Checked)
                 {
-                    return CheckDigitTypes.CC2of5Mod10;
+                    return CheckDigitTypes.Modulo10;
                 }
                 else
                 {
@@ -42,7 +42,7 @@ namespace Verifier.Device
 
                 // Both values select Modulo 10, so reading the property back after setting
                 // CodabarWithStartStop yields CC2of5Mod10.
-                if (value == CheckDigitTypes.CC2of5Mod10 ||
+                if (value == CheckDigitTypes.Modulo10 ||
                     value == CheckDigitTypes.CodabarWithStartStop)
                 {
                     radioCheckDigitModulo10.Checked = true;

@@ -209,7 +209,7 @@ namespace Verifier.Device
       {
         // A disabled size group means NotConfigured, whatever radio is checked.
         if (!this.groupSize.Enabled)
-          return PharmaSize.NotConfigured;
+          return PharmaSize.Disabled;
         // With no radio checked, this reads Normal.
         if (radioAutomatic.Checked)
           return PharmaSize.Automatic;
@@ -222,7 +222,7 @@ namespace Verifier.Device
       {
         // NotConfigured only disables the group and leaves the radios as they are. This setter
         // never enables the group again, so later values still read back as NotConfigured.
-        if (value == PharmaSize.NotConfigured)
+        if (value == PharmaSize.Disabled)
         {
           this.groupSize.Enabled = false;
           return;

@@ -163,24 +163,24 @@ namespace Verifier.Device
             {
                 if (this.radioSizeSmall.Checked)
                 {
-                    return PlesseySizeType.PLESSEY_MOD_SMALL;
+                    return PlesseySizeType.Small;
                 }
                 if (this.radioSizeMiddle.Checked)
                 {
-                    return PlesseySizeType.PLESSEY_MOD_MIDDLE;
+                    return PlesseySizeType.Middle;
                 }
                 if (this.radioSizeWide.Checked)
                 {
-                    return PlesseySizeType.PLESSEY_MOD_WIDE;
+                    return PlesseySizeType.Wide;
                 }
-                return PlesseySizeType.PLESSEY_MOD_AUTOMATIC;
+                return PlesseySizeType.Automatic;
             }
             set
             {
-                this.radioSizeSmall.Checked = (value == PlesseySizeType.PLESSEY_MOD_SMALL);
-                this.radioSizeMiddle.Checked = (value == PlesseySizeType.PLESSEY_MOD_MIDDLE);
-                this.radioSizeWide.Checked = (value == PlesseySizeType.PLESSEY_MOD_WIDE);
-                this.radioSizeAutomatic.Checked = (value == PlesseySizeType.PLESSEY_MOD_AUTOMATIC);
+                this.radioSizeSmall.Checked = (value == PlesseySizeType.Small);
+                this.radioSizeMiddle.Checked = (value == PlesseySizeType.Middle);
+                this.radioSizeWide.Checked = (value == PlesseySizeType.Wide);
+                this.radioSizeAutomatic.Checked = (value == PlesseySizeType.Automatic);
 
             }
         }

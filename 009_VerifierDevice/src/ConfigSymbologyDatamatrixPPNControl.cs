@@ -218,7 +218,7 @@ namespace Verifier.Device
             }
             else if(radioEFPIA.Checked)
             {
-                attrValue = ((int)StructureIDType.PHARMA).ToString();
+                attrValue = ((int)StructureIDType.PPN_EFPIA).ToString();
             }
 
             SettingFile.EditAttribute(_configNode.OwnerDocument, startNode, "STRUCTUREID", attrValue);
@@ -230,12 +230,12 @@ namespace Verifier.Device
             // Both STRUCTSPEC nodes are written on every save, whichever structure is selected, so
             // the settings of the inactive structure survive a switch back. The node is created
             // and appended when it is missing.
-            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.PHARMA).ToString() + "\"]");
+            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.PPN_EFPIA).ToString() + "\"]");
 
             if (node == null)
             {
                 node = _configNode.OwnerDocument.CreateElement("STRUCTSPEC");
-                SettingFile.EditAttribute(_configNode.OwnerDocument, node, "ID", ((int)StructureIDType.PHARMA).ToString());
+                SettingFile.EditAttribute(_configNode.OwnerDocument, node, "ID", ((int)StructureIDType.PPN_EFPIA).ToString());
                 startNode.AppendChild(node);
             }
 
@@ -453,7 +453,7 @@ namespace Verifier.Device
             if (startNode == null)
                 return;
 
-            StructureIDType structureid = StructureIDType.PHARMA;
+            StructureIDType structureid = StructureIDType.PPN_EFPIA;
             try
             {
                 // A missing attribute (null dereference) or a non-numeric value is swallowed and
@@ -465,7 +465,7 @@ namespace Verifier.Device
             {
             }
 
-            if (structureid == StructureIDType.PHARMA)
+            if (structureid == StructureIDType.PPN_EFPIA)
             {
                 radioEFPIA.Checked = true;
             }
@@ -488,7 +488,7 @@ namespace Verifier.Device
             // three, so from here on index 0 always means checking and index 1 means not checking.
             CheckPad = checkpad;
 
-            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.PHARMA).ToString() + "\"]");
+            node = startNode.SelectSingleNode("STRUCTSPEC[@ID=\"" + ((int)StructureIDType.PPN_EFPIA).ToString() + "\"]");
 
             if (node != null)
             {

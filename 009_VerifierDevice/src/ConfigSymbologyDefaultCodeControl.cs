@@ -336,7 +336,7 @@ namespace Verifier.Device
 						// These three symbologies show panelOldConfigure instead of the norm
 						// panel. Reload and comboBoxToleranceModuleSize_SelectedIndexChanged make
 						// the same choice and must stay in step.
-						if ((_codeType == Symbologies.AZTEC) || (_codeType == Symbologies.PDF417) ||(_codeType == Symbologies.MICROPDF417))
+						if ((_codeType == Symbologies.Code_Aztec) || (_codeType == Symbologies.Code_PDF417) ||(_codeType == Symbologies.Code_MicroPDF))
 						{
 							panelOldConfigure.Visible = true;
 						}
@@ -1749,7 +1749,7 @@ namespace Verifier.Device
 			labelNoProperties.Text = Localizator.Translate(
 									"ConfigSymbologiesDialog.panelControls.ConfigSymbologyCommonControl.labelNoProperties", 
 									"<No properties to configure>"); 
-			if (this._codeType == Symbologies.CODE128_DHL)
+			if (this._codeType == Symbologies.Code_128DHL)
 			{
 				labelNoProperties.Text = Localizator.Translate( "TransWin32.Text.AutoDistinctionCode128DHL", 
 																"Automatic distinction between Code 128 (ASC MH10) DHL, " +
@@ -1760,7 +1760,7 @@ namespace Verifier.Device
 			{
 				// Only these symbologies offer the mirrored-code option. For all others
 				// IGNOREMIRRORED is neither read nor written.
-				_isAllowMirroedCode = _codeType == Symbologies.MicroQRCode
+				_isAllowMirroedCode = _codeType == Symbologies.Code_MiniQR
 									|| _codeType == Symbologies.CODEONE
 									|| _codeType == Symbologies.UPU_FICS
 									|| _codeType == Symbologies.ROYALMAIL
@@ -1866,7 +1866,7 @@ namespace Verifier.Device
 						panelAction.Visible = true;
 						panelNormConfig.Visible = _hasModuleSizeNormConfigure;
 						panelUserConfig.Visible = true;
-						if ((this._codeType == Symbologies.AZTEC) || (this._codeType == Symbologies.PDF417) ||(this._codeType == Symbologies.MICROPDF417))
+						if ((this._codeType == Symbologies.Code_Aztec) || (this._codeType == Symbologies.Code_PDF417) ||(this._codeType == Symbologies.Code_MicroPDF))
 						{
 							panelOldConfigure.Visible = true;
 							// panelOldConfigure takes the norm panel's place, since only one of
@@ -1946,12 +1946,12 @@ namespace Verifier.Device
 							// then only add checks. A missing or unparsable MASK leaves no
 							// tolerance entry selected.
 							ToleranceStati stati = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
-							if (ToleranceStatus.Intersect(stati,ToleranceStati.User))		// is user tolerance active?
+							if (ToleranceStatus.Intersect(stati,ToleranceStati.EMaskUser))		// is user tolerance active?
 							{
 								comboBoxToleranceModuleSize.SelectedItem = strUserNorm;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Above))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMax))
 									checkBoxUserMax.Checked = true;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Under))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMin))
 									checkBoxUserMin.Checked = true;
 							}
 							else
@@ -2016,12 +2016,12 @@ namespace Verifier.Device
 						try
 						{
 							ToleranceStati stati = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
-							if (ToleranceStatus.Intersect(stati,ToleranceStati.User))		// is user tolerance active?
+							if (ToleranceStatus.Intersect(stati,ToleranceStati.EMaskUser))		// is user tolerance active?
 							{
 								comboBoxToleranceLeftQZ.SelectedItem = strUserNorm;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Above))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMax))
 									checkBoxUserMaxLeftQZ.Checked = true;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Under))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMin))
 									checkBoxUserMinLeftQZ.Checked = true;
 							}
 							else
@@ -2061,12 +2061,12 @@ namespace Verifier.Device
 							try
 							{
 								ToleranceStati stati = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
-								if (ToleranceStatus.Intersect(stati,ToleranceStati.User))		// is user tolerance active?
+								if (ToleranceStatus.Intersect(stati,ToleranceStati.EMaskUser))		// is user tolerance active?
 								{
 									comboBoxToleranceRightQZ.SelectedItem = strUserNorm;
-									if (ToleranceStatus.Contains (stati,ToleranceStati.Above))
+									if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMax))
 										checkBoxUserMaxRightQZ.Checked = true;
-									if (ToleranceStatus.Contains (stati,ToleranceStati.Under))
+									if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMin))
 										checkBoxUserMinRightQZ.Checked = true;
 								}
 								else
@@ -2122,12 +2122,12 @@ namespace Verifier.Device
 						try
 						{
 							ToleranceStati stati = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
-							if (ToleranceStatus.Intersect(stati,ToleranceStati.User))		// is user tolerance active?
+							if (ToleranceStatus.Intersect(stati,ToleranceStati.EMaskUser))		// is user tolerance active?
 							{
 								comboBoxToleranceCodeHeight.SelectedItem = strUserNorm;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Above))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMax))
 									checkBoxUserMaxCodeHeight.Checked = true;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Under))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMin))
 									checkBoxUserMinCodeHeight.Checked = true;
 							}
 							else
@@ -2180,12 +2180,12 @@ namespace Verifier.Device
 						try
 						{
 							ToleranceStati stati = ToleranceStatus.Parse(node.Attributes["MASK"].Value);
-							if (ToleranceStatus.Intersect(stati,ToleranceStati.User))		// is user tolerance active?
+							if (ToleranceStatus.Intersect(stati,ToleranceStati.EMaskUser))		// is user tolerance active?
 							{
 								comboBoxToleranceRatio.SelectedItem = strUserNorm;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Above))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMax))
 									checkBoxUserMaxRatio.Checked = true;
-								if (ToleranceStatus.Contains (stati,ToleranceStati.Under))
+								if (ToleranceStatus.Contains (stati,ToleranceStati.EUserErrMin))
 									checkBoxUserMinRatio.Checked = true;
 							}
 							else
@@ -2316,9 +2316,9 @@ namespace Verifier.Device
 						if (comboBoxToleranceModuleSize.Items.IndexOf(comboBoxToleranceModuleSize.Text) == 1)
 						{
 							if (checkBoxUserMax.Checked)
-								stati |= ToleranceStati.Above;
+								stati |= ToleranceStati.EUserErrMax;
 							if (checkBoxUserMin.Checked)
-								stati |= ToleranceStati.Under;
+								stati |= ToleranceStati.EUserErrMin;
 						}
 						configNode.Attributes["MASK"].Value = ((int)stati).ToString();
 					}
@@ -2391,9 +2391,9 @@ namespace Verifier.Device
 						if (comboBoxToleranceLeftQZ.Items.IndexOf(comboBoxToleranceLeftQZ.Text) == 1)
 						{
 							if (checkBoxUserMaxLeftQZ.Checked)
-								stati |= ToleranceStati.Above;
+								stati |= ToleranceStati.EUserErrMax;
 							if (checkBoxUserMinLeftQZ.Checked)
-								stati |= ToleranceStati.Under;
+								stati |= ToleranceStati.EUserErrMin;
 						}
 						configNode.Attributes["MASK"].Value = ((int)stati).ToString();
 					}
@@ -2433,9 +2433,9 @@ namespace Verifier.Device
 						if (comboBoxToleranceRightQZ.Items.IndexOf(comboBoxToleranceRightQZ.Text) == 1)
 						{
 							if (checkBoxUserMaxRightQZ.Checked)
-								stati |= ToleranceStati.Above;
+								stati |= ToleranceStati.EUserErrMax;
 							if (checkBoxUserMinRightQZ.Checked)
-								stati |= ToleranceStati.Under;
+								stati |= ToleranceStati.EUserErrMin;
 						}
 						configNode.Attributes["MASK"].Value = ((int)stati).ToString();
 					}
@@ -2468,9 +2468,9 @@ namespace Verifier.Device
 						if (comboBoxToleranceRatio.Items.IndexOf(comboBoxToleranceRatio.Text) == 1)
 						{
 							if (checkBoxUserMaxRatio.Checked)
-								stati |= ToleranceStati.Above;
+								stati |= ToleranceStati.EUserErrMax;
 							if (checkBoxUserMinRatio.Checked)
-								stati |= ToleranceStati.Under;
+								stati |= ToleranceStati.EUserErrMin;
 						}
 						configNode.Attributes["MASK"].Value = ((int)stati).ToString();
 					}
@@ -2519,9 +2519,9 @@ namespace Verifier.Device
 						if (comboBoxToleranceCodeHeight.Items.IndexOf(comboBoxToleranceCodeHeight.Text) == 1)
 						{
 							if (checkBoxUserMaxCodeHeight.Checked)
-								stati |= ToleranceStati.Above;
+								stati |= ToleranceStati.EUserErrMax;
 							if (checkBoxUserMinCodeHeight.Checked)
-								stati |= ToleranceStati.Under;
+								stati |= ToleranceStati.EUserErrMin;
 						}
 						configNode.Attributes["MASK"].Value = ((int)stati).ToString();
 					}
@@ -2618,7 +2618,7 @@ namespace Verifier.Device
 				checkBoxUserMin.Enabled = false;
 				checkBoxUserMax.Enabled = false;
 				panelUserConfig.Visible = false;
-				if ((this._codeType == Symbologies.AZTEC) || (this._codeType == Symbologies.PDF417) ||(this._codeType == Symbologies.MICROPDF417))
+				if ((this._codeType == Symbologies.Code_Aztec) || (this._codeType == Symbologies.Code_PDF417) ||(this._codeType == Symbologies.Code_MicroPDF))
 				{
 					panelOldConfigure.Visible = true;
 					panelNormConfig.Visible = false;
@@ -2635,21 +2635,21 @@ namespace Verifier.Device
 						// others get "N/A".
 						string strModuleSizeNormConfig = "N/A";
 
-						if ((_codeType == Symbologies.QRCODE)
-						  ||(_codeType == Symbologies.DATAMATRIX)
-						  ||(_codeType == Symbologies.CODE128_DHL)
-						  ||(_codeType == Symbologies.CODE93)
-						  ||(_codeType == Symbologies.CODE39)
-						  ||(_codeType == Symbologies.CODE32)
-						  ||(_codeType == Symbologies.CODE128)
-						  ||(_codeType == Symbologies.UPCA)
-						  ||(_codeType == Symbologies.UPCE)
+						if ((_codeType == Symbologies.Code_QR)
+						  ||(_codeType == Symbologies.Code_Datamatrix_ECC200)
+						  ||(_codeType == Symbologies.Code_128DHL)
+						  ||(_codeType == Symbologies.Code_93)
+						  ||(_codeType == Symbologies.Code_39)
+						  ||(_codeType == Symbologies.Code_32)
+						  ||(_codeType == Symbologies.Code_128)
+						  ||(_codeType == Symbologies.Code_UPCA)
+						  ||(_codeType == Symbologies.Code_UPCE)
 						  ||(_codeType == Symbologies.EAN99)
-						  ||(_codeType == Symbologies.EAN8)
-						  ||(_codeType == Symbologies.INTERLEAVED25)
-						  ||(_codeType == Symbologies.EAN128)
+						  ||(_codeType == Symbologies.Code_EAN8)
+						  ||(_codeType == Symbologies.Code_2of5_INT)
+						  ||(_codeType == Symbologies.Code_EAN128)
 						  ||(_codeType == Symbologies.CODEONE)
-						  ||(_codeType == Symbologies.RSS14)
+						  ||(_codeType == Symbologies.Code_RSS14)
 							)
 						{
 							strModuleSizeNormConfig = Localizator.Translate("TransWin32.Text.Implicit", "Implicit");

@@ -62,7 +62,7 @@ namespace Verifier.Device
             InitializeComponent();
         }
 		
-		[Browsable(true), DefaultValue(AddOnType.Disable), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Category("Value"), Description("Value for Flag Add On")]
+		[Browsable(true), DefaultValue(AddOnType.None), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Category("Value"), Description("Value for Flag Add On")]
         public int IsGS1PrefixesDetection
 		{
 			set

@@ -26,7 +26,7 @@ namespace Verifier.Device
     [Description("Value for Flag Add On")]
     [Category("Value")]
     [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
-    [DefaultValue(AddOnType.NotDecoding)]
+    [DefaultValue(AddOnType.None)]
     public AddOnType IsAddOn
     {
       get
@@ -34,7 +34,7 @@ namespace Verifier.Device
         // Reports Decoding only while the box is checked. Reload always checks and disables the
         // box, so after a Reload this returns Decoding.
         if (checkAddOn.Checked) return AddOnType.Decoding;
-        else return AddOnType.NotDecoding;
+        else return AddOnType.None;
       }
       set
       {
@@ -134,7 +134,7 @@ namespace Verifier.Device
       base.Reload();
       this.checkAddOn.Text = Localizator.Translate("ConfigSymbologiesDialog.panelControls.ConfigSymbologyEANUPCControl.checkAddOn", @"Use Add On");
       // The add-on option is hidden for the Micro QR code type.
-      this.checkAddOn.Visible = _codeType != Symbologies.SYMBOLOGY_MICRO_QR;
+      this.checkAddOn.Visible = _codeType != Symbologies.Code_MiniQR;
       this.checkAddOn.Checked = true;
       this.checkAddOn.Enabled = false;
 

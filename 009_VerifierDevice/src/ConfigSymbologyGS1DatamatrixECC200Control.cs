@@ -342,10 +342,10 @@ namespace Verifier.Device {
             // NoCheck.
             get {
                 if ( radioHandScanning.Checked ) {
-                    return GS1ModuleSize2D.Hand;
+                    return GS1ModuleSize2D.HandScanning;
                 }
                 else if ( radioFixedScanning.Checked ) {
-                    return GS1ModuleSize2D.Fixed;
+                    return GS1ModuleSize2D.FixedScanning;
                 }
                 else if ( radioDPMA.Checked ) {
                     return GS1ModuleSize2D.DPMA;
@@ -354,21 +354,21 @@ namespace Verifier.Device {
                     return GS1ModuleSize2D.DPMB;
                 }
                 else if ( radioRetailPharmacies.Checked ) {
-                    return GS1ModuleSize2D.Retail;
+                    return GS1ModuleSize2D.RetailPharmacies;
                 }
                 else {
-                    return GS1ModuleSize2D.NoCheck;
+                    return GS1ModuleSize2D.Unknown;
                 }
             }
             // Each radio is assigned its own comparison. For a value matching none of the six, all
             // stay unchecked and the getter reports NoCheck.
             set {
-                this.radioHandScanning.Checked = value == GS1ModuleSize2D.Hand;
-                this.radioFixedScanning.Checked = value == GS1ModuleSize2D.Fixed;
+                this.radioHandScanning.Checked = value == GS1ModuleSize2D.HandScanning;
+                this.radioFixedScanning.Checked = value == GS1ModuleSize2D.FixedScanning;
                 this.radioDPMA.Checked = value == GS1ModuleSize2D.DPMA;
                 this.radioDPMB.Checked = value == GS1ModuleSize2D.DPMB;
-                this.radioRetailPharmacies.Checked = value == GS1ModuleSize2D.Retail;
-                this.radioNoChecking.Checked = value == GS1ModuleSize2D.NoCheck;
+                this.radioRetailPharmacies.Checked = value == GS1ModuleSize2D.RetailPharmacies;
+                this.radioNoChecking.Checked = value == GS1ModuleSize2D.Unknown;
             }
         }
 

@@ -312,7 +312,7 @@ namespace Verifier.Device
                 // card. If Parse or the comparison throws, the designer defaults remain: the
                 // selection page is shown and the card type stays None.
                 deviceType = DeviceType.Parse(this._device.SerialNumber);
-                if (DeviceType.isTheSameDeviceIgnorPlus(deviceType, DeviceTypes.MLV_2D) || DeviceType.isTheSameDeviceIgnorPlus(deviceType, DeviceTypes.Morpheus_7))
+                if (DeviceType.isTheSameDeviceIgnorPlus(deviceType, DeviceTypes.DevMLV) || DeviceType.isTheSameDeviceIgnorPlus(deviceType, DeviceTypes.Morpheus_7))
                 {
                     this.panelSelection.Visible = false;
                     this.panelSetting.Visible = true;
@@ -407,7 +407,7 @@ namespace Verifier.Device
                     {
                         string strMsg = "The last input in Generate Calib. Reference Dialog has been changed";
                         string actionInfo = "";
-                        strMsg = Ixberel.VrfDataServerClient.Actions.createTextActionText(ActionIDs.REVISE_CONFIG, false, strMsg, "", ref actionInfo);
+                        strMsg = Ixberel.VrfDataServerClient.Actions.createTextActionText(ActionIDs.Save_TW32_Config, false, strMsg, "", ref actionInfo);
                         Configuration.Save(strMsg, actionInfo);
                     }
                     catch (Exception exception)
@@ -473,7 +473,7 @@ namespace Verifier.Device
                         Ixberel.IO.Configuration.SettingFile.EditAttribute(currentDoc, node, "CardType", this._calibrationCardtype.ToString());
                         string strMsg = "The selected Card type in Generate Calib. Reference Dialog has been changed.";
                         string actionInfo = "";
-                        strMsg = Ixberel.VrfDataServerClient.Actions.createTextActionText(ActionIDs.REVISE_CONFIG, false, strMsg, "", ref actionInfo);
+                        strMsg = Ixberel.VrfDataServerClient.Actions.createTextActionText(ActionIDs.Save_TW32_Config, false, strMsg, "", ref actionInfo);
                         Configuration.Save(strMsg, actionInfo);
                     }
                     catch (Exception exception)
@@ -533,7 +533,7 @@ namespace Verifier.Device
                     {
                         is2D = true;
                         result2D = new Scan2DResult(result);
-                        isValid = result2D.Symbology == Symbologies.DATAMATRIX;
+                        isValid = result2D.Symbology == Symbologies.Code_Datamatrix_ECC200;
                         // The decoded text must equal the fixed reference string exactly.
                         isValid &= result2D.HumanRead.CompareTo("30Q324343430794<OQQ") == 0;
                         // The module size check is skipped when the device reported no value.
@@ -555,7 +555,7 @@ namespace Verifier.Device
                             isValid = false;
                         }
                         result1D = new ScanResult(result);
-                        isValid &= (result1D.Symbology == Symbologies.UPC_A) || (result1D.Symbology == Symbologies.UPC_E);
+                        isValid &= (result1D.Symbology == Symbologies.Code_UPCA) || (result1D.Symbology == Symbologies.Code_UPCE);
                         isValid &= result1D.HumanRead.CompareTo("4008654123454") == 0;
                         // Skipped when no Z value was reported. Otherwise the value must lie
                         // strictly between 300 and 360.

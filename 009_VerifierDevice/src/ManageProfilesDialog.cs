@@ -531,7 +531,7 @@ namespace Verifier.Device
                 // current value: 30 from the constructor, or whatever MaxProfiles was given.
                 // Setting MaxProfiles after this property overrides the cube limit.
                 DeviceTypes deviceType = DeviceType.Parse(_deviceSerialNumber);
-                if (deviceType == DeviceTypes.MorpheusCubeMo ||  deviceType == DeviceTypes.MorpheusCubeMx )
+                if (deviceType == DeviceTypes.DevMLVCube ||  deviceType == DeviceTypes.DevMLVCubePlus )
                 {
                     _maxProfiles = MAXPROFILECUBE;
                 }
@@ -1088,7 +1088,7 @@ namespace Verifier.Device
                             }
                             catch
                             { }
-                            BasicFunctions.ShowWindowsMessageBox("None1", czMessage, "", WinMessageBoxDialogType.MB_OK, WinMessageBoxMessageType.MB_ICONHAND);
+                            BasicFunctions.ShowWindowsMessageBox("None1", czMessage, "", WinMessageBoxDialogType.Ok, WinMessageBoxMessageType.Error);
                             return;
                         }
                     }
@@ -1126,7 +1126,7 @@ namespace Verifier.Device
                     al.Add("Profile name;" + Base64ToUtf8(newNode.Attributes["NAME"].Value));
                     al.Add("File to be exported;" + fileName);
                     string paintString = "";
-                    string actionString = Actions.createListActionText(ActionIDs.ExportProfile, al, false, "", "", ref paintString);
+                    string actionString = Actions.createListActionText(ActionIDs.Export_Profile, al, false, "", "", ref paintString);
 
                     VrfDataServerDllClient.SaveXmlDocumentToFile(document, out execS, fileName, actionString, paintString, isAdmin, false);
                 }

@@ -373,11 +373,11 @@ namespace Verifier.Device
             set
             {
                 DeviceStates sold = _state;
-                if ( value == DeviceStates.BIT_ARRIVED || 
-                     value == DeviceStates.BIT_CHANGING ||
-                     value == DeviceStates.BIT_LEAVING  ||
-                     value == DeviceStates.BIT_OFFLINE  ||
-                     value == DeviceStates.BIT_ONLINE   ||
+                if ( value == DeviceStates.Available || 
+                     value == DeviceStates.Unconnected ||
+                     value == DeviceStates.Unreachable  ||
+                     value == DeviceStates.Unconnected  ||
+                     value == DeviceStates.Connected   ||
                      value == DeviceStates.BIT_OPENING  ||
                      value == DeviceStates.BIT_STARTING ||
                       (int)value == 0 )
@@ -458,7 +458,7 @@ namespace Verifier.Device
                 else
                 {
                     Close();
-                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                 }
 
             }
@@ -653,7 +653,7 @@ namespace Verifier.Device
                     Console.WriteLine(e.ToString());
                 }
 
-                this.State = DeviceStates.BIT_ONLINE;
+                this.State = DeviceStates.Connected;
                 OnStateChanged(new DeviceEventArgs(this));
             }
             catch(Exception e)
@@ -664,7 +664,7 @@ namespace Verifier.Device
 
         protected void Close()
         {
-            bool opened = ((int)this.State & (int)DeviceStates.BIT_ONLINE) == (int)DeviceStates.BIT_ONLINE;
+            bool opened = ((int)this.State & (int)DeviceStates.Connected) == (int)DeviceStates.Connected;
             this.TryToConnect = false;
 
             try
@@ -702,7 +702,7 @@ namespace Verifier.Device
 
             if (opened == true)
             {
-                this.State = DeviceStates.BIT_CHANGING;
+                this.State = DeviceStates.Unconnected;
                 OnStateChanged(new DeviceEventArgs(this));
             }
 
@@ -761,14 +761,14 @@ namespace Verifier.Device
                         	|| ie.SocketErrorCode == SocketError.Shutdown
                         	|| ie.SocketErrorCode == SocketError.SocketError ) {
                             this.Close();
-                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                             OnConnectionReset( new ErrorEventArgs(e));
                         }
                     }
                 }
                 else {
                     this.Close();
-                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                     OnConnectionReset( new ErrorEventArgs(e));
                 }
                 Console.WriteLine("Failed to send Header of Data: '" + e.Message + "'!\n");
@@ -830,14 +830,14 @@ namespace Verifier.Device
                         	|| ie.SocketErrorCode == SocketError.Shutdown
                         	|| ie.SocketErrorCode == SocketError.SocketError ) {
                             this.Close();
-                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                             OnConnectionReset( new ErrorEventArgs(e));
                         }
                     }
                 }
                 else {
                     this.Close();
-                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                     OnConnectionReset( new ErrorEventArgs(e));
                 }
 				Console.WriteLine("Failed to send Header of Data: '" + e.Message + "'!\n");
@@ -913,14 +913,14 @@ namespace Verifier.Device
                         	|| ie.SocketErrorCode == SocketError.Shutdown
                         	|| ie.SocketErrorCode == SocketError.SocketError ) {
                             this.Close();
-                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                             OnConnectionReset( new ErrorEventArgs(e));
                         }
                     }
                 }
                 else {
                     this.Close();
-                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                     OnConnectionReset( new ErrorEventArgs(e));
                 }
 				Console.WriteLine("Failed to send Header of Data: '" + e.Message + "'!\n");
@@ -948,7 +948,7 @@ namespace Verifier.Device
                             if (readbytes == 0)
                             {
                                 this.Close();
-                                OnConnectionControl(new ConnectionControlEventArgs( ConnectionControlMessages.Lost));
+                                OnConnectionControl(new ConnectionControlEventArgs( ConnectionControlMessages.ConnectionReset));
                                 OnConnectionReset( new ErrorEventArgs( 
                                     new Exception("The remote host is actively refusing a connection. ") ));
                                 return;
@@ -1052,7 +1052,7 @@ namespace Verifier.Device
                                     if (chunk == 0)
                                     {
                                         this.Close();
-                                        OnConnectionControl(new ConnectionControlEventArgs( ConnectionControlMessages.Lost));
+                                        OnConnectionControl(new ConnectionControlEventArgs( ConnectionControlMessages.ConnectionReset));
                                         OnConnectionReset( new ErrorEventArgs( 
                                             new Exception("The remote host closed the connection before the data was complete. ") ));
                                         return;
@@ -1094,7 +1094,7 @@ namespace Verifier.Device
                                         try
                                         {
                                             if ((int)hd.ID.Command == (int)CommandType.GetResponse
-                                                || (int)hd.ID.Command == (int)CommandType.GetDocument
+                                                || (int)hd.ID.Command == (int)CommandType.Document
                                                 || (int)hd.ID.Command == (int)CommandType.GetDocumentAttached
                                                 || (int)hd.ID.Command == (int)CommandType.GetORCSymbolResult
                                                 || (int)hd.ID.Command == (int)CommandType.GetORCSymbolResultAttached
@@ -1131,7 +1131,7 @@ namespace Verifier.Device
                                             {
                                             }
 
-                                            if ((int)hd.ID.Command == (int)CommandType.GetMorpheusDevices) // 6049
+                                            if ((int)hd.ID.Command == (int)CommandType.ConfigProfiles) // 6049
                                             {
                                                 XmlDocument xml = new XmlDocument();
                                                 xml.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER><CONFIGPROFILES ERROR=\"1\"><PROFILES /></CONFIGPROFILES></VERIFIER>");
@@ -1228,14 +1228,14 @@ namespace Verifier.Device
                                         	|| ie.SocketErrorCode == SocketError.SocketError )
                                         {
                                             this.Close();
-                                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                                            OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                                             OnConnectionReset( new ErrorEventArgs(e));
                                         }
                                     }
                                 }
                                 else {
                                     this.Close();
-                                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.Closed));
+                                    OnConnectionControl(new ConnectionControlEventArgs(ConnectionControlMessages.GracefullyDisconnected));
                                     OnConnectionReset( new ErrorEventArgs(e));
                                 }
                             }
@@ -1287,11 +1287,11 @@ namespace Verifier.Device
             {
                 byte[] pingbyte = new byte[header.DataSize];
                 _stateobject.WorkStream.Read(pingbyte, 0, header.DataSize);
-                Send(CommandType.Ping2, header.ID.Type, pingbyte);
+                Send(CommandType.PingAck, header.ID.Type, pingbyte);
             }   
             else
             {
-                Send(CommandType.Ping2);
+                Send(CommandType.PingAck);
             }
         }
         

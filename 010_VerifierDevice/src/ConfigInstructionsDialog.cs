@@ -84,7 +84,7 @@ namespace Verifier.Device
                     instructionsnode.AppendChild(_xml.CreateElement("STORAGE"));
 
                 _storagedata = new InstructionStorageData("STORAGE", instructionsnode);
-                _storagedata.ValueEncoding = XmlValueEncodings.Binary;
+                _storagedata.ValueEncoding = XmlValueEncodings.Base64;
                 
                 // Format - Verzeichnis
 
@@ -156,7 +156,7 @@ namespace Verifier.Device
                     instructionsnode.AppendChild(_xml.CreateElement("PRE"));
 
                 _preinstructiondata = new InstructionMsgData("PRE", instructionsnode);
-                _preinstructiondata.ValueEncoding = XmlValueEncodings.Binary;
+                _preinstructiondata.ValueEncoding = XmlValueEncodings.Base64;
 
                 textPreInstructionCaption.Text = _preinstructiondata.Caption;
                 textPreInstructionText.Text = _preinstructiondata.Text;
@@ -172,7 +172,7 @@ namespace Verifier.Device
                     instructionsnode.AppendChild(_xml.CreateElement("POST"));
 
                 _postinstructiondata = new InstructionMsgData("POST", instructionsnode);
-                _postinstructiondata.ValueEncoding = XmlValueEncodings.Binary;
+                _postinstructiondata.ValueEncoding = XmlValueEncodings.Base64;
 
                 textPostInstructionCaption.Text = _postinstructiondata.Caption;
                 textPostInstructionText.Text = _postinstructiondata.Text;

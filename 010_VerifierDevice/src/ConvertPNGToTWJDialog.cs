@@ -9,12 +9,9 @@ using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 using System.Xml;
 using System.IO;
-using Verifier.IO;
-using Verifier.Core.Basics;
 using System.Text;
 using System.Drawing.Imaging;
 using System.Drawing;
-using Verifier.Core.Scan;
 
 #endregion
 

@@ -11,9 +11,9 @@ namespace Verifier.Device {
 	// State object for reading client data asynchronously
 	internal class StateObject {
 		// Size of receive buffer.
-		public const int BufferSize = 1;
+		public const int BufferSize = Verifier.Network.Morpheus.Header.Size;
 		/// <summary>
-		/// With BufferSize 1, each read fills a single byte.
+		/// The buffer holds one whole Morpheus header (20 bytes), which MorpheusDevice reads in one or more reads.
 		/// </summary>
 		public Stream WorkStream = null;
 		// Receive buffer.
@@ -389,15 +389,15 @@ namespace Verifier.Device {
         public static string GetDefaultSerialNumber(DeviceTypes devType)
         {
             string serialNumber = "";
-            if (devType == DeviceTypes.ScanCheck)
+            if (devType == DeviceTypes.DevSC)
             {
                 serialNumber = "0030.007.000-00000-0";
             }
-            else if (devType == DeviceTypes.ScanCheck2)
+            else if (devType == DeviceTypes.DevSC2)
             {
                 serialNumber = "0030.107.000-00000-7";
             }
-            else if (devType == DeviceTypes.ScanCheck3)
+            else if (devType == DeviceTypes.DevCheck3)
             {
                 serialNumber = "0030.015.000-00000-5";
             }
@@ -413,9 +413,9 @@ namespace Verifier.Device {
                 // A parse failure and an unsupported type both reach the catch, which warns the
                 // user and resets the serial number.
                 DeviceTypes devType = DeviceType.Parse(this.textSerialNumber.Text.Trim());
-                if (devType != DeviceTypes.ScanCheck &&
-                    devType != DeviceTypes.ScanCheck2 &&
-                    devType != DeviceTypes.ScanCheck3)
+                if (devType != DeviceTypes.DevSC &&
+                    devType != DeviceTypes.DevSC2 &&
+                    devType != DeviceTypes.DevCheck3)
                 {
                     throw new Exception("SerialNumber not correct!");
                 }

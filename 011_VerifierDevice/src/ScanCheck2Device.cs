@@ -307,13 +307,13 @@ namespace Verifier.Device
 		public ScanCheck2Device(string name, string serialnumber, DeviceTypes type, DeviceStates state, string comport)
 			: base(name, serialnumber, type, state)
 		{
-			// The accepted types are ISK300, ISK310, ISK320, ISK350 and CUST. ISK100 has a default
+			// The accepted types are DevSC, DevCheck3, DevCK4, DevSC2 and Unknown. DevLD has a default
 			// baudrate but is rejected here.
-			if(	Type != DeviceTypes.ISK300 && 
-				Type != DeviceTypes.ISK310 && 
-				Type != DeviceTypes.ISK320 && 
-				Type != DeviceTypes.ISK350 && 
-				Type != DeviceTypes.CUST )
+			if(	Type != DeviceTypes.DevSC && 
+				Type != DeviceTypes.DevCheck3 && 
+				Type != DeviceTypes.DevCK4 && 
+				Type != DeviceTypes.DevSC2 && 
+				Type != DeviceTypes.Unknown )
 				throw new Exception("Not a valid type for a serial Device");
 
 			// ----- Initialisieren -----
@@ -356,11 +356,11 @@ namespace Verifier.Device
 		public ScanCheck2Device(XmlNode device)
 			: base(device)
 		{
-			if(	Type != DeviceTypes.ISK300 && 
-				Type != DeviceTypes.ISK310 && 
-				Type != DeviceTypes.ISK320 && 
-				Type != DeviceTypes.ISK350 && 
-				Type != DeviceTypes.CUST )
+			if(	Type != DeviceTypes.DevSC && 
+				Type != DeviceTypes.DevCheck3 && 
+				Type != DeviceTypes.DevCK4 && 
+				Type != DeviceTypes.DevSC2 && 
+				Type != DeviceTypes.Unknown )
 				throw new Exception("Not a valid type for a serial Device");
 	
 			// ----- Initialisieren -----
@@ -396,13 +396,13 @@ namespace Verifier.Device
 
 			try
 			{
-				// The device type is taken from the SERIALNO attribute. If that fails, ISK350 is
+				// The device type is taken from the SERIALNO attribute. If that fails, DevSC2 is
 				// used.
 				this._devType = DeviceType.Parse(device.Attributes["SERIALNO"].Value);
 			}
 			catch
 			{
-				this._devType = DeviceTypes.ISK350;
+				this._devType = DeviceTypes.DevSC2;
 			}
 
 			// Only port and baudrate are read from XML. The other line settings always start at
@@ -431,11 +431,11 @@ namespace Verifier.Device
 		public ScanCheck2Device(SerialClient device)
 			: base(device)
 		{
-			if(	Type != DeviceTypes.ISK300 && 
-				Type != DeviceTypes.ISK310 && 
-				Type != DeviceTypes.ISK320 && 
-				Type != DeviceTypes.ISK350 && 
-				Type != DeviceTypes.CUST )
+			if(	Type != DeviceTypes.DevSC && 
+				Type != DeviceTypes.DevCheck3 && 
+				Type != DeviceTypes.DevCK4 && 
+				Type != DeviceTypes.DevSC2 && 
+				Type != DeviceTypes.Unknown )
 				throw new Exception("Not a valid type for a serial Device");
 
 			// ----- Initialisieren -----
@@ -478,11 +478,11 @@ namespace Verifier.Device
 		public ScanCheck2Device(ScanCheck2Device device)
 			: base(device)
 		{
-			if(	Type != DeviceTypes.ISK300 && 
-				Type != DeviceTypes.ISK310 && 
-				Type != DeviceTypes.ISK320 && 
-				Type != DeviceTypes.ISK350 && 
-				Type != DeviceTypes.CUST )
+			if(	Type != DeviceTypes.DevSC && 
+				Type != DeviceTypes.DevCheck3 && 
+				Type != DeviceTypes.DevCK4 && 
+				Type != DeviceTypes.DevSC2 && 
+				Type != DeviceTypes.Unknown )
 				throw new Exception("Not a valid type for a serial Device");
 
 			// ----- Initialisieren -----
@@ -570,9 +570,9 @@ namespace Verifier.Device
 								WriteLine("   Printmode is " + (printmodus == PrintModus.Text ? "Text" : "Graphic"));
 								return;
 							case (int)ProtokollCharacters.FF:
-								// FF ends a print only on ISK310 and ISK320. On other types it is
+								// FF ends a print only on DevCheck3 and DevCK4. On other types it is
 								// dropped and is not written to the text buffer.
-								if(Type != DeviceTypes.ISK310 && Type != DeviceTypes.ISK320)
+								if(Type != DeviceTypes.DevCheck3 && Type != DeviceTypes.DevCK4)
 									break;
 
 								WriteLine("receive: ProtokollCharacters.FF");
@@ -680,7 +680,7 @@ namespace Verifier.Device
 
 					// State changes and the StateChanged event happen only when the port actually
 					// opened.
-					this.State = DeviceStates.Open | DeviceStates.Available;
+					this.State = DeviceStates.Connected | DeviceStates.Available;
 					this.OnStateChanged(new DeviceEventArgs(this));
 				}
 			}
@@ -706,7 +706,7 @@ namespace Verifier.Device
 					this._serialPort.DiscardInBuffer();
 					this._serialPort.Close();
 
-					this.State = DeviceStates.Close | DeviceStates.NotAvailable;
+					this.State = DeviceStates.Unconnected | DeviceStates.Unreachable;
 					this.OnStateChanged(new DeviceEventArgs(this));
 				}
 			}
@@ -1240,12 +1240,12 @@ namespace Verifier.Device
 			// Every accepted type uses 9600 baud. Any other type throws.
 			switch(type)
 			{
-				case DeviceTypes.ISK100:
-				case DeviceTypes.ISK300:
-				case DeviceTypes.CUST:
-				case DeviceTypes.ISK310:
-				case DeviceTypes.ISK320:
-				case DeviceTypes.ISK350:
+				case DeviceTypes.DevLD:
+				case DeviceTypes.DevSC:
+				case DeviceTypes.Unknown:
+				case DeviceTypes.DevCheck3:
+				case DeviceTypes.DevCK4:
+				case DeviceTypes.DevSC2:
 					return 9600;
 				default:
 					throw new Exception("Not a valid type for a serial Device");

@@ -545,7 +545,7 @@ namespace Verifier.Controls
 								this._pendingCommands.Remove( CommandType.CT_CONFIG_WORKSTATION );
 								this._pendingCommands.Remove( CommandType.CT_CONFIG_ORDERNUMBERS );
 								if( result == System.Windows.Forms.DialogResult.OK 
-									&& configJobDialog.Action == ConfigJobDialog.DialogActions.ExecuteJob  )
+									&& configJobDialog.Action == ConfigJobDialog.DialogActions.Execute  )
 								{    
 									this._implizitHideAndSave=configJobDialog.ImplizitHideAndSave;
 									// The device config edited in the dialog is copied back into

@@ -784,7 +784,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.Symbology != Symbologies.Unknown)
+            if (_scanresult.Symbology != Symbologies.None)
             {
                 retStr = "Symbology";
                 Localizator.Translate("SymbolResult.Text.Symbology", ref retStr);

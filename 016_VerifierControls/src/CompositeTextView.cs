@@ -1135,7 +1135,7 @@ namespace Verifier.Controls
             }
 
             string localizedSymbol;
-            if (scanresult.Symbology != Symbologies.Unknown)
+            if (scanresult.Symbology != Symbologies.None)
             {
                 fieldlabel = "Symbology";
                 Localizator.Translate("SymbolResult.Text.Symbology", ref fieldlabel);

@@ -2090,7 +2090,7 @@ namespace Verifier.Controls
          }
          
 
-         if (_scanresult.Symbology != Symbologies.Unknown)
+         if (_scanresult.Symbology != Symbologies.None)
          {
             // Symbology
             nameStr = "Symbology";
@@ -2965,7 +2965,7 @@ namespace Verifier.Controls
          string nameStr = "";
          string valueUnit = "";
 
-         if (_scanresult.Symbology == Symbologies.Unknown)
+         if (_scanresult.Symbology == Symbologies.None)
          {
             return ansiInfo;
          }
@@ -3465,7 +3465,7 @@ namespace Verifier.Controls
          {
             return string.Empty;
          }
-         if (_scanresult.Symbology == Symbologies.Unknown)
+         if (_scanresult.Symbology == Symbologies.None)
          {
             return string.Empty;
          }

@@ -1283,7 +1283,7 @@ namespace Verifier.Controls
                 val += "\t";
                 // An undefined symbology shows "---"; otherwise the symbology name (or enum name)
                 // is replaced by its translation when one exists.
-                if (_scanresult.Symbology != Symbologies.UNDEFINED)
+                if (_scanresult.Symbology != Symbologies.None)
                 {
                     string tmpSymb = string.IsNullOrEmpty(_scanresult.SymbologyName) ? _scanresult.Symbology.ToString() : _scanresult.SymbologyName;
                     Ixberel.IO.Localization.Localizator.Translate("Symbology.Text." + _scanresult.Symbology.ToString(), ref tmpSymb);
@@ -1294,7 +1294,7 @@ namespace Verifier.Controls
                     val += "---";
                 }
                 val += "\t [REF] \t";
-                if (_referenceResult.Symbology != Symbologies.UNDEFINED)
+                if (_referenceResult.Symbology != Symbologies.None)
                 {
                     string tmpSymb = string.IsNullOrEmpty(_referenceResult.SymbologyName) ? _referenceResult.Symbology.ToString() : _referenceResult.SymbologyName;
                     Ixberel.IO.Localization.Localizator.Translate("Symbology.Text." + _referenceResult.Symbology.ToString(), ref tmpSymb);
@@ -1847,7 +1847,7 @@ namespace Verifier.Controls
             if (_scanresult != null && _referenceResult != null)
             {
                 centestString += " \n";
-                if (_scanresult.Symbology == Symbologies.UNDEFINED ||
+                if (_scanresult.Symbology == Symbologies.None ||
                     _scanresult.Symbology == Symbologies.MeasurementProgram)
                     return centestString;
 

@@ -791,7 +791,7 @@ namespace Verifier.Controls
       {
         return string.Empty;
       }
-      if (_scanresult.Symbology != Symbologies.Illegal)
+      if (_scanresult.Symbology != Symbologies.None)
       {
         // Show Symbology
         strFormat = "Symbology";

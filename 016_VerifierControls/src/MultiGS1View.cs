@@ -207,7 +207,7 @@ namespace Verifier.Controls
                         originalString = originalString.Replace("&lt;Brand and Name of Product&gt;", "--");
 
                         //<Symbol Type>
-                        if (scanresult.Symbology != Symbologies.UNKNOWN)
+                        if (scanresult.Symbology != Symbologies.None)
                         {
                             // SymbologyName is preferred over the enum name. The localized text
                             // for the symbology key then replaces it when a translation exists.

@@ -633,7 +633,7 @@ namespace Verifier.Controls
             if(_scanresult == null)
                 return string.Empty;
 
-            if(_scanresult.Symbology != Symbologies.unknown) {
+            if(_scanresult.Symbology != Symbologies.None) {
                 fieldValue = "Symbology";
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Symbology", ref fieldValue);
                 fieldValue = fieldValue + ":";

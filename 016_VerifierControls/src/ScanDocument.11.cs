@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using Verifier.Device;
 using Verifier.SymbolResult;
-using Verifier.Controls.SymbolResult;
 
 using DocG = Verifier.Controls.GroupDocument;
 

@@ -11,7 +11,6 @@ using Verifier;
 using Verifier.SymbolResult;
 using Verifier.Device;
 using Verifier.Controls;
-using Verifier.Controls.SymbolResult;
 
 namespace Verifier.Controls
 {

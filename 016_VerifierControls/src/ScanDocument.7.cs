@@ -11,12 +11,6 @@ namespace Verifier.Controls
 	using HDC = System.IntPtr;
 	using HBITMAP = System.IntPtr;
 	using Verifier.Device;
-	using Verifier.DeviceTest;
-	using Verifier.Debug;
-	using Verifier.IO;
-	using Verifier.Sessions;
-	using Verifier.DataStructure;
-	using Verifier.Device.BarCode;
 	using Verifier.SymbolResult;
 	using Ixberel.IO.Configuration;
 	using Ixberel.IO.Localization;

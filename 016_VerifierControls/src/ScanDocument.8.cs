@@ -4,19 +4,13 @@ namespace Verifier.Controls
     using System.Collections.Generic;
     using System.Drawing;
     using System.Text;
-    using Ixberel.ESP2.Device;
     using Ixberel.IO;
     using Ixberel.IO.Configuration;
     using Ixberel.IO.Localization;
-    using Printing.Shared;
     using Verifier;
     using Verifier.Controls.Properties;
     using Verifier.Device;
     using Verifier.SymbolResult;
-    using Verifier.SymbolResult.Decoding;
-    using Verifier.SymbolResult.Mapping;
-    using Verifier.SymbolResult.Native;
-    using Verifier.SymbolResult.UI;
 
     public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDocumentFile, IDocumentExport, IDocumentPrint
     {

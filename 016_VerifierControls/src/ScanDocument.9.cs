@@ -6,15 +6,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using Ixberel.VrfDataServerClient.SharedClasses;
 using Ixberel.VrfDataServerClient;
 using Verifier.Device;
-using Verifier.Impl.ESA;
-using Verifier.Gigasoft;
 using Ixberel.IO.Configuration;
 using Verifier.SymbolResult;
-using Verifier.MeasureTypeView;
-using Verifier.Device.Parameters;
 
 namespace Verifier.Controls
 {
@@ -926,7 +921,7 @@ namespace Verifier.Controls
                 {
                     ViewTypes currentviewtype = this.View.ViewType;
                     // MicroPdf417 uses its own text view even though it is measured as OneD.
-                    if (this.ScanResultMapping.Symbology == Symbologies.MicroPdf417)
+                    if (this.ScanResultMapping.Symbology == Symbologies.Code_MicroPDF)
                     {
                         if (this._singleTextMPView != null)
                         {
@@ -1178,7 +1173,7 @@ namespace Verifier.Controls
                         // so this check never prevents a null access earlier in the method.
                         if (this.ScanResultMapping != null)
                         {
-                            if (this.ScanResultMapping.Symbology == Symbologies.MicroPdf417)
+                            if (this.ScanResultMapping.Symbology == Symbologies.Code_MicroPDF)
                             {
                                 this._singleTextMPView = new SingleTextMPView();
                                 this._singleTextMPView.OwnerDocument = this;

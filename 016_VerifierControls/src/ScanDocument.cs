@@ -11,7 +11,6 @@ using Ixberel.IO.Configuration;
 using Ixberel.VrfDataServerClient;
 
 using Verifier.SymbolResult;
-using Verifier.ResultView;
 
 
 

@@ -1846,7 +1846,7 @@ namespace Verifier.Controls
             {
                 string str2 = "";
                 this.symbologyContent.Relaod();
-                if (this._scanresult.Symbology != Verifier.SymbolResult.Symbologies.Unknown)
+                if (this._scanresult.Symbology != Verifier.SymbolResult.Symbologies.None)
                 {
                     string str3 = string.IsNullOrEmpty(this._scanresult.SymbologyName) ? this._scanresult.Symbology.ToString() : this._scanresult.SymbologyName;
                     Localizator.Translate("Symbology.Text." + this._scanresult.Symbology.ToString(), ref str3);

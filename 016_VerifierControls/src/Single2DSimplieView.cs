@@ -890,7 +890,7 @@ namespace Verifier.Controls
 
                 symbologyContent.Relaod();
 
-                if (_scanresult.Symbology != Symbologies.Unknown) {
+                if (_scanresult.Symbology != Symbologies.None) {
                     mstr = (string.IsNullOrEmpty(_scanresult.SymbologyName) ? _scanresult.Symbology.ToString() : _scanresult.SymbologyName);
                     Localizator.Translate("Symbology.Text." + _scanresult.Symbology.ToString(), ref mstr);
 

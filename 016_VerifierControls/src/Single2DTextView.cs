@@ -1303,7 +1303,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.Symbology != Symbologies.Undefined)
+            if (_scanresult.Symbology != Symbologies.None)
             {
                 strColumn1Text = "Symbology";
                 Localizator.Translate("SymbolResult.Text.Symbology", ref strColumn1Text);

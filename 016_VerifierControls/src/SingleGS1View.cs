@@ -361,7 +361,7 @@ namespace Verifier.Controls
 
                     // ***************symbol data translation***************
                     //data string translation
-                    if (scanresult.Symbology != Verifier.SymbolResult.Symbologies.NONE)
+                    if (scanresult.Symbology != Verifier.SymbolResult.Symbologies.None)
                     {
                         if (string.IsNullOrEmpty(scanresult.SymbologyName))
                         {

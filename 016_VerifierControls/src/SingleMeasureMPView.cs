@@ -314,7 +314,7 @@ namespace Verifier.Controls
         private void CreatContentForMeasureProgram()
         {
             if (_scanresult == null ||
-                _scanresult.Symbology != Symbologies.MeasureProgram)
+                _scanresult.Symbology != Symbologies.MeasurementProgram)
             {
                 return;
             }
@@ -330,7 +330,7 @@ namespace Verifier.Controls
             {
                 strText += this._scanresult.Norm;
             }
-            else if (this._scanresult.Symbology == Symbologies.MeasureProgram)
+            else if (this._scanresult.Symbology == Symbologies.MeasurementProgram)
             {
                 strTitle = "Measurement Program";
                 Localizator.Translate("Symbology.Text.MeasurementProgram", ref strTitle);
@@ -896,7 +896,7 @@ namespace Verifier.Controls
                 ReloadAdministrativeData();
 
                 #region measure program
-                if (_scanresult.Symbology == Symbologies.MeasureProgram)
+                if (_scanresult.Symbology == Symbologies.MeasurementProgram)
                 {
                     CreatContentForMeasureProgram();                   
                 }

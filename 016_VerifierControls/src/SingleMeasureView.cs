@@ -3377,7 +3377,7 @@ namespace Verifier.Controls
          this.reflectanceGraph.Name = "reflectanceGraph";
          this.reflectanceGraph.ScanPoints = null;
          this.reflectanceGraph.Size = new System.Drawing.Size(750, 210);
-         this.reflectanceGraph.Symbology = Verifier.SymbolResult.Symbologies.UPCA;
+         this.reflectanceGraph.Symbology = Verifier.SymbolResult.Symbologies.Code_UPCA;
          this.reflectanceGraph.TabIndex = 20;
          this.reflectanceGraph.TotalLenth = 0F;
          this.reflectanceGraph.XFactor = 0.008F;

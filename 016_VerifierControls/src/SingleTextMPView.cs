@@ -586,7 +586,7 @@ namespace Verifier.Controls
                 // matching the condition under which Reload builds _histoImage. It consumes the
                 // histogram height plus 4 rows: 2 blank rows and the caption row.
                 if (this._scanresult != null && this._scanresult.TraditionalDetail != null
-                    && this._scanresult.Symbology != Symbologies.IDONTKNOW)
+                    && this._scanresult.Symbology != Symbologies.None)
                 {
                     CreateHistoProgrammSingle(e.Graphics, _nMarginX, ypos, _lineSize, (int)(_lineSize * 0.4));
                     ypos += (int)(_lineSize * 0.4) + 4 * _rowSize;
@@ -1853,7 +1853,7 @@ namespace Verifier.Controls
                 try
                 {
                     if (this._scanresult != null && this._scanresult.TraditionalDetail != null
-                        && this._scanresult.Symbology != Symbologies.IDONTKNOW)
+                        && this._scanresult.Symbology != Symbologies.None)
                     {
                         this._histogram = new Histogramm();
                         this._histogram.ScanResult = this._scanresult;

@@ -730,7 +730,7 @@ namespace Verifier.Controls
 
 
                 // histogram
-                if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.eUndefined)
+                if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.None)
                 {
                     tableheight = CreateHistoProgrammSingle(e.Graphics, _nMarginX, locationy, (int)(_lineSize * 0.8 / _dpiFactorX), (int)(_lineSize * 0.32 / _dpiFactorY));
                     locationy += tableheight;
@@ -1468,7 +1468,7 @@ namespace Verifier.Controls
             }
 
 
-            if (_scanresult.Symbology != Symbologies.eNoSymbology)
+            if (_scanresult.Symbology != Symbologies.None)
             {
                 svalue = "Symbology";
                 Localizator.Translate("SymbolResult.Text.Symbology", ref svalue);
@@ -1962,7 +1962,7 @@ namespace Verifier.Controls
             string svalue = "";
 
             printString += " \n";
-            if (_scanresult.Symbology == Symbologies.eNoSymbology)
+            if (_scanresult.Symbology == Symbologies.None)
             {
                 return printString;
             }
@@ -3576,7 +3576,7 @@ namespace Verifier.Controls
         {
             try
             {
-                if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.eUndefined)
+                if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.None)
                 {
                     bool anewFlag = true;
                     if (oldImage != null)

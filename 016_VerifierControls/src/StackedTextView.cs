@@ -676,7 +676,7 @@ namespace Verifier.Controls {
 
 		// The symbology name falls back to the enum name. A translation keyed by the enum name
 		// replaces either one.
-		if (this._scanresult.Symbology != Symbologies.Unknown) {
+		if (this._scanresult.Symbology != Symbologies.None) {
 			string symText;
 			if (!String.IsNullOrEmpty(this._scanresult.SymbologyName)) {
 				symText = this._scanresult.SymbologyName;

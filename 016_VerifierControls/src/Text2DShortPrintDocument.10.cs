@@ -641,7 +641,7 @@ namespace Verifier.Controls
         /// the first is indented by an empty left cell of 100 minus rightWidthPercent, so the
         /// continuation lines stay under the value column.
         /// </summary>
-        private string PrintStringWithManyRows(IDeviceContext dc, string stringtobeprinted, int usedFont, int rightWidthPercent, int pageWidth, bool breakword, string color, int specialFormat)
+        private string PrintStringWithManyRows(IDeviceContext dc, string stringtobeprinted, int usedFont, int rightWidthPercent, int pageWidth, bool breakword, string color, int specialFormat = 0)
         {
             
             string retString = "";

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using Ixberel.IO.Localization;
 using System.Drawing.Printing;
 using System.Drawing;
-using DxlSourceClass;
 using System.Windows.Forms;
 using Verifier.Device;
-using Verifier.Base.Common;
-using Verifier.Controls.Symbolresult.Gigasoft;
 
 namespace Verifier.Controls
 {
@@ -308,7 +305,7 @@ namespace Verifier.Controls
             {
                 // If scanResult is null, measurement_label keeps whatever the grade block left in
                 // it, or the original label text.
-                if (scanResult.Symbology == Symbologies.Empty)
+                if (scanResult.Symbology == Symbologies.None)
                 {
                     measurement_label = " ";
                 }

@@ -14,7 +14,7 @@ namespace Verifier.Controls
     /// Print document for the short multi-scan report. The table text itself is built by the static
     /// Create1DMultiTable, so it can be used without an instance.
     /// </summary>
-    public class Text2DShortPrintDocument : PrintDocument
+    public partial class Text2DShortPrintDocument : PrintDocument
     {
         // Erstellen des Print-Dokumentes
         public static string Create1DMultiTable(ResultNode scanResult)

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using Ixberel.IO.Localization;
-using Verifier.DataObjects;
 using Verifier.Device;
 using Verifier.SymbolResult;
 
@@ -186,7 +185,7 @@ namespace Verifier.Controls
                     label = intend + Localizator.Translate("SymbolResult.Text.Symbology", "Symbology") + ":";
                     data += SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8) + "\t";
                     // An unknown symbology prints a blank cell instead of the enum name.
-                    if (optChildNode.Symbology == Symbologies.UNKNOWN)
+                    if (optChildNode.Symbology == Symbologies.None)
                     {
                         formattedData = " ";
                     }
@@ -258,7 +257,7 @@ namespace Verifier.Controls
                     data += SpecialSymbol.SetFormatString(optChildNode.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", widthDataColumn, formattedData, 8, style) + "\n";
                     label = intend + Localizator.Translate("SymbolResult.Text.Symbology", "Symbology") + ":";
                     data += SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8) + "\t";
-                    if (optChildNode.Symbology == Symbologies.UNKNOWN)
+                    if (optChildNode.Symbology == Symbologies.None)
                     {
                         formattedData = " ";
                     }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections;
 
-using Verifier.Symbology;
 using Verifier.SymbolResult;
 using Verifier.Device;
 using Ixberel.VrfDataServerClient;
@@ -1051,7 +1050,7 @@ namespace Verifier.Controls
                 {
                     columnmulti2Length = 45;
                 }
-                if (_scanResult != null && _scanResult.Symbology == Symbologies.HANXIN)
+                if (_scanResult != null && _scanResult.Symbology == Symbologies.Code_HanXin)
                 {
                     columnmulti2Length = 65;
                 }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using Ixberel.IO.Localization;
-using Document.Base;
 
 namespace Verifier.Controls
 {

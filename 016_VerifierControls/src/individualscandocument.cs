@@ -8,8 +8,6 @@ using Verifier.SymbolResult;
 
 using Verifier;
 using Verifier.Device;
-using Verifier.Filter;
-using Verifier.VrfEntities;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 
@@ -629,7 +627,7 @@ namespace Verifier.Controls
                 case MeasureTypes.SingleScan1D:
                     // GS1 DataBar Expanded symbols are rejected for every view type in a single 1D
                     // scan, before the requested type is examined.
-                    if (this.ScanResultMapping.Symbology == Symbologies.GS1_DataBarExpanded)
+                    if (this.ScanResultMapping.Symbology == Symbologies.Code_RSSExpanded)
                         throw new Exception("This type of measure can not be shown in this kind of viewtype");
                     if (viewtype == ViewTypes.GS1)
                     {
@@ -1460,7 +1458,7 @@ namespace Verifier.Controls
             {
                 string lastMsg = "Cannot initialize a view for ScanDocument for an unknown reason";
                 Localizator.Translate("ScanDocument.ErrorMsg.CreateViewFailed", ref lastMsg);
-                Verifier.Device.Debugging.DebugTranswin32(e1.ToString());
+                Verifier.Debugging.DebugTranswin32(e1.ToString());
                 throw new Exception(lastMsg);
             }
 
@@ -1474,7 +1472,7 @@ namespace Verifier.Controls
 			{
                 string lastMsg = "Cannot add new document to documentmanager!";
                 Localizator.Translate("ScanDocument.ErrorMsg.AddToManagerFailed", ref lastMsg);
-                Verifier.Device.Debugging.DebugTranswin32(e2.ToString());
+                Verifier.Debugging.DebugTranswin32(e2.ToString());
                 throw new Exception(lastMsg);
             }
 

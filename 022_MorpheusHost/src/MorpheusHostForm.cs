@@ -426,7 +426,7 @@ namespace MorpheusHost
 							{
 								foreach (Process process in this._processes)
 								{
-									if (process.MainModule.ModuleName.ToLower().CompareTo(exenames) == 0)
+									if (DriverModuleName(process).ToLower().CompareTo(exenames) == 0)
 									{
 										this.DebugToFile(sw, "process found: " + process.Id.ToString());
 										// With notification, the Exited handler runs on the UI
@@ -537,7 +537,7 @@ namespace MorpheusHost
 						this.DebugToFile(sw, "1 read it from the configuraition file");
 						try
 						{
-							this.DebugToFile(sw, "1.0 " + Configuration.Config.Filename);
+							this.DebugToFile(sw, "1.0 " + Configuration.Config?.Filename);
 
 							XmlNode config;
 							// If Setup.config did not load, DocumentElement is null. A missing
@@ -726,7 +726,7 @@ namespace MorpheusHost
 				{
 					string strtmp = Path.GetFileName(exename);
 					strtmp = strtmp.ToLower();
-					if (process.MainModule.ModuleName.ToLower().CompareTo(strtmp) == 0)
+					if (DriverModuleName(process).ToLower().CompareTo(strtmp) == 0)
 					{
 						try
 						{
@@ -1128,7 +1128,7 @@ namespace MorpheusHost
 			// and the process is still killed below.
 			try
 			{
-				string modulename = MorpheusProcess.MainModule.ModuleName.ToLower();
+				string modulename = DriverModuleName(MorpheusProcess).ToLower();
 				
 				string filePath = System.IO.Path.GetTempPath();
 				if (!filePath.EndsWith("\\"))
@@ -1172,6 +1172,24 @@ namespace MorpheusHost
 				MorpheusProcess.Exited -= morpheus_Exited;
 			MorpheusProcess.Kill();
 		}
+		/// <summary>
+		/// The driver's module name, e.g. "ld_control_pc.exe". Under Mono a driver runs inside the
+		/// runtime, whose module is mono-sgen; the driver's own file is then the first .exe on its
+		/// command line.
+		/// </summary>
+		private static string DriverModuleName(Process process)
+		{
+			string name = process.MainModule.ModuleName;
+			if (name.StartsWith("mono", StringComparison.OrdinalIgnoreCase) && File.Exists("/proc/" + process.Id + "/cmdline"))
+			{
+				foreach (string arg in File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'))
+				{
+					if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+						return arg.Substring(arg.LastIndexOfAny(new char[] { '/', '\\' }) + 1);
+				}
+			}
+			return name;
+		}
 		private void CollectAbandonedProcesses()
 		{
 			Process[] abandonedProcesses = Process.GetProcesses();
@@ -1182,14 +1200,14 @@ namespace MorpheusHost
 				{
 					// MainModule throws for processes this one cannot open. The catch below skips
 					// them.
-					if (abandonedProcess.MainModule.ModuleName.ToLower() == "ld_control_pc.exe" || abandonedProcess.MainModule.ModuleName.ToLower() == "vericube_control_pc.exe" || abandonedProcess.MainModule.ModuleName.ToLower() == "mlv_control_pc.exe")
+					if (DriverModuleName(abandonedProcess).ToLower() == "ld_control_pc.exe" || DriverModuleName(abandonedProcess).ToLower() == "vericube_control_pc.exe" || DriverModuleName(abandonedProcess).ToLower() == "mlv_control_pc.exe")
 					{
 						bool isfind = false;
 						// Only the first running instance of each driver name is adopted. Later
 						// ones with the same module name stay untracked.
 						foreach (Process _process in this._processes)
 						{
-							if (_process.MainModule.ModuleName.ToLower() == abandonedProcess.MainModule.ModuleName.ToLower())
+							if (DriverModuleName(_process).ToLower() == DriverModuleName(abandonedProcess).ToLower())
 							{
 								isfind = true;
 								break;

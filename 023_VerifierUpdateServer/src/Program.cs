@@ -68,10 +68,10 @@ namespace Verifier.UpdateServer
                 try
                 {
                     int actProcId = Process.GetCurrentProcess().Id;
-                    // The lock can still be held while no other process named "ServiceTool" is
+                    // The lock can still be held while no other process of this program is
                     // running; arguments are then not sent, so the send never waits on a missing
                     // receiver.
-                    foreach (Process p in Process.GetProcessesByName("ServiceTool"))
+                    foreach (Process p in Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName)))
                     {
                         if (p.Id != actProcId)
                         {

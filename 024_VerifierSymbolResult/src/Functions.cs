@@ -20,7 +20,7 @@ namespace Verifier.SymbolResult
         public static readonly string BRARIVOFooter = ", WelbeZa GmbH   ";//leer am ende wichtig
         public static readonly string BRARIVOFooterUrl = "https://www.vendor.example";
 
-        public static string FormatString(string inputstr, int maxLength, int aligment)
+        public static string FormatString(string inputstr, int maxLength, int aligment = -1)
         {
             return BasicFunctions.FormatString(inputstr, maxLength, aligment);
         }

@@ -138,5 +138,10 @@ namespace Verifier.SymbolResult
         /// Bit 29 lies outside every light field, so it never collides with a combination.
         /// </summary>
         Unknown = 0x20000000,
+        /// <summary>
+        /// Calibration lights sit in bits 26 and 27, outside every light field as well.
+        /// </summary>
+        WhiteCalibration = 0x04000000,
+        Short625nm650nmCalibration = 0x08000000,
     }
 }

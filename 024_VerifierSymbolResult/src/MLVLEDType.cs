@@ -17,10 +17,11 @@ namespace Verifier.SymbolResult
         Red_660nm_VeriCube = 9,
         White_4000K_VeriCube = 10,
         /// <summary>
-        /// Values are not bit flags; 99 and 999 are kept apart from the consecutive LED range 0-12.
+        /// Values are not bit flags; 99 and 999 are kept apart from the consecutive LED range 0-13.
         /// </summary>
         LED90DegreesGeneric = 11,
         Blue_480nm     = 12,
+        NIR            = 13,
         UserDefinedLED  = 99,
         Unknown         = 999
     }

@@ -1949,7 +1949,7 @@ namespace Verifier.SymbolResult {
 			return grade;
 		}
 
-		public virtual string FormatGrade(float originalGrade, int decimalPlace, bool invariantlang) {
+		public virtual string FormatGrade(float originalGrade, int decimalPlace, bool invariantlang = false) {
 			// Convert grade number to ANSI if necessary
 			string grade = "";
 			if (invariantlang) {

@@ -294,11 +294,61 @@ namespace Verifier.SymbolResult
         Code_HanXin                     = 550,
 
         Code_DotCode                    = 560,
+
+        /// <summary>
+        /// Symbologies that the configuration controls name but no device code is known for. They
+        /// take values from 9001 on, clear of the device ranges and below 10000, where the
+        /// symbology dialog's group values start.
+        /// </summary>
+        Upce1Barcode                    = 9001,
+        Upce1WithAdd2                   = 9002,
+        Upce1WithAdd5                   = 9003,
+        UpceandBarcode                  = 9004,
+        Interleaved2of5BarcodeWithDisplayChecksum = 9005,
+        Interleaved2of5BarcodeChecksum  = 9006,
+        Interleaved2of5BarcodeWithoutChecksum = 9007,
+        Interleaved2of5BarcodeWithChecksum = 9008,
+        IndustrialRight2of5             = 9009,
+        Interleaved2of5UKchecksum       = 9010,
+        Interleaved2of5USD17Checksum    = 9011,
+        Interleaved2of5USD18Checksum    = 9012,
+        Italianpost2of5                 = 9013,
+        Code39BarcodeWithChecksum       = 9014,
+        Code39BarcodeWithoutChecksum    = 9015,
+        Code39TrioptikBarcode           = 9016,
+        Hibc39Barcode                   = 9017,
+        Code39LooseChecksum             = 9018,
+        Tlc39Barcode                    = 9019,
+        BinaryInverted                  = 9020,
+        ScancodeBarcode                 = 9021,
+        NeutralBarcode                  = 9022,
+        PharmacodeTwoTrack              = 9023,
+        CodaBarBarcodeWithChecksum      = 9024,
+        Code128SubsetA                  = 9025,
+        Code128SubsetB                  = 9026,
+        Code128SubsetC                  = 9027,
+        Hibc128Barcode                  = 9028,
+        Isbt128                         = 9029,
+        Ean128Standard                  = 9030,
+        Ean128ApplF                     = 9031,
+        Ean128ApplFFinal                = 9032,
+        Ean128EccElements               = 9033,
+        Gs1Databar14StackedOmnidirectional = 9034,
+        SmartReadDataMatrix             = 9035,
+        Gs1DatamatrixBarcode            = 9036,
+        Gs1SmartReadDatamatrix          = 9037,
+        CODEONE                         = 9038,
+        UPU_FICS                        = 9039,
+        ROYALMAIL                       = 9040,
+        DIGPOST                         = 9041,
+        kIX                             = 9042,
+        PlaneteType                     = 9043,
+        EAN99                           = 9044,
     }
 
     /// <summary>
-    /// Numbers run 0 to 22 with no gaps; values are not ordered like the Symbologies ranges, and
-    /// CodeGroup_GS1QR is appended last.
+    /// Numbers run 0 to 25 with no gaps; values are not ordered like the Symbologies ranges, and
+    /// CodeGroup_GS1QR and the groups after it are appended last.
     /// </summary>
     public enum SymbologiesGroup
     {
@@ -324,7 +374,13 @@ namespace Verifier.SymbolResult
         CodeGroup_PDF417 = 19,
         CodeGroup_Composite = 20,
         CodeGroup_MeasureProgram = 21,
-        CodeGroup_GS1QR = 22
+        CodeGroup_GS1QR = 22,
+        /// <summary>
+        /// Groups that the symbology selection lists but no device symbology falls into.
+        /// </summary>
+        Code16K = 23,
+        Postnet = 24,
+        MaxiCode = 25
 
     }
 

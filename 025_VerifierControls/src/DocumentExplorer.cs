@@ -192,7 +192,7 @@ namespace Verifier.Controls
                     {
                         DeviceTypes devicetype = DeviceType.Parse((e.Node.Tag as IDocumentDevice).Device.SerialNumber);
                         // Only these two models have the 16-byte name limit.
-                        if (devicetype == DeviceTypes.VeriCube_ETL || devicetype == DeviceTypes.VeriCube_ETL_II)
+                        if (devicetype == DeviceTypes.DevMLVCube || devicetype == DeviceTypes.DevMLVCubePlus)
                         {
                             byte[] encodedmessage = System.Text.Encoding.UTF8.GetBytes(e.Label);
                             // The limit counts UTF-8 bytes, not characters: 16 ASCII letters pass,
@@ -699,19 +699,19 @@ namespace Verifier.Controls
 			if (document is IDocumentDevice)
 			{
 				Image deviceimage = null;
-				if ((document as IDocumentDevice).Device.Type == DeviceTypes.SP1 ||
-					(document as IDocumentDevice).Device.Type == DeviceTypes.SP2 ||
-					(document as IDocumentDevice).Device.Type == DeviceTypes.MorpheusAlpha)
+				if ((document as IDocumentDevice).Device.Type == DeviceTypes.Marvin ||
+					(document as IDocumentDevice).Device.Type == DeviceTypes.Douleus ||
+					(document as IDocumentDevice).Device.Type == DeviceTypes.Morpheus)
 				{
-					// For SP1, SP2 and MorpheusAlpha, the icon shows Offline when all
-					// OpenConnectionMask bits are set in State.
-					deviceimage = DeviceState.Image(((int)(document as IDocumentDevice).Device.State & (int)DeviceStates.OpenConnectionMask) == (int)DeviceStates.OpenConnectionMask ? DeviceStates.Offline : DeviceStates.Online);
+					// For Marvin, Douleus and Morpheus, the icon shows Unconnected when the
+					// Unconnected bit is set in State.
+					deviceimage = DeviceState.Image(((int)(document as IDocumentDevice).Device.State & (int)DeviceStates.Unconnected) == (int)DeviceStates.Unconnected ? DeviceStates.Unconnected : DeviceStates.Connected);
 				}
 				else
 				{
-					// For all other device types, the icon shows Offline when all bits of Closed
-					// are set in State.
-					deviceimage = DeviceState.Image(((int)(document as IDocumentDevice).Device.State & (int)DeviceStates.Closed) == (int)DeviceStates.Closed ? DeviceStates.Offline : DeviceStates.Online);
+					// For all other device types, the icon shows Unconnected when the
+					// Unconnected bit is set in State.
+					deviceimage = DeviceState.Image(((int)(document as IDocumentDevice).Device.State & (int)DeviceStates.Unconnected) == (int)DeviceStates.Unconnected ? DeviceStates.Unconnected : DeviceStates.Connected);
 				}
 				Image image = Functions.Preview(deviceimage, imagesSymbol.ImageSize);
 				genericImage = Functions.Merge(image, genericImage);

@@ -64,7 +64,10 @@ namespace Verifier.Tests
 
             Assert.Equal("scan data", File.ReadAllText(Path.Combine(root, "out", "sub", "scan.txt")));
             Assert.StartsWith("audit backup\n", comment);
-            Assert.False(BasicFunctions.UnpackZip(Path.Combine(root, "missing.zip"), Path.Combine(root, "out2"), ref comment));
+
+            string broken = Path.Combine(root, "broken.zip");
+            File.WriteAllText(broken, "not a zip archive");
+            Assert.False(BasicFunctions.UnpackZip(broken, Path.Combine(root, "out2"), ref comment));
         }
     }
 }

@@ -52,7 +52,8 @@ namespace Verifier.Tests
             dlg.CurrentDir = dir;
 
             Show(dlg, "run1.csv");
-            Assert.Equal(1, Find<ListView>(dlg, "olvFast").Items.Count);
+            int rows = Find<ListView>(dlg, "olvFast").Items.Count;
+            Assert.Equal(1, rows);
             Find<Button>(dlg, "buttonOK").PerformClick();
 
             Assert.Equal(DialogResult.OK, dlg.DialogResult);
@@ -84,7 +85,8 @@ namespace Verifier.Tests
             dlg.CurrentDir = dir;
 
             Show(dlg, "reports");
-            Assert.Equal(1, Find<ListView>(dlg, "olvFast").Items.Count);
+            int rows = Find<ListView>(dlg, "olvFast").Items.Count;
+            Assert.Equal(1, rows);
             Find<Button>(dlg, "buttonOK").PerformClick();
 
             Assert.Equal(DialogResult.OK, dlg.DialogResult);

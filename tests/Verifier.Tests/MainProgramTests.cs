@@ -3,13 +3,32 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Ixberel.IO.Configuration;
 using Verifier.Controls;
 using Xunit;
 
 namespace Verifier.Tests
 {
-    public class MainProgramTests
+    [Collection("Statics")]
+    public class MainProgramTests : IDisposable
     {
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "MainProgramTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        // The program's start reads the shipped configuration; here into a folder of its own.
+        public MainProgramTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+            Configuration.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml"), "/CONFIG/VERIFIER/TRANSWIN32", true, false);
+        }
+
+        public void Dispose()
+        {
+            Configuration.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            Directory.Delete(_appData, true);
+        }
+
         private static List<T> Find<T>(Control parent) where T : Control
         {
             List<T> found = new List<T>();
@@ -75,7 +94,7 @@ namespace Verifier.Tests
         [Fact]
         public void GroupFolderShowsUnderDepartmentWithItsView()
         {
-            string path = Path.Combine(Path.GetTempPath(), "MainProgramTests" + Guid.NewGuid().ToString("N"));
+            string path = Path.Combine(_appData, "Documents");
             Directory.CreateDirectory(path);
             using (TransWin32Form form = new TransWin32Form())
             {
@@ -105,7 +124,6 @@ namespace Verifier.Tests
                 Assert.Same(department, manager.ActiveDocument);
                 form.Close();
             }
-            Directory.Delete(path, true);
         }
     }
 }

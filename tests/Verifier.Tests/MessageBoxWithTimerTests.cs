@@ -25,7 +25,7 @@ namespace Verifier.Tests
 
                 box.ShowMessage(device, "Lamp warning", 7, MessageTypes.Warning, true);
                 Assert.True(box.Visible);
-                Assert.EndsWith("Line 4", box.Text);
+                Assert.EndsWith("Line 4", box.FormLabelString);
 
                 Assert.True(SpinWait.SpinUntil(() => closings > 0, 5000));
                 Assert.Equal(box.MessageDateTime, closedTag);

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Verifier.Tests
 {
+    [Collection("Statics")]
     public class ServiceToolTests
     {
         [Fact]

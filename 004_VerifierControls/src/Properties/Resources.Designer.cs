@@ -9,7 +9,7 @@ namespace Verifier.Controls.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    internal partial class Resources {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
@@ -317,6 +317,20 @@ namespace Verifier.Controls.Properties {
         internal static System.Drawing.Bitmap imageZoomOut {
             get {
                 object obj = ResourceManager.GetObject("imageZoomOut", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap ImageMirrored {
+            get {
+                object obj = ResourceManager.GetObject("ImageMirrored", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap imageScanCheck2Document {
+            get {
+                object obj = ResourceManager.GetObject("imageScanCheck2Document", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -8,5 +8,9 @@ namespace Verifier.Device
         None = 0,
         AddOn2 = 1,
         AddOn5 = 2,
+        /// <summary>
+        /// Add-ons are decoded, whichever length.
+        /// </summary>
+        Decoding = 3,
     }
 }

@@ -42,6 +42,7 @@ namespace Verifier.Device
         Invalid = 7,
         Unknown = 8,
         NotFromDevice = 99,
-        NA = 98
+        NA = 98,
+        AT_81037 = 130
     }
 }

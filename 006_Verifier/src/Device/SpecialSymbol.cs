@@ -204,7 +204,7 @@ namespace Verifier.Device
         /// itemSize or fontSize is omitted, as are a non-positive specialFormat and a null or empty
         /// string. When read back, an omitted size comes out as -1, not 0.
         /// </summary>
-        public static string SetFormatString(string originalStr, string alignType, int itemSize, string foreColorType, int fontSize, int specialFormat)
+        public static string SetFormatString(string originalStr, string alignType, int itemSize, string foreColorType, int fontSize, int specialFormat = 0)
         {
             string format = originalStr;
             if ((alignType != null) && (alignType != string.Empty))

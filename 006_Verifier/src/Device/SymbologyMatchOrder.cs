@@ -16,6 +16,10 @@ namespace Verifier.Device
         /// <summary>
         /// Automatic order.
         /// </summary>
-        Automatic
+        Automatic,
+        /// <summary>
+        /// Integrated order, which the symbology dialog does not offer.
+        /// </summary>
+        Integrated = 3
     }
 }

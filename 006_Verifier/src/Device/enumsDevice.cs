@@ -3,7 +3,7 @@ using System;
 namespace Verifier.Device
 {
 	/// <summary>
-	/// Values run consecutively from 0 to 43; Unknown, zero, is the default.
+	/// Values run consecutively from 0 to 95; Unknown, zero, is the default.
 	/// </summary>
 	public enum DeviceTypes : uint
 	{
@@ -51,6 +51,58 @@ namespace Verifier.Device
         MLV_Cube_Wide       = 41,
         MLV_Cube_V2         = 42,
         MLV_Cube_Boost_V2   = 43,
+        BRARIVODaemon       = 44,
+        BRARIVODaemonPRO    = 45,
+        BRARIVODigitBox     = 46,
+        BRARIVODigitSC      = 47,
+        BRARIVODpromx       = 48,
+        BRARIVODmicrotec    = 49,
+        READPRO             = 50,
+        VrfMagicStd         = 51,
+        VrfMagicPrf         = 52,
+        LS2020              = 53,
+        LS2020Plus          = 54,
+        AS4000              = 55,
+        DT_LUMINANCE        = 56,
+        DT_ILLUMINANCE      = 57,
+        DT_COLOR            = 58,
+        DT_NIRDRYER         = 59,
+        DT_DENSITOMETER     = 60,
+        DT_SPECTRODENSITOMETER = 61,
+        DT_REFLECTIONDENSITYCONTROL = 62,
+        DT_REFLECTIONDENSITYDIREC = 63,
+        NbaMorpheusUpcA     = 64,
+        NbaMorpheusUpcE     = 65,
+        NbaMorpheusPlusUpcA = 66,
+        NbaMorpheusPlusUpcE = 67,
+        DPM                 = 68,
+        DPM_DOT             = 69,
+        DPM_DOT_VIEW        = 70,
+        DPM_VIEW            = 71,
+        DEVICETYPE_DVG_D_3_10_10 = 72,
+        DEVICETYPE_DVG_D_4_10_10 = 73,
+        DEVICETYPE_DVG_HONEYWELL_PCC100 = 74,
+        DEVICETYPE_DVG_HONEYWELL_PCC50 = 75,
+        Aztec               = 76,
+        AztecRune           = 77,
+        Code16k             = 78,
+        DataMatrix          = 79,
+        MaxiCode            = 80,
+        QR                  = 81,
+        RexScanLD           = 82,
+        PCScan10LD          = 83,
+        LD3Aperture2        = 84,
+        LD3Aperture3        = 85,
+        BRARIVO_IVT_Handheld = 86,
+        BRARIVO_IVT_Intergated = 87,
+        SC3_Auto            = 88,
+        SC3_Auto_AL         = 89,
+        SC3SE_VRUSB_Auto    = 90,
+        SC3SE_VRUSB_Auto_AL = 91,
+        Morpheus_7          = 92,
+        SE                  = 93,
+        MOT                 = 94,
+        LV                  = 95,
 
 	}
 	/// <summary>
@@ -74,6 +126,13 @@ namespace Verifier.Device
         NEWISO15416             = 2048,
         AuditTrail              = 4096,
         ScanlinkProfil          = 8192,
+        MULTIPLE_MIXED_BARCODES = 16384,
+        /// <summary>
+        /// Every feature above at once, so Contains only holds when each single one is licensed.
+        /// </summary>
+        ALLLICENCESOPTIONS      = Compare | FullCodes | Database | Film | TransWin32 | DemoMode | ScanLink |
+                                  CodeAnalysis | AlternativeLED | DPM | Online | NEWISO15416 | AuditTrail |
+                                  ScanlinkProfil | MULTIPLE_MIXED_BARCODES,
 	}
 
     /// <summary>
@@ -153,7 +212,12 @@ namespace Verifier.Device
         Connected     = 0x00000200,
         Ready         = 0x00000210,
         Progress      = 0x00000211,
-        DirectTCPIP   = 0x00008011
+        DirectTCPIP   = 0x00008011,
+        /// <summary>
+        /// Connection steps before the device is connected, in the 0x1xx group.
+        /// </summary>
+        BIT_OPENING   = 0x00000101,
+        BIT_STARTING  = 0x00000102
     }
 
     /// <summary>

@@ -347,6 +347,18 @@ namespace Verifier.Network.Morpheus
         ADBSelectionAck = 0x0000180B,
 
         ScanLinkRequest = 0x00001900,
-        ScanLinkResult = 0x00001901
+        ScanLinkResult = 0x00001901,
+
+        /// <summary>
+        /// Symbol result answers and calibration commands from 0x00002001 on.
+        /// </summary>
+        GetResponse = 0x00002001,
+        GetDocumentAttached = 0x00002002,
+        GetORCSymbolResult = 0x00002003,
+        GetORCSymbolResultAttached = 0x00002004,
+        GetORCSelectSymbolResult = 0x00002005,
+        COMMAND_GAUSSSMOOTHING = 0x00002006,
+        GENERATE_CALIBARTIONGREF = 0x00002007,
+        GENERATE_MLV_CALIBARTIONGREF = 0x00002008
     }
 }

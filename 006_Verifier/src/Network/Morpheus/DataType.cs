@@ -10,6 +10,10 @@ namespace Verifier.Network.Morpheus
         Xml = 0x20000000,
         Asn1 = 0x40000000,
         /// <summary>
+        /// Plain text payload, the last of the four type bits.
+        /// </summary>
+        TextData = 0x80000000,
+        /// <summary>
         /// AND with Mask isolates the top four bits; NoData has all of them clear.
         /// </summary>
         Mask = 0xF0000000

@@ -1,0 +1,17 @@
+namespace Verifier.Device.Properties {
+    
+    // The resource of the device browse dialog; ResourceManager and the .resx stand in
+    // 006_Verifier/src/Device/Properties (the other part of this class).
+    internal partial class Resources {
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap imageDeviceBrowse {
+            get {
+                object obj = ResourceManager.GetObject("imageDeviceBrowse", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+    }
+}
