@@ -290,21 +290,21 @@ namespace Verifier.Controls
 			{
 				string msg = "Process of multiple measuring has been cancelled";
 				msg = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.StopMultipleMeasure", msg, "");
-				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.warning,true);
+				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.Warning,true);
 				DataType = DocumentDataTypes.Multi;
 			}
 			else if( myDocType == DocumentDataTypes.StackedUnfinished)
 			{
 				string msg = "Process of stacked measuring has been cancelled";
 				msg = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.StopStackedMeasure", msg, "");
-				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.warning,true);
+				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.Warning,true);
 				DataType = DocumentDataTypes.Stacked;
 			}
 			else if( myDocType == DocumentDataTypes.Multi2DUnfinished)
 			{
 				string msg = "Process of multiple measuring has been cancelled";
 				msg = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.StopMultipleMeasure", msg, "");
-				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.warning,true);
+				DocumentManager.ShowErrorMessage(device, msg, MessageTypes.Warning,true);
 				DataType = DocumentDataTypes.Multi2D;
 			}
 			
@@ -447,7 +447,7 @@ namespace Verifier.Controls
 				result.DocumentManager = documentmanager;
 
 				if ((result.ScanResultMapping != null) && !Verifier.Device.LicencedFeature.Contains(result.ScanResultMapping.Features, Verifier.Device.LicencedFeatures.TransWin32) &&
-					!Verifier.Device.LicencedFeature.Contains(result.ScanResultMapping.Features, Verifier.Device.LicencedFeatures.TransWin32_Report)
+					!Verifier.Device.LicencedFeature.Contains(result.ScanResultMapping.Features, Verifier.Device.LicencedFeatures.TransWin32)
 					&& !BasicFunctions.IsInternTranswin32()
 					&& result.ScanResultMapping.SWVersion.SWVersion > new Version(1, 0, 7, 0))
 				{
@@ -627,7 +627,7 @@ namespace Verifier.Controls
 				MeasureTypes mt = result.ScanResultMapping.MeasureType;
 				// Simple is the fallback when no user setting applies or when parsing the
 				// configured view fails.
-				ViewTypes viewTypeIfNotDefined = ViewTypes.Simple;
+				ViewTypes viewTypeIfNotDefined = ViewTypes.SimpleGraphic;
 
 				if (mt == MeasureTypes.SingleLinearMeasuring || mt == MeasureTypes.SingleSquareMeasuring)
 				{
@@ -662,7 +662,7 @@ namespace Verifier.Controls
 						// choice is overridden with Simple.
 						if (ReflectanceGraphics.Total1DGraficControl > ReflectanceGraphics.Max1DGraficControl)
 						{
-							viewTypeIfNotDefined = ViewTypes.Simple;
+							viewTypeIfNotDefined = ViewTypes.SimpleGraphic;
 						}
 
 					}
@@ -689,7 +689,7 @@ namespace Verifier.Controls
 
 					// Stacked, cross-row and composite measurements allow only Simple or Text, so
 					// any other configured view becomes Text.
-					if (viewTypeIfNotDefined != ViewTypes.Simple)
+					if (viewTypeIfNotDefined != ViewTypes.SimpleGraphic)
 					{
 						viewTypeIfNotDefined = ViewTypes.Text;
 					}
@@ -704,7 +704,7 @@ namespace Verifier.Controls
 					{
 					}
 
-					if (viewTypeIfNotDefined != ViewTypes.Simple)
+					if (viewTypeIfNotDefined != ViewTypes.SimpleGraphic)
 					{
 						viewTypeIfNotDefined = ViewTypes.Text;
 					}
@@ -715,7 +715,7 @@ namespace Verifier.Controls
 				}
 				else if (mt == MeasureTypes.Measuring_Composite)
 				{
-					viewTypeIfNotDefined = ViewTypes.Single;
+					viewTypeIfNotDefined = ViewTypes.SimpleGraphic;
 				}
 				result.ChangeView(viewTypeIfNotDefined);
 				// Tree auto-expansion is turned off before the document is added; the relevant

@@ -231,7 +231,7 @@ namespace Verifier.Controls
                         string exmsg = BasicFunctions.GetExeptionMsg(ex.Message);
                         BasicFunctions.ShowWindowsMessageBox("TransWin32.ErrorMsg.CannotCreateGroupDocument",
                             "Group document could not be created.", exmsg,
-                            WinMessageBoxDialogType.OK, WinMessageBoxMessageType.Error);
+                            WinMessageBoxDialogType.Ok, WinMessageBoxMessageType.Error);
                     }
 
                 }
@@ -281,7 +281,7 @@ namespace Verifier.Controls
 					actionlsit.Add("Reason" + ";" + msg);
 					actionlsit.Add("GUID" + ";" + scandocument.GetMeasurementResultID());
 					actionlsit.Add("Is new measurement" + ";" + "True");
-					msg = Actions.createListActionText(ActionIDs.ECCodeResult_List_CreateADoc, actionlsit, true, "", "", ref
+					msg = Actions.createListActionText(ActionIDs.Increase_MeasurementIndex, actionlsit, true, "", "", ref
 						actiontitle);
 					
 					string errortitle = "";
@@ -416,7 +416,7 @@ namespace Verifier.Controls
 
 								if (!isnotDecode)
 								{
-									if (scandocument.ScanResultMapping.StatusLight != ResultLights.NotDecoded)
+									if (scandocument.ScanResultMapping.StatusLight != ResultLights.NoDecode)
 										((IDocumentExport)tmpthis).Export(ExportFormatTypes.CSV_DefaultFormat);
 								}
 								else
@@ -428,7 +428,7 @@ namespace Verifier.Controls
 							{
 								Debugging.DebugTranswin32("Automatic CSV Exprot error.\n" + ex.ToString());
 								documentmanager.ShowErrorMessage(null, "Automatic CSV Exprot error.\n" + ex.Message,
-									MessageTypes.Attention, true);
+									MessageTypes.Warning, true);
 							}
 							finally
 							{
@@ -523,7 +523,7 @@ namespace Verifier.Controls
 						// For multi types only a text view or a matrix view is allowed; any other
 						// configured single view becomes a matrix.
 						if (viewtype != ViewTypes.Text)
-							viewtype = ViewTypes.Matrix;
+							viewtype = ViewTypes.Graphic;
 					}
 					else if (measuretype == MeasureTypes.Output)
 					{
@@ -535,7 +535,7 @@ namespace Verifier.Controls
 						catch (Exception) { }
 						if (viewtype != ViewTypes.Text)
 						{
-							viewtype = ViewTypes.Matrix;
+							viewtype = ViewTypes.Graphic;
 						}
 					}
 					else if (measuretype == MeasureTypes.LogicalMulti2D)
@@ -548,16 +548,16 @@ namespace Verifier.Controls
 						catch (Exception) { }
 						if (viewtype != ViewTypes.Text)
 						{
-							viewtype = ViewTypes.Matrix;
+							viewtype = ViewTypes.Graphic;
 						}
 					}
 					else if (measuretype == MeasureTypes.IndividualMulti2D)
 					{
-						viewtype = ViewTypes.Matrix;
+						viewtype = ViewTypes.Graphic;
 					}
 					else if (measuretype == MeasureTypes.LogicalMultiCompoHoriz)
 					{
-						viewtype = ViewTypes.StackView;
+						viewtype = ViewTypes.Text;
 					}
 					#endregion
 
@@ -946,11 +946,11 @@ namespace Verifier.Controls
 				if (olddocument != null)
 				{
 					// A modified oldest document is closed with automatic saving; an unmodified
-					// one is closed with RequireSaveTypes.Yes.
+					// one is closed with RequireSaveTypes.Silent.
 					if (oldmodified)
-						documentmanager.CloseDocument(olddocument, RequireSaveTypes.Auto, true, false);
+						documentmanager.CloseDocument(olddocument, RequireSaveTypes.Ask, true, false);
 					else
-						documentmanager.CloseDocument(olddocument, RequireSaveTypes.Yes, true, false);
+						documentmanager.CloseDocument(olddocument, RequireSaveTypes.Silent, true, false);
 				}
                 
 			}
@@ -1017,7 +1017,7 @@ namespace Verifier.Controls
 
 		/// <summary>
 		/// File names are compared without case. When silent, documents close without a save prompt
-		/// (RequireSaveTypes.No).
+		/// (RequireSaveTypes.Ignore).
 		/// </summary>
 		public static void CloseScanDocumentWithName(string fileName, IDocumentManager documentmanager, bool silent)
 		{			
@@ -1039,9 +1039,9 @@ namespace Verifier.Controls
 						{
 							if (String.Compare(scandoc.FileName, fileName, true) == 0)
 							{
-								RequireSaveTypes rs = RequireSaveTypes.No;
+								RequireSaveTypes rs = RequireSaveTypes.Ignore;
 								if (!silent)
-									rs = RequireSaveTypes.Auto;
+									rs = RequireSaveTypes.Ask;
 
 								// Closing inside a forward index loop may shift the list, so the
 								// entry after a closed document can be skipped.

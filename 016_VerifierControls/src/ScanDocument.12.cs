@@ -149,7 +149,7 @@ namespace Verifier.Controls
 	                                //-----------------NEW FILE OPEN-----------------------------------
 	                                if (VrfDataServerDllClient.IsStrictMode)//SD&S version
 	                                {
-	                                    FileDialogSelf dlg = new FileDialogSelf(OpenFileDialogMode.NewFileSave);
+	                                    FileDialogSelf dlg = new FileDialogSelf(2);
 	                                    dlg.RootDir = VrfDataServerDllClient.DataRootDirectory;
 	                                    dlg.DefaultDir = VrfDataServerDllClient.DataDefaultDirectory;
 
@@ -230,7 +230,7 @@ namespace Verifier.Controls
 	                                            {
 	                                            }
 	
-	                                            BasicFunctions.ShowWindowsMessageBox("None1", translateInfo1,"", WinMessageBoxDialogType.WmbtNone, WinMessageBoxMessageType.Error);
+	                                            BasicFunctions.ShowWindowsMessageBox("None1", translateInfo1,"", WinMessageBoxDialogType.Ok, WinMessageBoxMessageType.Error);
 	                                            continue;
 	                                        }
 	                                    }
@@ -257,7 +257,7 @@ namespace Verifier.Controls
 	                        }
 	                    }
 	                    //原SM结果已另存或用户同意覆盖，关闭该SM文档
-                        documentmanager.CloseDocument(document, RequireSaveTypes.NoSave, true, false);
+                        documentmanager.CloseDocument(document, RequireSaveTypes.Ignore, true, false);
                     }
                 }
             }
@@ -272,7 +272,7 @@ namespace Verifier.Controls
                     // swallowed and treated as passing.
                     ResultLights rl = ResultLight.Parse(newSingleResult.DocumentElement["SYMBOLRESULT"]["STATUS"]
                                     .Attributes["LIGHT"].Value);
-                    if (rl == ResultLights.Red)
+                    if (rl == ResultLights.Fail)
                     {
                         resultDoc = null;
                         newSingleResult = null;

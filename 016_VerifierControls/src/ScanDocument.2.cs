@@ -38,7 +38,7 @@ namespace Verifier.Controls
 						#region
 						// For Multipackage, SimpleView is served by the measure view, so both
 						// requests share one instance.
-						if (viewtype == ViewTypes.SingleMeasureView || viewtype == ViewTypes.SimpleView)
+						if (viewtype == ViewTypes.Graphic || viewtype == ViewTypes.SimpleGraphic)
 						{
 							if (_singleMeasureMPView == null)
 							{
@@ -61,7 +61,7 @@ namespace Verifier.Controls
 							this._singleMeasureMPView.Visible = true;
 							this.View = this._singleMeasureMPView;
 						}
-						else if (viewtype == ViewTypes.SingleTextView)
+						else if (viewtype == ViewTypes.Text)
 						{
 							if (_singleTextMPView == null)
 							{
@@ -81,14 +81,14 @@ namespace Verifier.Controls
 					else 
 					{
 						//检查差异视图
-						if (viewtype == ViewTypes.DifferenceView)
+						if (viewtype == ViewTypes.Difference)
 						{
 							if (ScanResultMapping.Difference == null)
 							{
 								// A scan with no difference data falls through to the text view
 								// instead of failing. The reassignment must happen before the
 								// SingleTextView test further down.
-								viewtype = ViewTypes.SingleTextView;
+								viewtype = ViewTypes.Text;
 							}
 							else
 							{
@@ -107,7 +107,7 @@ namespace Verifier.Controls
 							}
 						}
 						//检查GS1条码
-						if (viewtype == ViewTypes.GS1View)
+						if (viewtype == ViewTypes.GS1)
 						{
                             if (Functions.IsGS1Code(ScanResultMapping.Symbology)) { 
                                  if (_singleGS1View == null)
@@ -123,10 +123,10 @@ namespace Verifier.Controls
 						    else{
 						        // Non-GS1 symbologies fall back to the measure view. This
 						        // reassignment must precede the SingleMeasureView test below.
-						        viewtype = ViewTypes.SingleMeasureView;
+						        viewtype = ViewTypes.Graphic;
 						    }
 						}
-						if (viewtype == ViewTypes.SingleTextView)
+						if (viewtype == ViewTypes.Text)
 						{
 							if (_singleTextView == null)
 							{
@@ -137,7 +137,7 @@ namespace Verifier.Controls
 							this._singleTextView.Visible = true;
 							this.View = this._singleTextView;
 						}
-						else if (viewtype == ViewTypes.SingleMeasureView)
+						else if (viewtype == ViewTypes.Graphic)
 						{
 							if (_singleMeasureView == null)
 							{
@@ -158,7 +158,7 @@ namespace Verifier.Controls
 							this._singleMeasureView.Visible = true;
 							this.View = this._singleMeasureView;
 						}
-						else if (viewtype == ViewTypes.SimpleView)
+						else if (viewtype == ViewTypes.SimpleGraphic)
 						{
 							if (_single1DSimpleView == null)
 							{
@@ -172,7 +172,7 @@ namespace Verifier.Controls
 							this._single1DSimpleView.Visible = true;
 							this.View = this._single1DSimpleView;
 						}
-						else if (viewtype == ViewTypes.ADBView)
+						else if (viewtype == ViewTypes.ADB)
 						{
 							if (_adbTextView == null)
 							{
@@ -196,7 +196,7 @@ namespace Verifier.Controls
 				case MeasureTypes.Multi1DMax100:
 					#region
                     //检查GS1条码
-                    if (viewtype == ViewTypes.GS1View)
+                    if (viewtype == ViewTypes.GS1)
                     {
                         if (Functions.IsGS1Code(ScanResultMapping.Symbology))
                         {
@@ -213,11 +213,11 @@ namespace Verifier.Controls
                         else
                         {
                             // Non-GS1 multi-row 1D codes fall back to the multi measure view.
-                            viewtype = ViewTypes.SingleMeasureView;
+                            viewtype = ViewTypes.Graphic;
                         }
                     }
 
-					if (viewtype == ViewTypes.SingleMeasureView){ 
+					if (viewtype == ViewTypes.Graphic){ 
 						if (_multiMeasureView == null)
 						{
 							this._multiMeasureView = new Multi1DMeasureView();
@@ -227,7 +227,7 @@ namespace Verifier.Controls
 						this._multiMeasureView.Visible = true;
 						this.View = this._multiMeasureView;
 					}
-					else if (viewtype == ViewTypes.SingleTextView)
+					else if (viewtype == ViewTypes.Text)
 					{
 						if (_multiTextView == null)
 						{
@@ -238,7 +238,7 @@ namespace Verifier.Controls
 						this._multiTextView.Visible = true;
 						this.View = this._multiTextView;
 					}
-					else if (viewtype == ViewTypes.SimpleView)
+					else if (viewtype == ViewTypes.SimpleGraphic)
 					{
 						if (_single1DSimpleView == null)
 						{
@@ -259,7 +259,7 @@ namespace Verifier.Controls
 				// instead of falling back.
 				case MeasureTypes.MPDF417:
 					#region
-					if (viewtype == ViewTypes.SingleTextView)
+					if (viewtype == ViewTypes.Text)
 					{
 						if (_stackedTextView == null)
 						{
@@ -270,7 +270,7 @@ namespace Verifier.Controls
 						this._stackedTextView.Visible = true;
 						this.View = this._stackedTextView;
 					}
-					else if (viewtype == ViewTypes.SimpleView)
+					else if (viewtype == ViewTypes.SimpleGraphic)
 					{
 						if (_single1DSimpleView == null)
 						{
@@ -291,7 +291,7 @@ namespace Verifier.Controls
                 // they are listed apart from the ISO 2D types.
                 case MeasureTypes.CCorRSS://组合码复合码
 					#region
-					if (viewtype == ViewTypes.SingleTextView)
+					if (viewtype == ViewTypes.Text)
 					{
 						if (_crossRowTextView == null)
 						{
@@ -302,7 +302,7 @@ namespace Verifier.Controls
 						this._crossRowTextView.Visible = true;
 						this.View = this._crossRowTextView;
 					}
-					else if (viewtype == ViewTypes.SimpleView)
+					else if (viewtype == ViewTypes.SimpleGraphic)
 					{
 						if (_single2DSimpleView == null)
 						{
@@ -321,7 +321,7 @@ namespace Verifier.Controls
 					break;
                 case MeasureTypes.CCompositeAB://合成码ABC
 					#region
-					if (viewtype == ViewTypes.SingleTextView)
+					if (viewtype == ViewTypes.Text)
 					{
 						if (_compositeTextView == null)
 						{
@@ -332,7 +332,7 @@ namespace Verifier.Controls
 						this._compositeTextView.Visible = true;
 						this.View = this._compositeTextView;
 					}
-					else if (viewtype == ViewTypes.SimpleView)
+					else if (viewtype == ViewTypes.SimpleGraphic)
 					{
 						if (_single2DSimpleView == null)
 						{
@@ -353,11 +353,11 @@ namespace Verifier.Controls
 					#region
 					// Every ISO 2D matrix GS1 request is redirected to the measure view here,
 					// without checking the symbology.
-					if (viewtype == ViewTypes.GS1View)
+					if (viewtype == ViewTypes.GS1)
 					{
-						viewtype = ViewTypes.SingleMeasureView;
+						viewtype = ViewTypes.Graphic;
 					}
-					if (viewtype == ViewTypes.SingleTextView)
+					if (viewtype == ViewTypes.Text)
 					{
 						if (_single2DTextView == null)
 						{
@@ -368,7 +368,7 @@ namespace Verifier.Controls
 						this._single2DTextView.Visible = true;
 						this.View = this._single2DTextView;
 					}
-					else if (viewtype == ViewTypes.SingleMeasureView)
+					else if (viewtype == ViewTypes.Graphic)
 					{
 						if (_single2DMeasureView == null)
 						{
@@ -379,7 +379,7 @@ namespace Verifier.Controls
 						this._single2DMeasureView.Visible = true;
 						this.View = this._single2DMeasureView;
 					}
-					else if (viewtype == ViewTypes.SimpleView)
+					else if (viewtype == ViewTypes.SimpleGraphic)
 					{
 						if (_single2DSimpleView == null)
 						{
@@ -390,7 +390,7 @@ namespace Verifier.Controls
 						this._single2DSimpleView.Visible = true;
 						this.View = this._single2DSimpleView;
 					}
-					else if (viewtype == ViewTypes.ADBView)
+					else if (viewtype == ViewTypes.ADB)
 					{
 						if (_adbTextView == null)
 						{
@@ -411,11 +411,11 @@ namespace Verifier.Controls
 					#region
 					// Multi-row 2D codes have only a text view, so GS1 and measure requests are
 					// redirected to it. Any other view type throws.
-					if (viewtype == ViewTypes.GS1View || viewtype == ViewTypes.SingleMeasureView)
+					if (viewtype == ViewTypes.GS1 || viewtype == ViewTypes.Graphic)
 					{
-						viewtype = ViewTypes.SingleTextView;
+						viewtype = ViewTypes.Text;
 					}
-					if (viewtype == ViewTypes.SingleTextView)
+					if (viewtype == ViewTypes.Text)
 					{
 						if (_multi2DTextView == null)
 						{
@@ -435,7 +435,7 @@ namespace Verifier.Controls
                 // VeracodeADB results can only be shown in the ADB view.
                 case MeasureTypes.VeracodeADB:
 					#region
-					if (viewtype == ViewTypes.ADBView)
+					if (viewtype == ViewTypes.ADB)
 					{
 						if (_adbTextView == null)
 						{

@@ -572,14 +572,14 @@ namespace Verifier.Controls
                             string message = BasicFunctions.GetMorpheuErrorMsg(ex.Message);
                             string text = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.SaveMeasurementError", "Error occurs by saving the measurement!", message);
 
-                            DocumentManager.ShowErrorMessage(null, text, MessageTypes.Exception, true);
+                            DocumentManager.ShowErrorMessage(null, text, MessageTypes.Error, true);
                             this._lastModifiedTime = DateTime.Now.Ticks;
                             return true;
                         }
 
                         // An existing file holding the same measurement is overwritten in place.
                         // Only a different measurement causes a new indexed name to be looked up.
-                        if (isFileExists && !this.IsTheSameMeasureDocument(filenameFullPath, this._scanresultmapping))
+                        if (isFileExists && !IsTheSameMeasureDocument(filenameFullPath, this._scanresultmapping))
                         {
                             string filenameChange = filenameFullPath;
                             // The call rewrites filenameChange. A negative result means the text
@@ -589,7 +589,7 @@ namespace Verifier.Controls
 
                             if (iChangeFileIndex < 0)
                             {
-                                DocumentManager.ShowErrorMessage(null, filenameChange, MessageTypes.Exception, true);
+                                DocumentManager.ShowErrorMessage(null, filenameChange, MessageTypes.Error, true);
                                 cansaveFilename = false;
                             }
                             else if (iChangeFileIndex > 0)
@@ -609,7 +609,7 @@ namespace Verifier.Controls
                                         detail.Add("Measurement GUID;" + GetMeasurementResultID());
 
                                         Ixberel.VrfDataServerClient.VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(
-                                            Ixberel.VrfDataServerClient.ActionIDs.PC_IDENTICAL_MEASUREMENT_DOC_IS_ALREADY_STORED, detail);
+                                            Ixberel.VrfDataServerClient.ActionIDs.Auto_Chang_FileName, detail);
 
                                     }
                                     catch { }

@@ -910,7 +910,7 @@ namespace Verifier.Controls
                                             status.Add("Original file name;" + VrfDataServerDllClient.getDisplayPathName(_filename));
                                             status.Add("New file name;" + VrfDataServerDllClient.getDisplayPathName(newFilename));
                                             status.Add("Measurement GUID;" + GetMeasurementResultID());
-                                            VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.PTUCreateMeasurement, status);
+                                            VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.Auto_Chang_FileName, status);
                                         }
                                         catch
                                         {

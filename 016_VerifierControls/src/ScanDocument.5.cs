@@ -107,7 +107,7 @@ namespace Verifier.Controls
 
                 // The action is chosen from _isLoadedFromFile. autoActionName is filled in by the
                 // call and passed on to the save below.
-                statusMsg = Ixberel.VrfDataServerClient.Actions.createListActionText(_isLoadedFromFile ? ActionIDs.SaveMeasurementAsMSXML : ActionIDs.OverWriteMeasurementFileAsMSXML, paralist,
+                statusMsg = Ixberel.VrfDataServerClient.Actions.createListActionText(_isLoadedFromFile ? ActionIDs.Save_new_Measurement : ActionIDs.Save_modified_Measurement, paralist,
                     this.IsDoingAutoSaveTWS, "", "", ref autoActionName);
 
                 // During a rename the status text is cleared, so no "saved" message is recorded
@@ -221,7 +221,7 @@ namespace Verifier.Controls
                 // A file that already exists is overwritten only when it holds this same
                 // measurement. A different measurement causes a rename during auto-save and a
                 // refusal otherwise.
-                if (!this.IsTheSameMeasureDocument(fileName, _scanresultmapping))
+                if (!IsTheSameMeasureDocument(fileName, _scanresultmapping))
                 {
                     if (IsDoingAutoSaveTWS)
                     {
@@ -251,7 +251,7 @@ namespace Verifier.Controls
                                     paralist.Add("New file name;" + VrfDataServerDllClient.getDisplayPathName(fileNewName));
                                     paralist.Add("Measurement GUID;" + this.GetMeasurementResultID());
 
-                                    VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.MeasurementFileExists, paralist);
+                                    VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.Auto_Chang_FileName, paralist);
                                 }
                                 catch { }
                             }
@@ -338,7 +338,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
-                    isSameDocument = this.IsTheSameMeasureDocument(filename, _scanresultmapping);
+                    isSameDocument = IsTheSameMeasureDocument(filename, _scanresultmapping);
                 }
                 if (!isSameDocument)
                 {
@@ -628,7 +628,7 @@ namespace Verifier.Controls
             // indexed file, or reports the error.
             string filenamebackup = filename;
             int exportWriteFileTryTimes = 0;
-            CSVExportWriteFileErrorActions csvExportWriteFileErrorAction = CSVExportWriteFileErrorActions.WriteErrorMessage;
+            CSVExportWriteFileErrorActions csvExportWriteFileErrorAction = CSVExportWriteFileErrorActions.ShowError;
             // Retry and alternative-file handling apply only to automatic CSV export. Manual
             // export always just reports the error.
             if (IsDoingAutoSaveCSV)
@@ -646,7 +646,7 @@ namespace Verifier.Controls
                 // composite measurements are split into one row per child code.
                 int csvExportMode = int.Parse(Configuration.Configuration.User.Xml["CSVEXPORT"].Attributes["EXPORTMODE"].Value);
                 CSVExportModes tmp = (CSVExportModes)csvExportMode;
-                exportTWSToCSV = (tmp == CSVExportModes.TWSExport);
+                exportTWSToCSV = (tmp == CSVExportModes.OneRowOneMeasurement);
             }
             catch { }
             bool csvHeader = true;
@@ -1052,7 +1052,7 @@ namespace Verifier.Controls
                         }
                         paralist.Add("Overwrite existing file;" + isOverwrite.ToString());
 
-                        VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.MeasurementExport_File_Created, paralist);
+                        VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.Export_Measurement_To_CSV, paralist);
                     }
 
                     return true;
@@ -1088,7 +1088,7 @@ namespace Verifier.Controls
                     // Up to TotalTryTimesToSaveCSV attempts are made in total, because the counter
                     // starts at 1. Each retry blocks the calling thread for the configured
                     // interval.
-                    if (csvExportWriteFileErrorAction == CSVExportWriteFileErrorActions.TryToWriteInSomeSeconds)
+                    if (csvExportWriteFileErrorAction == CSVExportWriteFileErrorActions.TryThreeTimesThenError)
                     {
                         _tryTimesToSaveCSV++;
                         if (_tryTimesToSaveCSV > TotalTryTimesToSaveCSV)
@@ -1103,7 +1103,7 @@ namespace Verifier.Controls
                             continue;
                         }
                     }
-                    else if (csvExportWriteFileErrorAction == CSVExportWriteFileErrorActions.WriteToDifferentFile)
+                    else if (csvExportWriteFileErrorAction == CSVExportWriteFileErrorActions.WriteToFileWithNumberPostfix)
                     {
                         string newfilename = filename;
                         // newfilename becomes the next indexed name. A negative result means

@@ -75,7 +75,7 @@ namespace Verifier.Controls
                                 ovrwriteData.Add("Original file name;" + VrfDataServerDllClient.getDisplayPathName(filename));
                                 ovrwriteData.Add("New file name;" + VrfDataServerDllClient.getDisplayPathName(autoFileName));
                                 ovrwriteData.Add("Measurement GUID;" + GetMeasurementResultID());
-                                VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.AUTOSAVE_OVERWRITE_FILE, ovrwriteData);
+                                VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(ActionIDs.Auto_Chang_FileName, ovrwriteData);
                             }
                             catch
                             { }
@@ -268,7 +268,7 @@ namespace Verifier.Controls
                     string actPropObjectIDs = "";
                     // actPropObjectIDs is filled here by reference and must be passed unchanged to
                     // the write call that follows.
-                    string textData = Actions.createListActionText(ActionIDs.SAVE_AS_TEXT, argsList, IsDoingAutoSaveTXT, "", "", ref actPropObjectIDs);
+                    string textData = Actions.createListActionText(ActionIDs.Export_Measurement_To_TEXT, argsList, IsDoingAutoSaveTXT, "", "", ref actPropObjectIDs);
                     // The file and its action record are handed over in one call, so the audit
                     // entry goes with the written content.
                     VrfDataServerDllClient.VcomDSClntWrapper_putMemoryStreamToFile(textMS, filename, textData, actPropObjectIDs);

@@ -277,7 +277,7 @@ namespace Verifier.Controls
                                         detaillist.Add("GUID of measurement;" + this.GetMeasurementResultID());
                                         detaillist.Add("File;" + filePath);
                                         detaillist.Add("Reason;Option of saving images for each new measurement is activated.");
-                                        VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(Ixberel.VrfDataServerClient.ActionIDs.ID05007_ExportMeasurementCSV, detaillist);
+                                        VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile(Ixberel.VrfDataServerClient.ActionIDs.Save_DeviceImage, detaillist);
                                     }
                                 }
                                 catch (Exception Exp)
@@ -763,7 +763,7 @@ namespace Verifier.Controls
             {
                 // The print growth grade is written only when its ResultGradeValid flag is set, so
                 // a value can appear with an empty grade.
-                if ((sResult.PrintGrowth.ResultStati & Ixberel.SymbolResult.Structures.ResultCondition.ResultGradeValid) != 0)
+                if ((sResult.PrintGrowth.ResultStati & ResultStatus.Grade) != 0)
                 {
                     str_value = sResult.PrintGrowth.GradeStr;
                 }

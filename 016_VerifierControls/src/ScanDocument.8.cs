@@ -307,7 +307,7 @@ namespace Verifier.Controls
                 textValue = "";
                 // The code compare grade is written only when its status carries
                 // RST_CAUSETOUPDATE. Otherwise the cell stays empty.
-                if ((curScanResult.CodeCompare.ResultStati & ResultStati.RST_CAUSETOUPDATE) != 0)
+                if ((curScanResult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                 {
                     textValue = scanresult.FormatGrade(curScanResult.CodeCompare.Grade.ToString());
                 }
@@ -339,7 +339,7 @@ namespace Verifier.Controls
                 // must carry RST_CAUSETOUPDATE.
                 if (curScanResult.StructureCheck.IsStructureCheck &&
                     (curScanResult.StructureCheck.CheckStatus &
-                    ResultStati.RST_CAUSETOUPDATE) != 0)
+                    ResultStatus.Grade) != 0)
                 {
                     textValue = scanresult.FormatGrade(curScanResult.StructureCheck.Grade.ToString());
                 }
@@ -728,7 +728,7 @@ namespace Verifier.Controls
             {
                 // Undecoded symbols get text instead of a grade, so a missing decode grade is
                 // never formatted.
-                if (scanresult.StatusLight == ResultLights.RL_NOT_DECODED)
+                if (scanresult.StatusLight == ResultLights.NoDecode)
                 {
                     textValue = "Not decoded";
                 }

@@ -244,7 +244,7 @@ namespace Verifier.Controls
             // same.
             if ((scanresult.ADBResult != null) &&
                 (scanresult.ADBResult.Datasets.Count > 0) &&
-                ( (scanresult.ADBResult.ResultStati & (ResultStatus.Valid |ResultStatus.Verified | ResultStatus.NoError) ) == (ResultStatus.NoError | ResultStatus.Verified | ResultStatus.Valid ))
+                ( (scanresult.ADBResult.ResultStati & (ResultStatus.IsParam |ResultStatus.Calculate | ResultStatus.Report) ) == (ResultStatus.Report | ResultStatus.Calculate | ResultStatus.IsParam ))
                 )
             {
                 showADB = true;
@@ -729,7 +729,7 @@ namespace Verifier.Controls
             // written.
             bool showStructureCheck = true;
             if( (scanresult.StructureCheck == null) ||
-                (scanresult.StructureCheck.CheckStatus == ResultStatus.NeedRepeat) )
+                (scanresult.StructureCheck.CheckStatus == ResultStatus.None) )
             {
                 showStructureCheck = false;
             }
@@ -955,7 +955,7 @@ namespace Verifier.Controls
                             this._singleTextView.Print();
                             // The earlier view is restored only when it was not Default, so a
                             // document shown in the Default view is left on Text after printing.
-                            if (currentviewtype != ViewTypes.Default)
+                            if (currentviewtype != ViewTypes.Unknown)
                             {
                                 this.ChangeView(currentviewtype);
                             }
@@ -979,7 +979,7 @@ namespace Verifier.Controls
                         ViewTypes currentviewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._multiTextView.Print();
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -999,7 +999,7 @@ namespace Verifier.Controls
                         ViewTypes currentviewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._stackedTextView.Print();
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1019,7 +1019,7 @@ namespace Verifier.Controls
                         ViewTypes currentviewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._single2DTextView.Print();
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1039,7 +1039,7 @@ namespace Verifier.Controls
                         ViewTypes currentviewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._crossRowTextView.Print();
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1059,7 +1059,7 @@ namespace Verifier.Controls
                         ViewTypes currentviewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._compositeTextView.Print();
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1189,7 +1189,7 @@ namespace Verifier.Controls
                                 ViewTypes currentviewtype = this.View.ViewType;
                                 this.ChangeView(ViewTypes.Text);
                                 this._singleTextView.ShowPrintDialog();
-                                if (currentviewtype != ViewTypes.Default)
+                                if (currentviewtype != ViewTypes.Unknown)
                                 {
                                     this.ChangeView(currentviewtype);
                                 }
@@ -1256,7 +1256,7 @@ namespace Verifier.Controls
                         this.ChangeView(ViewTypes.Text);
                         this._single2DTextView.ShowPrintDialog();
 
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1277,7 +1277,7 @@ namespace Verifier.Controls
                         this.ChangeView(ViewTypes.Text);
                         this._crossRowTextView.ShowPrintDialog();
 
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }
@@ -1298,7 +1298,7 @@ namespace Verifier.Controls
                         this.ChangeView(ViewTypes.Text);
                         this._compositeTextView.ShowPrintDialog();
 
-                        if (currentviewtype != ViewTypes.Default)
+                        if (currentviewtype != ViewTypes.Unknown)
                         {
                             this.ChangeView(currentviewtype);
                         }

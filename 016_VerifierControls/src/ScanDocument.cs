@@ -330,13 +330,13 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
             {
                 switch (this._scanresultmapping.StatusLight)
                 {
-                    case ResultLights.None:
+                    case ResultLights.NoDecode:
                         return Properties.Resources.imageLightNone;
-                    case ResultLights.Green:
+                    case ResultLights.Good:
                         return Properties.Resources.imageLightPass;
-                    case ResultLights.Yellow:
+                    case ResultLights.Warning:
                         return Properties.Resources.imageLightWarning;
-                    case ResultLights.Red:
+                    case ResultLights.Fail:
                         return Properties.Resources.imageLightFail;
                     default:
                         break;
@@ -364,7 +364,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
             // None.
             MeasureTypes MeasureType = this._scanresultmapping.MeasureType;
 
-            ViewTypes ret = ViewTypes.None;
+            ViewTypes ret = ViewTypes.Unknown;
             bool is2DorSimple = false;
 
             DocumentDataTypes dataType;
@@ -378,68 +378,68 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                     if (dataType == DocumentDataTypes.Difference ||
                         dataType == DocumentDataTypes.DifferenceEvaluation)
                     {
-                        ret |= ViewTypes.UnderlayDifference;
+                        ret |= ViewTypes.Difference;
                     }
-                    ret |= ViewTypes.Measure;
-                    ret |= ViewTypes.TextCut;
+                    ret |= ViewTypes.Graphic;
+                    ret |= ViewTypes.Text;
                     ret |= ViewTypes.ADB;
                     // The structure check view is offered only when the ADB result statuses or the
                     // structure check status include all three of Fail, Pass and Warning together,
                     // not just any one of them.
-                    if ((this._scanresultmapping.ADBResult != null && (this._scanresultmapping.ADBResult.ResultStati & (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                            == (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                        || (this._scanresultmapping.StructureCheck != null && (this._scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                            == (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning)))
+                    if ((this._scanresultmapping.ADBResult != null && (this._scanresultmapping.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                            == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                        || (this._scanresultmapping.StructureCheck != null && (this._scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                            == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report)))
                     {
-                        ret |= ViewTypes.StructureCheck;
+                        ret |= ViewTypes.ADB;
                     }
                     is2DorSimple = true;
                     break;
                 case MeasureTypes.Scan:
                 case MeasureTypes.SinglePreview:
-                    ret |= ViewTypes.Measure;
-                    ret |= ViewTypes.TextCut;
+                    ret |= ViewTypes.Graphic;
+                    ret |= ViewTypes.Text;
                     ret |= ViewTypes.ADB;
                     is2DorSimple = true;
                     break;
                 case MeasureTypes.BacklightA:
-                    ret |= ViewTypes.Measure;
+                    ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.ADB;
                     break;
                 case MeasureTypes.BacklightU:
-                    ret |= ViewTypes.Measure;
+                    ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.ADB;
                     break;
                 case MeasureTypes.DiagnoseScan:
-                    ret |= ViewTypes.Measure;
+                    ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.ADB;
                     break;
 
                 case MeasureTypes.BarcodeReader:
                 case MeasureTypes.BarcodeReaderDMask:
-                    ret |= ViewTypes.Measure;
-                    ret |= ViewTypes.TextCut;
-                    ret |= ViewTypes.UnderlayDifference;
+                    ret |= ViewTypes.Graphic;
+                    ret |= ViewTypes.Text;
+                    ret |= ViewTypes.Difference;
                     is2DorSimple = true;
                     break;
                 case MeasureTypes.Multi:
-                    ret |= ViewTypes.Measure;
-                    ret |= ViewTypes.TextCut;
+                    ret |= ViewTypes.Graphic;
+                    ret |= ViewTypes.Text;
                     ret |= ViewTypes.ADB;
-                    if ((this._scanresultmapping.ADBResult != null && (this._scanresultmapping.ADBResult.ResultStati & (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                            == (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                        || (this._scanresultmapping.StructureCheck != null && (this._scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning))
-                            == (ResultStatus.Fail | ResultStatus.Pass | ResultStatus.Warning)))
+                    if ((this._scanresultmapping.ADBResult != null && (this._scanresultmapping.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                            == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                        || (this._scanresultmapping.StructureCheck != null && (this._scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
+                            == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report)))
                     {
-                        ret |= ViewTypes.StructureCheck;
+                        ret |= ViewTypes.ADB;
                     }
                     break;
                 case MeasureTypes.Multi2D:
-                    ret |= ViewTypes.Measure;
+                    ret |= ViewTypes.Graphic;
                     break;
 
                 case MeasureTypes.LinearTest:
-                    ret |= ViewTypes.StructureCheck;
+                    ret |= ViewTypes.ADB;
                     break;
                 default:
                     break;

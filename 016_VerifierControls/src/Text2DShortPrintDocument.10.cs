@@ -31,14 +31,14 @@ namespace Verifier.Controls
 
             // No lookup section is printed when there is no lookup result or its status is
             // Not_available.
-            if (scanResult.ADBResult == null || scanResult.ADBResult.ResultStati == ResultStatus.Not_available)
+            if (scanResult.ADBResult == null || scanResult.ADBResult.ResultStati == ResultStatus.None)
                 return string.Empty;
 
             // A blank line separates the lookup block from what comes before it.
             returnString += SpecialSymbol.SetFormatString(" ", "Left", 50, "Black", 8, 0) + "\n";
             outputString = Localizator.Translate("SymbolResult.Text.ADB.LookUp", "Article look up") + ":";
             returnString += SpecialSymbol.SetFormatString(outputString, "Left", 45, "Black", 8, 1) + "\t";
-            if (scanResult.ADBResult.Result == ParameterADB.ADBResult.ADB_FAILED)
+            if (scanResult.ADBResult.Result == ParameterADB.ADBResult.NotFound)
             {
                 outputString = Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found");
                 colorStr = "Red";
@@ -54,7 +54,7 @@ namespace Verifier.Controls
 
             // The value-check row appears only when all three flags are set together: Different,
             // ValueFoundInADB and ValueReadFromCase.
-            if ((scanResult.ADBResult.ValueStatus & (Verifier.SymbolResult.ParameterADB.ValueStatusADB.Different | Verifier.SymbolResult.ParameterADB.ValueStatusADB.ValueFoundInADB | Verifier.SymbolResult.ParameterADB.ValueStatusADB.ValueReadFromCase)) == (Verifier.SymbolResult.ParameterADB.ValueStatusADB.Different | Verifier.SymbolResult.ParameterADB.ValueStatusADB.ValueFoundInADB | Verifier.SymbolResult.ParameterADB.ValueStatusADB.ValueReadFromCase))
+            if ((scanResult.ADBResult.ValueStatus & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
             {
                 outputString = Localizator.Translate("Value Check", "SymbolResult.Text.ADB.Value") + ":";
                 returnString += SpecialSymbol.SetFormatString(outputString, "Left", 45, "Black", 8, 1) + "\t";
@@ -205,7 +205,7 @@ namespace Verifier.Controls
             // Only a parameter whose status has both ParameterExists and Not_available set
             // produces a row. Any other combination yields an empty string, so the line is
             // dropped.
-            if ((parameter.ResultStati & (ResultStatus.ParameterExists | ResultStatus.Not_available)) != (ResultStatus.ParameterExists | ResultStatus.Not_available))
+            if ((parameter.ResultStati & (ResultStatus.IsParam | ResultStatus.None)) != (ResultStatus.IsParam | ResultStatus.None))
                 return "";
 
             string outputString = "";
@@ -253,7 +253,7 @@ namespace Verifier.Controls
             string leftValue, string rightValue, string tolerance, ResultStatus resultStati, string paraGrade, 
             bool isLeftError, bool isRightError, bool isRightWarning, bool isError, bool isWarning)
         {
-            if ((resultStati & (ResultStatus.ParameterExists | ResultStatus.Not_available)) != (ResultStatus.ParameterExists | ResultStatus.Not_available))
+            if ((resultStati & (ResultStatus.IsParam | ResultStatus.None)) != (ResultStatus.IsParam | ResultStatus.None))
                 return "";
 
             string outputString = "";
@@ -272,7 +272,7 @@ namespace Verifier.Controls
             // If the parameter is not valid, errors on either value are downgraded to weak
             // warnings. They then print in brown rather than red, so an unvalidated measurement
             // never shows as a hard failure.
-            if ((resultStati & ResultStatus.ParameterValid) == 0)
+            if ((resultStati & ResultStatus.Grade) == 0)
             {
                 if (isLeftError)
                 {
@@ -348,7 +348,7 @@ namespace Verifier.Controls
 
             colorStr = "Black";
             textColorStyle = 0;
-            if ((resultStati & (ResultStatus.ParameterExists | ResultStatus.Not_available)) != 0 && !String.IsNullOrEmpty(tolerance))
+            if ((resultStati & (ResultStatus.IsParam | ResultStatus.None)) != 0 && !String.IsNullOrEmpty(tolerance))
             {
                 facString = SpecialSymbol.SetFormatString(tolerance, "Right", tolCol, colorStr, 8, textColorStyle);
                 outputString += facString + "\t";
@@ -376,7 +376,7 @@ namespace Verifier.Controls
             }
             // A grade is shown only for a valid parameter with a non-null grade. Otherwise the
             // grade column is filled with a blank of the same width.
-            if ((resultStati & ResultStatus.ParameterValid) != 0 && paraGrade != null)
+            if ((resultStati & ResultStatus.Grade) != 0 && paraGrade != null)
             {
                 facString = SpecialSymbol.SetFormatString(paraGrade, "Right", gradeCol, colorStr, 8, textColorStyle);
                 outputString += facString;
@@ -402,7 +402,7 @@ namespace Verifier.Controls
             if (parameter == null)
                 return string.Empty;
 
-            if ((parameter.ResultStati & (ResultStatus.ParameterExists | ResultStatus.Not_available)) != (ResultStatus.ParameterExists | ResultStatus.Not_available))
+            if ((parameter.ResultStati & (ResultStatus.IsParam | ResultStatus.None)) != (ResultStatus.IsParam | ResultStatus.None))
                 return "";
 
             string valueString = parameter.ValueString;
@@ -458,7 +458,7 @@ namespace Verifier.Controls
 
                 // An error on a parameter that is not valid is shown in brown, not red, matching
                 // the weak-warning rule used elsewhere.
-                if ((parameter.ResultStati & ResultStatus.ParameterValid) == 0)
+                if ((parameter.ResultStati & ResultStatus.Grade) == 0)
                     colorStr = "Brown";
             }
             else if (containsWarningCarrier)
@@ -475,7 +475,7 @@ namespace Verifier.Controls
             {
                 // NA for a valid parameter means a required value could not be measured, so it is
                 // shown in red.
-                if ((parameter.ResultStati & ResultStatus.ParameterValid) != 0)
+                if ((parameter.ResultStati & ResultStatus.Grade) != 0)
                 {
                     colorStr = "Red";
                     textColorStyle = 2;
@@ -538,7 +538,7 @@ namespace Verifier.Controls
 
                     // The grade appears only when the parameter is valid and a tolerance string
                     // exists. Otherwise the grade cell is blank padding.
-                    if ((parameter.ResultStati & ResultStatus.ParameterValid) != 0 && tolstring.Length > 0)
+                    if ((parameter.ResultStati & ResultStatus.Grade) != 0 && tolstring.Length > 0)
                     {
                         facString = SpecialSymbol.SetFormatString(scanResult.FormatGrade(parameter.Grade, parameter.GradeDecimalPlace, false), "Right", gradeCol, colorStr, 8, textColorStyle);
                         outputString += facString;                        
@@ -551,7 +551,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
-                    if ((parameter.ResultStati & ResultStatus.ParameterValid) != 0)
+                    if ((parameter.ResultStati & ResultStatus.Grade) != 0)
                     {
                         facString = SpecialSymbol.SetFormatString(scanResult.FormatGrade(parameter.Grade, parameter.GradeDecimalPlace, false), "Right", gradeCol, colorStr, 8, textColorStyle);
                         outputString += facString;
@@ -570,7 +570,7 @@ namespace Verifier.Controls
         /// </summary>
         private string CreateSpecialParameterString(ResultNode scanResult, float parameterGrade, string translatekey, string defaultstring, ResultStatus resultStatus, bool isError)
         {
-            if ((resultStatus & (ResultStatus.ParameterExists | ResultStatus.Not_available)) != (ResultStatus.ParameterExists | ResultStatus.Not_available))
+            if ((resultStatus & (ResultStatus.IsParam | ResultStatus.None)) != (ResultStatus.IsParam | ResultStatus.None))
                 return "";
 
             string outputString = "";
@@ -587,7 +587,7 @@ namespace Verifier.Controls
                 gradeWidth = 21 - 3;
             }
 
-            if ((resultStatus & (ResultStatus.ParameterExists | ResultStatus.Not_available)) == (ResultStatus.ParameterExists | ResultStatus.Not_available))
+            if ((resultStatus & (ResultStatus.IsParam | ResultStatus.None)) == (ResultStatus.IsParam | ResultStatus.None))
             {
                 facString = Localizator.Translate(translatekey, defaultstring);
                 // The label uses the label width minus the 10-unit Pass/Fail column that follows
@@ -600,7 +600,7 @@ namespace Verifier.Controls
                     facString = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
                     // Fail is red only for a valid parameter. For one that is not valid it is
                     // brown.
-                    if ((resultStatus & ResultStatus.ParameterValid) != 0)
+                    if ((resultStatus & ResultStatus.Grade) != 0)
                         facString = SpecialSymbol.SetFormatString(facString, "Right", 10, "Red", 8, 2);
                     else
                         facString = SpecialSymbol.SetFormatString(facString, "Right", 10, "Brown", 8, 2);
@@ -614,7 +614,7 @@ namespace Verifier.Controls
 
                 // The grade is printed only when ParameterValid is set. Otherwise a blank of the
                 // grade width keeps the row aligned.
-                if ((resultStatus & ResultStatus.ParameterValid) == ResultStatus.ParameterValid)
+                if ((resultStatus & ResultStatus.Grade) == ResultStatus.Grade)
                 {
                     facString = scanResult.FormatGrade(parameterGrade.ToString());
                     if (isError)

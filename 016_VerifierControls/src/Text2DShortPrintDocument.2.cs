@@ -373,7 +373,7 @@ namespace Verifier.Controls
 				symbStr += " ";
 				// Grade details (DPM tag, class number with one decimal, asterisk) are appended
 				// only for measured results; NotMeasured keeps just the translated light text.
-				if (this._scanResult.StatusLight != Verifier.SymbolResult.ResultLights.NotMeasured)
+				if (this._scanResult.StatusLight != Verifier.SymbolResult.ResultLights.NoDecode)
 				{
 					if (this._scanResult is Verifier.SymbolResult.Scan2DResult && ((Verifier.SymbolResult.Scan2DResult)this._scanResult).IsDPM)
 					{

@@ -288,7 +288,7 @@ namespace Verifier.Controls
                 {
                     measurement_label += ResultNode.UpperAsteriskSymbol;
                 }
-                if (scanResult.StatusLight != ResultLights.Green)
+                if (scanResult.StatusLight != ResultLights.Good)
                 {
                     result = result + "\t" + SpecialSymbol.SetFormatString(measurement_label,
                         "Left", 30, "Red", 14, 3);
@@ -343,7 +343,7 @@ namespace Verifier.Controls
             }
             // This also reads scanResult without a null check; the content is drawn in red only
             // for a red status light, while yellow and green both print in blue.
-            string color = scanResult.StatusLight== ResultLights.Red?"Red":"Blue";
+            string color = scanResult.StatusLight== ResultLights.Fail?"Red":"Blue";
 
             // Content may wrap over several rows in the column left of the label. The wrapped row
             // count is scaled by factor because these rows use the 14-point font.
@@ -600,7 +600,7 @@ namespace Verifier.Controls
                      "SymbolResult.Text.ADB",
                      "Database (ADB)",
                      scanResult.ADBResult.ResultStati,
-                scanResult.ADBResult.Result == ParameterADB.ADBResult.ReadError);
+                scanResult.ADBResult.Result == ParameterADB.ADBResult.NotFound);
                 if (translated_string.Length > 0)
                 {
                     paraList.Add(translated_string);
@@ -620,7 +620,7 @@ namespace Verifier.Controls
 
 
             //Scan link check
-            if (scanResult.ScanLinkRes != null && (scanResult.ScanLinkRes.Status & DeviceStatus.Enabled) != 0)
+            if (scanResult.ScanLinkRes != null && (scanResult.ScanLinkRes.Status & ResultStatus.Report) != 0)
             {
                 translated_string = CreateSpecialParameterString(scanResult, scanResult.ScanLinkRes.Grade,
                 "SymbolResult.NoneNone2",

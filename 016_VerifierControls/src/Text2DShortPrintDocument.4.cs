@@ -516,7 +516,7 @@ namespace Verifier.Controls
                 // The database line fails only on NOT_FOUND. The value-check line below it fails
                 // when ValueGrade is exactly 0.
                 upperstring = CreateSpecialParameterString(scanResult, scanResult.ADBResult.Grade, "SymbolResult.Text.ADB", "Database (ADB)", scanResult.ADBResult.ResultStati,
-                    scanResult.ADBResult.Result == Verifier.SymbolResult.ParameterADB.ADBResult.NOT_FOUND);
+                    scanResult.ADBResult.Result == Verifier.SymbolResult.ParameterADB.ADBResult.NotFound);
                 if (upperstring.Length > 0)
                     parameterList.Add(upperstring);
 
@@ -526,7 +526,7 @@ namespace Verifier.Controls
                     parameterList.Add(upperstring);
             }
             //Scan Link
-            if ( ( scanResult.ScanLinkRes != null ) && ( ( scanResult.ScanLinkRes.Status & Verifier.SymbolResult.ResultStatus.SCANLINK) != 0 ) )
+            if ( ( scanResult.ScanLinkRes != null ) && ( ( scanResult.ScanLinkRes.Status & Verifier.SymbolResult.ResultStatus.Report) != 0 ) )
             {
                 upperstring = CreateSpecialParameterString(scanResult, scanResult.ScanLinkRes.Grade, "SymbolResult.NoneNone2", "Scan Link",
                     scanResult.ScanLinkRes.Status, scanResult.ScanLinkRes.IsError);

@@ -217,7 +217,7 @@ namespace Verifier.Controls
 
             //---------------------------------------------
             // Decode
-            if (sr.Decode != null && (sr.DecodeStatus & ResultLights.RESULT_SET) > 0)
+            if (sr.Decode != null && (sr.DecodeStatus & ResultStatus.Report) > 0)
             {
                 str = Localizator.Translate("SymbolResult.Text.Decode", "Decode") + ":";
                 str = SpecialSymbol.SetFormatString(str, "Left", 23, "Black", 8, 0);
@@ -648,7 +648,7 @@ namespace Verifier.Controls
 
             //---------------------------------------------
             // ADB
-            if (sr.ADBResult != null && (sr.ADBResult.ResultStati & ResultLights.RESULT_SET) > 0)
+            if (sr.ADBResult != null && (sr.ADBResult.ResultStati & ResultStatus.Report) > 0)
             {
                 str = Localizator.Translate("SymbolResult.Text.ADB", "Database (ADB)") + ":";
                 str = SpecialSymbol.SetFormatString(str, "Left", 23, "Black", 8, 0);
@@ -662,8 +662,8 @@ namespace Verifier.Controls
                     {
                         // Only the NoMatch result is shown red. Every other ADB result prints
                         // blue.
-                        sFarbe = (childScanResult.ADBResult.Result == ParameterADB.ADBResult.NoMatch ? "Red" : "Blue");
-                        pFormat = (childScanResult.ADBResult.Result == ParameterADB.ADBResult.NoMatch ? 2 : 0);
+                        sFarbe = (childScanResult.ADBResult.Result == ParameterADB.ADBResult.NotFound ? "Red" : "Blue");
+                        pFormat = (childScanResult.ADBResult.Result == ParameterADB.ADBResult.NotFound ? 2 : 0);
 
                         str += SpecialSymbol.SetFormatString(childScanResult.FormatGrade(Convert.ToString(childScanResult.ADBResult.Grade)), "Left", I_Width, sFarbe, 8, pFormat);
                     }
@@ -683,7 +683,7 @@ namespace Verifier.Controls
 
                 //---------------------------------------------
                 // ADB.Value
-                if ((sr.ADBResult.ValueStatus & ResultLights.RESULT_SET) > 0)
+                if ((sr.ADBResult.ValueStatus & ResultStatus.Report) > 0)
                 {
                     str = Localizator.Translate("SymbolResult.Text.ADB.Value", "ADB Value Check") + ":";
                     str = SpecialSymbol.SetFormatString(str, "Left", 23, "Black", 8, 0);
@@ -720,7 +720,7 @@ namespace Verifier.Controls
 
             //---------------------------------------------
             // ScanLink
-            if (sr.ScanLinkRes != null && (sr.ScanLinkRes.Status & ResultLights.RESULT_SET) > 0)
+            if (sr.ScanLinkRes != null && (sr.ScanLinkRes.Status & ResultStatus.Report) > 0)
             {
                 // This label is fixed text and is not passed through Localizator, unlike the other
                 // row labels.
@@ -1284,8 +1284,8 @@ namespace Verifier.Controls
                         // Only RESULT_IO counts as a pass here. Every other light prints red.
                         // These rows use format codes 1 and 3, matching the total grade below,
                         // instead of the 0 and 2 used in the parameter rows.
-                        sFarbe = (childScanResult.StatusLight == ResultLights.RESULT_IO) ? "Blue" : "Red";
-                        pFormat = (childScanResult.StatusLight == ResultLights.RESULT_IO) ? 1 : 3;
+                        sFarbe = (childScanResult.StatusLight == ResultLights.Good) ? "Blue" : "Red";
+                        pFormat = (childScanResult.StatusLight == ResultLights.Good) ? 1 : 3;
                         // IsISO2016 is passed as 1 or 0 to this overload of FormatGrade, together
                         // with the class number.
                         int iso = childScanResult.IsISO2016 ? 1 : 0;
@@ -1321,8 +1321,8 @@ namespace Verifier.Controls
                 str += "\t";
             }
 
-            sFarbe = (sr.StatusLight == ResultLights.RESULT_IO) ? "Blue" : "Red";
-            pFormat = (sr.StatusLight == ResultLights.RESULT_IO) ? 1 : 3;
+            sFarbe = (sr.StatusLight == ResultLights.Good) ? "Blue" : "Red";
+            pFormat = (sr.StatusLight == ResultLights.Good) ? 1 : 3;
             // The total value uses width 10, the same as the overall column, and is coloured from
             // the parent's StatusLight in the same way as the per-scan class cells.
             str += SpecialSymbol.SetFormatString(sr.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 10, sFarbe, 8, pFormat);

@@ -63,7 +63,7 @@ namespace Verifier.Controls {
 			nStyle = 0;
 			// The row appears only when the Checked flag is set in the check status, so unchecked
 			// structure results leave no line at all.
-			if(scanResult.StructureCheck != null && (int)(ResultNode.CheckStati.Checked & scanResult.StructureCheck.CheckStatus) != 0) {
+			if(scanResult.StructureCheck != null && (int)(ResultStatus.Grade & scanResult.StructureCheck.CheckStatus) != 0) {
 				szValue = scanResult.StructureCheck.TextLabelShort;
 				szBuff = szBuff + SpecialSymbol.SetFormatString(szValue, "Left", nParaWidth, "Black", 8, 0) + "\t";
 				
@@ -97,7 +97,7 @@ namespace Verifier.Controls {
 				if(1 != scanResult.CodeCompare.Value) {
 					nStyle = 2;
 					strTempValue = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-					if(0 != (int)(CodeCompare.ResultStati.Checked & scanResult.CodeCompare.ResultStati)) {
+					if(0 != (int)(ResultStatus.Grade & scanResult.CodeCompare.ResultStati)) {
 						strColor = "Red";
 						strTempValue = scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()) + " (" + strTempValue + ")";
 					}
@@ -109,7 +109,7 @@ namespace Verifier.Controls {
 					strColor = "Blue";
 					nStyle = 0;
 					strTempValue = Localizator.Translate("SymbolResult.Text.Light.Good", "Pass");
-					if(0 != (int)(CodeCompare.ResultStati.Checked & scanResult.CodeCompare.ResultStati)) {
+					if(0 != (int)(ResultStatus.Grade & scanResult.CodeCompare.ResultStati)) {
 						strTempValue = scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()) + " (" + strTempValue + ")";
 					}
 				}
@@ -120,7 +120,7 @@ namespace Verifier.Controls {
 
 			#region scan link result
 			nStyle = 0;
-			if(scanResult.ScanLinkRes != null && (int)(ResultNode.CheckStati.Checked & scanResult.ScanLinkRes.Status) != 0) {
+			if(scanResult.ScanLinkRes != null && (int)(ResultStatus.Grade & scanResult.ScanLinkRes.Status) != 0) {
 				szValue = "Scan Link";
 				szBuff = szBuff + SpecialSymbol.SetFormatString(szValue, "Left", nParaWidth, "Black", 8, 0) + "\t";
 				
@@ -171,8 +171,8 @@ namespace Verifier.Controls {
 				for(int i = 0; i < scanResult.ChildResults.Count; i++) {
 					ScanResult childScanResult = scanResult.ChildResults[i] as ScanResult;
 					if(null != childScanResult && null != childScanResult.ScanReflectanceProfileClass) {
-						strColor = (childScanResult.StatusLight != ResultLights.Passed) ? "Red" : "Blue";
-						nStyle = (childScanResult.StatusLight != ResultLights.Passed) ? 2 : 0;
+						strColor = (childScanResult.StatusLight != ResultLights.Good) ? "Red" : "Blue";
+						nStyle = (childScanResult.StatusLight != ResultLights.Good) ? 2 : 0;
 						szValue += SpecialSymbol.SetFormatString(childScanResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 5, strColor, 8, nStyle);
 					}
 					else if(i <= scanResult.TotalRows - 1) {
@@ -203,10 +203,10 @@ namespace Verifier.Controls {
 				szValue = szValue + "\t";
 			}
 
-			strColor = (stackedResult.StatusLight != ResultLights.Passed) ? "Red" : "Blue";
+			strColor = (stackedResult.StatusLight != ResultLights.Good) ? "Red" : "Blue";
 			// Styles 3 and 1 here, against 2 and 0 elsewhere, keep this line in the style set used
 			// by its label, which is formatted with style 1.
-			nStyle = (stackedResult.StatusLight != ResultLights.Passed) ? 3 : 1;
+			nStyle = (stackedResult.StatusLight != ResultLights.Good) ? 3 : 1;
 			// The total is read from the stacked node itself, not from the children, and is
 			// printed even when no per-row profile line was shown.
 			szValue = szValue + SpecialSymbol.SetFormatString(stackedResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, strColor, 8, nStyle);

@@ -645,7 +645,7 @@ namespace Verifier.Controls
 
             //DPM reflectane
             if (scanResult2d.DpmReflectance != null &&
-                (scanResult2d.DpmReflectance.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.DpmReflectance.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.DpmReflectance.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.DpmReflectance",
@@ -700,7 +700,7 @@ namespace Verifier.Controls
 
             //Format iformation
             if (scanResult2d.FormatInformation != null &&
-                (scanResult2d.FormatInformation.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.FormatInformation.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.FormatInformationDamage",
                     "Format Information Damage") + ":";
@@ -753,7 +753,7 @@ namespace Verifier.Controls
 
             //Version iformation
             if (scanResult2d.VersionInformation != null &&
-                (scanResult2d.VersionInformation.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.VersionInformation.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.VersionInformationDamage",
                     "Version Information Damage") + ":";
@@ -806,7 +806,7 @@ namespace Verifier.Controls
 
             //Reflectance margin
             if (scanResult2d.ReflectanceMargin != null &&
-                (scanResult2d.ReflectanceMargin.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.ReflectanceMargin.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.ReflectanceMargin",
                     "Reflectance Margin") + ":";
@@ -859,7 +859,7 @@ namespace Verifier.Controls
 
             //Start bars
             if (scanResult2d.StartBars != null &&
-                (scanResult2d.StartBars.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.StartBars.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.StartBars",
                     "Start Bars") + ":";
@@ -912,7 +912,7 @@ namespace Verifier.Controls
 
             //Contrast Uniformity
             if (scanResult2d.ContrastUniformity != null &&
-                (scanResult2d.ContrastUniformity.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.ContrastUniformity.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.ContrastUniformity.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.ContrastUniformity",
@@ -967,7 +967,7 @@ namespace Verifier.Controls
 
             //Print Growth
             if (scanResult2d.PrintGrowth != null &&
-                (scanResult2d.PrintGrowth.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.PrintGrowth.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.PrintGrowth.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.PrintGrowth",
@@ -1079,7 +1079,7 @@ namespace Verifier.Controls
 
             //Code Compare
             if (scanResult2d.CodeCompare != null &&
-                (scanResult2d.CodeCompare.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.CodeCompare.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.CodeCompare",
                     "Code Compare") + ":";
@@ -1128,7 +1128,7 @@ namespace Verifier.Controls
 
             //ADB parameter
             if (scanResult2d.ADBResult != null &&
-                (scanResult2d.ADBResult.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.ADBResult.ResultStati & ResultStatus.Report) != 0)
             {
                 multiLine = Localizator.Translate("SymbolResult.Text.ADB",
                     "Database (ADB)") + ":";
@@ -1142,10 +1142,10 @@ namespace Verifier.Controls
                     {
                         //Defining line style
                         curForeground = scanDigital.ADBResult.Result ==
-                            ParameterADB.ADBResult.NotOk
+                            ParameterADB.ADBResult.NotFound
                             ? "Red" : "Blue";
                         curLineStyle = scanDigital.ADBResult.Result ==
-                             ParameterADB.ADBResult.NotOk
+                             ParameterADB.ADBResult.NotFound
                             ? 2 : 0;
 
                         multiLine += SpecialSymbol.SetFormatString
@@ -1176,7 +1176,7 @@ namespace Verifier.Controls
 
                 // The ADB value sub-row is nested inside the ADB block. It therefore appears only
                 // when both the ADB status and its ValueStatus include NotOk.
-                if ((scanResult2d.ADBResult.ValueStatus & ResultStatus.NotOk) != 0)
+                if ((scanResult2d.ADBResult.ValueStatus & ResultStatus.Report) != 0)
                 {
                     multiLine = Localizator.Translate("SymbolResult.Text.ADB.Value",
                     "ADB Value Check") + ":";
@@ -1226,7 +1226,7 @@ namespace Verifier.Controls
 
             //Scan link ack checks
             if (scanResult2d.ScanLinkRes != null &&
-                (scanResult2d.ScanLinkRes.Status & ResultStatus.NotOk) != 0)
+                (scanResult2d.ScanLinkRes.Status & ResultStatus.Report) != 0)
             {
                 //Defines multiline string
                 multiLine = SpecialSymbol.SetFormatString("Scan Link:",
@@ -1272,7 +1272,7 @@ namespace Verifier.Controls
 
             //Module size
             if (scanResult2d.ModuleSize != null &&
-                (scanResult2d.ModuleSize.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.ModuleSize.ResultStati & ResultStatus.Report) != 0)
             {
                 // This is the second Module Size row. It is graded and appears only on NotOk,
                 // separately from the value-only line printed at the top.
@@ -1330,7 +1330,7 @@ namespace Verifier.Controls
 
             //Dot Center Offset
             if (scanResult2d.DotCenterOffset != null &&
-                (scanResult2d.DotCenterOffset.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.DotCenterOffset.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.DotCenterOffset.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.DotOffset",
@@ -1386,7 +1386,7 @@ namespace Verifier.Controls
 
             //Dot Size
             if (scanResult2d.DotSize != null &&
-                (scanResult2d.DotSize.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.DotSize.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.DotSize.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.DotSize",
@@ -1443,7 +1443,7 @@ namespace Verifier.Controls
 
             //DotOvality
             if (scanResult2d.DotOvality != null &&
-                (scanResult2d.DotOvality.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.DotOvality.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.DotOvality.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.DotOvality",
@@ -1499,7 +1499,7 @@ namespace Verifier.Controls
 
             //Angle Of Distortion
             if (scanResult2d.AngleOfDistortion != null &&
-                (scanResult2d.AngleOfDistortion.ResultStati & ResultStatus.NotOk) != 0)
+                (scanResult2d.AngleOfDistortion.ResultStati & ResultStatus.Report) != 0)
             {
                 curMeasUnitStr = scanResult2d.AngleOfDistortion.UnitString;
                 multiLine = Localizator.Translate("SymbolResult.Text.AngleDistortion",
@@ -1567,9 +1567,9 @@ namespace Verifier.Controls
                     if (scanDigital != null && scanDigital.ScanReflectanceProfileClass != null)
                     {
                         //Defining line style
-                        curForeground = scanDigital.StatusLight != ResultLights.LightGreen
+                        curForeground = scanDigital.StatusLight != ResultLights.Good
                             ? "Red" : "Blue";
-                        curLineStyle = scanDigital.StatusLight != ResultLights.LightGreen
+                        curLineStyle = scanDigital.StatusLight != ResultLights.Good
                             ? 3 : 1;
 
                         multiLine += SpecialSymbol.SetFormatString(
@@ -1616,9 +1616,9 @@ namespace Verifier.Controls
 
             // The total follows the parent's status light: green gives blue with style 1, and any
             // other light gives red with style 3.
-            curForeground = scanResult.StatusLight != ResultLights.LightGreen
+            curForeground = scanResult.StatusLight != ResultLights.Good
                 ? "Red" : "Blue";
-            curLineStyle = scanResult.StatusLight != ResultLights.LightGreen
+            curLineStyle = scanResult.StatusLight != ResultLights.Good
                 ? 3 : 1;
 
             // The total row prints the parent's ScanReflectanceProfileClassNumber with one decimal

@@ -59,7 +59,7 @@ namespace Verifier.Controls
 
             // A structure check row appears only when a grade is available. A check with no grade
             // is left out entirely.
-            if (scanResult.StructureCheck != null && (scanResult.StructureCheck.CheckStatus & ValueStatusEnum.AVAILABLE_GRADE) != 0)
+            if (scanResult.StructureCheck != null && (scanResult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
             {
                 label = scanResult.StructureCheck.TextLabelShort;
                 data += SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8) + "\t";
@@ -82,7 +82,7 @@ namespace Verifier.Controls
             // Code compare is printed only when all three flags are set: a valid result, a
             // measured value and a reference. A missing reference alone hides the row.
             if (scanResult.CodeCompare != null &&
-                (scanResult.CodeCompare.ResultStati & (ValueStatusEnum.VALID | ValueStatusEnum.AVAILABLE_VALUE | ValueStatusEnum.AVAILABLE_REFERENCE)) == (ValueStatusEnum.VALID | ValueStatusEnum.AVAILABLE_VALUE | ValueStatusEnum.AVAILABLE_REFERENCE))
+                (scanResult.CodeCompare.ResultStati & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
             {
                 label = Localizator.Translate("SymbolResult.Text.CodeCompare", "Code Compare");
                 data += SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8) + "\t";
@@ -95,7 +95,7 @@ namespace Verifier.Controls
                 {
                     style = 2;
                     gradeText = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-                    if ((scanResult.CodeCompare.ResultStati & ValueStatusEnum.AVAILABLE_GRADE) != 0)
+                    if ((scanResult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                     {
                         formattedData = "Red";
                         gradeText = scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()) + " (" + gradeText + ")";
@@ -114,7 +114,7 @@ namespace Verifier.Controls
                     gradeText = Localizator.Translate("SymbolResult.Text.Light.Good", "Pass");
                     // The pass text gets a grade prefix only when a grade exists. Otherwise just
                     // the word Pass is printed.
-                    if ((scanResult.CodeCompare.ResultStati & ValueStatusEnum.AVAILABLE_GRADE) != 0)
+                    if ((scanResult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                     {
                         gradeText = scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()) + " (" + gradeText + ")";
                     }
@@ -125,7 +125,7 @@ namespace Verifier.Controls
             // Scan Link is included only when it carries a grade. The label is a fixed English
             // text and is not translated.
             if (scanResult.ScanLinkRes != null &&
-                (scanResult.ScanLinkRes.Status & ValueStatusEnum.AVAILABLE_GRADE) != 0)
+                (scanResult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
             {
                 label = "Scan Link";
                 data += SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8) + "\t";
@@ -297,10 +297,10 @@ namespace Verifier.Controls
             label = SpecialSymbol.SetFormatString(label, "Left", widthLabelColumn, "Black", 8, 1) + "\t";
             // The total grade line follows the status light of the whole scan rather than a
             // threshold comparison. Anything other than GOOD is red.
-            formattedData = scanResult.StatusLight == ResultLights.RESULTLIGHT_GOOD ? "Blue" : "Red";
+            formattedData = scanResult.StatusLight == ResultLights.Good ? "Blue" : "Red";
             // Style 1 and style 3 are the emphasized counterparts of 0 and 2 used in the other
             // rows, so the total line stands out from the rows above.
-            style = scanResult.StatusLight == ResultLights.RESULTLIGHT_GOOD ? 1 : 3;
+            style = scanResult.StatusLight == ResultLights.Good ? 1 : 3;
             label += SpecialSymbol.SetFormatString(scanResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", widthDataColumn, formattedData, 8, style) ;
             data += label + "\n";
 
@@ -701,7 +701,7 @@ namespace Verifier.Controls
                     {
                         // The SRP colour follows each scan's status light, not a threshold
                         // comparison.
-                        if (childScan.StatusLight != ResultLights.RESULTLIGHT_GOOD)
+                        if (childScan.StatusLight != ResultLights.Good)
                         {
                             // Failing scans show one decimal under ISO 2016 grading and none
                             // otherwise. Passing scans use the default grade formatting.
@@ -749,7 +749,7 @@ namespace Verifier.Controls
             data += SpecialSymbol.SetFormatString(" ", "Left", column, "Blue", 8) + "\t";
             // The overall grade is always printed with one decimal ("F1") and coloured by the
             // combined result's status light.
-            if (crossScanResult.StatusLight != ResultLights.RESULTLIGHT_GOOD)
+            if (crossScanResult.StatusLight != ResultLights.Good)
             {
                 // The failing overall grade is red but keeps the default style, unlike the failing
                 // per-scan cells, which use style 1.

@@ -625,7 +625,7 @@ namespace Verifier.Controls
       if (scanResult.StructureCheck == null)
         return resultText;
 
-      if (scanResult.StructureCheck.CheckStatus == SymbolResult.ResultStatus.Disabled)
+      if (scanResult.StructureCheck.CheckStatus == SymbolResult.ResultStatus.Result_Off)
         return resultText;
 
       resultText += Device.SpecialSymbol.SetFormatString(" ", "Left", 50, "Black", 8, 0) + "\n";

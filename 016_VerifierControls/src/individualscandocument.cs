@@ -163,9 +163,9 @@ namespace Verifier.Controls
                 {
                     switch (_scanresultmapping.StatusLight)
                     {
-                        case ResultLights.None:
+                        case ResultLights.NoDecode:
                             return Verifier.Controls.Properties.Resources.imageLightNone;
-                        case ResultLights.Pass:
+                        case ResultLights.Good:
                             return Verifier.Controls.Properties.Resources.imageLightPass;
                         case ResultLights.Warning:
                             return Verifier.Controls.Properties.Resources.imageLightWarning;
@@ -217,41 +217,41 @@ namespace Verifier.Controls
                 // Requires ScanResultMapping; reading this before a result is assigned throws.
                 MeasureTypes measuretype = _scanresultmapping.MeasureType;
 
-                ViewTypes cantypes = ViewTypes.None;
+                ViewTypes cantypes = ViewTypes.Unknown;
                 bool gssymbols = false;
 
                 switch (measuretype)
                 {
                     case MeasureTypes.SingleScan1D:
-                        cantypes |= ViewTypes.Measure;
+                        cantypes |= ViewTypes.Graphic;
                         cantypes |= ViewTypes.Text;
-                        cantypes |= ViewTypes.Simple;
+                        cantypes |= ViewTypes.SimpleGraphic;
                         // Adds the ADB view only when a status carries the Critical and Low flags
                         // together; one flag alone does not count. Example: ResultStati = Critical
                         // leaves Critical after masking, which differs from Critical|Low, so no
                         // ADB. Because && binds tighter than ||, each null test guards only its
                         // own half. StructureCheck is therefore tried when ADBResult is null or
                         // lacks both flags.
-                        if (_scanresultmapping.ADBResult != null && (_scanresultmapping.ADBResult.ResultStati & (ADBResultStati.Critical | ADBResultStati.Low)) == (ADBResultStati.Critical | ADBResultStati.Low) ||
-                            _scanresultmapping.StructureCheck != null && (_scanresultmapping.StructureCheck.CheckStatus & (ADBResultStati.Critical | ADBResultStati.Low)) == (ADBResultStati.Critical | ADBResultStati.Low))
+                        if (_scanresultmapping.ADBResult != null && (_scanresultmapping.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Report) ||
+                            _scanresultmapping.StructureCheck != null && (_scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Report))
                             cantypes |= ViewTypes.ADB;
                         gssymbols = true;
                         break;
                     case MeasureTypes.MultiScan1D:
                         cantypes |= ViewTypes.Text;
-                        cantypes |= ViewTypes.Simple;
-                        cantypes |= ViewTypes.Measure;
+                        cantypes |= ViewTypes.SimpleGraphic;
+                        cantypes |= ViewTypes.Graphic;
                         gssymbols = true;
                         break;
                     case MeasureTypes.Scan2D:
-                        cantypes |= ViewTypes.Measure;
+                        cantypes |= ViewTypes.Graphic;
                         cantypes |= ViewTypes.Text;
-                        cantypes |= ViewTypes.Simple;
+                        cantypes |= ViewTypes.SimpleGraphic;
                         // Same both-flags rule as the single 1D case: the ADB view needs Critical
                         // and Low set together in ADBResult.ResultStati or in
                         // StructureCheck.CheckStatus.
-                        if (_scanresultmapping.ADBResult != null && (_scanresultmapping.ADBResult.ResultStati & (ADBResultStati.Critical | ADBResultStati.Low)) == (ADBResultStati.Critical | ADBResultStati.Low) ||
-                            _scanresultmapping.StructureCheck != null && (_scanresultmapping.StructureCheck.CheckStatus & (ADBResultStati.Critical | ADBResultStati.Low)) == (ADBResultStati.Critical | ADBResultStati.Low))
+                        if (_scanresultmapping.ADBResult != null && (_scanresultmapping.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Report) ||
+                            _scanresultmapping.StructureCheck != null && (_scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Report)) == (ResultStatus.IsParam | ResultStatus.Report))
                             cantypes |= ViewTypes.ADB;
                         break;
                     // This measure type offers only the ADB view.
@@ -260,11 +260,11 @@ namespace Verifier.Controls
                         break;
                     case MeasureTypes.BottomUp:
                         cantypes |= ViewTypes.Text;
-                        cantypes |= ViewTypes.Simple;
+                        cantypes |= ViewTypes.SimpleGraphic;
                         break;
                     case MeasureTypes.Scan1D:
                         cantypes |= ViewTypes.Text;
-                        cantypes |= ViewTypes.Simple;
+                        cantypes |= ViewTypes.SimpleGraphic;
                         break;
                     default:
                         break;
@@ -357,7 +357,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         image = _singleTextView.PrintPartialScanImage;
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                     }
                     else
@@ -382,7 +382,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         image = _singleTextView.PrintFullScanImage;
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                     }
                     else
@@ -409,7 +409,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         image = _singleTextView.GetPrintHistoImage();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                     }
                     else
@@ -424,7 +424,7 @@ namespace Verifier.Controls
                         // The 2D text view exposes its histogram image as a property, while the 1D
                         // text view uses GetPrintHistoImage.
                         image = _single2DTextView.PrintHistoImage;
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                     }
                     else
@@ -585,9 +585,9 @@ namespace Verifier.Controls
                             break;
                         }
                         else
-                            viewtype = ViewTypes.Measure;
+                            viewtype = ViewTypes.Graphic;
                     }
-                    if (viewtype == ViewTypes.Measure)
+                    if (viewtype == ViewTypes.Graphic)
                     {
                         if (_multiMeasureView == null)
                         {
@@ -609,7 +609,7 @@ namespace Verifier.Controls
                         _multiTextView.Visible = true;
                         this.View = _multiTextView;
                     }
-                    else if (viewtype == ViewTypes.Simple)
+                    else if (viewtype == ViewTypes.SimpleGraphic)
                     {
                         if (_single1DSimpleView == null)
                         {
@@ -647,7 +647,7 @@ namespace Verifier.Controls
                             break;
                         }
                         else
-                            viewtype = ViewTypes.Measure;
+                            viewtype = ViewTypes.Graphic;
                     }
                     if (viewtype == ViewTypes.Text)
                     {
@@ -660,7 +660,7 @@ namespace Verifier.Controls
                         _singleTextView.Visible = true;
                         this.View = _singleTextView;
                     }
-                    else if (viewtype == ViewTypes.Measure)
+                    else if (viewtype == ViewTypes.Graphic)
                     {
                         if (_singleMeasureView == null)
                         {
@@ -684,7 +684,7 @@ namespace Verifier.Controls
                         _singleMeasureView.Visible = true;
                         this.View = _singleMeasureView;
                     }
-                    else if (viewtype == ViewTypes.Simple)
+                    else if (viewtype == ViewTypes.SimpleGraphic)
                     {
                         if (_single1DSimpleView == null)
                         {
@@ -713,7 +713,7 @@ namespace Verifier.Controls
                 case MeasureTypes.Scan2D:
                     // Scan2D has no GS1 view; a GS1 request is served by the Measure view.
                     if (viewtype == ViewTypes.GS1)
-                        viewtype = ViewTypes.Measure;
+                        viewtype = ViewTypes.Graphic;
                     if (viewtype == ViewTypes.Text)
                     {
                         if (_single2DTextView == null)
@@ -725,7 +725,7 @@ namespace Verifier.Controls
                         _single2DTextView.Visible = true;
                         this.View = _single2DTextView;
                     }
-                    else if (viewtype == ViewTypes.Measure)
+                    else if (viewtype == ViewTypes.Graphic)
                     {
                         if (_single2DMeasureView == null)
                         {
@@ -736,7 +736,7 @@ namespace Verifier.Controls
                         _single2DMeasureView.Visible = true;
                         this.View = _single2DMeasureView;
                     }
-                    else if (viewtype == ViewTypes.Simple)
+                    else if (viewtype == ViewTypes.SimpleGraphic)
                     {
                         if (_single2DSimpleView == null)
                         {
@@ -774,7 +774,7 @@ namespace Verifier.Controls
                         _stackedTextView.Visible = true;
                         this.View = _stackedTextView;
                     }
-                    else if (viewtype == ViewTypes.Simple)
+                    else if (viewtype == ViewTypes.SimpleGraphic)
                     {
                         if (_single1DSimpleView == null)
                         {
@@ -801,7 +801,7 @@ namespace Verifier.Controls
                         _crossRowTextView.Visible = true;
                         this.View = _crossRowTextView;
                     }
-                    else if (viewtype == ViewTypes.Simple)
+                    else if (viewtype == ViewTypes.SimpleGraphic)
                     {
                         // Cross-row Scan1D results use the 2D simple view, not the 1D one.
                         if (_single2DSimpleView == null)
@@ -830,7 +830,7 @@ namespace Verifier.Controls
         {
             // Simple is the fallback when the measure type has no case or the configuration cannot
             // be read. The outer catch also covers a missing ScanResultMapping.
-            ViewTypes viewtype = ViewTypes.Simple;
+            ViewTypes viewtype = ViewTypes.SimpleGraphic;
             try
             {
                 switch (document.ScanResultMapping.MeasureType)
@@ -852,7 +852,7 @@ namespace Verifier.Controls
                         // build a new 1D measure view.
                         if (document.ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D &&
                             ReflectanceGraphics.Total1DGraficControl > ReflectanceGraphics.Max1DGraficControl)
-                            viewtype = ViewTypes.Simple;
+                            viewtype = ViewTypes.SimpleGraphic;
                         break;
 
                     case MeasureTypes.MultiScan1D:
@@ -878,7 +878,7 @@ namespace Verifier.Controls
                         catch (Exception) { }
                         // Stacked results offer only Text and Simple, so any other configured
                         // value becomes Text.
-                        if (viewtype != ViewTypes.Simple)
+                        if (viewtype != ViewTypes.SimpleGraphic)
                             viewtype = ViewTypes.Text;
                         break;
 
@@ -891,7 +891,7 @@ namespace Verifier.Controls
                         catch (Exception) { }
                         // Cross-row results offer only Text and Simple, so any other configured
                         // value becomes Text.
-                        if (viewtype != ViewTypes.Simple)
+                        if (viewtype != ViewTypes.SimpleGraphic)
                             viewtype = ViewTypes.Text;
                         break;
                 }
@@ -909,7 +909,7 @@ namespace Verifier.Controls
             try
             {
                 // no reason to change a loaded view
-                if (document.View.ViewType == ViewTypes.None)
+                if (document.View.ViewType == ViewTypes.Unknown)
                 {
                     ViewTypes viewtype = getDefaultViewType(document);
                     document.ChangeView(viewtype);
@@ -1021,7 +1021,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._singleTextView.Print();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1039,7 +1039,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._multiTextView.Print();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1056,7 +1056,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._stackedTextView.Print();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1073,7 +1073,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._single2DTextView.Print();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1090,7 +1090,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._crossRowTextView.Print();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1125,7 +1125,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._singleTextView.ShowPrintDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1142,7 +1142,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._multiTextView.ShowPrintDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1159,7 +1159,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._stackedTextView.ShowPrintDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1176,7 +1176,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._single2DTextView.ShowPrintDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1193,7 +1193,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._crossRowTextView.ShowPrintDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1228,7 +1228,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._singleTextView.ShowPrintPreviewDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1245,7 +1245,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._multiTextView.ShowPrintPreviewDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1262,7 +1262,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._stackedTextView.ShowPrintPreviewDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1279,7 +1279,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._crossRowTextView.ShowPrintPreviewDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1296,7 +1296,7 @@ namespace Verifier.Controls
                         ViewTypes viewtype = this.View.ViewType;
                         this.ChangeView(ViewTypes.Text);
                         this._single2DTextView.ShowPrintPreviewDialog();
-                        if (viewtype != ViewTypes.None)
+                        if (viewtype != ViewTypes.Unknown)
                             this.ChangeView(viewtype);
                         return;
                 }
@@ -1440,7 +1440,7 @@ namespace Verifier.Controls
 
             try
             {
-                    ViewTypes viewtype = ViewTypes.None;
+                    ViewTypes viewtype = ViewTypes.Unknown;
                     viewtype = getDefaultViewType(document);
                     // Without showItAfterGenerate, a plain ViewBase stands in for a real view.
                     // ChangeToDefaultView loads the default later only while the current ViewType

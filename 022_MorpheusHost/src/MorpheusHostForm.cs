@@ -593,7 +593,7 @@ namespace MorpheusHost
 									// Substring(3) drops "..\". Example: StartupPath C:\Apps\Host
 									// with RUN "..\Morpheus\LD_CONTROL_PC.exe" gives
 									// C:\Apps\Morpheus\LD_CONTROL_PC.exe.
-									int index = tmpstart.LastIndexOf("\\");
+									int index = tmpstart.LastIndexOf(Path.DirectorySeparatorChar);
 									tmpstart = tmpstart.Substring(0, index);
 									exename = tmpstart + "\\" + exename;
 									this.DebugToFile(sw, "1.2 " + exename);
@@ -651,7 +651,7 @@ namespace MorpheusHost
 								this.DebugToFile(sw, "3.1 Startup " + tmpstart);
 								// This is the fixed layout next to the host folder: C:\Apps\Host
 								// gives C:\Apps\Morpheus\LD_CONTROL_PC.exe for MORPHEUSLD_DEFAULT.
-								int index = tmpstart.LastIndexOf("\\");
+								int index = tmpstart.LastIndexOf(Path.DirectorySeparatorChar);
 								tmpstart = tmpstart.Substring(0, index);
 								exename = tmpstart + settingPathname;
 								this.DebugToFile(sw, "3.2 " + exename);

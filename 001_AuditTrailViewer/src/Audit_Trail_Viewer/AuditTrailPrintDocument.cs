@@ -25,7 +25,8 @@ namespace Audit_Trail_Viewer
             None = 0x0,
             Pages = 0x1,
             FileName = 0x2,
-            PrintDate = 0x4
+            PrintDate = 0x4,
+            User = 0x8
         }
 
         private Renderer _renderer;
@@ -314,6 +315,9 @@ namespace Audit_Trail_Viewer
             // area.
             if ((_footerConfig & Footer.PrintDate) == Footer.PrintDate)
                 sb.AppendFormat("Printed: {0}        ", this._printedDateTime.ToString("yyyy-MM-dd HH:mm:ss"));
+
+            if ((_footerConfig & Footer.User) == Footer.User)
+                sb.AppendFormat("User: {0}        ", this._userName);
 
             if ((_footerConfig & Footer.Pages) == Footer.Pages)
             {
@@ -872,7 +876,7 @@ namespace Audit_Trail_Viewer
             // After the recursion, every entry should have been placed. Any left over means the
             // count and the drawn pages disagree.
             if (_entryNumber < _logentries.Count)
-                Debugging.DebugTranswin32("Printing Error! _entryNumber < _logentries.Count");
+                Verifier.Debugging.DebugTranswin32("Printing Error! _entryNumber < _logentries.Count");
         }
     }
 }

@@ -498,7 +498,7 @@ namespace Audit_Trail_Viewer
 
             buttonRefresh.Visible = false;
             _pd.IsHeaderRepeat = false;
-            _pd.FooterConfig = AuditTrailPrintDocument.Footer.Page | AuditTrailPrintDocument.Footer.User;
+            _pd.FooterConfig = AuditTrailPrintDocument.Footer.Pages | AuditTrailPrintDocument.Footer.User;
             _pd.Font = new Font("Arial", 10); // Normal Text Font
         }
 
@@ -721,7 +721,7 @@ namespace Audit_Trail_Viewer
                 }
                 catch (Exception ex)
                 {
-                    Verifier.Device.Debugging.DebugTranswin32("Audit Trail Result Display has Exeption: \n" + ex.ToString());
+                    Verifier.Debugging.DebugTranswin32("Audit Trail Result Display has Exeption: \n" + ex.ToString());
 
                     string failedToDisplayAuditTrailLogs = "Failed to display of Audit Trail Report.";
                     failedToDisplayAuditTrailLogs = Localizator.TranslateWithMessageID("FormAuditTrailViewer.FailedToDisplayAuditTrailLogs", failedToDisplayAuditTrailLogs, "\n" + ex.Message);
@@ -810,7 +810,7 @@ namespace Audit_Trail_Viewer
             try
             {
 
-                if ((_currentUser.UserRights & Verifier.Device.UserRights.Admin) != 0)
+                if ((_currentUser.UserRights & Verifier.Device.UserRights.RightAuditTrailConfig) != 0)
                 {
                     isAdmin = true;
                 }
@@ -1640,21 +1640,21 @@ namespace Audit_Trail_Viewer
                     }
                     catch (System.Exception eDevice)
                     {
-                        Verifier.Device.Debugging.DebugTranswin32("DoCollectData Get Device Info from Backup file failed: " + eDevice.Message);
+                        Verifier.Debugging.DebugTranswin32("DoCollectData Get Device Info from Backup file failed: " + eDevice.Message);
                     }
 
                 }
                 catch (System.Exception ex)
                 {
                     errorMessage = ex.Message;
-                    Verifier.Device.Debugging.DebugTranswin32("DoCollectData from Backup file failed: " + ex.Message);
+                    Verifier.Debugging.DebugTranswin32("DoCollectData from Backup file failed: " + ex.Message);
                 }
                 finally
                 {
                     try
                     {
                         string msg = String.Format("DoCollectData from Backup file {0}, Get Logs form Backup: {1}, Get Device Info: {2}", _zipFileName, ret, ret1);
-                        Verifier.Device.Debugging.DebugTranswin32(msg);
+                        Verifier.Debugging.DebugTranswin32(msg);
                     }
                     catch
                     {
@@ -1779,7 +1779,7 @@ namespace Audit_Trail_Viewer
                     }
                     catch (Exception ex)
                     {
-                        Verifier.Device.Debugging.DebugTranswin32("Audit Trail Result Display has Exeption: \n" + ex.ToString());
+                        Verifier.Debugging.DebugTranswin32("Audit Trail Result Display has Exeption: \n" + ex.ToString());
 
                         string failedToDisplayAuditTrailLogs = "Failed to display of Audit Trail Report";
                         failedToDisplayAuditTrailLogs = Localizator.TranslateWithMessageID("FormAuditTrailViewer.FailedToDisplayAuditTrailLogs", failedToDisplayAuditTrailLogs, "\n" + ex.Message);
@@ -1826,7 +1826,7 @@ namespace Audit_Trail_Viewer
                     }
                     catch (System.Exception ex)
                     {
-                        Verifier.Device.Debugging.DebugTranswin32("VrfDataServerDllClient.VcomDSClntWrapper_getProgress() Exeption: " + ex.Message);
+                        Verifier.Debugging.DebugTranswin32("VrfDataServerDllClient.VcomDSClntWrapper_getProgress() Exeption: " + ex.Message);
                     }
 
                     string prgsInfo = "";

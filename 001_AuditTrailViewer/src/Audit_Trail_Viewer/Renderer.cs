@@ -38,7 +38,32 @@ namespace Audit_Trail_Viewer
             ThinFrame = 2,
             ThickFrame = 4,
             Bar = 8,
-            Bold = 16
+            Bold = 16,
+            /// <summary>
+            /// Marks the details of a printed row: OnlyDetail for the continuation of a table
+            /// whose other cells are on the previous row, WODetail for a row with all its cells.
+            /// Both draw like String.
+            /// </summary>
+            OnlyDetail = 32,
+            WODetail = 64,
+            /// <summary>
+            /// A cell: its text in a thin frame.
+            /// </summary>
+            Default = Content | ThinFrame,
+            Auto = Content | ThinFrame,
+            String = Content | ThinFrame,
+            /// <summary>
+            /// A table detail, drawn one row per call inside a thin frame.
+            /// </summary>
+            StringIsTable = Content | ThinFrame,
+            /// <summary>
+            /// The action cell beside the details, in bold as it is measured.
+            /// </summary>
+            RightMargin = Content | ThinFrame | Bold,
+            /// <summary>
+            /// A column caption: shaded, bold and in a thick frame.
+            /// </summary>
+            Header = Bar | ThickFrame | Bold
         };
 
         private Font _font;

@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Ixberel.IO.Configuration;
+using Verifier.Device;
+using Xunit;
+
+namespace Verifier.Tests
+{
+    [Collection("Statics")]
+    public class JobTests
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "JobTests", Guid.NewGuid().ToString("N"));
+
+        // Opens the job dialog on the given job folder (the user's job path) with an empty device
+        // configuration; message boxes and the converter's summary are closed as they come up.
+        private void WithJobDialog(string jobPath, Action<ConfigJobDialog> action)
+        {
+            Directory.CreateDirectory(_folder);
+            string file = Path.Combine(_folder, "config.xml");
+            XmlDocument template = new XmlDocument();
+            template.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default", "config.xml"));
+            XmlElement install = template.CreateElement("INSTALL");
+            install.SetAttribute("ALLUSER", "True");
+            template.DocumentElement.PrependChild(install);
+            template.Save(file);
+
+            Configuration.Initialize(file, "/CONFIG/VERIFIER/TRANSWIN32", false, false);
+            try
+            {
+                Configuration.User.UserJobPath = jobPath;
+                using (ConfigJobDialog dialog = new ConfigJobDialog())
+                {
+                    dialog.Config = new XmlDocument();
+                    dialog.Config.LoadXml("<VERIFIER/>");
+                    dialog.Show();
+                    action(dialog);
+                }
+            }
+            finally
+            {
+                Configuration.Dispose();
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void CheckedJobIsSavedWithItsEditsAndHandedOnForExecution()
+        {
+            string jobs = Path.Combine(_folder, "Jobs");
+            Directory.CreateDirectory(Path.Combine(jobs, "Line 1"));
+            string job = Path.Combine(jobs, "Line 1", "A.twj");
+            File.WriteAllText(job, "<VERIFIER><JOB ID=\"1\"><CONFIG><CONFIGREA/></CONFIG><SCAN/></JOB></VERIFIER>");
+            File.WriteAllText(Path.Combine(jobs, "Line 1", "notes.txt"), "");
+
+            WithJobDialog(jobs, dialog =>
+            {
+                TreeView explorer = Find<TreeView>(dialog, "treeJobExplorer");
+                TreeNode folder = explorer.Nodes[0].Nodes.Cast<TreeNode>().Single();
+                explorer.SelectedNode = folder.Nodes.Cast<TreeNode>().Single();
+                explorer.Nodes[0].Checked = true;
+
+                TreeView parts = Find<TreeView>(dialog, "treeJobConfig");
+                parts.SelectedNode = parts.Nodes.Find("SCAN", true).Single();
+                parts.ContextMenuStrip.Items.Find("menuJobConfigIgnore", true).Single().PerformClick();
+                Find<Button>(dialog, "buttonExecute").PerformClick();
+
+                Assert.Equal(ConfigJobDialog.DialogActions.Execute, dialog.Action);
+                Assert.Equal(new[] { job }, dialog.Config.SelectNodes("VERIFIER/DOJOB/FILELIST/FILE").Cast<XmlNode>().Select(n => n.InnerText));
+            });
+
+            XmlElement saved = LoadJob(job);
+            Assert.Equal("2", saved.GetAttribute("COMMAND"));
+            // Image capture settings never stay in a job, and a CONFIG left empty goes with them.
+            Assert.Null(saved["CONFIG"]);
+            Assert.NotNull(saved["SCAN"]);
+        }
+
+        [Fact]
+        public void DocumentsWithAResultAreConvertedToJobsAndOthersAreSkipped()
+        {
+            string jobs = Path.Combine(_folder, "Jobs"), documents = Path.Combine(_folder, "Documents");
+            Directory.CreateDirectory(jobs);
+            Directory.CreateDirectory(documents);
+            File.WriteAllText(Path.Combine(documents, "a.tws"),
+                "<VERIFIER><DOCUMENT><SCAN/><SYMBOLRESULT GRADE=\"4.0\"/></DOCUMENT></VERIFIER>");
+            File.WriteAllText(Path.Combine(documents, "b.tws"), "<VERIFIER><DOCUMENT><SCAN/></DOCUMENT></VERIFIER>");
+
+            WithJobDialog(jobs, dialog =>
+            {
+                bool converting = false;
+                Timer driver = new Timer { Interval = 200 };
+                driver.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != dialog && !f.InvokeRequired).ToList())
+                    {
+                        if (open.Name != "ConvertTWSToTWJDialog")
+                            open.Close();   // the converter's summary
+                        else if (!converting)
+                        {
+                            converting = true;
+                            Find<TextBox>(open, "textBoxOldTWSDirectory").Text = documents;
+                            open.BeginInvoke((Action)(() => Find<Button>(open, "buttonConvert").PerformClick()));
+                        }
+                    }
+                };
+                driver.Start();
+                Find<Button>(dialog, "buttonConvertDocumentsToJobs").PerformClick();
+                driver.Stop();
+
+                TreeView explorer = Find<TreeView>(dialog, "treeJobExplorer");
+                Assert.Equal(new[] { "a.twj" }, explorer.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+
+            XmlElement job = LoadJob(Path.Combine(jobs, "a.twj"));
+            Assert.Equal("4.0", job.SelectSingleNode("REFERENCE/SYMBOLRESULT/@GRADE").Value);
+            Assert.NotNull(job["SCAN"]);
+            XmlElement storage = (XmlElement)job.SelectSingleNode("INSTRUCTIONS/STORAGE");
+            Assert.Equal(jobs, storage.GetAttribute("USEDIRECTORY"));
+            Assert.Equal("a.tws", storage.GetAttribute("USEFILENAME"));
+        }
+
+        private static XmlElement LoadJob(string file)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            return doc.DocumentElement["JOB"];
+        }
+    }
+}
