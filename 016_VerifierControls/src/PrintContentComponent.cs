@@ -157,7 +157,7 @@ namespace Verifier.Controls
 					for (int i = 0; i < _scanResult.CodeWords.AllWords.Count; i++) 					{
 						//Little Hack for Aztec code and micro qr code
 						if ((((int)_scanResult.CodeWords.MeasureType == 0x100) || ((int)_scanResult.CodeWords.MeasureType == 0x200))
-							&& (_scanResult.CodeWords.AllWords[i].Flag & 0x800000) != 0) 						{
+							&& ((long)_scanResult.CodeWords.AllWords[i].Flag & 0x800000) != 0) 						{
 							break;
 						}
 						_allCodeWords.Add(_scanResult.CodeWords.AllWords[i]);
@@ -199,24 +199,24 @@ namespace Verifier.Controls
 					for (int i = 0; i < _scanResult.HumanReadWords.AllWords.Count; i++)
 					{
 						//Exclude Non-Selected HRC
-						if ((_scanResult.HumanReadWords.AllWords[i].Flag & 0x10000) == 0) //Not Active
+						if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x10000) == 0) //Not Active
 						{
 							if (!_scanResult.HumanReadWords.IsDecoderSeparate)
 							{
-								if ((_scanResult.HumanReadWords.AllWords[i].Flag & 0x200000) == 0) //Not Decoder
+								if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x200000) == 0) //Not Decoder
 								{
 									continue;
 								}
 							}
 							else
 							{
-								if ((_scanResult.HumanReadWords.AllWords[i].Flag & 0x20) == 0) //Not Selected
+								if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x20) == 0) //Not Selected
 								{
 									continue;
 								}
 							}
-							if (((_scanResult.HumanReadWords.AllWords[i].Flag & 0x800000) != 0) //DigitBin
-								|| (((_scanResult.HumanReadWords.AllWords[i].Flag & 0x1000) != 0) && ((_scanResult.HumanReadWords.AllWords[i].Flag & 0x400000) != 0)))
+							if ((((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x800000) != 0) //DigitBin
+								|| ((((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x1000) != 0) && (((long)_scanResult.HumanReadWords.AllWords[i].Flag & 0x400000) != 0)))
 							{
 								continue;
 							}
@@ -888,7 +888,7 @@ namespace Verifier.Controls
 						// "[SP]" so it can be seen.
 						if (drawString.CompareTo(" ")==0)
 						{
-							if ((hrwlist[m].Flag & 0x200000)!=0)
+							if (((long)hrwlist[m].Flag & 0x200000)!=0)
 							{
 								drawString = "[SP]"; //draw space as space char
 							}

@@ -1341,7 +1341,7 @@ namespace Verifier.Controls
                                     // SHOWLITERALSP is set, it is shown as "[SP]".
                                     if (strPrinted.CompareTo(" ") == 0)
                                     {
-                                        if (((long)codeWordMeans[j].Flag & (long)VerifierConstants.HRFlags.SHOWLITERALSP) != 0)
+                                        if (((long)codeWordMeans[j].Flag & (long)HumanReadFlag.HR_HumanRead) != 0)
                                         {
                                             strPrinted = "[SP]";
                                         }
@@ -1741,9 +1741,9 @@ namespace Verifier.Controls
                     for (int i = 0; i < _scanResult.CodeWords.AllWords.Count; i++)
                     {
                         // 跳过PDF417的ECC string + sorted list
-                        if(((int)_scanResult.CodeWords.MeasureType == (int)VerifierConstants.EMeasureType.MtPDF417
-                            || (int)_scanResult.CodeWords.MeasureType == (int)VerifierConstants.EMeasureType.MtMicroPDF417)
-                            && ((long)_scanResult.CodeWords.AllWords[i].Flag & (long)VerifierConstants.ECodeWordsFlag.CWONLYIFSRT) != 0)
+                        if(((int)_scanResult.CodeWords.MeasureType == (int)MeasureTypes.Single2D
+                            || (int)_scanResult.CodeWords.MeasureType == (int)MeasureTypes.Multi2D)
+                            && ((long)_scanResult.CodeWords.AllWords[i].Flag & (long)CodeWordFlag.CW_ErrCorr) != 0)
                         {
                            break; 
                         }
@@ -1807,18 +1807,18 @@ namespace Verifier.Controls
                     for (int i = 0; i < _scanResult.HumanReadWords.AllWords.Count; i++)
                     {
                         // 跳过非数据角色的码字
-                        if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.DECODERRESULT) == 0)
+                        if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_SI) == 0)
                         {
                             if (_scanResult.HumanReadWords.IsDecoderSeparate == false)
                             {
-                                if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.SHOWLITERALSP) == 0)
+                                if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_HumanRead) == 0)
                                 {
                                     continue;
                                 }
                             }
                             else
                             {
-                                if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.DATACW) == 0)
+                                if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_DecodeResult) == 0)
                                 {
                                     continue;
                                 }
@@ -1826,9 +1826,9 @@ namespace Verifier.Controls
 
                             // 跳过填充码字
                             // 跳过自校验码字
-                            if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.FILLERCW) != 0
-                                || ((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.SELFCHECKCW) != 0
-                                    && ((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)VerifierConstants.HRFlags.FIRSTSLASH) != 0)
+                            if (((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_Deleted) != 0
+                                || ((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_AI) != 0
+                                    && ((long)_scanResult.HumanReadWords.AllWords[i].Flag & (long)HumanReadFlag.HR_Inserted) != 0)
                             {
                                 continue;
                             }
@@ -2316,7 +2316,7 @@ namespace Verifier.Controls
                                 strPrinted = codeWordMeans[j].Val;
                                 if (strPrinted.CompareTo(" ") == 0)
                                 {
-                                    if (((long)codeWordMeans[j].Flag & (long)VerifierConstants.HRFlags.SHOWLITERALSP) != 0)
+                                    if (((long)codeWordMeans[j].Flag & (long)HumanReadFlag.HR_HumanRead) != 0)
                                     {
                                         strPrinted = "[SP]";
                                     }

@@ -270,7 +270,7 @@ namespace Verifier.Controls
 								// scales the picture without distortion. Example: 600 x 150 px at
 								// 100 dpi gives 500 x 125.
 								float newHeight = ratio*newWidth;
-								rotatedImage = Ixberel.Drawing.Functions.Preview(rotatedImage, new System.Drawing.SizeF(newWidth, newHeight));
+								rotatedImage = Ixberel.Drawing.Functions.Preview(rotatedImage, System.Drawing.Size.Round(new System.Drawing.SizeF(newWidth, newHeight)));
 
 								
 								string barimageHeader = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.BarCodePicture", "Bar code picture") + ":";

@@ -441,7 +441,7 @@ namespace Verifier.Controls
                     // padding. The result is then turned into a percentage of the bounding width.
                     // For example, a 180 px label on a 740 px width gives (185 × 100) / 740 = 25.
                     // Integer division rounds it down.
-                    Size labelSize = TextRenderer.MeasureText(_devContextTobePrinted, upperstring, new Font(_printFont.FontFamily, 8));
+                    System.Drawing.Size labelSize = TextRenderer.MeasureText(_devContextTobePrinted, upperstring, new Font(_printFont.FontFamily, 8));
                     tabWidhtX = labelSize.Width;
                     // The division is guarded so that a zero or negative bounding width leaves the
                     // raw pixel width in place.

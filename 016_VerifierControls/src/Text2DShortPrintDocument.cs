@@ -491,7 +491,7 @@ namespace Verifier.Controls
             // 50 units below the first DEMO.
             int j = 50;
             // _isDemoResult is a bit set, so demo and pre-release can be shown together.
-            if ((_isDemoResult & (int)IsDemoResultType.Demo) != 0)
+            if ((_isDemoResult & (int)DOCUMENTSTATUS.Demo) != 0)
             {
                 e.Graphics.DrawString("D E M O", textFont1, transparentBrush, (int)(0.5 * marginBounds.Width), j, new StringFormat());
                 // A second DEMO is drawn near the bottom so the watermark appears on both halves
@@ -501,7 +501,7 @@ namespace Verifier.Controls
                 j += 50;
             }
 
-            if ((_isDemoResult & (int)IsDemoResultType.PreRelease) != 0)
+            if ((_isDemoResult & (int)DOCUMENTSTATUS.PreRelease) != 0)
             {
                 e.Graphics.DrawString("PRE RELEASE", textFont1, transparentBrush, (int)(0.25 * marginBounds.Width), j, new StringFormat());
             }
@@ -981,7 +981,7 @@ namespace Verifier.Controls
                         // The height follows the width to keep the aspect ratio.
                         realh = factor * maxwidth;
 
-                        useImage2 = Ixberel.Drawing.Functions.Preview(useImage2, new System.Drawing.SizeF(maxwidth, realh));
+                        useImage2 = Ixberel.Drawing.Functions.Preview(useImage2, System.Drawing.Size.Round(new System.Drawing.SizeF(maxwidth, realh)));
 
                         text = Localizator.Translate("SymbolResult.Text.BarCodePicture", "Bar code picture") + ":";
 

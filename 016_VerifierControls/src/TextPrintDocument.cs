@@ -1252,7 +1252,7 @@ namespace Verifier.Controls
                                         humanString = humanReadables[j].Val;
                                         // A space that is a control word is shown as "[SP]" so it
                                         // can be seen.
-                                        if ((humanString.CompareTo(" ") == 0) && ((humanReadables[j].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_CONTROL) != 0))
+                                        if ((humanString.CompareTo(" ") == 0) && ((humanReadables[j].Flag & HumanReadFlag.HR_HumanRead) != 0))
                                             humanString = "[SP]";
                                         humanString += " ";
 
@@ -1520,9 +1520,9 @@ namespace Verifier.Controls
                     {
                         // For PDF417 measure types, copying stops at the first macro codeword, so
                         // it and all words after it are left out of the table.
-                        if ((_scanResult.CodeWords.MeasureType == MeasureTypes.PDF417CW ||
-                             _scanResult.CodeWords.MeasureType == MeasureTypes.PDF417W) &&
-                            ((_scanResult.CodeWords.AllWords[i].Flag & (UInt32)DecodeCodeWordFlag.DECODEDCODEWORD_FLAG_MACRO) != 0))
+                        if ((_scanResult.CodeWords.MeasureType == MeasureTypes.Single2D ||
+                             _scanResult.CodeWords.MeasureType == MeasureTypes.Multi2D) &&
+                            ((_scanResult.CodeWords.AllWords[i].Flag & CodeWordFlag.CW_ErrCorr) != 0))
                             break;
 
                         _allCodeWords.Add(_scanResult.CodeWords.AllWords[i]);
@@ -1548,23 +1548,23 @@ namespace Verifier.Controls
                     // RSS link and end of sequence.
                     for (int i = 0; i < _scanResult.HumanReadWords.AllWords.Count; i++)
                     {
-                        if ((_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_DECODER) == 0)
+                        if ((_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_SI) == 0)
                         {
                             if (!_scanResult.HumanReadWords.IsDecoderSeparate)
                             {
-                                if ((_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_CONTROL) == 0)
+                                if ((_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_HumanRead) == 0)
                                     continue;
                             }
                             else
                             {
-                                if ((_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_MATRIXEND) == 0)
+                                if ((_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_DecodeResult) == 0)
                                     continue;
                             }
                         }
-                        if ((_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_FILEID) == 0)
+                        if ((_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_Deleted) == 0)
                         {
-                            if ((_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_RSSLINK) == 0 ||
-                                (_scanResult.HumanReadWords.AllWords[i].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_ENDOFSEQUENCE) == 0)
+                            if ((_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_AI) == 0 ||
+                                (_scanResult.HumanReadWords.AllWords[i].Flag & HumanReadFlag.HR_Inserted) == 0)
                                 _decoderResults.Add(_scanResult.HumanReadWords.AllWords[i]);
                         }
                     }
@@ -1878,7 +1878,7 @@ namespace Verifier.Controls
                                                                                   ref myBrush);
 
                                 valueString = humanReadables[j].Val;
-                                if ((valueString.CompareTo(" ") == 0) && ((humanReadables[j].Flag & (uint)HRWordsRestoreFlag.HRRESTORE_CONTROL) != 0))
+                                if ((valueString.CompareTo(" ") == 0) && ((humanReadables[j].Flag & HumanReadFlag.HR_HumanRead) != 0))
                                     valueString = "[SP]";
                                 valueString += " ";
 
