@@ -7,8 +7,6 @@ using System.IO;
 
 using Verifier.Device;
 using Verifier.Controls;
-using Verifier.Language;
-using Verifier.Main;
 using Verifier.Network;
 using Verifier.Network.Morpheus;
 using Ixberel.IO.Report;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Verifier.Controls;
 using Verifier.Device;
 using Verifier.Network.Morpheus;
-using Verifier.Language;
 using Ixberel.IO.Report;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;

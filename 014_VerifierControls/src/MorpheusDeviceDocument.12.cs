@@ -7,13 +7,9 @@ using Ixberel.IO.Configuration;
 using Ixberel.IO.Report;
 using Ixberel.VrfDataServerClient;
 
-using Verifier.Data;
 using Verifier.Device;
 using Verifier.Document;
-using Verifier.Device.Data;
 using Verifier.Network.Morpheus;
-using Verifier.Controls.ProtocolPage;
-using Verifier.Devices.Morpheus;
 
 namespace Verifier.Controls
 {

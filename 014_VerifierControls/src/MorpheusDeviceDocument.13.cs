@@ -8,7 +8,6 @@ using Verifier.Network.Morpheus;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Report;
-using VrfDataServerClient;
 
 namespace Verifier.Controls
 {

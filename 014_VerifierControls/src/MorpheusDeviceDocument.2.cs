@@ -2,23 +2,17 @@
 
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Text;
 using System.Windows.Forms;
 
 using System.Xml;
 using System.Threading;
 
-using Ixberel.Threading;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 
-using Verifier.Core.TestPart;
-using Verifier.Core.Data;
 
 using Verifier.Device;
-using Verifier.Tests;
-using Verifier.Controls.DataGridV1;
 using Verifier.Controls;
 using Verifier.Network.Morpheus;
 

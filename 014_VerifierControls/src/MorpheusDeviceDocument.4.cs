@@ -10,9 +10,7 @@ namespace Verifier.Controls
 	using Ixberel.IO.Localization;
 
 	using Verifier.Device;
-	using Verifier.Device.Job;
 	using Verifier.Network.Morpheus;
-	using Verifier.Controls.UserManage;
 
 	using Ixberel.VrfDataServerClient;
 	using System.Text;

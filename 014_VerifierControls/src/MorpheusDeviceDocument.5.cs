@@ -722,7 +722,7 @@ namespace Verifier.Controls
             {
                 // The return in the catch does not skip the finally block. The message is still
                 // shown from there.
-                Verifier.Device.Debugging.DebugTranswin32("Process Symbol Result -> Send content to Serial Port Exception: " + ex.ToString());
+                Verifier.Debugging.DebugTranswin32("Process Symbol Result -> Send content to Serial Port Exception: " + ex.ToString());
                 return;
             }
             finally

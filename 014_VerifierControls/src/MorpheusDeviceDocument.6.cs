@@ -8,7 +8,7 @@ using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Report;
 
-using Common = Verifier.Base;
+using Common = Verifier.Controls;
 using Device = Verifier.Device;
 using Network = Verifier.Network;
 using Morpheus = Verifier.Device.MorpheusDevice;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -11,15 +10,11 @@ using System.Net.Sockets;
 using Ixberel.IO;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
-using Ixberel.IO.UndoRedo;
 
 using Verifier.Device;
 
 using Verifier.Network.Morpheus;
-using SymbolResult;
-using Verifier.Device.Morpheus.Job;
 
-using BasCsDatamatrix;
 
 using Ixberel.VrfDataServerClient;
 

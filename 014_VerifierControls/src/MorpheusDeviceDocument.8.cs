@@ -10,7 +10,6 @@ using Ixberel.IO.Report;
 using Ixberel.VrfDataServerClient;
 using Verifier.Device;
 using Verifier.Network.Morpheus;
-using VrfDataServerClient.Win32;
 
 namespace Verifier.Controls
 {

@@ -8,12 +8,9 @@ using Verifier.Document;
 using Verifier.Device;
 using Verifier.Network.Morpheus;
 
-using Ixberel.ReportLibrary;
 using Ixberel.VrfDataServerClient;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
-using Ixberel.CompanionJob.JobLib;
-using Ixberel.IO.XMLFileAccess;
 
 
 namespace Verifier.Controls

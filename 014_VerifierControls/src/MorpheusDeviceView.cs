@@ -12,7 +12,6 @@ using Verifier.Network.Morpheus;
 using System.Threading;
 using System.IO;
 using Ixberel.VrfDataServerClient;
-using Controls.Morpheus;
 
 namespace Verifier.Controls
 {
@@ -807,7 +806,7 @@ namespace Verifier.Controls
         {
             try
             {
-                Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument doc = OwnerDocument as MorpheusDeviceDocument;
                 bool stromodeActive = bool.Parse(Configuration.Application.Xml["STATISTICMODE"]["SN_" + doc.Device.SerialNumber].Attributes["ACTIVE"].Value);
                 if (stromodeActive)
                 {
@@ -877,7 +876,7 @@ namespace Verifier.Controls
         private void buttonLogin_Click(object sender, EventArgs e)
         {
             try {
-                Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
                 doc.RequestUserList(0);
             }
             catch { }
@@ -986,7 +985,7 @@ namespace Verifier.Controls
                     OwnerDocument.DocumentManager.doLogoutInGMPMode(needRelogin: true, isClosingAllDoc: false);
                 }
                 else {
-                    Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                    MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
                     doc.RequestUserLogout();
                 }
             }
@@ -1090,9 +1089,9 @@ namespace Verifier.Controls
             int mode = -1;
             if (this.deviceLiveImageControl.UsedRoiType == 0){ mode = 1; }
             else { mode = 0; }
-            if (OwnerDocument.DeviceDocument is Document.Morpheus.MorpheusDeviceDocument)
+            if (OwnerDocument.DeviceDocument is MorpheusDeviceDocument)
             {
-                (OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument)
+                (OwnerDocument.DeviceDocument as MorpheusDeviceDocument)
                                         .RequestConfigPreference("","USESCANMODE", mode.ToString());
 
             }
@@ -1103,7 +1102,7 @@ namespace Verifier.Controls
             try
             {
                 int rotation = (int)e.Tag;
-                (OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument)
+                (OwnerDocument.DeviceDocument as MorpheusDeviceDocument)
                                         .RequestConfigPreference("", "IMAGEROTATION", rotation.ToString());
             }
             catch {}
@@ -1126,7 +1125,7 @@ namespace Verifier.Controls
                     XmlNode node = SettingFile.AddNode(iroot, iroot.DocumentElement, "LIVECONFIG");
                     SettingFile.EditAttribute(iroot, node, "EXPOSURETIME", val.ToString());
                     Debugging.DebugTranswin32("MorpheusDeviceDocument: deviceLiveImageControl_LiveExposureModeChange Start Live Image");
-                    (OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument)
+                    (OwnerDocument.DeviceDocument as MorpheusDeviceDocument)
                      .Morpheus.Send(CommandType.StartLiveScanWithConfig, iroot);
 
                     string wirteStr = val.ToString().PadRight(8);                 
@@ -1136,7 +1135,7 @@ namespace Verifier.Controls
                     }
                     catch (Exception ex)
                     {
-                        Verifier.Device.Debugging.DebugTranswin32("Save live image Exposure Time to file failed. Exception: " + ex.ToString());
+                        Verifier.Debugging.DebugTranswin32("Save live image Exposure Time to file failed. Exception: " + ex.ToString());
                     }
                 }
                 catch { }
@@ -1234,9 +1233,9 @@ namespace Verifier.Controls
             if (e.Document == OwnerDocument)
             {
                 this.deviceInfoControl.DeviceState = OwnerDocument.DeviceDocument.Device.State.ToString();
-                if (OwnerDocument.DeviceDocument is Document.Morpheus.MorpheusDeviceDocument)
+                if (OwnerDocument.DeviceDocument is MorpheusDeviceDocument)
                 {
-                    Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                    MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
                     deviceInfoControl.IPAddress = doc.DeviceIp;
                     deviceInfoControl.IPPort = doc.DevicePort;
                     try
@@ -1266,7 +1265,7 @@ namespace Verifier.Controls
             this.deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.NoDevice);
             _isDeviceReady = false;
 
-            Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+            MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
 
             // 2019-06-13
             // Disable login/logout buttons when connection is pending
@@ -1287,8 +1286,8 @@ namespace Verifier.Controls
             }
             catch { }
 
-            _userName = Document.Morpheus.MorpheusDeviceDocument.GetUserName(doc);
-            _usreType = Document.Morpheus.MorpheusDeviceDocument.GetUserType(doc);
+            _userName = MorpheusDeviceDocument.GetUserName(doc);
+            _usreType = MorpheusDeviceDocument.GetUserType(doc);
             ReloadUserName();
 
             bool active = false;
@@ -1306,7 +1305,7 @@ namespace Verifier.Controls
                 // not to overwrite the Gerätverantwortlicher, while it is Manage Users exist
                  try
                  {
-                     if ((OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).Morpheus.IsActivated)
+                     if ((OwnerDocument as MorpheusDeviceDocument).Morpheus.IsActivated)
                      {
                          OwnerDocument.DocumentManager.GetDepartmentDocument().UpdateTitle(this._userName);
                      }
@@ -1518,7 +1517,7 @@ namespace Verifier.Controls
                 {
                     bool showMsg = true;
                     // while CompanyData is not exist, the window should be shown at first wrong version comed
-                    try { showMsg = !(OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).VrfVersionMissmatchMsgIsShown; }
+                    try { showMsg = !(OwnerDocument as MorpheusDeviceDocument).VrfVersionMissmatchMsgIsShown; }
                     catch { }
 
                     if (showMsg)
@@ -1526,10 +1525,10 @@ namespace Verifier.Controls
                         try
                         {
 
-                            Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
+                            MorpheusDeviceDocument doc = OwnerDocument as MorpheusDeviceDocument;
                             doc.DocumentManager.ShowErrorMessage(doc.Morpheus, text, MessageTypes.Standard, true);
 
-                            (OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).VrfVersionMissmatchMsgIsShown = true;
+                            (OwnerDocument as MorpheusDeviceDocument).VrfVersionMissmatchMsgIsShown = true;
                         }
                         catch { }
                     }
@@ -1544,9 +1543,9 @@ namespace Verifier.Controls
         private void DeviceDocument_DeviceInfoChanged(object sender, DeviceEventArgs e)
         {
             bool useDBManagement = false;
-            Document.Morpheus.MorpheusDeviceDocument doc = null;
+            MorpheusDeviceDocument doc = null;
             try {
-                doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument; 
+                doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument; 
                 useDBManagement = doc.IsUserManageActive;
             }
             catch { }
@@ -1560,7 +1559,7 @@ namespace Verifier.Controls
                 catch { }
                 if (useDBManagement == false)
                 {
-                    _userName = Document.Morpheus.MorpheusDeviceDocument.GetUserName(doc);
+                    _userName = MorpheusDeviceDocument.GetUserName(doc);
                     _usreType = (int)Verifier.Device.UserType.UNKNOWN_USER; ;
                     ReloadUserName();
                     // not to overwrite the Gerätverantwortlicher, while it is Manage Users exist
@@ -1603,7 +1602,7 @@ namespace Verifier.Controls
             try
             {
                 // Automatic connections do not overwrite the remembered last-connected device.
-                if(!(OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).IsAutoConnection)
+                if(!(OwnerDocument as MorpheusDeviceDocument).IsAutoConnection)
                 {
                     if ((type == DeviceTypes.Morpheus) || type == DeviceTypes.Morpheus2)
                     {
@@ -1629,7 +1628,7 @@ namespace Verifier.Controls
             bool useDBManagement = false;
             try
             {
-                Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
                 useDBManagement = doc.IsUserManageActive;
             }
             catch { }
@@ -1642,11 +1641,11 @@ namespace Verifier.Controls
             // set the user name
             try
             {
-                Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
                 if (useDBManagement)
                 {
-                    _userName = Document.Morpheus.MorpheusDeviceDocument.GetUserName(doc);
-                    _usreType = Document.Morpheus.MorpheusDeviceDocument.GetUserType(doc);
+                    _userName = MorpheusDeviceDocument.GetUserName(doc);
+                    _usreType = MorpheusDeviceDocument.GetUserType(doc);
 
                     try { doc.Device.Responsible = this._userName; }
                     catch { }
@@ -1663,7 +1662,7 @@ namespace Verifier.Controls
                         // not to overwrite the Gerätverantwortlicher, while it is Manage Users exist
                         try
                         {
-                            if ((OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).Morpheus.IsActivated)
+                            if ((OwnerDocument as MorpheusDeviceDocument).Morpheus.IsActivated)
                             {
                                 OwnerDocument.DocumentManager.GetDepartmentDocument().UpdateTitle(this._userName);
                             }
@@ -1773,7 +1772,7 @@ namespace Verifier.Controls
             deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.LiveScanIsInProgress);
             deviceLiveImageControl.IsFileOpening = false;
 
-            if (OwnerDocument is Document.Morpheus.MorpheusDeviceDocument)
+            if (OwnerDocument is MorpheusDeviceDocument)
             {
                 if (OwnerDocument.DocumentManager.ActiveDocument != OwnerDocument) 
                 {
@@ -1781,7 +1780,7 @@ namespace Verifier.Controls
                 }
                 try
                 {
-                    if ((OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).IsDeviceBusy > 0)
+                    if ((OwnerDocument as MorpheusDeviceDocument).IsDeviceBusy > 0)
                     {
                         deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.DeviceIsBusy);
                     }
@@ -1796,7 +1795,7 @@ namespace Verifier.Controls
 
             try
             {
-                if ((OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).IsDeviceBusy > 0)
+                if ((OwnerDocument as MorpheusDeviceDocument).IsDeviceBusy > 0)
                 {
                     deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.DeviceIsBusy);
                 }
@@ -1809,10 +1808,10 @@ namespace Verifier.Controls
         /// </summary>
         private void DeviceDocument_LiveScanReceived(object sender, DeviceEventArgs e)
         {
-            Document.Morpheus.MorpheusDeviceDocument doc = null;
-            if (OwnerDocument.DeviceDocument is Document.Morpheus.MorpheusDeviceDocument)
+            MorpheusDeviceDocument doc = null;
+            if (OwnerDocument.DeviceDocument is MorpheusDeviceDocument)
             {
-                doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+                doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
             }
             if (doc == null) {return; }
             
@@ -1960,11 +1959,11 @@ namespace Verifier.Controls
             }
             catch { }
 
-            Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
+            MorpheusDeviceDocument doc = OwnerDocument as MorpheusDeviceDocument;
             this.labelCaption.Text = OwnerDocument.Title;
 
-            _userName = Document.Morpheus.MorpheusDeviceDocument.GetUserName(doc);
-            _usreType = Document.Morpheus.MorpheusDeviceDocument.GetUserType(doc);
+            _userName = MorpheusDeviceDocument.GetUserName(doc);
+            _usreType = MorpheusDeviceDocument.GetUserType(doc);
             ReloadUserName();
 
             deviceInfoControl.SerialNumber = doc.Device.SerialNumber;
@@ -1979,7 +1978,7 @@ namespace Verifier.Controls
             if ((doc != null))
             {
                 
-                Document.Morpheus.MorpheusDeviceDocument morDev = doc;
+                MorpheusDeviceDocument morDev = doc;
                 deviceInfoControl.IPAddress = morDev.DeviceIp;
                 deviceInfoControl.IPPort = morDev.DevicePort;
                 if(!string.IsNullOrEmpty(morDev.DeviceMacAdresse))
@@ -1997,11 +1996,11 @@ namespace Verifier.Controls
                         {
                             // When statistic mode is active for this serial number, an existing
                             // statistic file is opened as a scan document.
-                            string filepath = Verifier.Device.ScanDocument.DataPath + "\\_SM_" + doc.Device.SerialNumber + ".tws";
+                            string filepath = ScanDocument.DataPath + "\\_SM_" + doc.Device.SerialNumber + ".tws";
                             if (VrfDataServerDllClient.isFileExists(filepath))
                             {
 
-                                Device.ScanDocument.CreateDocument(filepath, OwnerDocument.DocumentManager, OwnerDocument);
+                                ScanDocument.CreateDocument(filepath, OwnerDocument.DocumentManager, OwnerDocument);
                             }
                         }
                         catch { }
@@ -2104,12 +2103,12 @@ namespace Verifier.Controls
         {
             try
             {
-                _usreType = (int)Document.Morpheus.MorpheusDeviceDocument.GetUserType(OwnerDocument as Document.Morpheus.MorpheusDeviceDocument);
+                _usreType = (int)MorpheusDeviceDocument.GetUserType(OwnerDocument as MorpheusDeviceDocument);
             }
             catch { }
             try
             {
-                _userName = Document.Morpheus.MorpheusDeviceDocument.GetUserName(OwnerDocument as Document.Morpheus.MorpheusDeviceDocument);
+                _userName = MorpheusDeviceDocument.GetUserName(OwnerDocument as MorpheusDeviceDocument);
             }
             catch { }
 
@@ -2260,9 +2259,9 @@ namespace Verifier.Controls
         /// </summary>
         public void StartMeasurement(bool showordernumber)
         {
-            Document.Morpheus.MorpheusDeviceDocument doc = null;
-            if (OwnerDocument.DeviceDocument is Document.Morpheus.MorpheusDeviceDocument) {
-                doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument; 
+            MorpheusDeviceDocument doc = null;
+            if (OwnerDocument.DeviceDocument is MorpheusDeviceDocument) {
+                doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument; 
             }
             if (doc == null) { return; }
             if (doc.IsUserManageActive && doc.IsConnectionPending ) { return; }
@@ -2299,8 +2298,8 @@ namespace Verifier.Controls
                     int autoEditing = Configuration.User.AutoEditOrdernumber;
                     if (autoEditing == 2)
                     {
-                        Document.Morpheus.MorpheusDeviceDocument curDoc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
-                        bool deviceRedy = Document.Morpheus.MorpheusDeviceDocument.HasDeviceNotCompleteMeasure(curDoc.DocumentManager,
+                        MorpheusDeviceDocument curDoc = OwnerDocument as MorpheusDeviceDocument;
+                        bool deviceRedy = MorpheusDeviceDocument.HasDeviceNotCompleteMeasure(curDoc.DocumentManager,
                                                             curDoc.DocumentManager.ActiveDocument, false);
                         if (!deviceRedy) {
 
@@ -2311,7 +2310,7 @@ namespace Verifier.Controls
                                 XmlNode node;
                                 node = SettingFile.InsertNode(root, root.DocumentElement, "TARGETGUI");
                                 SettingFile.EditAttribute(root, node, "ACTION", "OpenOrderNumberDialogBeforeMeasure");
-                                (OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).Morpheus.Send(CommandType.GAToVerifier, root);
+                                (OwnerDocument as MorpheusDeviceDocument).Morpheus.Send(CommandType.GAToVerifier, root);
                             }
                             catch { }
                             curDoc.RequestConfigOrdernumber(true);
@@ -2346,7 +2345,7 @@ namespace Verifier.Controls
 
 
             //--- call transwin 32 images scan, else start live scan
-            if ((OwnerDocument.DeviceDocument) is Document.Morpheus.MorpheusDeviceDocument)
+            if ((OwnerDocument.DeviceDocument) is MorpheusDeviceDocument)
             {
 
 
@@ -2393,7 +2392,7 @@ namespace Verifier.Controls
                     VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile((int)ActionIDs.StartScan, writeInfo);
                 }catch{}
 
-                (OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument).ProcessScan(doneDoc);
+                (OwnerDocument.DeviceDocument as MorpheusDeviceDocument).ProcessScan(doneDoc);
                 // The scan-key flag is reset after each measurement, so a following measurement
                 // counts as started from the application unless the flag is set again.
                 this.IsMeasureTriggerdByCubeScanKey = false;
@@ -2709,7 +2708,7 @@ namespace Verifier.Controls
                     catch (Exception ex)
                     {
                         expTime = 0;
-                        Verifier.Device.Debugging.DebugTranswin32("Get live image Exposure Time from file failed. Exception: " + ex.ToString());
+                        Verifier.Debugging.DebugTranswin32("Get live image Exposure Time from file failed. Exception: " + ex.ToString());
                     }
                     if (expTime <= 0) { expTime = 55; }
                     if (expTime > 100) { expTime = 100; }
@@ -2727,7 +2726,7 @@ namespace Verifier.Controls
                 this.AddTextOnImage("");
                 try
                 {
-                    if ((OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).IsDeviceBusy > 0)
+                    if ((OwnerDocument as MorpheusDeviceDocument).IsDeviceBusy > 0)
                         deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.DeviceIsBusy);
                 }catch{}
             }
@@ -2896,13 +2895,13 @@ namespace Verifier.Controls
         {
             try
             {
-                Document.Morpheus.MorpheusDeviceDocument morDoc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument morDoc = OwnerDocument as MorpheusDeviceDocument;
                 if (!morDoc.Opened) { return; }
                 if (morDoc.IsConnectionPending) { return; }
                 if (morDoc.IsDeviceBusy > 0) { return; }
                 if (!morDoc.HasRightToScan()) { return; }
 
-                (OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).RequestConfigOrdernumber(false);
+                (OwnerDocument as MorpheusDeviceDocument).RequestConfigOrdernumber(false);
             }
             catch { }
         }
@@ -2911,13 +2910,13 @@ namespace Verifier.Controls
         {
             try
             {
-                Document.Morpheus.MorpheusDeviceDocument morDoc = OwnerDocument as Document.Morpheus.MorpheusDeviceDocument;
+                MorpheusDeviceDocument morDoc = OwnerDocument as MorpheusDeviceDocument;
                 if (!morDoc.Opened) { return; }
                 if (morDoc.IsConnectionPending) { return; }
                 if (morDoc.IsDeviceBusy > 0) { return; }
                 if (!morDoc.HasRightToScan()) { return; }
 
-                (OwnerDocument as Document.Morpheus.MorpheusDeviceDocument).RequestManageProfiles();
+                (OwnerDocument as MorpheusDeviceDocument).RequestManageProfiles();
             }
             catch { }
         }
@@ -2992,7 +2991,7 @@ namespace Verifier.Controls
             }
 
 
-            Document.Morpheus.MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as Document.Morpheus.MorpheusDeviceDocument;
+            MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
             // Returning here leaves the login button disabled.
             if (doc == null) { return; }
 

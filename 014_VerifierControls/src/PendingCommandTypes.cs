@@ -1,4 +1,3 @@
-using Device.Morpheus;
 
 namespace Verifier.Controls
 {

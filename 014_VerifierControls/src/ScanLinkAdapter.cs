@@ -8,6 +8,8 @@ using System.Xml;
 
 using Verifier.Device;
 using Ixberel.IO.Configuration;
+using DataReceivedEventArgs = Verifier.Device.DataReceivedEventArgs;
+using DataReceivedEventHandler = Verifier.Device.DataReceivedEventHandler;
 
 namespace Verifier.Controls
 {

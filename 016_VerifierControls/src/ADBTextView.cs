@@ -281,7 +281,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.FinalResult;
+                return ViewTypes.ADB;
             }
         }
         #endregion
@@ -368,7 +368,7 @@ namespace Verifier.Controls
                 // The demo watermark is drawn twice, first near the top and then 50 px above the
                 // panel's bottom edge. Its x position is a quarter of _lineSize; with _lineSize
                 // 682 that is 170.
-                if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Demonstration))
+                if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
                 {
                     Font fontDemo = new Font("Arial", 40, FontStyle.Italic);
                     e.Graphics.DrawString("D E M O", fontDemo, Brushes.Yellow, (int)(_lineSize * 0.25f), 50, strFormat);
@@ -712,10 +712,10 @@ namespace Verifier.Controls
             // For these device types the device line shows DeviceVersion, and a separate verifier
             // line shows the software version. Each line is skipped when its value is null. Every
             // other device type gets one device line that shows the software version instead.
-            if (_scanresult.DeviceType == DeviceTypes.Ravel_RC43 ||
-                    _scanresult.DeviceType == DeviceTypes.Ravel_RC53 ||
-                    _scanresult.DeviceType == DeviceTypes.Ravel_RC61 ||
-                    _scanresult.DeviceType == DeviceTypes.Ravel_RC71)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV ||
+                    _scanresult.DeviceType == DeviceTypes.DevMLVPlus ||
+                    _scanresult.DeviceType == DeviceTypes.DevMLVCube ||
+                    _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
             {
                 if (_scanresult.DeviceVersion != null)
                 {
@@ -1143,7 +1143,7 @@ namespace Verifier.Controls
 
             string strReturn = string.Empty;
             string paraValue = "";
-            if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Demonstration))
+            if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 paraValue = "Demonstration unit, not for sale";
                 Localizator.Translate("SymbolResult.Text.DemoUnit", ref paraValue);
@@ -1297,7 +1297,7 @@ namespace Verifier.Controls
             // attribute leaves them out.
             bool companyPrinted = false;
 
-            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Demonstration))
+            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 // Print marks demo results with an integer flag rather than by adding the demo
                 // text lines.

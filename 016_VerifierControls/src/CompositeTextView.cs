@@ -280,7 +280,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.Text2DView;
+                return ViewTypes.Text;
             }
         }
 
@@ -529,7 +529,7 @@ namespace Verifier.Controls
             int delta = 50;
             // The demo watermark is drawn first, so the report text paints over it.
             if ((this._scanresult != null)
-                && (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoUnit)))
+                && (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode)))
             {
                 Font demoFont = new Font("Arial", 40.0f, FontStyle.Italic);
                 float demoy;
@@ -1084,8 +1084,8 @@ namespace Verifier.Controls
                     header += linePart;
 
                     // A camera serial number is added for the two device types that carry one.
-                    if (_scanresult.DeviceType == Device.DeviceTypes.DRC2
-                        || _scanresult.DeviceType == Device.DeviceTypes.DRU2)
+                    if (_scanresult.DeviceType == Device.DeviceTypes.DevMLVCube
+                        || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCubePlus)
                     {
                         fieldlabel = "Camera Serial Number";
                         Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref fieldlabel);
@@ -1160,7 +1160,7 @@ namespace Verifier.Controls
                 int codelength = (int)((_column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
 
                 // An invalid result shows its content in red.
-                string special = scanresult.StatusLight == ResultLights.Invalid ? SpecialSymbols.RedSymbol : "";
+                string special = scanresult.StatusLight == ResultLights.Fail ? SpecialSymbols.RedSymbol : "";
 
                 Font printFont = _printFont;
                 if (isLargeFont)
@@ -1600,7 +1600,7 @@ namespace Verifier.Controls
             int codelength = (int)((_column_1_Length + _column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
 
             // Demonstration units get two notice lines at the top of the evaluation.
-            if (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoUnit))
+            if (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 title = "Demonstration unit, not for sale";
                 Localizator.Translate("SymbolResult.Text.DemoUnit", ref title);
@@ -1641,7 +1641,7 @@ namespace Verifier.Controls
             title = Functions.FormatString(title, _column_1_Length, -1);
             title += "\t";
             // Any status other than Pass colours the symbol verdict red, including Warning.
-            if (this._scanresult.StatusLight != ResultLights.Pass)
+            if (this._scanresult.StatusLight != ResultLights.Good)
             {
                 title += SpecialSymbols.RedSymbol;
             }
@@ -1649,8 +1649,8 @@ namespace Verifier.Controls
             // Any status other than Invalid, Pass or Warning is shown with the translated fail
             // text.
             valueString = ResultLights.Fail.ToString();
-            if (this._scanresult.StatusLight == ResultLights.Invalid
-                || this._scanresult.StatusLight == ResultLights.Pass
+            if (this._scanresult.StatusLight == ResultLights.Fail
+                || this._scanresult.StatusLight == ResultLights.Good
                 || this._scanresult.StatusLight == ResultLights.Warning)
             {
                 Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref valueString);
@@ -1663,7 +1663,7 @@ namespace Verifier.Controls
             title = title + valueString + " ";
 
             //// show as "A 2.1/905" etc.
-            if (this._scanresult.StatusLight != ResultLights.Invalid)
+            if (this._scanresult.StatusLight != ResultLights.Fail)
             {
                 title += _scanresult.ScanReflectanceProfileClassNumber.ToString("F1");
             }
@@ -1884,7 +1884,7 @@ namespace Verifier.Controls
                 title += ":";
                 title = Functions.FormatString(title, _column_1_Length, -1);
                 title += "\t";
-                if (this._scanresult.StatusLight != ResultLights.Pass)
+                if (this._scanresult.StatusLight != ResultLights.Good)
                 {
                     title += SpecialSymbols.RedSymbol;
                 }
@@ -2035,7 +2035,7 @@ namespace Verifier.Controls
                     title += "\t";
 
                     valueString = _scanresult.FormatGrade(((ScanResult)primaryComponent).ScanReflectanceProfileClassNumber.ToString());
-                    if (primaryComponent.StatusLight != ResultLights.Pass)
+                    if (primaryComponent.StatusLight != ResultLights.Good)
                     {
                         valueString = SpecialSymbols.RedSymbol + valueString;
                     }
@@ -2067,7 +2067,7 @@ namespace Verifier.Controls
                     title += "\t";
 
                     valueString = _scanresult.FormatGrade(((Scan2DResult)secondaryComponent).ScanReflectanceProfileClassNumber.ToString());
-                    if (secondaryComponent.StatusLight != ResultLights.Pass)
+                    if (secondaryComponent.StatusLight != ResultLights.Good)
                     {
                         valueString = SpecialSymbols.RedSymbol + valueString;
                     }
@@ -2083,7 +2083,7 @@ namespace Verifier.Controls
             title += ":";
             title = Functions.FormatString(title, (int)(_column_1_Length), -1);
             title += "\t";
-            if (this._scanresult.StatusLight != ResultLights.Pass)
+            if (this._scanresult.StatusLight != ResultLights.Good)
             {
                 title += SpecialSymbols.RedSymbol;
             }
@@ -2350,7 +2350,7 @@ namespace Verifier.Controls
             // IsDemoResult is a bit set: 1 marks a demo unit, 2 a pre-release, and 3 both.
             print.IsDemoResult = 0;
             if ((this._scanresult != null)
-                && (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoUnit)))
+                && (Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode)))
             {
                 print.IsDemoResult += 1;
             }
@@ -2593,7 +2593,7 @@ namespace Verifier.Controls
             bool isCompany = false;
             bool printFileName = true;
 
-            if (_scanresult != null && Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoUnit))
+            if (_scanresult != null && Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 print.IsDemoResult += 1;
             }

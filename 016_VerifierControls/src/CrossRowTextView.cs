@@ -330,7 +330,7 @@ namespace Verifier.Controls
       {
          get
          {
-            return ViewTypes.TextView;
+            return ViewTypes.Text;
          }
       }
 
@@ -581,7 +581,7 @@ namespace Verifier.Controls
          StringFormat format = new StringFormat();
          int preReleasePosY = 50;
 
-         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Device_Demo))
+         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
          {
             Font demoFont = new Font("Arial", 40, FontStyle.Italic);
             e.Graphics.DrawString("D E M O", demoFont, Brushes.Yellow, (int)(0.25 * pageWidth), 50, format);
@@ -1307,7 +1307,7 @@ namespace Verifier.Controls
 
          // This is a bit set: 1 marks a demo device and 2 a pre-release result, so 3 means both.
          printDoc.IsDemoResult = 0;
-         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Device_Demo))
+         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
          {
             printDoc.IsDemoResult += 1;
          }
@@ -1470,7 +1470,7 @@ namespace Verifier.Controls
          int humanReadableHeight = 0;
 
          printDoc.IsDemoResult = 0;
-         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Device_Demo))
+         if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
          {
             printDoc.IsDemoResult += 1;
          }
@@ -2039,7 +2039,7 @@ namespace Verifier.Controls
 
             headerStr += serStr;
 
-            if (_scanresult.DeviceType == DeviceTypes.VerifierUV_500 || _scanresult.DeviceType == DeviceTypes.VerifierUV_1000)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
             {
                // Camera Serial Number
                string camStr = "Camera Serial Number";
@@ -2527,7 +2527,7 @@ namespace Verifier.Controls
          string valueStr = "";
          int tabs = (int)((_column_1_Length + _column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
 
-         if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.Device_Demo))
+         if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
          {
             nameStr = "Demonstration unit, not for sale";
             Localizator.Translate("SymbolResult.Text.DemoUnit", ref nameStr);
@@ -2575,7 +2575,7 @@ namespace Verifier.Controls
             nameStr += SpecialSymbols.RedSymbol;
          }
 
-         string light = ResultLights.Unknown.ToString();
+         string light = ResultLights.NoDecode.ToString();
          // Any light other than fail, good or warning is labelled as a failure.
          if (_scanresult.StatusLight == ResultLights.Fail || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
          {
@@ -2985,7 +2985,7 @@ namespace Verifier.Controls
              (_scanresult.StructureCheck.CheckStatus & ResultStatus.Use) != 0)
          {
             isGradeError = _scanresult.StructureCheck.IsError;
-            valueRightStr = ResultLights.Unknown.ToString();
+            valueRightStr = ResultLights.NoDecode.ToString();
             if (isGradeError)
             {
                Localizator.Translate("SymbolResult.Text.Light.Fail", ref valueRightStr);
@@ -3009,7 +3009,7 @@ namespace Verifier.Controls
          {
             // Code compare passes only when the value is exactly 1.
             isGradeError = _scanresult.CodeCompare.Value != 1;
-            valueRightStr = ResultLights.Unknown.ToString();
+            valueRightStr = ResultLights.NoDecode.ToString();
             if (isGradeError)
             {
                Localizator.Translate("SymbolResult.Text.Light.Fail", ref valueRightStr);
@@ -3031,7 +3031,7 @@ namespace Verifier.Controls
          if (_scanresult != null && _scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & ResultStatus.Use) != 0)
          {
             isGradeError = _scanresult.ScanLinkRes.IsError;
-            valueRightStr = ResultLights.Unknown.ToString();
+            valueRightStr = ResultLights.NoDecode.ToString();
             if (isGradeError)
             {
                Localizator.Translate("SymbolResult.Text.Light.Fail", ref valueRightStr);

@@ -252,7 +252,7 @@ namespace Verifier.Controls
                 if (_reflectanceGraph == null && _scanresult.ReflectionsDataArray != null)
                 {
                     _reflectanceGraph = new ReflectanceGraphics();
-                    if (_scanresult.EdgesIndexArray != null && _scanresult.StatusLight != ResultLights.NONE) //EdgePoints
+                    if (_scanresult.EdgesIndexArray != null && _scanresult.StatusLight != ResultLights.Fail) //EdgePoints
                         _reflectanceGraph.EdgePoints = _scanresult.EdgesIndexArray;
                     // reflectionsDataArray is defined in ResultNode
                     _reflectanceGraph.ScanPoints = _scanresult.ReflectionsDataArray;
@@ -373,7 +373,7 @@ namespace Verifier.Controls
                 if (_reflectanceGraphREF == null && _referenceResult.ReflectionsDataArray != null)
                 {
                     _reflectanceGraphREF = new ReflectanceGraphics();
-                    if (_referenceResult.EdgesIndexArray != null && _referenceResult.StatusLight != ResultLights.NONE) //EdgePoints
+                    if (_referenceResult.EdgesIndexArray != null && _referenceResult.StatusLight != ResultLights.Fail) //EdgePoints
                         _reflectanceGraphREF.EdgePoints = _referenceResult.EdgesIndexArray;
                     // reflectionsDataArray is defined in ResultNode
                     _reflectanceGraphREF.ScanPoints = _referenceResult.ReflectionsDataArray;
@@ -619,7 +619,7 @@ namespace Verifier.Controls
             try
             {
                 // draw watermark if the dongle is a demo dongle
-                     if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoDevice))
+                     if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
                 {
                     System.Drawing.Font fontWatermark = new System.Drawing.Font("Arial", 40, System.Drawing.FontStyle.Italic);
                     System.Drawing.StringFormat format = new System.Drawing.StringFormat();
@@ -1172,7 +1172,7 @@ namespace Verifier.Controls
                 {
                     // These device types build the light text from the light source and objective;
                     // others use KindofLight, and a null KindofLight leaves the cell empty.
-                    if (_scanresult.DeviceType == DeviceTypes.DR36 || _scanresult.DeviceType == DeviceTypes.DR37 || _scanresult.DeviceType == DeviceTypes.SX81 || _scanresult.DeviceType == DeviceTypes.DR38 || _scanresult.DeviceType == DeviceTypes.DR39 || _scanresult.DeviceType == DeviceTypes.SX82)
+                    if (_scanresult.DeviceType == DeviceTypes.DevMLV || _scanresult.DeviceType == DeviceTypes.DevMLVPlus || _scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus || _scanresult.DeviceType == DeviceTypes.DevCK2D || _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
                     {
                         val += _scanresult.GetLightSourceString(true);
                         val += " [" + _scanresult.ObjectiveText + "]";
@@ -1190,7 +1190,7 @@ namespace Verifier.Controls
                 val += "\t [REF] \t";
                 try
                 {
-                    if (_referenceResult.DeviceType == DeviceTypes.DR36 || _referenceResult.DeviceType == DeviceTypes.DR37 || _referenceResult.DeviceType == DeviceTypes.SX81 || _referenceResult.DeviceType == DeviceTypes.DR38 || _referenceResult.DeviceType == DeviceTypes.DR39 || _referenceResult.DeviceType == DeviceTypes.SX82)
+                    if (_referenceResult.DeviceType == DeviceTypes.DevMLV || _referenceResult.DeviceType == DeviceTypes.DevMLVPlus || _referenceResult.DeviceType == DeviceTypes.DevMLVCube || _referenceResult.DeviceType == DeviceTypes.DevMLVCubePlus || _referenceResult.DeviceType == DeviceTypes.DevCK2D || _referenceResult.DeviceType == DeviceTypes.DevCK2DPlus)
                     {
                         val += _referenceResult.GetLightSourceString(true);
                         val += " [" + _referenceResult.ObjectiveText + "]";
@@ -1348,7 +1348,7 @@ namespace Verifier.Controls
             string text = "";
 
             // if the dongle is a demo dongle
-            if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoDevice))
+            if (LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 text = "Demonstration unit, not for sale";
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DemoUnit", ref text);
@@ -1389,15 +1389,15 @@ namespace Verifier.Controls
             text = SymbolResult.Functions.FormatString(text, _column_1_Length, -1);
             text += "\t";
             // Any status other than SUCCESSFULLY_APPLIED is marked red.
-            if (_scanresult.StatusLight != ResultLights.SUCCESSFULLY_APPLIED)
+            if (_scanresult.StatusLight != ResultLights.Good)
             {
                 text += SpecialSymbols.RedSymbol;
             }
             // Only NONE, SUCCESSFULLY_APPLIED and BELOW_QUALIFICATION_LOW get their own translated
             // text; every other status uses the "Fail" translation. "ERROR" is kept only if no
             // translation is found.
-            string valStatus = ResultLights.ERROR.ToString();
-            if (_scanresult.StatusLight == ResultLights.NONE || _scanresult.StatusLight == ResultLights.SUCCESSFULLY_APPLIED || _scanresult.StatusLight == ResultLights.BELOW_QUALIFICATION_LOW)
+            string valStatus = ResultLights.NoDecode.ToString();
+            if (_scanresult.StatusLight == ResultLights.Fail || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
             {
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref valStatus);
             }
@@ -1409,7 +1409,7 @@ namespace Verifier.Controls
             text += valStatus + " ";
             // The profile class number is shown only when a status exists; the reference side
             // below always appends it.
-            if (_scanresult.StatusLight != ResultLights.NONE)
+            if (_scanresult.StatusLight != ResultLights.Fail)
             {
                 text += _scanresult.ScanReflectanceProfileClassNumber.ToString("F1");
             }
@@ -1418,7 +1418,7 @@ namespace Verifier.Controls
             {
                 text = text + "/" + _scanresult.Aperture;
             }
-            if (_scanresult.DeviceType == DeviceTypes.DR36 || _scanresult.DeviceType == DeviceTypes.DR37 || _scanresult.DeviceType == DeviceTypes.SX81 || _scanresult.DeviceType == DeviceTypes.DR38 || _scanresult.DeviceType == DeviceTypes.DR39 || _scanresult.DeviceType == DeviceTypes.SX82)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV || _scanresult.DeviceType == DeviceTypes.DevMLVPlus || _scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus || _scanresult.DeviceType == DeviceTypes.DevCK2D || _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 text = text + "/" + _scanresult.GetLightSourceString(false);
             }
@@ -1427,12 +1427,12 @@ namespace Verifier.Controls
                 text = text + "/" + _scanresult.KindofLightNumber;
             }
             text += "\t [REF] \t";
-            if (_referenceResult.StatusLight != ResultLights.SUCCESSFULLY_APPLIED)
+            if (_referenceResult.StatusLight != ResultLights.Good)
             {
                 text += SpecialSymbols.RedSymbol;
             }
-            valStatus = ResultLights.ERROR.ToString();
-            if (_referenceResult.StatusLight == ResultLights.NONE || _referenceResult.StatusLight == ResultLights.SUCCESSFULLY_APPLIED || _referenceResult.StatusLight == ResultLights.BELOW_QUALIFICATION_LOW)
+            valStatus = ResultLights.NoDecode.ToString();
+            if (_referenceResult.StatusLight == ResultLights.Fail || _referenceResult.StatusLight == ResultLights.Good || _referenceResult.StatusLight == ResultLights.Warning)
             {
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light." + _referenceResult.StatusLight.ToString(), ref valStatus);
             }
@@ -1445,7 +1445,7 @@ namespace Verifier.Controls
             {
                 text = text + "/" + _referenceResult.Aperture;
             }
-            if (_referenceResult.DeviceType == DeviceTypes.DR36 || _referenceResult.DeviceType == DeviceTypes.DR37 || _referenceResult.DeviceType == DeviceTypes.SX81 || _referenceResult.DeviceType == DeviceTypes.DR38 || _referenceResult.DeviceType == DeviceTypes.DR39 || _referenceResult.DeviceType == DeviceTypes.SX82)
+            if (_referenceResult.DeviceType == DeviceTypes.DevMLV || _referenceResult.DeviceType == DeviceTypes.DevMLVPlus || _referenceResult.DeviceType == DeviceTypes.DevMLVCube || _referenceResult.DeviceType == DeviceTypes.DevMLVCubePlus || _referenceResult.DeviceType == DeviceTypes.DevCK2D || _referenceResult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 text = text + "/" + _referenceResult.GetLightSourceString(false);
             }
@@ -1734,7 +1734,7 @@ namespace Verifier.Controls
                 text += "\t";
                 text += SymbolResult.Functions.FormatString(" ", _column_2_Length, 1);
                 text += "\t";
-                if (_scanresult.StatusLight != ResultLights.SUCCESSFULLY_APPLIED)
+                if (_scanresult.StatusLight != ResultLights.Good)
                 {
                     text += SpecialSymbols.RedSymbol;
                 }
@@ -1749,7 +1749,7 @@ namespace Verifier.Controls
                 text += "\t";
                 text += SymbolResult.Functions.FormatString(" ", _column_2_Length, 1);
                 text += "\t";
-                if (_referenceResult.StatusLight != ResultLights.SUCCESSFULLY_APPLIED)
+                if (_referenceResult.StatusLight != ResultLights.Good)
                 {
                     text += SpecialSymbols.RedSymbol;
                 }

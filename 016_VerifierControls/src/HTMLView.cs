@@ -52,7 +52,7 @@ namespace Verifier.Controls
 		{
 			get
 			{
-				return ViewTypes.HTML;
+				return ViewTypes.Text;
 			}
 		}
 

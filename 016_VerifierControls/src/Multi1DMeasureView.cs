@@ -434,7 +434,7 @@ namespace Verifier.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.srpgradingCtrl.BackColor = System.Drawing.Color.Ivory;
 			this.srpgradingCtrl.Content = "";
-			this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.Passed;
+			this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.Good;
 			this.srpgradingCtrl.Location = new System.Drawing.Point(0, 0);
 			this.srpgradingCtrl.Name = "srpgradingCtrl";
 			this.srpgradingCtrl.ProfileName = "";
@@ -569,7 +569,7 @@ namespace Verifier.Controls
         [Browsable(false)]
         public override ViewTypes ViewType {
 			get {
-				return ViewTypes.Multi1DMeasure;
+				return ViewTypes.Graphic;
 			}
 		}
 
@@ -1027,12 +1027,12 @@ namespace Verifier.Controls
 				// printed in its place.
 				float stepWidth = sectionSize * 0.0254F;
 				conStr = sectionSize.ToString() + " mil, " + stepWidth.ToString("F3") + " mm";
-				if(this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DS8100
-					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DS8300
-					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DSCanCheck
-					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DSCheckIT649
-					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DSDataCheckIT10006
-					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DSDataCheckIT10010)
+				if(this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLV
+					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVPlus
+					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCube
+					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCubePlus
+					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2D
+					|| this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2DPlus)
 				{
 					conStr = conStr + "/" + this._scanresult.GetLightSourceString(true);
 				}
@@ -1112,7 +1112,7 @@ namespace Verifier.Controls
 			if(this._scanresult != null) {
 				string selectedGradeStr = "";
 				// Every light other than Passed, Aborted included, shows the symbol in red.
-				if(_scanresult.StatusLight != ResultLights.Passed) {
+				if(_scanresult.StatusLight != ResultLights.Good) {
 					this.textSymbol.ForeColor = Color.White;
 					this.textSymbol.BackColor = Color.Red;
 				}
@@ -1123,7 +1123,7 @@ namespace Verifier.Controls
 
 				// An aborted scan has no profile grade, so the translated status word is shown
 				// instead of the number.
-				if(_scanresult.StatusLight == ResultLights.Aborted) {
+				if(_scanresult.StatusLight == ResultLights.Fail) {
 					Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref selectedGradeStr);
 					selectedGradeStr += " ";
 				}
@@ -1137,12 +1137,12 @@ namespace Verifier.Controls
                 }
 
                 //Light condition
-                if(_scanresult.DeviceType == Verifier.Device.DeviceTypes.DS8100
-                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DS8300
-                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DSCanCheck
-                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DSCheckIT649
-                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DSDataCheckIT10006
-                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DSDataCheckIT10010) {
+                if(_scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLV
+                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVPlus
+                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCube
+                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCubePlus
+                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2D
+                    || _scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2DPlus) {
 				    selectedGradeStr = selectedGradeStr + "/" + this._scanresult.GetLightSourceString(false);
                 }
                 else if(this.ScanResult != null && this.ScanResult.KindofLightNumber != null)
@@ -1169,7 +1169,7 @@ namespace Verifier.Controls
 					this.textScanReflectanceProfileClass.Text = string.Empty;
 				}
 
-				if(_scanresult.StatusLight != ResultLights.Passed) {
+				if(_scanresult.StatusLight != ResultLights.Good) {
 					this.labelScanReflectanceProfileClass.ForeColor = Color.Black;
 					this.textScanReflectanceProfileClass.ForeColor = Color.Red;
 				}
@@ -1285,7 +1285,7 @@ namespace Verifier.Controls
 					this.valuationErrors.Reload();
 				}
 
-				if(this._scanresult.StatusLight == ResultLights.Aborted) {
+				if(this._scanresult.StatusLight == ResultLights.Fail) {
 					this.valuationErrors.Visible = false;
 				}
 				else {
@@ -1462,17 +1462,17 @@ namespace Verifier.Controls
 					if(result && _scanresult != null) {
 						this.srpgradingCtrl.Light = this._scanresult.StatusLight;
 						string str = "";
-						string contentStr = ResultLights.Failed.ToString();
-						if(this._scanresult.StatusLight == ResultLights.Aborted
-							|| this._scanresult.StatusLight == ResultLights.Passed
-							|| this._scanresult.StatusLight == ResultLights.Ok) {
+						string contentStr = ResultLights.NoDecode.ToString();
+						if(this._scanresult.StatusLight == ResultLights.Fail
+							|| this._scanresult.StatusLight == ResultLights.Good
+							|| this._scanresult.StatusLight == ResultLights.Warning) {
 							Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref contentStr);
 						}
 						else {
 							Localizator.Translate("SymbolResult.Text.Light.Fail", ref contentStr);
 						}
 						str += contentStr + " ";
-						if(this._scanresult.StatusLight != ResultLights.Aborted) {
+						if(this._scanresult.StatusLight != ResultLights.Fail) {
 							str += (this._scanresult.ScanReflectanceProfileClass);
 						}
 						this.srpgradingCtrl.Content = str;

@@ -78,7 +78,7 @@ namespace Verifier.Controls
     [Browsable(false)]
     public override ViewTypes ViewType
     {
-      get { return ViewTypes.MultiReport2D; }
+      get { return ViewTypes.Text; }
     }
 
     /// <summary>
@@ -700,7 +700,7 @@ namespace Verifier.Controls
         }
         strDocContent += strSerial;
         // A camera serial row is added only for these two device types.
-        if (this._scanresult.DeviceType == DeviceTypes.DV2DM || this._scanresult.DeviceType == DeviceTypes.DV306)
+        if (this._scanresult.DeviceType == DeviceTypes.DevMLVCube || this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
         {
           // DataMatrix device
           string strCameraSerial = "Camera Serial Number";
@@ -812,7 +812,7 @@ namespace Verifier.Controls
       {
         int tableWidth = (int)((_column_2_Length + _column_3_Length + 20) * _printFont.Size / _displayFactor);
         // Human-readable content turns red when the status light is Illegal.
-        string markSymbol = (_scanresult.StatusLight == ResultLights.Illegal) ? SpecialSymbols.RedSymbol : "";
+        string markSymbol = (_scanresult.StatusLight == ResultLights.Fail) ? SpecialSymbols.RedSymbol : "";
         strFormat = Functions.PrintStringWithManyRowsInSecondColumn(Localizator.Translate("SymbolResult.Text.CodeContentHR", "Code Content (HR)") + ":",
           _scanresult.HumanRead, SpecialSymbols.LargeSymbol, markSymbol,
             _column_1_Length, tableWidth - 5, new Font(_printFont.FontFamily, 14 ,FontStyle.Bold), true);
@@ -1312,10 +1312,10 @@ namespace Verifier.Controls
         strFormat += SpecialSymbols.RedSymbol;
       }
 
-      string lightState = ResultLights.Poor.ToString();
+      string lightState = ResultLights.NoDecode.ToString();
       // Only Illegal, Good and Warning have their own translation keys. All other states are shown
       // as Fail.
-      if (_scanresult.StatusLight == ResultLights.Illegal || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
+      if (_scanresult.StatusLight == ResultLights.Fail || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
       {
         Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref lightState);
       }
@@ -1326,7 +1326,7 @@ namespace Verifier.Controls
 
       strFormat = strFormat + lightState + " ";
       // No grade is shown for Illegal. The line ends with "/aperture" and "/light" when present.
-      if (_scanresult.StatusLight != ResultLights.Illegal)
+      if (_scanresult.StatusLight != ResultLights.Fail)
       {
         if (this._scanresult.IsDPM)
         {

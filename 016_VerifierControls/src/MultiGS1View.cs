@@ -45,7 +45,7 @@ namespace Verifier.Controls
         [Browsable(false)]
         public override ViewTypes ViewType
         {
-            get { return ViewTypes.HTMLViewer; }
+            get { return ViewTypes.GS1; }
         }
 
         public Verifier.SymbolResult.ScanResult ScanResult
@@ -253,12 +253,12 @@ namespace Verifier.Controls
                         }
                         // These device types report the light source through GetLightSourceString.
                         // Other devices use KindofLightNumber when it is set.
-                        if(scanresult.DeviceType==DeviceTypes.FYJ ||
-                            scanresult.DeviceType == DeviceTypes.FYJU
-                        || scanresult.DeviceType == DeviceTypes.FYJL
-                            || scanresult.DeviceType == DeviceTypes.FYJB
-                        || scanresult.DeviceType == DeviceTypes.FYJO
-                            || scanresult.DeviceType == DeviceTypes.FYJM)
+                        if(scanresult.DeviceType==DeviceTypes.DevMLV ||
+                            scanresult.DeviceType == DeviceTypes.DevMLVPlus
+                        || scanresult.DeviceType == DeviceTypes.DevMLVCube
+                            || scanresult.DeviceType == DeviceTypes.DevMLVCubePlus
+                        || scanresult.DeviceType == DeviceTypes.DevCK2D
+                            || scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
                         {
                             replaceString += "/" + WebUtility.HtmlEncode(scanresult.GetLightSourceString(false));
                         }

@@ -20,7 +20,7 @@ namespace Verifier.Controls
         /// </summary>
         [System.ComponentModel.Browsable(false)]
         public override ViewTypes ViewType {
-            get { return ViewTypes.MultiReport; }
+            get { return ViewTypes.Text; }
         }
         public System.Drawing.Font PrintFont {
             get { return _printFont; }
@@ -225,7 +225,7 @@ namespace Verifier.Controls
             // The demo and pre-release banners are painted before the text, so report lines draw
             // over them.
             if (this._scanresult != null &&
-                Verifier.Device.LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.DemoDevice))
+                Verifier.Device.LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.DemoMode))
             {
                 Font fontDemo = new Font("Arial", 40, FontStyle.Italic);
                 e.Graphics.DrawString("D E M O", fontDemo, Brushes.Yellow, (int)(0.25 * this.nChartWidth), positionY, myStringFormat);
@@ -496,12 +496,12 @@ namespace Verifier.Controls
             // The camera-based device types show light source, objective and resolution. All other
             // devices show the plain light kind. The same list is repeated below and in
             // CreateCenAnsiTable, so every copy must change together.
-            if (this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckID4DHC ||
-                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckID4DP ||
-                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckQA4xQU ||
-                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckQA4xQUDC ||
-                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckQA4xQE ||
-                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.digiCheckQN160)
+            if (this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLV ||
+                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVPlus ||
+                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCube ||
+                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCubePlus ||
+                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2D ||
+                this._scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2DPlus)
             {
                 strItem = strItem + this._scanresult.GetLightSourceString(true);
                 headString.Append(strItem + "\n");
@@ -549,12 +549,12 @@ namespace Verifier.Controls
             serialNumberText = Functions.FormatString(serialNumberText, _column_1_Length, -1);
             serialNumberText += string.Format("\t{0}\n", _scanresult.SerialNumberText);
 
-            if (this._scanresult.DeviceType == DeviceTypes.digiCheckID4DHC ||
-                this._scanresult.DeviceType == DeviceTypes.digiCheckID4DP ||
-                this._scanresult.DeviceType == DeviceTypes.digiCheckQA4xQU ||
-                this._scanresult.DeviceType == DeviceTypes.digiCheckQA4xQUDC ||
-                this._scanresult.DeviceType == DeviceTypes.digiCheckQA4xQE ||
-                this._scanresult.DeviceType == DeviceTypes.digiCheckQN160)
+            if (this._scanresult.DeviceType == DeviceTypes.DevMLV ||
+                this._scanresult.DeviceType == DeviceTypes.DevMLVPlus ||
+                this._scanresult.DeviceType == DeviceTypes.DevMLVCube ||
+                this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus ||
+                this._scanresult.DeviceType == DeviceTypes.DevCK2D ||
+                this._scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 if (_scanresult.Objective != Verifier.Device.ObjectiveType.Unknown)
                 {
@@ -570,8 +570,8 @@ namespace Verifier.Controls
 
                     headString.Append(serialNumberText);
 
-                    if (this._scanresult.DeviceType == DeviceTypes.digiCheckQA4xQU ||
-                        this._scanresult.DeviceType == DeviceTypes.digiCheckQA4xQUDC)
+                    if (this._scanresult.DeviceType == DeviceTypes.DevMLVCube ||
+                        this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
                     {
                         strItem = "Camera Serial Number";
                         Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref strItem);
@@ -605,8 +605,8 @@ namespace Verifier.Controls
                 headString.AppendFormat("{0}\t{1} (V.{2})\n", strItem, strTotal, _scanresult.SWVersion);
                 headString.Append(serialNumberText);
 
-                if (this._scanresult.DeviceType == DeviceTypes.idmaster ||
-                    this._scanresult.DeviceType == DeviceTypes.PG_LASER)
+                if (this._scanresult.DeviceType == DeviceTypes.LS2020 ||
+                    this._scanresult.DeviceType == DeviceTypes.LS2020Plus)
                 {
                     strItem = "Laser head S/N";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.LaserHeadSerialNumber", ref strItem);
@@ -648,7 +648,7 @@ namespace Verifier.Controls
             if(_scanresult.HumanRead != null && _scanresult.HumanRead.Length > 0) {
                 int tableWidth = (int)((_column_2_Length + _column_3_Length + 20) * _printFont.Size / _displayFactor);
                 // Code content is marked red whenever the overall light is red.
-                string color = _scanresult.StatusLight == ResultLights.red ? SpecialSymbols.RedSymbol : "";
+                string color = _scanresult.StatusLight == ResultLights.Fail ? SpecialSymbols.RedSymbol : "";
                 fieldValue = Functions.PrintStringWithManyRowsInSecondColumn(Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeContentHR", "Code Content (HR)") + ":",
                     _scanresult.HumanRead, SpecialSymbols.LargeSymbol, color, _column_1_Length, tableWidth - 5, new Font(_printFont.FontFamily, 14, FontStyle.Bold), true);
                 printString = printString + fieldValue + "\n";
@@ -959,7 +959,7 @@ namespace Verifier.Controls
             string printString = string.Empty;
             string tempString = "";
             int maxLength = (int)((_column_1_Length + _column_2_Length + _column_3_Length + 20) * _printFont.Size / _displayFactor);
-            if (Verifier.Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoDevice))
+            if (Verifier.Device.LicencedFeature.Contains(_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 tempString = "Demonstration unit, not for sale";
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DemoUnit", ref tempString);
@@ -1039,13 +1039,13 @@ namespace Verifier.Controls
             tempString = tempString + ":";
             tempString = Functions.FormatString(tempString, _column_1_Length, -1);
             tempString = tempString + "\t";
-            if(_scanresult.StatusLight != ResultLights.green)
+            if(_scanresult.StatusLight != ResultLights.Good)
                 tempString = tempString + SpecialSymbols.RedSymbol;
 
-            string strLight = ResultLights.NotGraded.ToString();
-            if(_scanresult.StatusLight == ResultLights.green ||
-                _scanresult.StatusLight == ResultLights.red ||
-                _scanresult.StatusLight == ResultLights.none)
+            string strLight = ResultLights.NoDecode.ToString();
+            if(_scanresult.StatusLight == ResultLights.Good ||
+                _scanresult.StatusLight == ResultLights.Fail ||
+                _scanresult.StatusLight == ResultLights.Warning)
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light."+_scanresult.StatusLight.ToString(), ref strLight);
             else
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Fail", ref strLight);
@@ -1054,12 +1054,12 @@ namespace Verifier.Controls
                 tempString = tempString + "/" + _scanresult.Aperture;
             }
 
-            if(_scanresult.DeviceType == DeviceTypes.digiCheckID4DHC ||
-                _scanresult.DeviceType == DeviceTypes.digiCheckID4DP ||
-                _scanresult.DeviceType == DeviceTypes.digiCheckQA4xQU ||
-                _scanresult.DeviceType == DeviceTypes.digiCheckQA4xQUDC ||
-                _scanresult.DeviceType == DeviceTypes.digiCheckQA4xQE ||
-                _scanresult.DeviceType == DeviceTypes.digiCheckQN160)
+            if(_scanresult.DeviceType == DeviceTypes.DevMLV ||
+                _scanresult.DeviceType == DeviceTypes.DevMLVPlus ||
+                _scanresult.DeviceType == DeviceTypes.DevMLVCube ||
+                _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus ||
+                _scanresult.DeviceType == DeviceTypes.DevCK2D ||
+                _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 tempString = tempString + "/" + _scanresult.GetLightSourceString(false);
             }
@@ -1206,7 +1206,7 @@ namespace Verifier.Controls
                 tempString = tempString + ":";
                 tempString = Functions.FormatString(tempString, _column_1_Length, -1);
                 tempString = tempString + "\t";
-                if(_scanresult.StatusLight != ResultLights.green)
+                if(_scanresult.StatusLight != ResultLights.Good)
                     tempString = tempString + SpecialSymbols.RedSymbol;
                 tempString = tempString + _scanresult.ScanReflectanceProfileClass;
                 printString = printString + tempString + "\n";
@@ -2002,7 +2002,7 @@ namespace Verifier.Controls
                     ScanResult child = (ResultNode)_scanresult.ChildResults[index] as ScanResult;
                     tempString = tempString + "\t";
                     if(child != null && child.ScanReflectanceProfileClass != null) {
-                        if(child.StatusLight != ResultLights.green)
+                        if(child.StatusLight != ResultLights.Good)
                             tempString = tempString + SpecialSymbols.RedSymbol;
                         // Profile grades use one decimal place for ISO 2016 results and none
                         // otherwise. A missing child result within the scan count is shown as a
@@ -2030,7 +2030,7 @@ namespace Verifier.Controls
                     tempString = tempString + Functions.FormatString(" ", _column_2_Length, -1);
                 }
                 tempString = tempString + "\t";
-                if(_scanresult.StatusLight != ResultLights.green)
+                if(_scanresult.StatusLight != ResultLights.Good)
                     tempString = tempString + SpecialSymbols.RedSymbol;
                 tempString = tempString + Functions.FormatString(_scanresult.ScanReflectanceProfileClassNumber.ToString("F1"), _column_3_Length, -1);
                 printString = printString + SpecialSymbols.BoldSymbol + (tempString = tempString + "\n");
@@ -2381,7 +2381,7 @@ namespace Verifier.Controls
             pntDoc.IsDemoResult = (int)DOCUMENTSTATUS.Default;
             if (_scanresult != null &&
                 Verifier.Device.LicencedFeature.Contains(
-                _scanresult.Features, LicencedFeatures.DemoDevice))
+                _scanresult.Features, LicencedFeatures.DemoMode))
             {
                 pntDoc.IsDemoResult += (int)DOCUMENTSTATUS.Demo;
             }
@@ -2504,7 +2504,7 @@ namespace Verifier.Controls
             pntDoc.IsDemoResult = (int)DOCUMENTSTATUS.Default;
             if (_scanresult != null &&
                 Verifier.Device.LicencedFeature.Contains(
-                _scanresult.Features, LicencedFeatures.DemoDevice))
+                _scanresult.Features, LicencedFeatures.DemoMode))
             {
                 pntDoc.IsDemoResult += (int)DOCUMENTSTATUS.Demo;
             }

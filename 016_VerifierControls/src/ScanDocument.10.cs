@@ -35,7 +35,7 @@ namespace Verifier.Controls
 				// Selects a text view by measure type, because the current view cannot print
 				// itself. Each branch reuses a cached text view when one exists. Otherwise it
 				// builds one, switches to the text view to print it, and then switches back.
-				if ( ScanResultMapping.MeasureType == MeasureTypes.SingleLinearMeasuring )
+				if ( ScanResultMapping.MeasureType == MeasureTypes.Single )
 				{
 					// Only one single-linear text view is kept. A cached normal view wins over a
 					// cached MaxiCode view, whatever the symbology is now.
@@ -72,7 +72,7 @@ namespace Verifier.Controls
 						}
 					}
 				}
-				else if(this.ScanResultMapping.MeasureType==MeasureTypes.SingleSquareMeasuring)
+				else if(this.ScanResultMapping.MeasureType==MeasureTypes.Single2D)
 				{
 					if(_single2DTextView != null)
 					{
@@ -99,8 +99,8 @@ namespace Verifier.Controls
 				
 				}
 				else if ( 
-				         ScanResultMapping.MeasureType == MeasureTypes.MultipleLinearMeasuring
-				         || ScanResultMapping.MeasureType == MeasureTypes.MultipleStaticModuleMeasuring)
+				         ScanResultMapping.MeasureType == MeasureTypes.Multiaverage
+				         || ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
 				{
 					if(_multiTextView != null)
 					{
@@ -120,7 +120,7 @@ namespace Verifier.Controls
 						}
 					}
 				}
-				else if (ScanResultMapping.MeasureType == MeasureTypes.StackedMeasuring)
+				else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
 				{
 					if(_stackedTextView != null)
 					{
@@ -144,7 +144,7 @@ namespace Verifier.Controls
 						}
 					}
 				}
-				else if(this.ScanResultMapping.MeasureType==MeasureTypes.CrossRowLinearMeasuring)
+				else if(this.ScanResultMapping.MeasureType==MeasureTypes.CrossRowStacked)
 				{
 					if(_crossRowTextView != null)
 					{
@@ -164,7 +164,7 @@ namespace Verifier.Controls
 						}
 					}
 				}
-				else if(this.ScanResultMapping.MeasureType==MeasureTypes.CompositeMeasuring)
+				else if(this.ScanResultMapping.MeasureType==MeasureTypes.Composite)
 				{
 					if(_compositeTextView != null)
 					{
@@ -205,7 +205,7 @@ namespace Verifier.Controls
 				// screen. Any other view, or any measure type not listed, quietly prints nothing.
 				switch (ScanResultMapping.MeasureType)
 				{
-					case MeasureTypes.SingleLinearMeasuring:
+					case MeasureTypes.Single:
 						if (this._view is SingleMeasureView)
 						{
 							((this._view as SingleMeasureView)).PrintCaptureScreen();
@@ -219,8 +219,8 @@ namespace Verifier.Controls
 							((this._view as SingleMeasureMPView)).PrintCaptureScreen();
 						}
 						break;
-					case MeasureTypes.MultipleLinearMeasuring:
-					case MeasureTypes.MultipleStaticModuleMeasuring:
+					case MeasureTypes.Multiaverage:
+					case MeasureTypes.StaticModule:
 						if (this._view is Multi1DMeasureView)
 						{
 							((this._view as Multi1DMeasureView)).PrintCaptureScreen();
@@ -230,13 +230,13 @@ namespace Verifier.Controls
 							((this._view as Single1DSimplieView)).PrintCaptureScreen();
 						}
 						break;
-					case MeasureTypes.StackedMeasuring:
+					case MeasureTypes.Stacked15416:
 						if (this._view is Single1DSimplieView)
 						{
 							((this._view as Single1DSimplieView)).PrintCaptureScreen();
 						}
 						break;
-					case MeasureTypes.SingleSquareMeasuring:
+					case MeasureTypes.Single2D:
 						if (this._view is Single2DMeasureView)
 						{
 							((this._view as Single2DMeasureView)).PrintCaptureScreen();
@@ -246,13 +246,13 @@ namespace Verifier.Controls
 							((this._view as Single2DSimplieView)).PrintCaptureScreen();
 						}
 						break;
-					case MeasureTypes.CrossRowLinearMeasuring:
+					case MeasureTypes.CrossRowStacked:
 						if (this._view is Single2DSimplieView)
 						{
 							((this._view as Single2DSimplieView)).PrintCaptureScreen();
 						}
 						break;
-					case MeasureTypes.CompositeMeasuring:
+					case MeasureTypes.Composite:
 						if (this._view is Single2DSimplieView)
 						{
 							((this._view as Single2DSimplieView)).PrintCaptureScreen();
@@ -629,7 +629,7 @@ namespace Verifier.Controls
 				// configured view fails.
 				ViewTypes viewTypeIfNotDefined = ViewTypes.SimpleGraphic;
 
-				if (mt == MeasureTypes.SingleLinearMeasuring || mt == MeasureTypes.SingleSquareMeasuring)
+				if (mt == MeasureTypes.Single || mt == MeasureTypes.Single2D)
 				{
 					// The Difference view needs a difference node. The DIFFERENCEVIEW setting is
 					// read only in that case, and SINGLEVIEW otherwise.
@@ -656,7 +656,7 @@ namespace Verifier.Controls
 						}
 					}
 
-					if (mt == MeasureTypes.SingleLinearMeasuring)
+					if (mt == MeasureTypes.Single)
 					{
 						// When there are more 1D graphic controls than the maximum, the user's
 						// choice is overridden with Simple.
@@ -667,7 +667,7 @@ namespace Verifier.Controls
 
 					}
 				}
-				else if (mt == MeasureTypes.MultipleLinearMeasuring || mt == MeasureTypes.MultipleStaticModuleMeasuring)
+				else if (mt == MeasureTypes.Multiaverage || mt == MeasureTypes.StaticModule)
 				{
 					try
 					{
@@ -677,7 +677,7 @@ namespace Verifier.Controls
 					{
 					}
 				}
-				else if (mt == MeasureTypes.StackedMeasuring)
+				else if (mt == MeasureTypes.Stacked15416)
 				{
 					try
 					{
@@ -694,7 +694,7 @@ namespace Verifier.Controls
 						viewTypeIfNotDefined = ViewTypes.Text;
 					}
 				}
-				else if (mt == MeasureTypes.CrossRowLinearMeasuring || mt == MeasureTypes.CompositeMeasuring)
+				else if (mt == MeasureTypes.CrossRowStacked || mt == MeasureTypes.Composite)
 				{
 					try
 					{
@@ -709,11 +709,11 @@ namespace Verifier.Controls
 						viewTypeIfNotDefined = ViewTypes.Text;
 					}
 				}
-				else if (mt == MeasureTypes.Measuring_Quad)
+				else if (mt == MeasureTypes.Multi2D)
 				{
 					viewTypeIfNotDefined = ViewTypes.Text;
 				}
-				else if (mt == MeasureTypes.Measuring_Composite)
+				else if (mt == MeasureTypes.Composite)
 				{
 					viewTypeIfNotDefined = ViewTypes.SimpleGraphic;
 				}
@@ -744,18 +744,18 @@ namespace Verifier.Controls
 			}
 			// Cross-row results get no child documents. For other types, only children with the
 			// listed measure types get individual documents.
-			if (result.ScanResultMapping.MeasureType != MeasureTypes.CrossRowLinearMeasuring)
+			if (result.ScanResultMapping.MeasureType != MeasureTypes.CrossRowStacked)
 			{
 				for (int childcount = 0; childcount < result.ScanResultMapping.ChildResults.Count; childcount++)
 				{
 					ResultNode childnode = result.ScanResultMapping.ChildResults[childcount];
 					if (childnode != null)
 					{
-						if ((childnode.MeasureType == MeasureTypes.SingleLinearMeasuring)
-							|| (childnode.MeasureType == MeasureTypes.MultipleLinearMeasuring)
-							|| (childnode.MeasureType == MeasureTypes.SingleSquareMeasuring)
-							|| (childnode.MeasureType == MeasureTypes.CrossRowLinearMeasuring)
-							|| (childnode.MeasureType == MeasureTypes.StackedMeasuring))
+						if ((childnode.MeasureType == MeasureTypes.Single)
+							|| (childnode.MeasureType == MeasureTypes.Multiaverage)
+							|| (childnode.MeasureType == MeasureTypes.Single2D)
+							|| (childnode.MeasureType == MeasureTypes.CrossRowStacked)
+							|| (childnode.MeasureType == MeasureTypes.Stacked15416))
 						{
 							IndividualScanDocument.CreateIndividualScanDocument(childnode, documentmanager, result, false);
 						}
@@ -771,8 +771,8 @@ namespace Verifier.Controls
 			}
 
 			documentmanager.ExpandTreeNodeInDocumentExplorer(result, true);
-			if (result.ScanResultMapping.MeasureType == MeasureTypes.SingleLinearMeasuring 
-				|| result.ScanResultMapping.MeasureType == MeasureTypes.SingleSquareMeasuring)
+			if (result.ScanResultMapping.MeasureType == MeasureTypes.Single 
+				|| result.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
 			{
 				// Failures while expanding the owner node are ignored, since the document is
 				// already added.
@@ -795,7 +795,7 @@ namespace Verifier.Controls
 		private static ScanDocument SearchUnfinishedDocument(IDocument myDoc, System.Xml.XmlDocument xmldocument)
 		{
 			ScanDocument result = null;
-			MeasureTypes xmlMeasureType = MeasureTypes.Undefined;
+			MeasureTypes xmlMeasureType = MeasureTypes.Unknown;
 
 			try
 			{
@@ -812,10 +812,10 @@ namespace Verifier.Controls
 				if (doc != null && doc.XmlResult.DocumentElement["DOCUMENT"] != null)
 				{
 					DocumentDataTypes dataType = doc.DataType;
-					if ((dataType == DocumentDataTypes.MultiUnfinished && xmlMeasureType == MeasureTypes.MultipleLinearMeasuring
-						|| dataType == DocumentDataTypes.StackedUnfinished && xmlMeasureType == MeasureTypes.StackedMeasuring
-						|| dataType == DocumentDataTypes.Multi2DUnfinished && xmlMeasureType == MeasureTypes.Measuring_Quad)
-						|| (dataType == DocumentDataTypes.StaticModuleUnfinished && xmlMeasureType == MeasureTypes.MultipleStaticModuleMeasuring)
+					if ((dataType == DocumentDataTypes.MultiUnfinished && xmlMeasureType == MeasureTypes.Multiaverage
+						|| dataType == DocumentDataTypes.StackedUnfinished && xmlMeasureType == MeasureTypes.Stacked15416
+						|| dataType == DocumentDataTypes.Multi2DUnfinished && xmlMeasureType == MeasureTypes.Multi2D)
+						|| (dataType == DocumentDataTypes.StaticModuleUnfinished && xmlMeasureType == MeasureTypes.StaticModule)
 						)
 					{
 						result = doc;

@@ -92,10 +92,10 @@ namespace Verifier.Controls
                     MeasureTypes resulttype = (MeasureTypes)int.Parse(xmldocument.DocumentElement["SYMBOLRESULT"]["STATUS"].Attributes["TYPE"].Value);
                     switch (resulttype)
                     {
-                        case MeasureTypes.IndividualMulti:
+                        case MeasureTypes.Multiaverage:
                         case MeasureTypes.LogicalMulti:
-                        case MeasureTypes.IndividualMulti2D:
-                        case MeasureTypes.SameMulti:
+                        case MeasureTypes.Multi2D:
+                        case MeasureTypes.StaticModule:
                             // The search covers the documents of the device document, not those of
                             // the given owner, so a partial result is merged wherever its earlier
                             // parts were placed.
@@ -120,7 +120,7 @@ namespace Verifier.Controls
                                     // the previous choice.
                                     bool isexpandnode = true;
 
-                                    if (resulttype == MeasureTypes.SameMulti)
+                                    if (resulttype == MeasureTypes.StaticModule)
                                         isexpandnode = false;
                                     else
                                     {
@@ -132,7 +132,7 @@ namespace Verifier.Controls
                                     {
                                         if (isexpandnode)
                                         {
-                                            if (resulttype != MeasureTypes.IndividualMulti2D)
+                                            if (resulttype != MeasureTypes.Multi2D)
                                                 if (DeviceType.is2DDevice(unfinishedscandocument.ScanResultMapping.DeviceType))
                                                     isexpandnode = false;
                                         }
@@ -323,7 +323,7 @@ namespace Verifier.Controls
 			// Same-multi documents are always saved, even with autosave off, under a name built
 			// from the serial number, so later partial scans can find the same file. Other types
 			// are saved only when Autosave is on.
-			if (scandocument.ScanResultMapping.MeasureType == MeasureTypes.SameMulti)
+			if (scandocument.ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
 			{
 				if (!scandocument.SavedInFile)
 					scandocument.SaveAs(DataPath + "\\_SM_" + scandocument.ScanResultMapping.SerialNumber + ".tws");
@@ -471,7 +471,7 @@ namespace Verifier.Controls
 					// view cannot be read or parsed.
 					ViewTypes viewtype = ViewTypes.Text;
 
-					if (measuretype == MeasureTypes.Same || measuretype == MeasureTypes.Same2D)
+					if (measuretype == MeasureTypes.Single || measuretype == MeasureTypes.Single2D)
 					{
                         if (scandocument.ScanResultMapping.Difference != null)
 						{
@@ -496,13 +496,13 @@ namespace Verifier.Controls
 						// Falls back to text for 1D same-scans once the count of reflectance
 						// graphic controls is over its maximum, so no further graphic control is
 						// added.
-						if (measuretype == MeasureTypes.Same && ReflectanceGraphics.Total1DGraficControl > ReflectanceGraphics.Max1DGraficControl)
+						if (measuretype == MeasureTypes.Single && ReflectanceGraphics.Total1DGraficControl > ReflectanceGraphics.Max1DGraficControl)
 						{
 							viewtype = ViewTypes.Text;
 						}
 					}
-					else if (measuretype == MeasureTypes.IndividualMulti ||
-						measuretype == MeasureTypes.SameMulti)
+					else if (measuretype == MeasureTypes.Multiaverage ||
+						measuretype == MeasureTypes.StaticModule)
 					{
 						try
 						{
@@ -551,11 +551,11 @@ namespace Verifier.Controls
 							viewtype = ViewTypes.Graphic;
 						}
 					}
-					else if (measuretype == MeasureTypes.IndividualMulti2D)
+					else if (measuretype == MeasureTypes.Multi2D)
 					{
 						viewtype = ViewTypes.Graphic;
 					}
-					else if (measuretype == MeasureTypes.LogicalMultiCompoHoriz)
+					else if (measuretype == MeasureTypes.Stacked15416)
 					{
 						viewtype = ViewTypes.Text;
 					}
@@ -602,7 +602,7 @@ namespace Verifier.Controls
 			{
 				bool isexpandnode = true;
 
-				if (scandocument.ScanResultMapping.MeasureType == MeasureTypes.SameMulti)
+				if (scandocument.ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
 					isexpandnode = false;
 				else
 				{
@@ -614,7 +614,7 @@ namespace Verifier.Controls
 				{
 					if (isexpandnode)
 					{
-						if (scandocument.ScanResultMapping.MeasureType != MeasureTypes.IndividualMulti2D)
+						if (scandocument.ScanResultMapping.MeasureType != MeasureTypes.Multi2D)
 							if (DeviceType.is2DDevice(scandocument.ScanResultMapping.DeviceType))
 								isexpandnode = false;
 					}
@@ -631,10 +631,10 @@ namespace Verifier.Controls
 					{
 						// Only children of these types become sub-documents; null children and
 						// other types are skipped.
-						if (resultnode.MeasureType == MeasureTypes.Same ||
-							resultnode.MeasureType == MeasureTypes.IndividualMulti ||
-							resultnode.MeasureType == MeasureTypes.SameMulti ||
-							resultnode.MeasureType == MeasureTypes.Same2D ||
+						if (resultnode.MeasureType == MeasureTypes.Single ||
+							resultnode.MeasureType == MeasureTypes.Multiaverage ||
+							resultnode.MeasureType == MeasureTypes.StaticModule ||
+							resultnode.MeasureType == MeasureTypes.Single2D ||
 							resultnode.MeasureType == MeasureTypes.Output ||
 							resultnode.MeasureType == MeasureTypes.LogicalMulti)
 						{
@@ -774,20 +774,20 @@ namespace Verifier.Controls
 
 					switch (measuretype)
 					{
-						case (int)MeasureTypes.Same:
+						case (int)MeasureTypes.Single:
 						case (int)MeasureTypes.Difference:
-						case (int)MeasureTypes.Same2D:
+						case (int)MeasureTypes.Single2D:
 						case (int)MeasureTypes.Blind:
 						case (int)MeasureTypes.Output:
 						case (int)MeasureTypes.LogicalMulti2D:
-						case (int)MeasureTypes.LogicalMultiCompoHoriz:
+						case (int)MeasureTypes.Stacked15416:
 							{
 								returnvalue = true;
 							}
 							break;
 
-						case (int)MeasureTypes.IndividualMulti:
-						case (int)MeasureTypes.IndividualMulti2D:
+						case (int)MeasureTypes.Multiaverage:
+						case (int)MeasureTypes.Multi2D:
 							{
 								// Individual multi-scans are complete once the current scan number
 								// NO equals SIZE, e.g. NO=3 of SIZE=3.
@@ -820,7 +820,7 @@ namespace Verifier.Controls
 										try
 										{
 											int tmpmeasuretype = Int32.Parse(tmpxmlnode["STATUS"].Attributes["TYPE"].Value);
-											if (tmpmeasuretype == (int)MeasureTypes.IndividualMulti)
+											if (tmpmeasuretype == (int)MeasureTypes.Multiaverage)
 											{
 												if (IsCompleteMeasureDocument(tmpxmlnode))
 												{
@@ -837,7 +837,7 @@ namespace Verifier.Controls
 								}
 							}
 							break;
-						case (int)MeasureTypes.SameMulti:
+						case (int)MeasureTypes.StaticModule:
 							{
 								returnvalue = (xmlnode["STATUS"].Attributes["ST_DONE"].Value) != "0";
 							}
@@ -873,7 +873,7 @@ namespace Verifier.Controls
 						try
 						{
 							MeasureTypes measure = (doc as ScanDocument).ScanResultMapping.MeasureType;
-							if (measure == MeasureTypes.Same || measure == MeasureTypes.Same2D)
+							if (measure == MeasureTypes.Single || measure == MeasureTypes.Single2D)
 							{
 								result++;
 							}
@@ -886,7 +886,7 @@ namespace Verifier.Controls
 						try
 						{
 							MeasureTypes measure = (doc as IndividualScanDocument).ScanResultMapping.MeasureType;
-							if (measure == MeasureTypes.Same || measure == MeasureTypes.Same2D)
+							if (measure == MeasureTypes.Single || measure == MeasureTypes.Single2D)
 							{
 								result++;
 							}
@@ -1138,8 +1138,8 @@ namespace Verifier.Controls
 			bool bresult = false;
 			try
 			{
-				bresult = this.ScanResultMapping.MeasureType == MeasureTypes.Same2D;
-				bresult = bresult || this.ScanResultMapping.MeasureType == MeasureTypes.IndividualMulti2D;
+				bresult = this.ScanResultMapping.MeasureType == MeasureTypes.Single2D;
+				bresult = bresult || this.ScanResultMapping.MeasureType == MeasureTypes.Multi2D;
 			}
 			catch { }
 			return bresult;

@@ -31,7 +31,7 @@ namespace Verifier.Controls
 			//按户类型切换
 			switch (type)
 			{
-                case MeasureTypes.Single1D:
+                case MeasureTypes.Single:
 					#region
                     if (ScanResultMapping.Symbology == Symbologies.Multipackage)//复合条码显示特殊的视图
 					{
@@ -192,8 +192,8 @@ namespace Verifier.Controls
 					break;
                 // Multi1DMax100 shares every view of Multi1D. There is no difference view or ADB
                 // view here, so those requests throw.
-                case MeasureTypes.Multi1D://多行一维
-				case MeasureTypes.Multi1DMax100:
+                case MeasureTypes.Multiaverage://多行一维
+				case MeasureTypes.StaticModule:
 					#region
                     //检查GS1条码
                     if (viewtype == ViewTypes.GS1)
@@ -257,7 +257,7 @@ namespace Verifier.Controls
 					break;
 				// MPDF417 has only a text view and a simple view. A measure or GS1 request throws
 				// instead of falling back.
-				case MeasureTypes.MPDF417:
+				case MeasureTypes.Stacked15416:
 					#region
 					if (viewtype == ViewTypes.Text)
 					{
@@ -289,7 +289,7 @@ namespace Verifier.Controls
 					break;
                 // CCorRSS and CCompositeAB use the 2D simple view, not the 1D one, even though
                 // they are listed apart from the ISO 2D types.
-                case MeasureTypes.CCorRSS://组合码复合码
+                case MeasureTypes.CrossRowStacked://组合码复合码
 					#region
 					if (viewtype == ViewTypes.Text)
 					{
@@ -319,7 +319,7 @@ namespace Verifier.Controls
 					}
 					#endregion
 					break;
-                case MeasureTypes.CCompositeAB://合成码ABC
+                case MeasureTypes.Composite://合成码ABC
 					#region
 					if (viewtype == ViewTypes.Text)
 					{
@@ -349,7 +349,7 @@ namespace Verifier.Controls
 					}
 					#endregion
 					break;
-                case MeasureTypes.ISO2DMatrix:
+                case MeasureTypes.Single2D:
 					#region
 					// Every ISO 2D matrix GS1 request is redirected to the measure view here,
 					// without checking the symbology.
@@ -407,7 +407,7 @@ namespace Verifier.Controls
 					}
 					#endregion
 					break;
-                case MeasureTypes.ISO2DMultiRow:
+                case MeasureTypes.Multi2D:
 					#region
 					// Multi-row 2D codes have only a text view, so GS1 and measure requests are
 					// redirected to it. Any other view type throws.
@@ -433,7 +433,7 @@ namespace Verifier.Controls
 					#endregion
 					break;
                 // VeracodeADB results can only be shown in the ADB view.
-                case MeasureTypes.VeracodeADB:
+                case MeasureTypes.ADB:
 					#region
 					if (viewtype == ViewTypes.ADB)
 					{

@@ -103,7 +103,7 @@ namespace Verifier.Controls
                             for (int idx = 0; idx < xmlnodes.Count; idx++)
                             {
                                 MeasureTypes measuretype = (MeasureTypes)(int.Parse(xmlnodes[idx]["STATUS"].Attributes["TYPE"].Value));
-                                if (measuretype == MeasureTypes.MULTI)
+                                if (measuretype == MeasureTypes.Multiaverage)
                                 {
                                     xmlnodefixmulti = xmlnodes[idx];
                                     break;
@@ -114,7 +114,7 @@ namespace Verifier.Controls
                                 for (int idx = 0; idx < xmlnodes.Count; idx++)
                                 {
                                     MeasureTypes measuretype = (MeasureTypes)(int.Parse(xmlnodes[idx]["STATUS"].Attributes["TYPE"].Value));
-                                    if (measuretype == MeasureTypes.SINGLE || measuretype == MeasureTypes.STATIC_MODULE)
+                                    if (measuretype == MeasureTypes.Single || measuretype == MeasureTypes.StaticModule)
                                     {
                                         // The list from SelectNodes still holds the removed node,
                                         // so the index stays valid while nodes are removed. The
@@ -124,7 +124,7 @@ namespace Verifier.Controls
                                         XmlNode xmlnode = xmlresult1.RemoveChild(xmlnodes[idx]);
                                         if (xmlnode != null)
                                         {
-                                            xmlnode["STATUS"].Attributes["TYPE"].Value = ((int)MeasureTypes.SINGLE).ToString();
+                                            xmlnode["STATUS"].Attributes["TYPE"].Value = ((int)MeasureTypes.Single).ToString();
                                             xmlnodefixmulti.AppendChild(xmlnode);
                                         }
                                     }
@@ -159,31 +159,31 @@ namespace Verifier.Controls
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.ADB.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.SINGLE)
+                                    else if (measuretype == MeasureTypes.Single)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Single.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.MULTI)
+                                    else if (measuretype == MeasureTypes.Multiaverage)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Multi.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.STACKED)
+                                    else if (measuretype == MeasureTypes.Stacked15416)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Stacked.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.CROSSROWSTACKED)
+                                    else if (measuretype == MeasureTypes.CrossRowStacked)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.CrossRowStacked.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.COMPOSITE)
+                                    else if (measuretype == MeasureTypes.Composite)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Composite.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.SINGLE2D)
+                                    else if (measuretype == MeasureTypes.Single2D)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Single2D.ToString());
                                     }
-                                    else if (measuretype == MeasureTypes.MULTI2D)
+                                    else if (measuretype == MeasureTypes.Multi2D)
                                     {
                                         SettingFile.EditAttribute(_xmlresult, xmlresult1, "TYPE", DocumentDataTypes.Multi2D.ToString());
                                     }
@@ -246,12 +246,12 @@ namespace Verifier.Controls
                                 try
                                 {
                                     MeasureTypes measuretype = (MeasureTypes)(int.Parse(xmlnodes[idx]["STATUS"].Attributes["TYPE"].Value));
-                                    if (measuretype == MeasureTypes.DIFFERENCEEVALUATION)
+                                    if (measuretype == MeasureTypes.DifferenceEvaluation)
                                     {
                                         datatype = DocumentDataTypes.DifferenceEvaluation;
                                         break;
                                     }
-                                    else if (measuretype == MeasureTypes.DIFFERENCE)
+                                    else if (measuretype == MeasureTypes.Difference)
                                     {
                                         datatype = DocumentDataTypes.Difference;
                                     }
@@ -277,10 +277,10 @@ namespace Verifier.Controls
                             measuretype = (MeasureTypes)(int.Parse(xmlresult2["SYMBOLRESULT"]["STATUS"].Attributes["TYPE"].Value));
                             switch (measuretype)
                             {
-                                case MeasureTypes.SINGLE:
+                                case MeasureTypes.Single:
                                     datatype = DocumentDataTypes.Single;
                                     break;
-                                case MeasureTypes.MULTI:
+                                case MeasureTypes.Multiaverage:
                                     datatype = DocumentDataTypes.Multi;
                                     try
                                     {
@@ -296,7 +296,7 @@ namespace Verifier.Controls
                                     {
                                     }
                                     break;
-                                case MeasureTypes.STATIC_MODULE:
+                                case MeasureTypes.StaticModule:
                                     datatype = DocumentDataTypes.StaticModule;
                                     try
                                     {
@@ -311,7 +311,7 @@ namespace Verifier.Controls
                                     {
                                     }
                                     break;
-                                case MeasureTypes.STACKED:
+                                case MeasureTypes.Stacked15416:
                                     datatype = DocumentDataTypes.Stacked;
                                     try
                                     {
@@ -326,16 +326,16 @@ namespace Verifier.Controls
                                     {
                                     }
                                     break;
-                                case MeasureTypes.CROSSROWSTACKED:
+                                case MeasureTypes.CrossRowStacked:
                                     datatype = DocumentDataTypes.CrossRowStacked;
                                     break;
-                                case MeasureTypes.COMPOSITE:
+                                case MeasureTypes.Composite:
                                     datatype = DocumentDataTypes.Composite;
                                     break;
-                                case MeasureTypes.SINGLE2D:
+                                case MeasureTypes.Single2D:
                                     datatype = DocumentDataTypes.Single2D;
                                     break;
-                                case MeasureTypes.MULTI2D:
+                                case MeasureTypes.Multi2D:
                                     datatype = DocumentDataTypes.Multi2D;
                                     try
                                     {
@@ -436,7 +436,7 @@ namespace Verifier.Controls
 
                     // If the incoming message has no readable status type, it is treated as
                     // SINGLE, which allows REFERENCE and DIFFERENCE to be imported.
-                    MeasureTypes measuretype = MeasureTypes.SINGLE;
+                    MeasureTypes measuretype = MeasureTypes.Single;
                     try
                     {
                         measuretype = (MeasureTypes)(int.Parse(xmlresult2["SYMBOLRESULT"]["STATUS"].Attributes["TYPE"].Value));
@@ -456,7 +456,7 @@ namespace Verifier.Controls
                             ImportConfig(xmlresult1, xmlnodes[idx]);
                         }
                         // Scan data in static module messages is not imported.
-                        if (xmlnodes[idx].Name == "SCAN" && measuretype != MeasureTypes.STATIC_MODULE)
+                        if (xmlnodes[idx].Name == "SCAN" && measuretype != MeasureTypes.StaticModule)
                         {
                             ImportScan(xmlresult1, xmlnodes[idx]);
                         }
@@ -476,13 +476,13 @@ namespace Verifier.Controls
                         }
                         // Only single measurements accept a reference or difference from an
                         // import.
-                        if (xmlnodes[idx].Name == "REFERENCE" && measuretype == MeasureTypes.SINGLE) // static module or multiscan dosn't need a reference
+                        if (xmlnodes[idx].Name == "REFERENCE" && measuretype == MeasureTypes.Single) // static module or multiscan dosn't need a reference
                         {
                             ImportReference(xmlresult1, xmlnodes[idx]);
                             if (_tracesymbolresultprocessing) Console.WriteLine("Output ScanResultMapping after import reference");
                             ReportResultMapping("  ", ScanResultMapping);
                         }
-                        if (xmlnodes[idx].Name == "DIFFERENCE" && measuretype == MeasureTypes.SINGLE)
+                        if (xmlnodes[idx].Name == "DIFFERENCE" && measuretype == MeasureTypes.Single)
                         {
                             ImportDifference(xmlresult1, xmlnodes[idx]);
                             if (_tracesymbolresultprocessing) Console.WriteLine("Output ScanResultMapping after import reference");
@@ -801,7 +801,7 @@ namespace Verifier.Controls
                 if (resultmapping != null)
                 {
                     Console.Write(indent + string.Format("ScanResult is {0} ", resultmapping.MeasureType.ToString()));
-                    if (type == MeasureTypes.SINGLE)
+                    if (type == MeasureTypes.Single)
                     {
                         if (resultmapping.ParentNode != null)
                         {
@@ -809,18 +809,18 @@ namespace Verifier.Controls
                             // of its parent first, then its own scan position.
                             if (resultmapping.ParentNode.ParentNode != null)
                             {
-                                if (resultmapping.ParentNode.ParentNode.MeasureType == MeasureTypes.CROSSROWSTACKED ||
-                                    resultmapping.ParentNode.ParentNode.MeasureType == MeasureTypes.STACKED)
+                                if (resultmapping.ParentNode.ParentNode.MeasureType == MeasureTypes.CrossRowStacked ||
+                                    resultmapping.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                                 {
                                     Console.Write(string.Format("Row {0} of {1}, ", resultmapping.RowIndex, resultmapping.TotalRows));
                                 }
                             }
-                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.CROSSROWSTACKED ||
-                                resultmapping.ParentNode.MeasureType == MeasureTypes.STACKED)
+                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.CrossRowStacked ||
+                                resultmapping.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                             {
                                 Console.Write(string.Format("Row {0} of {1} ", resultmapping.RowIndex, resultmapping.TotalRows));
                             }
-                            else if (resultmapping.ParentNode.MeasureType == MeasureTypes.MULTI)
+                            else if (resultmapping.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                             {
                                 Console.Write(string.Format("Scan {0} of {1} ", resultmapping.ScanNumber, resultmapping.TotalResults));
                             }
@@ -830,28 +830,28 @@ namespace Verifier.Controls
                             Console.Write(string.Format("Scan 1 "));
                         }
                     }
-                    else if (type == MeasureTypes.MULTI)
+                    else if (type == MeasureTypes.Multiaverage)
                     {
                         if (resultmapping.ParentNode != null)
                         {
-                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.CROSSROWSTACKED ||
-                                resultmapping.ParentNode.MeasureType == MeasureTypes.STACKED)
+                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.CrossRowStacked ||
+                                resultmapping.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                             {
                                 Console.Write(string.Format("Row {0} of {1}, ", resultmapping.RowIndex, resultmapping.TotalRows));
                             }
                         }
                         Console.Write(string.Format("{0} Scans of {1} ", resultmapping.ScanNumber, resultmapping.TotalResults));
                     }
-                    else if (type == MeasureTypes.CROSSROWSTACKED ||
-                        type == MeasureTypes.STACKED)
+                    else if (type == MeasureTypes.CrossRowStacked ||
+                        type == MeasureTypes.Stacked15416)
                     {
                         Console.Write(string.Format("{0} Rows of {1} ", resultmapping.RowIndex, resultmapping.TotalRows));
                     }
-                    else if (type == MeasureTypes.SINGLE2D)
+                    else if (type == MeasureTypes.Single2D)
                     {
                         if (resultmapping.ParentNode != null)
                         {
-                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.MULTI2D)
+                            if (resultmapping.ParentNode.MeasureType == MeasureTypes.Multi2D)
                             {
                                 Console.Write(string.Format("{0} Scans of {1} ", resultmapping.ScanNumber, resultmapping.TotalResults));
                             }
@@ -861,7 +861,7 @@ namespace Verifier.Controls
                             Console.Write(string.Format("Scan 1 "));
                         }
                     }
-                    else if (type == MeasureTypes.MULTI2D)
+                    else if (type == MeasureTypes.Multi2D)
                     {
                         Console.Write(string.Format("{0} Scans of {1} ", resultmapping.ScanNumber, resultmapping.TotalResults));
                     }

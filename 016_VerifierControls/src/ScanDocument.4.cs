@@ -601,7 +601,7 @@ namespace Verifier.Controls
 					try
 					{
 						MeasureTypes type = (MeasureTypes)int.Parse(symbolresultlist[i]["STATUS"].Attributes["TYPE"].Value);
-						if(type == MeasureTypes.DOUBLECHECK)
+						if(type == MeasureTypes.Difference)
 						{
                             ValidateDifference(symbolresultlist[i]);
                             ResultNode difference = MapResult(symbolresultlist[i]);
@@ -678,10 +678,10 @@ namespace Verifier.Controls
                     {
                         MeasureTypes sourceresultfeaturetype = (MeasureTypes)int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["TYPE"].Value);
                         if ((int)sourceresultfeaturetype == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["TYPE"].Value) &&
-                            ((sourceresultfeaturetype == MeasureTypes.SCAN && sourcetype == MeasureTypes.SCANGROUP && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["NO"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["NO"].Value))
-                            || (sourceresultfeaturetype == MeasureTypes.SCAN && sourcetype == MeasureTypes.SUMMARY && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["ROWIDX"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["ROWIDX"].Value))
-                            || (sourceresultfeaturetype == MeasureTypes.SCANGROUP && sourcetype == MeasureTypes.SUMMARY && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["ROWIDX"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["ROWIDX"].Value))
-                            || (sourceresultfeaturetype == MeasureTypes.SCAN2D && sourcetype == MeasureTypes.SCAN2DGROUP && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["NO"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["NO"].Value))
+                            ((sourceresultfeaturetype == MeasureTypes.Single && sourcetype == MeasureTypes.Multiaverage && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["NO"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["NO"].Value))
+                            || (sourceresultfeaturetype == MeasureTypes.Single && sourcetype == MeasureTypes.Stacked15416 && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["ROWIDX"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["ROWIDX"].Value))
+                            || (sourceresultfeaturetype == MeasureTypes.Multiaverage && sourcetype == MeasureTypes.Stacked15416 && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["ROWIDX"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["ROWIDX"].Value))
+                            || (sourceresultfeaturetype == MeasureTypes.Single2D && sourcetype == MeasureTypes.Multi2D && int.Parse(sourceresultfeaturenodes[i]["STATUS"].Attributes["NO"].Value) == int.Parse(destresultfeaturenodes[j]["STATUS"].Attributes["NO"].Value))
                             ))
                         {
                             MergeXmlSymbolResult(destresultfeaturenodes[j], sourceresultfeaturenodes[i]);
@@ -742,9 +742,9 @@ namespace Verifier.Controls
                             int inserpos = 0;
                             for (inserpos = 0; inserpos < parentscanresult.ChildResults.Count; inserpos++)
                             {
-                                if ((parentscanresult.MeasureType == MeasureTypes.SCANGROUP && parentscanresult.ChildResults[inserpos].ScanNumber > child.ScanNumber)
-                                    || ((parentscanresult.MeasureType == MeasureTypes.SCAN2DPOSTEST || parentscanresult.MeasureType == MeasureTypes.SUMMARY) && parentscanresult.ChildResults[inserpos].RowIndex > child.RowIndex)
-                                    || (parentscanresult.MeasureType == MeasureTypes.SCAN2DGROUP && parentscanresult.ChildResults[inserpos].ScanNumber > child.ScanNumber)
+                                if ((parentscanresult.MeasureType == MeasureTypes.Multiaverage && parentscanresult.ChildResults[inserpos].ScanNumber > child.ScanNumber)
+                                    || ((parentscanresult.MeasureType == MeasureTypes.CrossRowStacked || parentscanresult.MeasureType == MeasureTypes.Stacked15416) && parentscanresult.ChildResults[inserpos].RowIndex > child.RowIndex)
+                                    || (parentscanresult.MeasureType == MeasureTypes.Multi2D && parentscanresult.ChildResults[inserpos].ScanNumber > child.ScanNumber)
                                     )
                                 {
                                     break;
@@ -774,21 +774,21 @@ namespace Verifier.Controls
                     MeasureTypes type = (MeasureTypes)int.Parse(xmlsymbolresult["STATUS"].Attributes["TYPE"].Value);
                     switch (type)
                     {
-                        case MeasureTypes.SCAN:
-                        case MeasureTypes.SCANGROUP:
-                        case MeasureTypes.BARCODE:
-                        case MeasureTypes.DOUBLECHECK:
-                        case MeasureTypes.OTHER:
-                        case MeasureTypes.CODEFILE:
-                        case MeasureTypes.SUMMARY:
+                        case MeasureTypes.Single:
+                        case MeasureTypes.Multiaverage:
+                        case MeasureTypes.StaticModule:
+                        case MeasureTypes.Difference:
+                        case MeasureTypes.DifferenceEvaluation:
+                        case MeasureTypes.ADB:
+                        case MeasureTypes.Stacked15416:
                         {
                             result = new ScanResult(xmlsymbolresult);
                             break;
                         }
-                        case MeasureTypes.SCAN2D:
-                        case MeasureTypes.SCAN2DGROUP:
-                        case MeasureTypes.SCAN2DPOSTEST:
-                        case MeasureTypes.BARCODE2D:
+                        case MeasureTypes.Single2D:
+                        case MeasureTypes.Multi2D:
+                        case MeasureTypes.CrossRowStacked:
+                        case MeasureTypes.Composite:
                         {
                             result = new Scan2DResult(xmlsymbolresult);
                             break;
@@ -871,7 +871,7 @@ namespace Verifier.Controls
                         bool issameMeasurementFile = false;
                         // BARCODE results are always treated as the same measurement, so they may
                         // overwrite the existing file.
-                        if (_scanresultmapping.MeasureType == MeasureTypes.BARCODE)
+                        if (_scanresultmapping.MeasureType == MeasureTypes.StaticModule)
                         {
                             issameMeasurementFile = true;
                         }

@@ -332,7 +332,7 @@ namespace Verifier.Controls
                 bool isSameDocument = false;
                 // Production measurements may always overwrite an existing file. Other types may
                 // overwrite only the same measurement.
-                if (_scanresultmapping.MeasureType == MeasureTypes.Produktion)
+                if (_scanresultmapping.MeasureType == MeasureTypes.StaticModule)
                 {
                     isSameDocument = true;
                 }
@@ -680,11 +680,11 @@ namespace Verifier.Controls
             CommentData commentData = this.Comment;
 
 
-            if (this.ScanResultMapping.MeasureType == MeasureTypes.TwoDimensional || this.ScanResultMapping.MeasureType == MeasureTypes.MaxiCode)
+            if (this.ScanResultMapping.MeasureType == MeasureTypes.Single2D || this.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
             {
                 CreateCSVString(ref csvHeaderRow, ref csvDataRows, this.ScanResultMapping, administrativeData, commentData, exportTWSToCSV, csvHeaders);
             }
-            else if (this.ScanResultMapping.MeasureType == MeasureTypes.Mixed)
+            else if (this.ScanResultMapping.MeasureType == MeasureTypes.Composite)
             {
                 if (exportTWSToCSV)
                 {
@@ -708,12 +708,12 @@ namespace Verifier.Controls
                         else if (this.ScanResultMapping.ChildResults[i] is ScanResult)
                         {
                             ScanResult tmp = this.ScanResultMapping.ChildResults[i] as ScanResult;
-                            if (tmp.MeasureType == MeasureTypes.OneDimensional)
+                            if (tmp.MeasureType == MeasureTypes.Single)
                             {
                                 CreateCSVString(ref csvHeaderRow, ref tmpSingleRow, tmp, administrativeData, commentData, exportTWSToCSV, csvHeaders);
                                 csvDataRows += tmpSingleRow + "\n";
                             }
-                            else if (tmp.MeasureType == MeasureTypes.StackedLinearCode)
+                            else if (tmp.MeasureType == MeasureTypes.Stacked15416)
                             {
                                 for (int j = 0; j < tmp.ChildResults.Count; j++)
                                 {
@@ -721,18 +721,18 @@ namespace Verifier.Controls
                                     csvDataRows += tmpSingleRow + "\n";
                                 }
                             }
-                            else if (tmp.MeasureType == MeasureTypes.VerifierObject)
+                            else if (tmp.MeasureType == MeasureTypes.StaticModule)
                             {
                                 ResultNode nodeImage = null;
                                 for (int j = 0; j < tmp.ChildResults.Count; j++)
                                 {
                                     nodeImage = tmp.ChildResults[j];
-                                    if (nodeImage.MeasureType == MeasureTypes.OneDimensional)
+                                    if (nodeImage.MeasureType == MeasureTypes.Single)
                                     {
                                         CreateCSVString(ref csvHeaderRow, ref tmpSingleRow, nodeImage, administrativeData, commentData, exportTWSToCSV, csvHeaders);
                                         csvDataRows += tmpSingleRow + "\n";
                                     }
-                                    else if (nodeImage.MeasureType == MeasureTypes.StackedLinearCode)
+                                    else if (nodeImage.MeasureType == MeasureTypes.Stacked15416)
                                     {
                                         for (int k = 0; k < nodeImage.ChildResults.Count; k++)
                                         {
@@ -746,7 +746,7 @@ namespace Verifier.Controls
                     }
                 }
             }
-            else if (this.ScanResultMapping.MeasureType == MeasureTypes.MultiCode)
+            else if (this.ScanResultMapping.MeasureType == MeasureTypes.Multiaverage)
             {
                 if (exportTWSToCSV)
                 {
@@ -763,11 +763,11 @@ namespace Verifier.Controls
                     }
                 }
             }
-            else if (this.ScanResultMapping.MeasureType == MeasureTypes.OneDimensional || this.ScanResultMapping.MeasureType == MeasureTypes.OCV)
+            else if (this.ScanResultMapping.MeasureType == MeasureTypes.Single || this.ScanResultMapping.MeasureType == MeasureTypes.Multi2D)
             {
                 CreateCSVString(ref csvHeaderRow, ref csvDataRows, this.ScanResultMapping, administrativeData, commentData, exportTWSToCSV, csvHeaders);
             }
-            else if (this.ScanResultMapping.MeasureType == MeasureTypes.StackedLinearCode)
+            else if (this.ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
             {
                 if (exportTWSToCSV)
                 {
@@ -784,7 +784,7 @@ namespace Verifier.Controls
                     }
                 }
             }
-            else if(this.ScanResultMapping.MeasureType == MeasureTypes.VerifierObject)
+            else if(this.ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
             {
                 if(exportTWSToCSV)
                 {
@@ -798,12 +798,12 @@ namespace Verifier.Controls
                     for(int i = 0 ; i < this.ScanResultMapping.ChildResults.Count ; i++)
                     {
                         nodeImage = this.ScanResultMapping.ChildResults[i];
-                        if (nodeImage.MeasureType == MeasureTypes.OneDimensional)
+                        if (nodeImage.MeasureType == MeasureTypes.Single)
                         {
                             CreateCSVString(ref csvHeaderRow, ref tmpSingleRow, nodeImage, administrativeData, commentData, exportTWSToCSV, csvHeaders);
                             csvDataRows += tmpSingleRow + "\n";
                         }
-                        else if (nodeImage.MeasureType == MeasureTypes.StackedLinearCode)
+                        else if (nodeImage.MeasureType == MeasureTypes.Stacked15416)
                         {
                             for (int j = 0; j < nodeImage.ChildResults.Count; j++)
                             {

@@ -108,7 +108,7 @@ namespace Verifier.Controls
             string textContent = "";
             if ((ScanResultMapping != null) && (ScanResultMapping is ScanResult))
             {
-                if (ScanResultMapping.MeasureType == MeasureTypes.NormalBarcode)
+                if (ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // These views are built once and reused. Single, ADB, matrix, cross-row and
                     // composite views are not reloaded on later exports, while the multi, stacked
@@ -125,7 +125,7 @@ namespace Verifier.Controls
 
                     textContent = _singleTextView.ToText();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.AIM_DMRE)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.ADB)
                 {
                     if (_adbTextView == null)
                     {
@@ -137,7 +137,7 @@ namespace Verifier.Controls
 
                     textContent = _adbTextView.ToText();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Multi)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Multiaverage)
                 {
                     if (_multiTextView == null)
                     {
@@ -155,7 +155,7 @@ namespace Verifier.Controls
 
                     textContent = _multiTextView.ToText();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (_stackedTextView == null)
                     {
@@ -174,7 +174,7 @@ namespace Verifier.Controls
             }
             else if ((ScanResultMapping != null) && (ScanResultMapping is Scan2DResult))
             {
-                if (ScanResultMapping.MeasureType == MeasureTypes.Matrix)
+                if (ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (_single2DTextView == null)
                     {
@@ -186,7 +186,7 @@ namespace Verifier.Controls
 
                     textContent = _single2DTextView.ToText();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRow)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (_crossRowTextView == null)
                     {

@@ -356,13 +356,13 @@ namespace Verifier.Controls
                 // The root decides whether this is a composite at all. scanresult's own type then
                 // picks the label: the composite node itself gives "2 Components", and any other
                 // child gives Secondary or Primary.
-                if (curScanResult.MeasureType == MeasureTypes.COMPOSITE)
+                if (curScanResult.MeasureType == MeasureTypes.Composite)
                 {
-                    if (scanresult.MeasureType == MeasureTypes.COMPOSITE)
+                    if (scanresult.MeasureType == MeasureTypes.Composite)
                     {
                         textValue = "2 Components";
                     }
-                    else if (scanresult.MeasureType == MeasureTypes.SECONDARY)
+                    else if (scanresult.MeasureType == MeasureTypes.Single2D)
                     {
                         textValue = "Secondary Component";
                     }
@@ -381,7 +381,7 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (curScanResult.MeasureType == MeasureTypes.COMPOSITE)
+                if (curScanResult.MeasureType == MeasureTypes.Composite)
                 {
 
                     textValue = scanresult.FormatGrade(curScanResult.DecodeGradeNumber.ToString());
@@ -397,7 +397,7 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (curScanResult.MeasureType == MeasureTypes.COMPOSITE)
+                if (curScanResult.MeasureType == MeasureTypes.Composite)
                 {
                     // A composite root that is not a Scan2DResult gives null from the cast, and
                     // the cell ends up empty.
@@ -456,7 +456,7 @@ namespace Verifier.Controls
                 textValue = "";
                 // This value is formatted through curScanResult, while the other grade columns
                 // format through scanresult.
-                if (curScanResult.MeasureType == MeasureTypes.COMPOSITE)
+                if (curScanResult.MeasureType == MeasureTypes.Composite)
                 {
                     textValue = curScanResult.FormatGrade(curScanResult.ScanReflectanceProfileClassNumber.ToString("F1"));
                 }
@@ -473,19 +473,19 @@ namespace Verifier.Controls
                 // The stacked average can be the node itself, its parent or its grandparent, and
                 // it is checked in that order. A missing ParentNode throws, which leaves the cell
                 // empty.
-                if (scanresult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                if (scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     int totalRows = scanresult.TotalRows;
                     // For the average node itself the cell reads, for example, "5 Rows".
                     textValue = totalRows.ToString() + " Rows";
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     int index = scanresult.RowIndex;
                     // The C# literal "\\" is a single backslash. Row 3 of 5 therefore reads "3\5".
                     textValue = index.ToString() + "\\" + scanresult.TotalRows.ToString();
                 }
-                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     int index = scanresult.RowIndex;
                     textValue = index.ToString() + "\\" + scanresult.TotalRows.ToString();
@@ -500,15 +500,15 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (scanresult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                if (scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.DecodeGradeNumber.ToString("F0"));
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ParentNode.DecodeGradeNumber.ToString("F0"));
                 }
-                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ParentNode.ParentNode.DecodeGradeNumber.ToString("F0"));
                 }
@@ -522,7 +522,7 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (curScanResult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                if (curScanResult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = (curScanResult as ScanResult).ZModuleParameter.ValueString;
                 }
@@ -543,7 +543,7 @@ namespace Verifier.Controls
                     // The MULTI_ROW_AVERAGE test is repeated here because this branch runs for
                     // every node. Without it, a non-stacked node in mil units would try to read a
                     // Z-module parameter.
-                    if (curScanResult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE && curScanResult.IsMilUnit)
+                    if (curScanResult.MeasureType == MeasureTypes.Stacked15416 && curScanResult.IsMilUnit)
                     {
                         float value = BasicFunctions.MilToMicrometer((curScanResult as ScanResult).ZModuleParameter.Value);
                         int iValue = (int)Math.Round(value, 0);
@@ -560,15 +560,15 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (scanresult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                if (scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ScanReflectanceProfileClassNumber.ToString("F1"));
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ParentNode.ScanReflectanceProfileClassNumber.ToString("F1"));
                 }
-                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ParentNode.ParentNode.ScanReflectanceProfileClassNumber.ToString("F1"));
                 }
@@ -584,13 +584,13 @@ namespace Verifier.Controls
                 textValue = "";
                 // Unlike the stacked columns, multi-scan and GENERATSU averages are looked up only
                 // one level up, not two.
-                if (scanresult.MeasureType == MeasureTypes.MULTI_SCAN || scanresult.MeasureType == MeasureTypes.GENERATSU)
+                if (scanresult.MeasureType == MeasureTypes.Multiaverage || scanresult.MeasureType == MeasureTypes.Multi2D)
                 {
                     int totalScans = scanresult.TotalResults;
                     textValue = totalScans.ToString() + " Scans";
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_SCAN ||
-                    scanresult.ParentNode.MeasureType == MeasureTypes.GENERATSU)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage ||
+                    scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D)
                 {
                     // A single scan inside a multi-scan average reads, for example, "2\10": its
                     // scan number, then the total.
@@ -607,11 +607,11 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (scanresult.MeasureType == MeasureTypes.MULTI_SCAN || scanresult.MeasureType == MeasureTypes.GENERATSU)
+                if (scanresult.MeasureType == MeasureTypes.Multiaverage || scanresult.MeasureType == MeasureTypes.Multi2D)
                 {
                     textValue = scanresult.FormatGrade(scanresult.ScanReflectanceProfileClassNumber.ToString("F1"));
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_SCAN || scanresult.ParentNode.MeasureType == MeasureTypes.GENERATSU)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage || scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D)
                 {
 
                     textValue = scanresult.FormatGrade(scanresult.ParentNode.ScanReflectanceProfileClassNumber.ToString("F1"));
@@ -662,12 +662,12 @@ namespace Verifier.Controls
                 textValue = "";
                 // This uses the same one-level lookup as Scan Index. The ID of the multi-scan
                 // average is written whether the row is the average itself or one of its scans.
-                if (scanresult.MeasureType == MeasureTypes.MULTI_SCAN || scanresult.MeasureType == MeasureTypes.GENERATSU)
+                if (scanresult.MeasureType == MeasureTypes.Multiaverage || scanresult.MeasureType == MeasureTypes.Multi2D)
                 {
                     textValue = scanresult.ResultID.ToString();
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_SCAN ||
-                    scanresult.ParentNode.MeasureType == MeasureTypes.GENERATSU)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage ||
+                    scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D)
                 {
                     textValue = scanresult.ParentNode.ResultID.ToString();
                 }
@@ -683,15 +683,15 @@ namespace Verifier.Controls
             {
                 textValue = "";
                 // This uses the same lookup up to two levels as the other stacked columns.
-                if (scanresult.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                if (scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.ResultID.ToString();
                 }
-                else if (scanresult.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.ParentNode.ResultID.ToString();
                 }
-                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.MULTI_ROW_AVERAGE)
+                else if (scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                 {
                     textValue = scanresult.ParentNode.ParentNode.ResultID.ToString();
                 }
@@ -707,7 +707,7 @@ namespace Verifier.Controls
             {
                 // The composite ID comes from curScanResult. In per-root mode it is therefore the
                 // root's ID, even for a component row.
-                if (curScanResult.MeasureType == MeasureTypes.COMPOSITE)
+                if (curScanResult.MeasureType == MeasureTypes.Composite)
                 {
                     textValue = curScanResult.ResultID.ToString();
 
@@ -828,7 +828,7 @@ namespace Verifier.Controls
                 textValue = "";
                 // Rmax and Rmin are exported only for single scans. Averaged and composite nodes
                 // leave both cells empty.
-                if (scanresult.MeasureType == MeasureTypes.SINGLE_SCAN || scanresult.MeasureType == MeasureTypes.SINGLE_1D_SCAN)
+                if (scanresult.MeasureType == MeasureTypes.Single2D || scanresult.MeasureType == MeasureTypes.Single)
                 {
                     if (scanresult is ScanResult)
                     {
@@ -852,7 +852,7 @@ namespace Verifier.Controls
             try
             {
                 textValue = "";
-                if (scanresult.MeasureType == MeasureTypes.SINGLE_SCAN || scanresult.MeasureType == MeasureTypes.SINGLE_1D_SCAN)
+                if (scanresult.MeasureType == MeasureTypes.Single2D || scanresult.MeasureType == MeasureTypes.Single)
                 {
                     if (scanresult is ScanResult)
                     {
@@ -880,7 +880,7 @@ namespace Verifier.Controls
                 Scan2DResult node = scanresult as Scan2DResult;
                 // Positions are skipped for GENERATSU and DPM results, and when no X index was
                 // recorded.
-                if (node.MeasureType != MeasureTypes.GENERATSU && !node.IsDPM &&
+                if (node.MeasureType != MeasureTypes.Multi2D && !node.IsDPM &&
                     node.RmaxIndexX.Length > 0)
                 {
                     // The result reads, for example, "X: 120, Y: 45".
@@ -897,7 +897,7 @@ namespace Verifier.Controls
             {
                 textValue = "";
                 Scan2DResult node = scanresult as Scan2DResult;
-                if (node.MeasureType != MeasureTypes.GENERATSU && !node.IsDPM &&
+                if (node.MeasureType != MeasureTypes.Multi2D && !node.IsDPM &&
                     node.RminIndexX.Length > 0)
                 {
                     textValue = "X: " + node.RminIndexX + ", Y: " + node.RminIndexY;

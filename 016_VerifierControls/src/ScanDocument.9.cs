@@ -917,7 +917,7 @@ namespace Verifier.Controls
 
                 #region Drucken
 
-                if (this.ScanResultMapping.MeasureType == MeasureTypes.OneD)
+                if (this.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     ViewTypes currentviewtype = this.View.ViewType;
                     // MicroPdf417 uses its own text view even though it is measured as OneD.
@@ -962,8 +962,8 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((this.ScanResultMapping.MeasureType == MeasureTypes.CheckDigits) ||
-                         (this.ScanResultMapping.MeasureType == MeasureTypes.Convert2D))
+                else if ((this.ScanResultMapping.MeasureType == MeasureTypes.Multiaverage) ||
+                         (this.ScanResultMapping.MeasureType == MeasureTypes.StaticModule))
                 {
                     if (this._multiTextView != null)
                     {
@@ -985,7 +985,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Stacked)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._stackedTextView != null)
                     {
@@ -1005,7 +1005,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Aztec)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._single2DTextView != null)
                     {
@@ -1025,7 +1025,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.TwoD)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._crossRowTextView != null)
                     {
@@ -1071,8 +1071,8 @@ namespace Verifier.Controls
                 // attributes LONGFORMAT and INDIVIDUALSCANS parse as true. A missing or unparsable
                 // LONGFORMAT leaves usedetails false, and any exception in the loop ends the child
                 // printing silently.
-                if ((this.ScanResultMapping.MeasureType == MeasureTypes.CheckDigits) ||
-                    (this.ScanResultMapping.MeasureType == MeasureTypes.MultiMeasure))
+                if ((this.ScanResultMapping.MeasureType == MeasureTypes.Multiaverage) ||
+                    (this.ScanResultMapping.MeasureType == MeasureTypes.StaticModule))
                 {
 
                     bool usedetails = false;
@@ -1155,7 +1155,7 @@ namespace Verifier.Controls
             else
             {
                 #region ShowDialog
-                if (this.ScanResultMapping.MeasureType == MeasureTypes.OneD)
+                if (this.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // An existing single text view is used even for MicroPdf417 if it was created
                     // first, so the view already built wins over the symbology.
@@ -1197,8 +1197,8 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((this.ScanResultMapping.MeasureType == MeasureTypes.CheckDigits) ||
-                         (this.ScanResultMapping.MeasureType == MeasureTypes.Convert2D))
+                else if ((this.ScanResultMapping.MeasureType == MeasureTypes.Multiaverage) ||
+                         (this.ScanResultMapping.MeasureType == MeasureTypes.StaticModule))
                 {
                     if (this._multiTextView != null)
                     {
@@ -1220,7 +1220,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Stacked)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._stackedTextView != null)
                     {
@@ -1241,7 +1241,7 @@ namespace Verifier.Controls
                     }
 
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Aztec)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._single2DTextView != null)
                     {
@@ -1262,7 +1262,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (this.ScanResultMapping.MeasureType == MeasureTypes.TwoD)
+                else if (this.ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._crossRowTextView != null)
                     {
@@ -1308,8 +1308,8 @@ namespace Verifier.Controls
                 // This mirrors the child printing in Print, so a dialog call on a CheckDigits or
                 // MultiMeasure result also prints every child scan directly, without a dialog,
                 // when LONGFORMAT and INDIVIDUALSCANS are both true.
-                if ((this.ScanResultMapping.MeasureType == MeasureTypes.CheckDigits) ||
-                    (this.ScanResultMapping.MeasureType == MeasureTypes.MultiMeasure))
+                if ((this.ScanResultMapping.MeasureType == MeasureTypes.Multiaverage) ||
+                    (this.ScanResultMapping.MeasureType == MeasureTypes.StaticModule))
                 {
                     bool usedetails = false;
                     try

@@ -395,7 +395,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                     }
                     is2DorSimple = true;
                     break;
-                case MeasureTypes.Scan:
+                case MeasureTypes.Single2D:
                 case MeasureTypes.SinglePreview:
                     ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.Text;
@@ -422,7 +422,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                     ret |= ViewTypes.Difference;
                     is2DorSimple = true;
                     break;
-                case MeasureTypes.Multi:
+                case MeasureTypes.Multiaverage:
                     ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.Text;
                     ret |= ViewTypes.ADB;
@@ -438,7 +438,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                     ret |= ViewTypes.Graphic;
                     break;
 
-                case MeasureTypes.LinearTest:
+                case MeasureTypes.ADB:
                     ret |= ViewTypes.ADB;
                     break;
                 default:

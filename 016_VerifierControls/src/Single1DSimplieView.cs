@@ -904,7 +904,7 @@ namespace Verifier.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
             this.srpgradingCtrl.BackColor = System.Drawing.Color.Ivory;
             this.srpgradingCtrl.Content = "";
-            this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.PASS;
+            this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.Good;
             this.srpgradingCtrl.Location = new System.Drawing.Point(0, 32);
             this.srpgradingCtrl.Name = "srpgradingCtrl";
             this.srpgradingCtrl.OrderNumber = "";
@@ -1450,8 +1450,8 @@ namespace Verifier.Controls
                         {
                             if ((result2 != null) && (result2.ScanReflectanceProfileClass != null))
                             {
-                                layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? "Red" : "Blue";
-                                intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? 2 : 0;
+                                layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+                                intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
                                 // A failing scan is drawn red with style 2, and a passing one blue
                                 // with style 0.
                                 str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.FormatGrade(result2.ScanReflectanceProfileClassNumber, (result2.IsISO2016 ? 1 : 0), false), "Left", 5, layoutColor, 12, intLayoutQuality);
@@ -1485,10 +1485,10 @@ namespace Verifier.Controls
             }
             num7 = Math.Max(num7, 0x17);
             str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", num7, "Black", 12, 1) + "\t";
-            layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? "Red" : "Blue";
+            layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
             // Style 3 includes the bold bit, so the total grade is drawn bold, red when not passed
             // and blue otherwise.
-            intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? 3 : 1;
+            intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
             str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
             str2 = str2 + (str = str + "\n");
             str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
@@ -1638,8 +1638,8 @@ namespace Verifier.Controls
                             flag2 = true;
                             if ((result != null) && (result.ScanReflectanceProfileClass != null))
                             {
-                                layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? "Red" : "Blue";
-                                intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? 2 : 0;
+                                layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+                                intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
                                 str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 5, layoutColor, 12, intLayoutQuality);
                                 if (result.TotalResults > 1)
                                 {
@@ -1687,8 +1687,8 @@ namespace Verifier.Controls
             // The minimum width here is 30, matching this table's 30 % label column.
             num9 = Math.Max(num9, 30);
             str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", num9, "Black", 12, 1) + "\t";
-            layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? "Red" : "Blue";
-            intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.PASS) ? 3 : 1;
+            layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+            intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
             str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
             str2 = str2 + (str = str + "\n");
             str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
@@ -1866,7 +1866,7 @@ namespace Verifier.Controls
                     strNormal = this._scanresult.HumanRead;
                 }
                 this.symbologyContent.Content = strNormal;
-                this.symbologyContent.isError = this._scanresult.StatusLight == Verifier.SymbolResult.ResultLights.FAIL;
+                this.symbologyContent.isError = this._scanresult.StatusLight == Verifier.SymbolResult.ResultLights.Fail;
                 StringBuilder builder = new StringBuilder();
                 StringBuilder builder2 = new StringBuilder();
                 StringBuilder builder3 = new StringBuilder();
@@ -2082,7 +2082,7 @@ namespace Verifier.Controls
                         if (this._scanresult.ReflectionsDataArray != null)
                         {
                             // Edge markers are shown only when the scan did not fail.
-                            if ((this._scanresult.EdgesIndexArray != null) && (this._scanresult.StatusLight != ResultLights.FAIL))
+                            if ((this._scanresult.EdgesIndexArray != null) && (this._scanresult.StatusLight != ResultLights.Fail))
                             {
                                 _reflectanceGraph.EdgePoints = this._scanresult.EdgesIndexArray;
                             }
@@ -2266,8 +2266,8 @@ namespace Verifier.Controls
                     str2 = "";
                     // Any light other than FAIL, PASS or PASS_WARNING is labelled with the Fail
                     // translation, with FAULT as the fallback text.
-                    string result = ResultLights.FAULT.ToString();
-                    if (((this._scanresult.StatusLight == ResultLights.FAIL) || (this._scanresult.StatusLight == ResultLights.PASS)) || (this._scanresult.StatusLight == ResultLights.PASS_WARNING))
+                    string result = ResultLights.NoDecode.ToString();
+                    if (((this._scanresult.StatusLight == ResultLights.Fail) || (this._scanresult.StatusLight == ResultLights.Good)) || (this._scanresult.StatusLight == ResultLights.Warning))
                     {
                         Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref result);
                     }
@@ -2277,7 +2277,7 @@ namespace Verifier.Controls
                     }
                     str2 = str2 + result + " ";
                     // The grade is left off for a failed result.
-                    if (this._scanresult.StatusLight != Verifier.SymbolResult.ResultLights.FAIL)
+                    if (this._scanresult.StatusLight != Verifier.SymbolResult.ResultLights.Fail)
                     {
                         str2 = str2 + this._scanresult.ScanReflectanceProfileClass;
                     }
@@ -2878,11 +2878,11 @@ namespace Verifier.Controls
         }
 
         [Browsable(false)]
-        public override Verifier.Device.ViewTypes ViewType
+        public override ViewTypes ViewType
         {
             get
             {
-                return Verifier.Device.ViewTypes.ScanView;
+                return ViewTypes.SimpleGraphic;
             }
         }
 

@@ -54,7 +54,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.Single2DMeasureView;
+                return ViewTypes.Graphic;
             }
         }
 
@@ -840,7 +840,7 @@ namespace Verifier.Controls
 
                 // An undefined status shows the translated status text instead of the numeric
                 // grade, which would have no meaning.
-                if (_scanresult.StatusLight == ResultLights.Undefined)
+                if (_scanresult.StatusLight == ResultLights.Fail)
                 {
                     Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref content2Show);
                     content2Show = content2Show + " ";
@@ -2734,9 +2734,9 @@ namespace Verifier.Controls
                             // Statuses other than Undefined, Good and Average are all shown as
                             // Fail.
                             string strLight = ResultLights.Fail.ToString();
-                            if (_scanresult.StatusLight == ResultLights.Undefined ||
+                            if (_scanresult.StatusLight == ResultLights.Fail ||
                                 _scanresult.StatusLight == ResultLights.Good ||
-                                _scanresult.StatusLight == ResultLights.Average)
+                                _scanresult.StatusLight == ResultLights.Warning)
                             {
                                 Localizator.Translate(
                                     "SymbolResult.Text.Light." +
@@ -2752,7 +2752,7 @@ namespace Verifier.Controls
 
                             content2Show = content2Show + strLight + " ";
 
-                            if (_scanresult.StatusLight != ResultLights.Undefined)
+                            if (_scanresult.StatusLight != ResultLights.Fail)
                             {
                                 content2Show += _scanresult.ScanReflectanceProfileClass;
                             }

@@ -41,7 +41,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.Untyped;
+                return ViewTypes.SimpleGraphic;
             }
         }
 
@@ -906,7 +906,7 @@ namespace Verifier.Controls
                     symbologyContent.Content = "";
                 }
 
-                symbologyContent.isError = (_scanresult.StatusLight == ResultLights.NotOk);
+                symbologyContent.isError = (_scanresult.StatusLight == ResultLights.Fail);
                 symbologyContent.DisplayLines = 5;
 
 
@@ -1113,20 +1113,20 @@ namespace Verifier.Controls
                     // For a NotOk light, mstr starts empty and only the light key is translated.
                     // If no translation exists the text may stay empty, and no grade class is
                     // added.
-                    if (_scanresult.StatusLight == ResultLights.NotOk) {
+                    if (_scanresult.StatusLight == ResultLights.Fail) {
                         Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref mstr);
                         mstr = mstr + " ";
                         if (_scanresult.IsDPM) {
                             mstr = mstr + "DPM ";
                         }
                     } else {
-                        string stInt = ResultLights.Ok.ToString();
+                        string stInt = ResultLights.NoDecode.ToString();
                         // NotOk was already handled by the outer branch, so that test here is
                         // never true. Passed and Warning use their own translation key, and every
                         // other light uses the Fail key. Ok.ToString() is only the untranslated
                         // default.
-                        if (_scanresult.StatusLight == ResultLights.NotOk
-                            || _scanresult.StatusLight == ResultLights.Passed
+                        if (_scanresult.StatusLight == ResultLights.Fail
+                            || _scanresult.StatusLight == ResultLights.Good
                             || _scanresult.StatusLight == ResultLights.Warning) {
                             Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref stInt);
                         } else {
@@ -1656,7 +1656,7 @@ namespace Verifier.Controls
             this.srpgradingCtrl.BackColor = System.Drawing.Color.Ivory;
             this.srpgradingCtrl.Content = "";
             this.srpgradingCtrl.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.srpgradingCtrl.Light = ResultLights.Passed;
+            this.srpgradingCtrl.Light = ResultLights.Good;
             this.srpgradingCtrl.Location = new System.Drawing.Point(0, 32);
             this.srpgradingCtrl.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.srpgradingCtrl.Name = "srpgradingCtrl";

@@ -127,7 +127,7 @@ namespace Verifier.Controls
 		[Browsable(false)]
 		public override ViewTypes ViewType
 		{
-			get { return ViewTypes.TextReport;}
+			get { return ViewTypes.Text;}
 		}
 
         #endregion
@@ -339,7 +339,7 @@ namespace Verifier.Controls
 
                 // When the result carries this licence feature it is treated as a demo. A banner
                 // is drawn near the top and near the bottom of the panel.
-                if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.CalibrateToCenPR10sc3))
+                if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.DemoMode))
 				{
                     str1 = "D E M O";
                     Font demoFont= new Font("Arial", 40, FontStyle.Italic);
@@ -1040,8 +1040,8 @@ namespace Verifier.Controls
             string strGrade = "";
 
             // Fallback text in case the translation key is missing.
-            string strSRPLight = ResultLights.Poor.ToString();
-            if (scanResult.StatusLight == ResultLights.Undefined || scanResult.StatusLight == ResultLights.Good || scanResult.StatusLight == ResultLights.Acceptable)
+            string strSRPLight = ResultLights.NoDecode.ToString();
+            if (scanResult.StatusLight == ResultLights.Fail || scanResult.StatusLight == ResultLights.Good || scanResult.StatusLight == ResultLights.Warning)
             {
                 if (!useEnglish)
                 {
@@ -1067,7 +1067,7 @@ namespace Verifier.Controls
             strGrade = strGrade + strSRPLight + " ";
             // An undefined light has no grade number, so only the light word and aperture/light
             // source follow.
-            if (scanResult.StatusLight != ResultLights.Undefined)
+            if (scanResult.StatusLight != ResultLights.Fail)
             {
                 // SRP
                 try
@@ -1228,7 +1228,7 @@ namespace Verifier.Controls
 
                 strText += column2TextSN;
 
-                if (_scanresult.DeviceType == DeviceTypes.MLVAg2 || _scanresult.DeviceType == DeviceTypes.MLVAgSc3)
+                if (_scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
                 {
                     strColumn1Text = "Camera Serial Number";
                     Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref strColumn1Text);
@@ -1324,7 +1324,7 @@ namespace Verifier.Controls
                 int lenOfFixedContactSymbology = (int)((_column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
 
                 // Content of a symbol without a result light is shown in red.
-                string errorSymbol = _scanresult.StatusLight == ResultLights.Undefined ? SpecialSymbols.RedSymbol : "";
+                string errorSymbol = _scanresult.StatusLight == ResultLights.Fail ? SpecialSymbols.RedSymbol : "";
 
                 // Wraps 5 px narrower than columns 2-5 and measures with a 14 pt bold font,
                 // because the lines are drawn with the large font.
@@ -1730,7 +1730,7 @@ namespace Verifier.Controls
             
             #region Demo and Evaluation
 
-            if (LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.CalibrateToCenPR10sc3))
+            if (LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.DemoMode))
 			{
                 strColumn1Text = "Demonstration unit, not for sale";
                 Localizator.Translate("SymbolResult.Text.DemoUnit", ref strColumn1Text);
@@ -2632,7 +2632,7 @@ namespace Verifier.Controls
             string growthUnitString = ResultNode.MicrometerShort;
             
             // Other/optional parameters
-            if (_scanresult.StatusLight == ResultLights.Undefined)
+            if (_scanresult.StatusLight == ResultLights.Fail)
             {
                 return string.Empty;
             }
@@ -2653,7 +2653,7 @@ namespace Verifier.Controls
             if (_scanresult.StructureCheck != null && (_scanresult.StructureCheck.CheckStatus & (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used)) == (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used))
             {
                 isFormattedFail = _scanresult.StructureCheck.IsError;
-                grade = ResultLights.Poor.ToString();
+                grade = ResultLights.NoDecode.ToString();
                 if (isFormattedFail)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref grade);
@@ -2684,7 +2684,7 @@ namespace Verifier.Controls
                 // A code compare passes only when the value is exactly 1.
                 isFormattedFail = (_scanresult.CodeCompare.Value != 1);
 
-                grade = ResultLights.Poor.ToString();
+                grade = ResultLights.NoDecode.ToString();
                 if (isFormattedFail)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref grade);
@@ -2711,7 +2711,7 @@ namespace Verifier.Controls
             {
                 isFormattedFail = _scanresult.ScanLinkRes.IsError;
 
-                grade = ResultLights.Poor.ToString();	
+                grade = ResultLights.NoDecode.ToString();	
                 if (isFormattedFail)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref grade);
@@ -3743,7 +3743,7 @@ namespace Verifier.Controls
 
             // Demo or prerelease.
             printDocument.IsDemoResult = 0;
-            if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.CalibrateToCenPR10sc3))
+            if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 printDocument.IsDemoResult += 1;
             }
@@ -3911,7 +3911,7 @@ namespace Verifier.Controls
 
             // Demo or prerelease.
             printDocument.IsDemoResult = 0;
-            if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.CalibrateToCenPR10sc3))
+            if (_scanresult != null && LicencedFeature.Contains (_scanresult.Features, LicencedFeatures.DemoMode))
             {
                 printDocument.IsDemoResult += 1;
             }

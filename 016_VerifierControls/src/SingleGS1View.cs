@@ -206,7 +206,7 @@ namespace Verifier.Controls
         [Browsable(false)]
         public override ViewTypes ViewType
         {
-            get { return ViewTypes.ReportGS1; }
+            get { return ViewTypes.GS1; }
         }
 
         public ScanResult ScanResult
@@ -397,12 +397,12 @@ namespace Verifier.Controls
                     {
                         strValue += "/" + System.Net.WebUtility.HtmlEncode(scanresult.Aperture);
                     }
-                    if (scanresult.DeviceType == Verifier.Device.DeviceTypes.TW52_10 ||
-                         scanresult.DeviceType == Verifier.Device.DeviceTypes.TW52_10R ||
-                         scanresult.DeviceType == Verifier.Device.DeviceTypes.TW52_http ||
-                         scanresult.DeviceType == Verifier.Device.DeviceTypes.TW56_07 ||
-                         scanresult.DeviceType == Verifier.Device.DeviceTypes.TW56_07R ||
-                         scanresult.DeviceType == Verifier.Device.DeviceTypes.TW52_07B
+                    if (scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLV ||
+                         scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVPlus ||
+                         scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCube ||
+                         scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVCubePlus ||
+                         scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2D ||
+                         scanresult.DeviceType == Verifier.Device.DeviceTypes.DevCK2DPlus
                         )
                     {
                         strValue += "/" + scanresult.GetLightSourceString(false);

@@ -33,7 +33,7 @@ namespace Verifier.Controls
         [System.ComponentModel.Browsable(false)]
         public override ViewTypes ViewType
         {
-            get { return ViewTypes.ViewMeasureProgram; }
+            get { return ViewTypes.Graphic; }
         }
 
         public ScanResult ScanResult

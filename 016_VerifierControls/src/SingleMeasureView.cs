@@ -79,7 +79,7 @@ namespace Verifier.Controls
       [Browsable(false)]
       override public ViewTypes ViewType
       {
-         get { return ViewTypes.SymbolResultView; }
+         get { return ViewTypes.Graphic; }
       }
 
 
@@ -708,9 +708,9 @@ namespace Verifier.Controls
             int intAperture = int.Parse(result.Aperture);
             float floatAperture = intAperture * 0.0254f;
             tmpStr = intAperture.ToString() + " mil, " + floatAperture.ToString("F3") + " mm";
-            if (_scanresult.DeviceType == DeviceTypes.D909_vir || _scanresult.DeviceType == DeviceTypes.D959_VIS ||
-                _scanresult.DeviceType == DeviceTypes.D909_NIR || _scanresult.DeviceType == DeviceTypes.D959_NIR ||
-                _scanresult.DeviceType == DeviceTypes.D950_NIR || _scanresult.DeviceType == DeviceTypes.D950_VIS)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV || _scanresult.DeviceType == DeviceTypes.DevMLVPlus ||
+                _scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus ||
+                _scanresult.DeviceType == DeviceTypes.DevCK2D || _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                tmpStr = tmpStr + "/" + _scanresult.GetLightSourceString(true);
             }
@@ -823,7 +823,7 @@ namespace Verifier.Controls
 
             // Every status other than Green, including Amber and NotGraded, gives the red
             // background.
-            if (_scanresult.StatusLight != ResultLights.Green)  //colour = red
+            if (_scanresult.StatusLight != ResultLights.Good)  //colour = red
             {
                textSymbol.ForeColor = Color.White;
                textSymbol.BackColor = Color.Red;
@@ -837,7 +837,7 @@ namespace Verifier.Controls
             {
                // A red result shows the translated status word instead of the SRP class number.
                // Aperture and the light source or light number are then appended with "/".
-               if (_scanresult.StatusLight == ResultLights.Red)
+               if (_scanresult.StatusLight == ResultLights.Fail)
                {
                   Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref valueString);
                   valueString += " ";
@@ -854,9 +854,9 @@ namespace Verifier.Controls
 
                // For these device types the light source name is used. For all other types the raw
                // KindofLightNumber is used when present.
-               if (_scanresult.DeviceType == DeviceTypes.D909_vir || _scanresult.DeviceType == DeviceTypes.D959_VIS
-                   || _scanresult.DeviceType == DeviceTypes.D909_NIR || _scanresult.DeviceType == DeviceTypes.D959_NIR || 
-                   _scanresult.DeviceType == DeviceTypes.D950_VIS || _scanresult.DeviceType == DeviceTypes.D950_NIR)
+               if (_scanresult.DeviceType == DeviceTypes.DevMLV || _scanresult.DeviceType == DeviceTypes.DevMLVPlus
+                   || _scanresult.DeviceType == DeviceTypes.DevMLVCube || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus || 
+                   _scanresult.DeviceType == DeviceTypes.DevCK2DPlus || _scanresult.DeviceType == DeviceTypes.DevCK2D)
                {
                   valueString = valueString + "/" + _scanresult.GetLightSourceString(false);
                }
@@ -889,7 +889,7 @@ namespace Verifier.Controls
                textScanReflectanceProfileClass.Text = string.Empty;
             }
 
-            if (_scanresult.StatusLight != ResultLights.Green)   //colour = red
+            if (_scanresult.StatusLight != ResultLights.Good)   //colour = red
             {
                labelScanReflectanceProfileClass.ForeColor = Color.Black;
                textScanReflectanceProfileClass.ForeColor = Color.Red;
@@ -1031,7 +1031,7 @@ namespace Verifier.Controls
                valuationErrors.Reload();
             }
 
-            if (_scanresult.StatusLight == ResultLights.Red)
+            if (_scanresult.StatusLight == ResultLights.Fail)
             {
                valuationErrors.Visible = false;
             }
@@ -2835,10 +2835,10 @@ namespace Verifier.Controls
 
 
                   valueString = "";
-                  string light = ResultLights.NotGraded.ToString();
+                  string light = ResultLights.NoDecode.ToString();
                   // Only Green, Amber and Red have their own translated word. Every other status
                   // is shown as Fail. The SRP class is appended for every status except Red.
-                  if (_scanresult.StatusLight == ResultLights.Green || _scanresult.StatusLight == ResultLights.Amber || _scanresult.StatusLight == ResultLights.Red)
+                  if (_scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning || _scanresult.StatusLight == ResultLights.Fail)
                   {
                      Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref light);
                   }
@@ -2847,7 +2847,7 @@ namespace Verifier.Controls
                      Localizator.Translate("SymbolResult.Text.Light.Fail", ref light);
                   }
                   valueString = valueString + light + " ";
-                  if (_scanresult.StatusLight != ResultLights.Red)
+                  if (_scanresult.StatusLight != ResultLights.Fail)
                   {
                      valueString += _scanresult.ScanReflectanceProfileClass;
                   }
@@ -3569,7 +3569,7 @@ namespace Verifier.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
          this.srpgradingCtrl.BackColor = System.Drawing.Color.Ivory;
          this.srpgradingCtrl.Content = "";
-         this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.Green;
+         this.srpgradingCtrl.Light = Verifier.SymbolResult.ResultLights.Good;
          this.srpgradingCtrl.Location = new System.Drawing.Point(0, 0);
          this.srpgradingCtrl.Name = "srpgradingCtrl";
          this.srpgradingCtrl.ProfileName = "";

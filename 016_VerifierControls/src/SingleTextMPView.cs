@@ -87,7 +87,7 @@ namespace Verifier.Controls
         [System.ComponentModel.Browsable(false)]
         public override ViewTypes ViewType
         {
-            get { return ViewTypes.Mp1DTextView; }
+            get { return ViewTypes.Text; }
         }
         #endregion
 
@@ -314,7 +314,7 @@ namespace Verifier.Controls
             {
                 // Demo-unit results get a yellow "D E M O" stamp near the top and the bottom of
                 // the panel, drawn under the text.
-                if (_scanresult != null && Verifier.Device.LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoUnit))
+                if (_scanresult != null && Verifier.Device.LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
                 {
                     Font myfontDemoText = new Font("Arial", 40, FontStyle.Italic);
                     e.Graphics.DrawString("D E M O", myfontDemoText, Brushes.Yellow, (int)(0.25 * _lineSize), 50, strFormat);
@@ -782,12 +782,12 @@ namespace Verifier.Controls
             printitem = Functions.FormatString(printitem, _column_1_Length, -1) + '\t';
             // These device types show light source, objective and resolution instead of the plain
             // KindofLight text.
-            if (_scanresult.DeviceType == Device.DeviceTypes.Orion990
-                    || _scanresult.DeviceType == Device.DeviceTypes.Orion990S
-                    || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMP
-                    || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMT98
-                    || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMT195
-                    || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMT390)
+            if (_scanresult.DeviceType == Device.DeviceTypes.DevMLV
+                    || _scanresult.DeviceType == Device.DeviceTypes.DevMLVPlus
+                    || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCube
+                    || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCubePlus
+                    || _scanresult.DeviceType == Device.DeviceTypes.DevCK2D
+                    || _scanresult.DeviceType == Device.DeviceTypes.DevCK2DPlus)
             {
                 printitem += _scanresult.GetLightSourceString(true);
 
@@ -849,10 +849,10 @@ namespace Verifier.Controls
 
 
             // SN & SW
-            if (_scanresult.DeviceType == Device.DeviceTypes.Orion990
-                     || _scanresult.DeviceType == Device.DeviceTypes.Orion990S
-                     || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMP
-                     || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMT98)
+            if (_scanresult.DeviceType == Device.DeviceTypes.DevMLV
+                     || _scanresult.DeviceType == Device.DeviceTypes.DevMLVPlus
+                     || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCube
+                     || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCubePlus)
             {
                 // With no objective only the serial number row is shown, without the device model
                 // and version.
@@ -874,8 +874,8 @@ namespace Verifier.Controls
                     content += serialnum; //"Serial Number"
 
                     // add camera serial number.                        
-                    if (_scanresult.DeviceType == DeviceTypes.Orion990SMP
-                        || _scanresult.DeviceType == Device.DeviceTypes.Orion990SMT98)
+                    if (_scanresult.DeviceType == DeviceTypes.DevMLVCube
+                        || _scanresult.DeviceType == Device.DeviceTypes.DevMLVCubePlus)
                     {
                         string camSN = "Camera Serial Number";
                         Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref camSN);
@@ -913,8 +913,8 @@ namespace Verifier.Controls
 
                 content += serialnum; //"Serial Number"
 
-                if (_scanresult.DeviceType == Device.DeviceTypes.MXxx
-                    || _scanresult.DeviceType == Device.DeviceTypes.MinimaxLaserScanner)
+                if (_scanresult.DeviceType == Device.DeviceTypes.LS2020
+                    || _scanresult.DeviceType == Device.DeviceTypes.LS2020Plus)
                 {
                     string laserHeadString = "Laser head S/N";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.LaserHeadSerialNumber", ref laserHeadString);
@@ -994,7 +994,7 @@ namespace Verifier.Controls
             string content = string.Empty;
             string printitem = "";
 
-            if (Verifier.Device.LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoUnit))
+            if (Verifier.Device.LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
             {
                 printitem = "Demonstration unit, not for sale";
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DemoUnit", ref printitem);
@@ -1251,7 +1251,7 @@ namespace Verifier.Controls
 
             bool isPrintVersion = true;
             bool isPrintCompany = false;
-            if (this._scanresult != null && Verifier.Device.LicencedFeature.Contains(this._scanresult.Features, Verifier.Device.LicencedFeatures.DemoUnit))
+            if (this._scanresult != null && Verifier.Device.LicencedFeature.Contains(this._scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
             {
                 newDocument.IsDemoResult = 1;
             }

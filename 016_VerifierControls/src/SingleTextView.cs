@@ -125,7 +125,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.ScanResultView;
+                return ViewTypes.Text;
             }
         }
 
@@ -352,7 +352,7 @@ namespace Verifier.Controls
             {
                 // The demo mark is drawn at the top and the bottom. Its top position is pushed
                 // down 50 px so a pre-release mark drawn next does not overlap it.
-                if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.LF_VERIFIER_DEMO))
+                if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
                 {
                     // demo result sign on the top of the paper
                     Font demonfont = new Font("Arial", 40, FontStyle.Italic);
@@ -1018,12 +1018,12 @@ namespace Verifier.Controls
 
             // These device types report light source and objective. The others report only a light
             // text, and only when it is present.
-            if (_scanresult.DeviceType == DeviceTypes.dt_b600
-                || _scanresult.DeviceType == DeviceTypes.dt_b600p
-                || _scanresult.DeviceType == DeviceTypes.dt_b600_u
-                || _scanresult.DeviceType == DeviceTypes.dt_b600u
-                || _scanresult.DeviceType == DeviceTypes.dt_bStarMC200
-                || _scanresult.DeviceType == DeviceTypes.dt_bStarMC400)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV
+                || _scanresult.DeviceType == DeviceTypes.DevMLVPlus
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCube
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus
+                || _scanresult.DeviceType == DeviceTypes.DevCK2D
+                || _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 svalue += _scanresult.GetLightSourceString(true);
                 printString += svalue + "\n";
@@ -1073,10 +1073,10 @@ namespace Verifier.Controls
 
             // On these types, the device line and camera serial need an objective. Without an
             // objective only the serial number is printed.
-            if (_scanresult.DeviceType == DeviceTypes.dt_b600
-                || _scanresult.DeviceType == DeviceTypes.dt_b600p
-                || _scanresult.DeviceType == DeviceTypes.dt_b600_u
-                || _scanresult.DeviceType == DeviceTypes.dt_b600u)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV
+                || _scanresult.DeviceType == DeviceTypes.DevMLVPlus
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCube
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
             {
                 if (_scanresult.Objective != ObjectiveType.eNoObjective)
                 {
@@ -1092,8 +1092,8 @@ namespace Verifier.Controls
 
                     printString += serialstring;
 
-                    if (_scanresult.DeviceType == DeviceTypes.dt_b600_u
-                        || _scanresult.DeviceType == DeviceTypes.dt_b600u)
+                    if (_scanresult.DeviceType == DeviceTypes.DevMLVCube
+                        || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
                     {
                         svalue = "Camera Serial Number";
                         Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref svalue);
@@ -1128,8 +1128,8 @@ namespace Verifier.Controls
                 printString += serialstring;
 
                 // PC4 has additional head serial number printing
-                if (_scanresult.DeviceType == DeviceTypes.dt_PC4
-                    || _scanresult.DeviceType == DeviceTypes.dt_PC4P)
+                if (_scanresult.DeviceType == DeviceTypes.LS2020
+                    || _scanresult.DeviceType == DeviceTypes.LS2020Plus)
                 {
                     svalue = "Laser head S/N";
                     Localizator.Translate("SymbolResult.Text.LaserHeadSerialNumber", ref svalue);
@@ -1486,7 +1486,7 @@ namespace Verifier.Controls
                 //process the human readable string with special symbol defined by Verifier
                 int valuelength = (int)((_column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
                 // Code content is marked red when the status light is brown.
-                string errorString = _scanresult.StatusLight == ResultLights.eLightBrown ? SpecialSymbols.RedSymbol : "";
+                string errorString = _scanresult.StatusLight == ResultLights.Fail ? SpecialSymbols.RedSymbol : "";
                 svalue = Functions.PrintStringWithManyRowsInSecondColumn(Localizator.Translate("SymbolResult.Text.CodeContentHR", "Code Content (HR)") + ":",
                     _scanresult.HumanRead, SpecialSymbols.LargeSymbol, errorString, this._column_1_Length,
                     valuelength - 5, new Font(_printFont.FontFamily, 14, FontStyle.Bold), true);
@@ -1515,7 +1515,7 @@ namespace Verifier.Controls
             int valuelength = (int)((_column_1_Length + _column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * _printFont.Size / _displayFactor);
 
             // demo result signed here
-            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.LF_VERIFIER_DEMO))
+            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
             {
                 svalue = "Demonstration unit, not for sale";
                 Localizator.Translate("SymbolResult.Text.DemoUnit", ref svalue);
@@ -1606,16 +1606,16 @@ namespace Verifier.Controls
             svalue += ":";
             svalue = Functions.FormatString(svalue, this._column_1_Length) + "\t";
             // Any light other than green marks the symbol line red.
-            if (_scanresult.StatusLight != ResultLights.eLightGreen)
+            if (_scanresult.StatusLight != ResultLights.Good)
             {
                 svalue += SpecialSymbols.RedSymbol;
             }
 
             // Green/Yellow/Red
-            string sstring = ResultLights.eLightRed.ToString();
-            if (_scanresult.StatusLight == ResultLights.eLightBrown
-                || _scanresult.StatusLight == ResultLights.eLightGreen
-                || _scanresult.StatusLight == ResultLights.eLightBlue)
+            string sstring = ResultLights.NoDecode.ToString();
+            if (_scanresult.StatusLight == ResultLights.Fail
+                || _scanresult.StatusLight == ResultLights.Good
+                || _scanresult.StatusLight == ResultLights.Warning)
             {
                 Localizator.Translate("SymbolResult.Text.Light." + _scanresult.StatusLight.ToString(), ref sstring);
             }
@@ -1626,7 +1626,7 @@ namespace Verifier.Controls
             svalue = svalue + sstring + " ";
 
             // grade with Aperture and light source
-            if (_scanresult.StatusLight != ResultLights.eLightBrown)
+            if (_scanresult.StatusLight != ResultLights.Fail)
             {
                 svalue += _scanresult.ScanReflectanceProfileClassNumber.ToString("F1");
             }
@@ -1635,12 +1635,12 @@ namespace Verifier.Controls
                 svalue = svalue + "/" + _scanresult.Aperture;
             }
           
-            if (_scanresult.DeviceType == DeviceTypes.dt_b600
-                || _scanresult.DeviceType == DeviceTypes.dt_b600p
-                || _scanresult.DeviceType == DeviceTypes.dt_b600_u
-                || _scanresult.DeviceType == DeviceTypes.dt_b600u
-                || _scanresult.DeviceType == DeviceTypes.dt_bStarMC200
-                || _scanresult.DeviceType == DeviceTypes.dt_bStarMC400)
+            if (_scanresult.DeviceType == DeviceTypes.DevMLV
+                || _scanresult.DeviceType == DeviceTypes.DevMLVPlus
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCube
+                || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus
+                || _scanresult.DeviceType == DeviceTypes.DevCK2D
+                || _scanresult.DeviceType == DeviceTypes.DevCK2DPlus)
             {
                 svalue = svalue + "/" + _scanresult.GetLightSourceString(false);
             }
@@ -1852,7 +1852,7 @@ namespace Verifier.Controls
                 svalue += ":";
                 svalue = Functions.FormatString(svalue, this._column_1_Length) + "\t";
                 svalue += Functions.FormatString(" ", this._column_2_Length, 1) + "\t";
-                if (_scanresult.StatusLight != ResultLights.eLightGreen)
+                if (_scanresult.StatusLight != ResultLights.Good)
                 {
                     svalue += SpecialSymbols.RedSymbol;
                 }
@@ -1974,7 +1974,7 @@ namespace Verifier.Controls
             if (_scanresult.StructureCheck != null && ((_scanresult.StructureCheck.CheckStatus & ResultStatus.ANALYZED) == ResultStatus.ANALYZED))
             {
                 bool isErr = _scanresult.StructureCheck.IsError;
-                string qIsStr = ResultLights.eLightRed.ToString();
+                string qIsStr = ResultLights.NoDecode.ToString();
                 if (isErr)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref qIsStr);
@@ -1993,7 +1993,7 @@ namespace Verifier.Controls
             {
                 // Code compare passes only for a value of exactly 1.
                 bool isErr = !(_scanresult.CodeCompare.Value == 1f);
-                string qIsStr = ResultLights.eLightRed.ToString();
+                string qIsStr = ResultLights.NoDecode.ToString();
                 if (isErr)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref qIsStr);
@@ -2012,7 +2012,7 @@ namespace Verifier.Controls
             if (_scanresult.ScanLinkRes != null && ((_scanresult.ScanLinkRes.Status & ResultStatus.ANALYZED) == ResultStatus.ANALYZED))
             {
                 bool isErr = _scanresult.ScanLinkRes.IsError;
-                string qIsStr = ResultLights.eLightRed.ToString();
+                string qIsStr = ResultLights.NoDecode.ToString();
                 if (isErr)
                 {
                     Localizator.Translate("SymbolResult.Text.Light.Fail", ref qIsStr);
@@ -2752,7 +2752,7 @@ namespace Verifier.Controls
 
             myDoc.IsDemoResult = 0;
 
-            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.LF_VERIFIER_DEMO))
+            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
             {
                 myDoc.IsDemoResult += 1;
             }
@@ -2951,7 +2951,7 @@ namespace Verifier.Controls
             bool companyflag = false;
 
             myDoc.IsDemoResult = 0;
-            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.LF_VERIFIER_DEMO))
+            if (_scanresult != null && LicencedFeature.Contains(_scanresult.Features, Verifier.Device.LicencedFeatures.DemoMode))
             {
                 myDoc.IsDemoResult += 1;
             }
@@ -3676,7 +3676,7 @@ namespace Verifier.Controls
                     _reflectanceGraph = new ReflectanceGraphics();
 
                     //redline
-                    if (_scanresult.EdgesIndexArray != null && _scanresult.StatusLight != ResultLights.eLightBrown)
+                    if (_scanresult.EdgesIndexArray != null && _scanresult.StatusLight != ResultLights.Fail)
                     {
                         _reflectanceGraph.EdgePoints = _scanresult.EdgesIndexArray;
                     }

@@ -107,7 +107,7 @@ namespace Verifier.Controls {
 
 		[Browsable(false)]
 		public override ViewTypes ViewType {
-			get { return ViewTypes.StackedReport; }
+			get { return ViewTypes.Text; }
 		}
 
 		#endregion
@@ -278,7 +278,7 @@ namespace Verifier.Controls {
 
 			// The demo watermark is drawn before the text, so the report text is painted over it.
 			if (this._scanresult != null && LicencedFeature.Contains(this._scanresult.Features, 
-				LicencedFeatures.OmniScan_Demo)) {
+				LicencedFeatures.DemoMode)) {
 
 				Font demoFont = new Font("Arial", 40, FontStyle.Italic);
 				e.Graphics.DrawString("D E M O", demoFont, Brushes.Yellow, (int)(0.25 * nChartWidth), 50, sf);
@@ -564,9 +564,9 @@ namespace Verifier.Controls {
 
 			// Only these device types report their light source and objective. All others show
 			// KindofLight as stored.
-			if (this._scanresult.DeviceType == DeviceTypes.Omniprint || this._scanresult.DeviceType == DeviceTypes.OmniscanKompakt
-				|| this._scanresult.DeviceType == DeviceTypes.OmniscanachtungKompakt || this._scanresult.DeviceType == DeviceTypes.Micropress
-			|| this._scanresult.DeviceType == DeviceTypes.Speedpress || this._scanresult.DeviceType == DeviceTypes.Superspeedpress) {
+			if (this._scanresult.DeviceType == DeviceTypes.DevMLV || this._scanresult.DeviceType == DeviceTypes.DevMLVPlus
+				|| this._scanresult.DeviceType == DeviceTypes.DevMLVCube || this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus
+			|| this._scanresult.DeviceType == DeviceTypes.DevCK2D || this._scanresult.DeviceType == DeviceTypes.DevCK2DPlus) {
 				help += this._scanresult.GetLightSourceString(true);
 				returnString += help + "\n";
 
@@ -615,9 +615,9 @@ namespace Verifier.Controls {
 			// device branch below.
 			formattedString = string.Format("{0}\t{1}\n", formattedString, this._scanresult.SerialNumberText);
 
-			if (this._scanresult.DeviceType == DeviceTypes.Omniprint ||
-				this._scanresult.DeviceType == DeviceTypes.OmniscanKompakt ||
-				this._scanresult.DeviceType == DeviceTypes.OmniscanachtungKompakt || this._scanresult.DeviceType == DeviceTypes.Micropress) {
+			if (this._scanresult.DeviceType == DeviceTypes.DevMLV ||
+				this._scanresult.DeviceType == DeviceTypes.DevMLVPlus ||
+				this._scanresult.DeviceType == DeviceTypes.DevMLVCube || this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus) {
 				// For the listed devices, an unknown objective suppresses the device and camera
 				// lines but keeps the serial number.
 				if (this._scanresult.Objective != ObjectiveType.Unknown) {
@@ -630,7 +630,7 @@ namespace Verifier.Controls {
 						returnString += string.Format("{0}\t{1} (V.{2})\n", help, hardwareName, this._scanresult.DeviceVersion);
 					}
 					returnString += formattedString;
-					if (this._scanresult.DeviceType == DeviceTypes.OmniscanachtungKompakt || this._scanresult.DeviceType == DeviceTypes.Micropress) {
+					if (this._scanresult.DeviceType == DeviceTypes.DevMLVCube || this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus) {
 						help = "Camera Serial Number";
 						Localizator.Translate("SymbolResult.Text.CameraSerialNumber", ref help);
 						help += ":";
@@ -659,8 +659,8 @@ namespace Verifier.Controls {
 				returnString += string.Format("{0}\t{1} (V.{2})\n", help, hardwareName, this._scanresult.SWVersion);
 
 				returnString += formattedString;
-				if (this._scanresult.DeviceType == DeviceTypes.ScanCheck ||
-					this._scanresult.DeviceType == DeviceTypes.ScanCheckUV) {
+				if (this._scanresult.DeviceType == DeviceTypes.LS2020 ||
+					this._scanresult.DeviceType == DeviceTypes.LS2020Plus) {
 					help = "Laser head S/N";
 					Localizator.Translate("SymbolResult.Text.LaserHeadSerialNumber", ref help);
 					help += ":";
@@ -697,7 +697,7 @@ namespace Verifier.Controls {
 			spaceLength = (int)((this._column_2_Length + this._column_3_Length + 20) * this._printFont.Size / this._displayFactor);
 			// When the overall light is red, the human-readable content is marked red. It is
 			// always drawn large.
-			string tempString = this._scanresult.StatusLight == ResultLights.Red ? SpecialSymbols.RedSymbol : "";
+			string tempString = this._scanresult.StatusLight == ResultLights.Fail ? SpecialSymbols.RedSymbol : "";
 			help = Functions.PrintStringWithManyRowsInSecondColumn(Localizator.Translate("SymbolResult.Text.CodeContentHR", "Code Content (HR)") + ":",
 				this._scanresult.HumanRead + "", SpecialSymbols.LargeSymbol, tempString, 
 				_column_1_Length, spaceLength - 5, new Font(_printFont.FontFamily, 14, FontStyle.Bold), true);
@@ -1059,7 +1059,7 @@ namespace Verifier.Controls {
 			int maxWidth = this.nChartWidth - this._nMarginX;
 
 			
-			if (LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.OmniScan_Demo)) {
+			if (LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.DemoMode)) {
 				help = "Demonstration unit, not for sale";
 				Localizator.Translate("SymbolResult.Text.DemoUnit", ref help);
 				returnString = returnString + help + "\n";
@@ -1154,13 +1154,13 @@ namespace Verifier.Controls {
 			help = Functions.FormatString(help, this._column_1_Length, -1);
 			help += "\t";
 			// Any light other than green, including unknown, marks the symbol line red.
-			if (this._scanresult.StatusLight != ResultLights.Green) {
+			if (this._scanresult.StatusLight != ResultLights.Good) {
 				help += SpecialSymbols.RedSymbol;
 			}
 			// The text starts as the enum name Unknown. Red, yellow and green use their own keys,
 			// and any other light is translated as Fail.
-			string text = ResultLights.Unknown.ToString();
-			if (this._scanresult.StatusLight == ResultLights.Red || this._scanresult.StatusLight == ResultLights.Yellow || this._scanresult.StatusLight == ResultLights.Green) {
+			string text = ResultLights.NoDecode.ToString();
+			if (this._scanresult.StatusLight == ResultLights.Fail || this._scanresult.StatusLight == ResultLights.Warning || this._scanresult.StatusLight == ResultLights.Good) {
 				Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref text);
 			}
 			else {
@@ -1170,7 +1170,7 @@ namespace Verifier.Controls {
 			help = help + text + " ";
 			// The grade number is left out on a red light, so the line shows only the verdict and
 			// the suffixes.
-			if (this._scanresult.StatusLight != ResultLights.Red) {
+			if (this._scanresult.StatusLight != ResultLights.Fail) {
 				help += this._scanresult.ScanReflectanceProfileClassNumber.ToString("F1");
 			}
 			if (this._scanresult.Aperture != null) {
@@ -1178,9 +1178,9 @@ namespace Verifier.Controls {
 			}
 			// The suffix after the aperture is the light source for these devices, and the stored
 			// light number otherwise. For example, "Pass 3.5/10/660".
-			if (this._scanresult.DeviceType == DeviceTypes.Omniprint || this._scanresult.DeviceType == DeviceTypes.OmniscanKompakt 
-			 || this._scanresult.DeviceType == DeviceTypes.OmniscanachtungKompakt || this._scanresult.DeviceType == DeviceTypes.Micropress
-			 || this._scanresult.DeviceType == DeviceTypes.Speedpress || this._scanresult.DeviceType == DeviceTypes.Superspeedpress) {
+			if (this._scanresult.DeviceType == DeviceTypes.DevMLV || this._scanresult.DeviceType == DeviceTypes.DevMLVPlus 
+			 || this._scanresult.DeviceType == DeviceTypes.DevMLVCube || this._scanresult.DeviceType == DeviceTypes.DevMLVCubePlus
+			 || this._scanresult.DeviceType == DeviceTypes.DevCK2D || this._scanresult.DeviceType == DeviceTypes.DevCK2DPlus) {
 				help = help + "/" + this._scanresult.GetLightSourceString(false);
 			}
 			else if (this._scanresult.KindofLightNumber != null) {
@@ -1370,7 +1370,7 @@ namespace Verifier.Controls {
 				// The class value is written only when a selected grade also exists. Otherwise the
 				// caption stands alone.
 				if (this._scanresult.ScanReflectanceProfileClass != null && this._scanresult.SelectedGrade != null) {
-					if (this._scanresult.StatusLight != ResultLights.Green) {
+					if (this._scanresult.StatusLight != ResultLights.Good) {
 						help += SpecialSymbols.RedSymbol;
 					}
 					help += this._scanresult.ScanReflectanceProfileClass;
@@ -1498,7 +1498,7 @@ namespace Verifier.Controls {
 					help += ("\t");
 					// A child that is present but not green is marked red.
 					if (_resultChild != null && _resultChild.ScanReflectanceProfileClass != null) {
-						if (_resultChild.StatusLight != ResultLights.Green) {
+						if (_resultChild.StatusLight != ResultLights.Good) {
 							help += SpecialSymbols.RedSymbol;
 						}
 						help = help + Functions.FormatString(_resultChild.ScanReflectanceProfileClassNumber.ToString("F1"), this._column_2_Length, -1);
@@ -1532,7 +1532,7 @@ namespace Verifier.Controls {
 					help += Functions.FormatString(" ", this._column_2_Length, -1);
 				}
 				help += "\t";
-				if (this._scanresult.StatusLight != ResultLights.Green) {
+				if (this._scanresult.StatusLight != ResultLights.Good) {
 					help += SpecialSymbols.RedSymbol;
 				}
 				help += Functions.FormatString(this._scanresult.ScanReflectanceProfileClassNumber.ToString("F1"), this._column_3_Length, -1);
@@ -1848,7 +1848,7 @@ namespace Verifier.Controls {
 			// IsDemoResult is a sum of flag values, so a demo result that is also pre-release
 			// carries both flags.
 			doc.IsDemoResult = 0;
-			if (this._scanresult != null && LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.OmniScan_Demo)) {
+			if (this._scanresult != null && LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.DemoMode)) {
 				doc.IsDemoResult += (int) PrintUnLockedType.Demoresult;
 			}
 			if (this._scanresult != null && this._scanresult.IsPreRelease) {
@@ -2026,7 +2026,7 @@ namespace Verifier.Controls {
 			bool companyPrinted = false;
 
 			doc.IsDemoResult = 0;
-			if (this._scanresult != null && LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.OmniScan_Demo)) {
+			if (this._scanresult != null && LicencedFeature.Contains(this._scanresult.Features, LicencedFeatures.DemoMode)) {
 				doc.IsDemoResult += (int)PrintUnLockedType.Demoresult;
 			}
 			if (this._scanresult != null && this._scanresult.IsPreRelease) {

@@ -78,13 +78,13 @@ namespace Verifier.Controls
             {                
                 // For 2D measurements the rows show serial number and trigger. For all others they
                 // show barcode and layout.
-                outputString = prefixString + (scanResult.MeasureType == MeasureTypes.MT_2D ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode"));
+                outputString = prefixString + (scanResult.MeasureType == MeasureTypes.Single2D ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode"));
                 returnString += SpecialSymbol.SetFormatString(outputString, "Left", paraLabelWidth, "Black", 8, 0) + "\t";
                 returnString += SpecialSymbol.SetFormatString(scanResult.ADBResult.Datasets[0].BarCode, "Left", paraValueWidth, "Blue", 8, 0) + "\n";                
 
-                outputString = prefixString + (scanResult.MeasureType == MeasureTypes.MT_2D ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout"));
+                outputString = prefixString + (scanResult.MeasureType == MeasureTypes.Single2D ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout"));
                 returnString += SpecialSymbol.SetFormatString(outputString, "Left", paraLabelWidth, "Black", 8, 0) + "\t";
-                outputString = scanResult.MeasureType == MeasureTypes.MT_2D ?  scanResult.ADBResult.Datasets[0].Trigger : scanResult.ADBResult.Datasets[0].Layout;
+                outputString = scanResult.MeasureType == MeasureTypes.Single2D ?  scanResult.ADBResult.Datasets[0].Trigger : scanResult.ADBResult.Datasets[0].Layout;
                 returnString += SpecialSymbol.SetFormatString(outputString, "Left", paraValueWidth, "Blue", 8, 0) + "\n";
                 if (!string.IsNullOrEmpty(scanResult.ADBResult.Datasets[0].Offer))
                 {

@@ -71,7 +71,7 @@ namespace Verifier.Controls
 					{					
 						// HorRedMath nodes never supply a scan image here, so a 2D character table
 						// for such a node is queued with a null image.
-						if (currentOne.MeasureType != Verifier.SymbolResult.ResultNode.MeasureTypes.HorRedMath)
+						if (currentOne.MeasureType != Verifier.SymbolResult.MeasureTypes.Stacked15416)
 						{
 							scanImage = currentOne.ScanImage;
 						}
@@ -244,7 +244,7 @@ namespace Verifier.Controls
 						// Only children of a BarCodeMath node get the small bar code picture. A
 						// null ParentNode or ScanImage throws here and is swallowed, so the
 						// picture is skipped.
-						if (currentOne.ParentNode.MeasureType == Verifier.SymbolResult.ResultNode.MeasureTypes.BarCodeMath)
+						if (currentOne.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
 						{
 							rotatedImage = (System.Drawing.Image)currentOne.ScanImage.Clone();
 	
@@ -296,7 +296,7 @@ namespace Verifier.Controls
 	
 					// HorRedMath children are not descended into; their subresults are never
 					// printed separately.
-					if (currentOne.ChildResults != null && currentOne.ChildResults.Count > 0 && currentOne.MeasureType != Verifier.SymbolResult.ResultNode.MeasureTypes.HorRedMath)
+					if (currentOne.ChildResults != null && currentOne.ChildResults.Count > 0 && currentOne.MeasureType != Verifier.SymbolResult.MeasureTypes.Stacked15416)
 					{
 						InitIndividualMeasures(currentOne, marginBoundWidth, devContxt);
 					}

@@ -87,17 +87,17 @@ namespace Verifier.Controls
             if (scanResult != null)
             {
                 measurementOf = "";
-                if (scanResult.MeasureType == MeasureTypes.Base
-                    || scanResult.MeasureType == MeasureTypes.CompositeComponent)
+                if (scanResult.MeasureType == MeasureTypes.Single
+                    || scanResult.MeasureType == MeasureTypes.Single)
                 {
                     if (scanResult.ParentNode != null)
                     {
                         // A base or component result counts as a stacked row when either its
                         // parent or its grandparent is Stacked, for example a row reached through
                         // an average node.
-                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Stacked
+                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Stacked15416
                             || (scanResult.ParentNode.ParentNode != null &&
-                            scanResult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked))
+                            scanResult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416))
                         {
                             int rowIndex = scanResult.RowIndex;
                             measurementOf = rowIndex.ToString() + ". ";
@@ -106,7 +106,7 @@ namespace Verifier.Controls
                             measurementOf += scanResult.TotalRows.ToString();
                             // The row text and the averaging text share one line, so a separator
                             // is added only when the averaging text below will follow.
-                            if (scanResult.ParentNode.MeasureType == MeasureTypes.Avarage)
+                            if (scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                             {
                                 measurementOf += ", ";
                             }
@@ -114,14 +114,14 @@ namespace Verifier.Controls
                         // Average and composite-component parents number their children by
                         // ScanNumber and TotalResults, while Series parents use ST_Index and
                         // ST_Total instead.
-                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Avarage
-                            || scanResult.ParentNode.MeasureType == MeasureTypes.CompositComponents)
+                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage
+                            || scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                         {
                             measurementOf = measurementOf + scanResult.ScanNumber.ToString() + ". ";
                             measurementOf += Localizator.Translate("SymbolResult.Text.MeasurementOf", "Measurement of");
                             measurementOf = measurementOf + " " + scanResult.TotalResults.ToString();
                         }
-                        else if (scanResult.ParentNode.MeasureType == MeasureTypes.Series)
+                        else if (scanResult.ParentNode.MeasureType == MeasureTypes.StaticModule)
                         {
                             measurementOf = measurementOf + scanResult.ST_Index.ToString() + ". ";
                             measurementOf += Localizator.Translate("SymbolResult.Text.MeasurementOf", "Measurement of");
@@ -134,14 +134,14 @@ namespace Verifier.Controls
                             measurement_row += measurement_label;
                             measurement_row += "\t" + SpecialSymbol.SetFormatString(measurementOf, "Left", 80, "Blue", fontSize, intontentType);
                             measurement_row += "\n";
-                            if (scanResult.RootNode.MeasureType == MeasureTypes.CompositeCode)
+                            if (scanResult.RootNode.MeasureType == MeasureTypes.Composite)
                             {
                                 measurementOf = Localizator.Translate("SymbolResult.Text.PrimaryComponent", "Primary Component") + " (Composite Code)";
                                 measurement_row += SpecialSymbol.SetFormatString(" ", "Left", firstRowNameWidth, "Black", fontSize, intontentType);
                                 measurement_row += "\t" + SpecialSymbol.SetFormatString(measurementOf, "Left", 80, "Blue", fontSize, intontentType) + "\n";
                             }
                         }
-                        else if (scanResult.ParentNode.MeasureType == MeasureTypes.CompositeCode)
+                        else if (scanResult.ParentNode.MeasureType == MeasureTypes.Composite)
                         {
                             measurement_label = Localizator.Translate("SymbolResult.Text.Measurement", "Measurement") + ":";
                             measurement_label = SpecialSymbol.SetFormatString(measurement_label, "Left", firstRowNameWidth, "Black", fontSize, intontentType);
@@ -151,8 +151,8 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (scanResult.MeasureType == MeasureTypes.Avarage
-                    || scanResult.MeasureType == MeasureTypes.CompositComponents)
+                else if (scanResult.MeasureType == MeasureTypes.Multiaverage
+                    || scanResult.MeasureType == MeasureTypes.Multiaverage)
                 {
                     measurementOf = "";
                     measurementOf = measurementOf + "<" + Localizator.Translate("SymbolResult.Text.MultipleAverage", "Multiple Average") + ">   ";
@@ -182,7 +182,7 @@ namespace Verifier.Controls
                     measurementOf = "";
 
                     // Print Row info.
-                    if (scanResult.ParentNode != null && scanResult.ParentNode.MeasureType == MeasureTypes.Stacked)
+                    if (scanResult.ParentNode != null && scanResult.ParentNode.MeasureType == MeasureTypes.Stacked15416)
                     {
                         int rowIndex = scanResult.RowIndex;
                         measurementOf = rowIndex.ToString() + ". ";
@@ -190,7 +190,7 @@ namespace Verifier.Controls
                         measurementOf = measurementOf + translate + " ";
                         measurementOf += scanResult.TotalRows.ToString();
                     }
-                    if (scanResult.RootNode.MeasureType == MeasureTypes.CompositeCode)
+                    if (scanResult.RootNode.MeasureType == MeasureTypes.Composite)
                     {
                         if (measurementOf.Length > 0)
                         {
@@ -204,7 +204,7 @@ namespace Verifier.Controls
                         measurement_row += "\t" + SpecialSymbol.SetFormatString(measurementOf, "Left", 80, "Blue", fontSize, intontentType) + "\n";
                     }
                 }
-                else if (scanResult.MeasureType == MeasureTypes.Stacked)
+                else if (scanResult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     measurementOf = "";
                     // For a stacked summary, RowIndex is printed as the row count.
@@ -214,15 +214,15 @@ namespace Verifier.Controls
                     measurement_row += measurement_label;
                     measurement_row += "\t" + SpecialSymbol.SetFormatString(measurementOf, "Left", 80, "Blue", fontSize, intontentType);
                     measurement_row += "\n";
-                    if (scanResult.RootNode.MeasureType == MeasureTypes.CompositeCode)
+                    if (scanResult.RootNode.MeasureType == MeasureTypes.Composite)
                     {
                         measurement_row += SpecialSymbol.SetFormatString(" ", "Left", firstRowNameWidth, "Black", fontSize, intontentType);
                         measurementOf = Localizator.Translate("SymbolResult.Text.PrimaryComponent", "Primary Component") + " (Composite Code)";
                         measurement_row += "\t" + SpecialSymbol.SetFormatString(measurementOf, "Left", 80, "Blue", fontSize, intontentType) + "\n";
                     }
                 }
-                else if (scanResult.MeasureType == MeasureTypes.SecondaryComponent
-                    && scanResult.RootNode.MeasureType == MeasureTypes.CompositeCode)
+                else if (scanResult.MeasureType == MeasureTypes.Single2D
+                    && scanResult.RootNode.MeasureType == MeasureTypes.Composite)
                 {
                     measurementOf = Localizator.Translate("SymbolResult.Text.SecondaryComponent", "Secondary Component") + " (Composite Code)";
                     measurement_label = Localizator.Translate("SymbolResult.Text.Measurement", "Measurement") + ":";
@@ -268,7 +268,7 @@ namespace Verifier.Controls
 
             // scanResult is dereferenced here without the null check used above, so a null result
             // throws at this point even though earlier blocks tolerate null.
-            if (scanResult.MeasureType != MeasureTypes.Base)
+            if (scanResult.MeasureType != MeasureTypes.Single)
             {
                 translate = Localizator.Translate("SymbolResult.Text.TotalGradeClass", "Overall Grade") + ":";
             }

@@ -75,7 +75,7 @@ namespace Verifier.Controls
             }
 
             //	PDF417 Parameters
-            if (scanResult.MeasureType == MeasureTypeProp.Measure_PDF)
+            if (scanResult.MeasureType == MeasureTypes.CrossRowStacked)
             {
                 //UEC
                 membString = "";
@@ -147,7 +147,7 @@ namespace Verifier.Controls
                 }
             }
             //	non pdf parameters
-            else if (scanResult.MeasureType != (MeasureTypeProp)1024)
+            else if (scanResult.MeasureType != (MeasureTypes)1024)
             {
                 //Symbol Contrast
                 if (!result2D.IsDPM && result2D.SymbolContrast != null)
@@ -537,7 +537,7 @@ namespace Verifier.Controls
             // Module size data is split by measure type in the same way as the standard
             // parameters. PDF shows Z-module, matrix codes show module and dot measures, and type
             // 1024 shows none of them.
-            if (scanResult.MeasureType == MeasureTypeProp.Measure_PDF)
+            if (scanResult.MeasureType == MeasureTypes.CrossRowStacked)
             {
                 if (result2D.CrossRowZModule != null)
                 {
@@ -547,7 +547,7 @@ namespace Verifier.Controls
                 }
 
             }
-            else if (scanResult.MeasureType != (MeasureTypeProp)1024)
+            else if (scanResult.MeasureType != (MeasureTypes)1024)
             {
                 //modulesize
                 if (result2D.ModuleSize != null)

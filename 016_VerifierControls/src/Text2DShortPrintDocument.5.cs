@@ -64,7 +64,7 @@ namespace Verifier.Controls
             //---------------------------------------------
             // Notenliste
             // Neu eingefügt am 06.07.2011 für DMem
-            if (scanResult.MeasureType == MeasureTypes.MULTIMEM)
+            if (scanResult.MeasureType == MeasureTypes.StaticModule)
             {
                 str = Localizator.Translate("SymbolResult.Text.GradesTable", "Table of grades for statistic Module") + ":";
                 str = SpecialSymbol.SetFormatString(str, "Left", 43, "Black", 8, 1);            
@@ -161,7 +161,7 @@ namespace Verifier.Controls
 
             // For MULTIMEM results the columns hold a selection of measurements rather than every
             // scan, so a caption is printed above the scan-number row.
-            if (scanResult.MeasureType == MeasureTypes.MULTIMEM)
+            if (scanResult.MeasureType == MeasureTypes.StaticModule)
             {
                 str = Localizator.Translate("SymbolResult.Text.FiveBestFiveWorstMeasurements", "Five best and five worst measurements") + ":";
                 str = SpecialSymbol.SetFormatString(str, "Left", 43, "Black", 8, 1);

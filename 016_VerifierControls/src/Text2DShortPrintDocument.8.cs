@@ -36,7 +36,7 @@ namespace Verifier.Controls
             {
                 return "";
             }
-            if (scanResult.MeasureType != MeasureTypeEnum.MPT_COMPOSITE)
+            if (scanResult.MeasureType != MeasureTypes.Composite)
             {
                 return "";
             }
@@ -158,11 +158,11 @@ namespace Verifier.Controls
                 ResultNode optChildNode = null;
                 // If both children are linear, no primary is found and a blank value cell is
                 // written instead.
-                if (scanResult.ChildResults[0].MeasureType != MeasureTypeEnum.MPT_LD)
+                if (scanResult.ChildResults[0].MeasureType != MeasureTypes.Single)
                 {
                     optChildNode = scanResult.ChildResults[0];
                 }
-                else if (scanResult.ChildResults[1].MeasureType != MeasureTypeEnum.MPT_LD)
+                else if (scanResult.ChildResults[1].MeasureType != MeasureTypes.Single)
                 {
                     optChildNode = scanResult.ChildResults[1];
                 }
@@ -234,11 +234,11 @@ namespace Verifier.Controls
             if (scanResult.ChildResults != null && scanResult.ChildResults.Count > 1)
             {
                 ResultNode optChildNode = null;
-                if (scanResult.ChildResults[0].MeasureType == MeasureTypeEnum.MPT_LD)
+                if (scanResult.ChildResults[0].MeasureType == MeasureTypes.Single)
                 {
                     optChildNode = scanResult.ChildResults[0];
                 }
-                else if (scanResult.ChildResults[1].MeasureType == MeasureTypeEnum.MPT_LD)
+                else if (scanResult.ChildResults[1].MeasureType == MeasureTypes.Single)
                 {
                     optChildNode = scanResult.ChildResults[1];
                 }
@@ -324,7 +324,7 @@ namespace Verifier.Controls
             }
             // Only linear (MPT_LD) results have cross-stacked scan data. Any other type yields an
             // empty string.
-            if (scanResult.MeasureType != MeasureTypeEnum.MPT_LD)
+            if (scanResult.MeasureType != MeasureTypes.Single)
             {
                 return "";
             }

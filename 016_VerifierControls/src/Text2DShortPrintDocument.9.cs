@@ -25,9 +25,9 @@ namespace Verifier.Controls
       if (!(scanResult is SymbolResult.Scan2DResult))
         return "";
 
-      if (scanResult.MeasureType == Symbol.MeasureType.UPCEANVerify)
+      if (scanResult.MeasureType == SymbolResult.MeasureTypes.UPCEANVerify)
         return "";
-      else if (scanResult.MeasureType == Symbol.MeasureType.HIBCVerify)
+      else if (scanResult.MeasureType == SymbolResult.MeasureTypes.HIBCVerify)
         return "";
 
       SymbolResult.Scan2DResult info = scanResult as SymbolResult.Scan2DResult;
@@ -41,7 +41,7 @@ namespace Verifier.Controls
 
       // Stacked symbols get a shorter list here and return early. The polarity, matrix size,
       // reflectance and codeword budget rows below apply only to matrix symbols.
-      if (info.MeasureType == Symbol.MeasureType.Scan2DSTACK)
+      if (info.MeasureType == SymbolResult.MeasureTypes.CrossRowStacked)
       {
         captionText = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.RowsXColumns", "Rows X Columns") + ":";
         captionText = Device.SpecialSymbol.SetFormatString(captionText, "Left", captionSize, "Black", 8, 0) + "\t";
@@ -84,7 +84,7 @@ namespace Verifier.Controls
         resultText += captionText;
 
         return resultText;
-      }//if(info.MeasureType == Verifier.Symbol.MeasureType.Scan2DSTACK)
+      }//if(info.MeasureType == Verifier.MeasureTypes.CrossRowStacked)
 
       // Any exception while building the polarity row is swallowed. The row is then simply left
       // out and the rest of the block is still printed.

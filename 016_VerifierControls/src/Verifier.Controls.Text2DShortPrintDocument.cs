@@ -694,7 +694,7 @@ namespace Verifier.Controls
          //***********************************************************************
          // Ausgabe der Data für 1Dscanresult-Daten
          //**************************************************************************
-         if ((scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.OnePartCode) || (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Interleaved2of5))
+         if ((scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Single) || (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Single))
          {
             // The 1D, 2D and composite types build their own tables and return early, skipping the
             // standard two-column table.
@@ -708,7 +708,7 @@ namespace Verifier.Controls
          //***********************************************************************
          // Ausgabe der Data für 2Dscanresult-Daten
          //***********************************************************************
-         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Data2D)
+         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Single2D)
          {
             string measuretable = Create2DMultiTable(scanresult);
             strContent += measuretable;
@@ -721,7 +721,7 @@ namespace Verifier.Controls
          //***********************************************************************
          // Ausgabe der Data für 2x1D-Daten
          //***********************************************************************
-         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Composit2x1D)
+         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Composite)
          {
             string measuretable = CreateCompositeTable(devcontext, boudingWidth, scanresult);
             strContent += measuretable;
@@ -784,7 +784,7 @@ namespace Verifier.Controls
          // *************************************************************************
          // 1Dscanresult-Daten vorhanden?
          // *************************************************************************
-         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked)
+         if (scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
          {
             // Stacked results return their own table. The column headings built above are not
             // appended for them.

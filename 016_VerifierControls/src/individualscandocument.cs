@@ -222,7 +222,7 @@ namespace Verifier.Controls
 
                 switch (measuretype)
                 {
-                    case MeasureTypes.SingleScan1D:
+                    case MeasureTypes.Single:
                         cantypes |= ViewTypes.Graphic;
                         cantypes |= ViewTypes.Text;
                         cantypes |= ViewTypes.SimpleGraphic;
@@ -237,13 +237,13 @@ namespace Verifier.Controls
                             cantypes |= ViewTypes.ADB;
                         gssymbols = true;
                         break;
-                    case MeasureTypes.MultiScan1D:
+                    case MeasureTypes.Multiaverage:
                         cantypes |= ViewTypes.Text;
                         cantypes |= ViewTypes.SimpleGraphic;
                         cantypes |= ViewTypes.Graphic;
                         gssymbols = true;
                         break;
-                    case MeasureTypes.Scan2D:
+                    case MeasureTypes.Single2D:
                         cantypes |= ViewTypes.Graphic;
                         cantypes |= ViewTypes.Text;
                         cantypes |= ViewTypes.SimpleGraphic;
@@ -255,14 +255,14 @@ namespace Verifier.Controls
                             cantypes |= ViewTypes.ADB;
                         break;
                     // This measure type offers only the ADB view.
-                    case MeasureTypes.SingleScanGS1Except:
+                    case MeasureTypes.ADB:
                         cantypes |= ViewTypes.ADB;
                         break;
-                    case MeasureTypes.BottomUp:
+                    case MeasureTypes.Stacked15416:
                         cantypes |= ViewTypes.Text;
                         cantypes |= ViewTypes.SimpleGraphic;
                         break;
-                    case MeasureTypes.Scan1D:
+                    case MeasureTypes.CrossRowStacked:
                         cantypes |= ViewTypes.Text;
                         cantypes |= ViewTypes.SimpleGraphic;
                         break;
@@ -347,7 +347,7 @@ namespace Verifier.Controls
             {
                 Image image = null;
                 // individual scans.. print single measurement image
-                if (_scanresultmapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (_scanresultmapping.MeasureType == MeasureTypes.Single)
                 {
                     // The text view is obtained by switching to Text for a moment. The previous
                     // view is restored afterwards unless it was the None placeholder, in which
@@ -375,7 +375,7 @@ namespace Verifier.Controls
             {
                 Image image = null;
                 // individual scans.. print single measurement image
-                if (_scanresultmapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (_scanresultmapping.MeasureType == MeasureTypes.Single)
                 {
                     if (_singleTextView == null)
                     {
@@ -402,7 +402,7 @@ namespace Verifier.Controls
                 // return null.
                 Image image = null;
                 // individual scans.. print single measurement histogramms image
-                if (_scanresultmapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (_scanresultmapping.MeasureType == MeasureTypes.Single)
                 {
                     if (_singleTextView == null)
                     {
@@ -415,7 +415,7 @@ namespace Verifier.Controls
                     else
                         image = _singleTextView.GetPrintHistoImage();
                 }
-                else if (_scanresultmapping.MeasureType == MeasureTypes.Scan2D)
+                else if (_scanresultmapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (_single2DTextView == null)
                     {
@@ -521,25 +521,25 @@ namespace Verifier.Controls
 
                 switch (this.ScanResultMapping.ParentNode.MeasureType)
 			    {
-                    case MeasureTypes.MultiScan1D:
-                    case MeasureTypes.TopDown:
+                    case MeasureTypes.Multiaverage:
+                    case MeasureTypes.Multi2D:
                         _title += " #" + ((this.ScanResultMapping.ScanNumber).ToString()); break;
-                    case MeasureTypes.MultiScanGS1:
+                    case MeasureTypes.StaticModule:
                         // GS1 multi-scan parents number by ST_Index instead of ScanNumber.
                         _title += " #" + ((this.ScanResultMapping.ST_Index).ToString()); break;
-                    case MeasureTypes.BottomUp:
+                    case MeasureTypes.Stacked15416:
                         // Stacked and cross-row parents label by row, e.g. "Lot A Row 3" for
                         // RowIndex 3.
                         _title += " Row " + ((this.ScanResultMapping.RowIndex).ToString()); break;
-                    case MeasureTypes.Scan1D:
+                    case MeasureTypes.CrossRowStacked:
                         _title += " Row " + ((this.ScanResultMapping.RowIndex).ToString()); break;
 
                     // Under a SingleScanGS1 parent, a Scan1D result is labelled the secondary
                     // component and any other result the primary one.
-                    case MeasureTypes.SingleScanGS1:
+                    case MeasureTypes.Composite:
                         switch (this.ScanResultMapping.MeasureType)
 			            {
-			                case MeasureTypes.Scan1D:
+			                case MeasureTypes.CrossRowStacked:
                                 _title += " Secondary Component"; break;
 			                default:
                                 _title += " Primary Component"; break;
@@ -563,7 +563,7 @@ namespace Verifier.Controls
 
             switch (measuretype)
             {
-                case MeasureTypes.MultiScan1D:
+                case MeasureTypes.Multiaverage:
                     // A GS1 request on a non-GS1 symbology falls through to the Measure view. The
                     // break after showing the GS1 view only leaves the switch, so ViewModified is
                     // still raised.
@@ -624,7 +624,7 @@ namespace Verifier.Controls
                         throw new Exception("This type of measure can not be shown in this kind of viewtype");
                     break;
 
-                case MeasureTypes.SingleScan1D:
+                case MeasureTypes.Single:
                     // GS1 DataBar Expanded symbols are rejected for every view type in a single 1D
                     // scan, before the requested type is examined.
                     if (this.ScanResultMapping.Symbology == Symbologies.Code_RSSExpanded)
@@ -710,7 +710,7 @@ namespace Verifier.Controls
                         throw new Exception("This type of measure can not be shown in this kind of viewtype");
                     break;
 
-                case MeasureTypes.Scan2D:
+                case MeasureTypes.Single2D:
                     // Scan2D has no GS1 view; a GS1 request is served by the Measure view.
                     if (viewtype == ViewTypes.GS1)
                         viewtype = ViewTypes.Graphic;
@@ -762,7 +762,7 @@ namespace Verifier.Controls
                         throw new Exception("This type of measure can not be shown in this kind of viewtype");
                     break;
 
-                case MeasureTypes.BottomUp:
+                case MeasureTypes.Stacked15416:
                     if (viewtype == ViewTypes.Text)
                     {
                         if (_stackedTextView == null)
@@ -789,7 +789,7 @@ namespace Verifier.Controls
                         throw new Exception("This type of measure can not be shown in this kind of viewtype");
                     break;
 
-                case MeasureTypes.Scan1D:
+                case MeasureTypes.CrossRowStacked:
                     if (viewtype == ViewTypes.Text)
                     {
                         if (_crossRowTextView == null)
@@ -835,8 +835,8 @@ namespace Verifier.Controls
             {
                 switch (document.ScanResultMapping.MeasureType)
                 {
-                    case MeasureTypes.SingleScan1D:
-                    case MeasureTypes.Scan2D:
+                    case MeasureTypes.Single:
+                    case MeasureTypes.Single2D:
                         try
                         {
                             // Reads the user's preferred view from the MULTIINDIVIDUALVIEW
@@ -850,12 +850,12 @@ namespace Verifier.Controls
                         // Uses the strict opposite of the test in ChangeView. The default
                         // therefore falls back to Simple exactly when ChangeView would refuse to
                         // build a new 1D measure view.
-                        if (document.ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D &&
+                        if (document.ScanResultMapping.MeasureType == MeasureTypes.Single &&
                             ReflectanceGraphics.Total1DGraficControl > ReflectanceGraphics.Max1DGraficControl)
                             viewtype = ViewTypes.SimpleGraphic;
                         break;
 
-                    case MeasureTypes.MultiScan1D:
+                    case MeasureTypes.Multiaverage:
                         try
                         {
                             viewtype = ViewType.Parse(
@@ -864,12 +864,12 @@ namespace Verifier.Controls
                         catch (Exception) { }
                         break;
 
-                    case MeasureTypes.TopDown:
+                    case MeasureTypes.Multi2D:
                         // TopDown always opens in Text and ignores the configuration.
                         viewtype = ViewTypes.Text;
                         break;
 
-                    case MeasureTypes.BottomUp:
+                    case MeasureTypes.Stacked15416:
                         try
                         {
                             viewtype = ViewType.Parse(
@@ -882,7 +882,7 @@ namespace Verifier.Controls
                             viewtype = ViewTypes.Text;
                         break;
 
-                    case MeasureTypes.Scan1D:
+                    case MeasureTypes.CrossRowStacked:
                         try
                         {
                             viewtype = ViewType.Parse(
@@ -1002,7 +1002,7 @@ namespace Verifier.Controls
             else
             {
                 // individual scans.. print single measurement image
-                if (this.ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (this.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // Reached only when the current view does not implement IViewPrint. The
                     // matching text view is created if missing and shown for a moment so it can
@@ -1025,7 +1025,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.MultiScan1D || ScanResultMapping.MeasureType == MeasureTypes.MultiScanGS1)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Multiaverage || ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
                 {
                     // MultiScanGS1 results share the multi text view with MultiScan1D.
                     if (this._multiTextView != null)
@@ -1043,7 +1043,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.BottomUp)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._stackedTextView != null)
                     {
@@ -1060,7 +1060,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan2D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._single2DTextView != null)
                     {
@@ -1077,7 +1077,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan1D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._crossRowTextView != null)
                     {
@@ -1110,7 +1110,7 @@ namespace Verifier.Controls
             else
             {
                 // individual scans.. print measurement image
-                if (this.ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (this.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // Same fallback as Print: used only when the current view does not implement
                     // IViewPrint. The view shown before is restored unless it was None.
@@ -1129,7 +1129,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.MultiScan1D || ScanResultMapping.MeasureType == MeasureTypes.MultiScanGS1)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Multiaverage || ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
                 {
                     if (this._multiTextView != null)
                     {
@@ -1146,7 +1146,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.BottomUp)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._stackedTextView != null)
                     {
@@ -1163,7 +1163,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan2D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._single2DTextView != null)
                     {
@@ -1180,7 +1180,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan1D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._crossRowTextView != null)
                     {
@@ -1213,7 +1213,7 @@ namespace Verifier.Controls
             else
             {
                 // individual scans.. print measurement image
-                if (this.ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (this.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // Same fallback as Print, opening the preview from the matching text view
                     // instead.
@@ -1232,7 +1232,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.MultiScan1D || ScanResultMapping.MeasureType == MeasureTypes.MultiScanGS1)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Multiaverage || ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
                 {
                     if (this._multiTextView != null)
                     {
@@ -1249,7 +1249,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.BottomUp)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._stackedTextView != null)
                     {
@@ -1266,7 +1266,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan1D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._crossRowTextView != null)
                     {
@@ -1283,7 +1283,7 @@ namespace Verifier.Controls
                             this.ChangeView(viewtype);
                         return;
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan2D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._single2DTextView != null)
                     {
@@ -1316,7 +1316,7 @@ namespace Verifier.Controls
             else
             {
                 // individual scans.. print measurement image
-                if (ScanResultMapping.MeasureType == MeasureTypes.SingleScan1D)
+                if (ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // Screen capture is done only by the view currently shown; no view is created
                     // or switched here. Any other current view captures nothing.
@@ -1325,26 +1325,26 @@ namespace Verifier.Controls
                     else if (this._view is Verifier.Controls.Single1DSimplieView)
                         (this._view as Verifier.Controls.Single1DSimplieView).PrintCaptureScreen();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.MultiScan1D || ScanResultMapping.MeasureType == MeasureTypes.MultiScanGS1)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Multiaverage || ScanResultMapping.MeasureType == MeasureTypes.StaticModule)
                 {
                     if (this._view is Verifier.Controls.Multi1DMeasureView)
                         (this._view as Verifier.Controls.Multi1DMeasureView).PrintCaptureScreen();
                     else if (this._view is Verifier.Controls.Single1DSimplieView)
                         (this._view as Verifier.Controls.Single1DSimplieView).PrintCaptureScreen();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.BottomUp)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Stacked15416)
                 {
                     if (this._view is Verifier.Controls.Single1DSimplieView)
                         (this._view as Verifier.Controls.Single1DSimplieView).PrintCaptureScreen();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan2D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.Single2D)
                 {
                     if (this._view is Verifier.Controls.Single2DMeasureView)
                         (this._view as Verifier.Controls.Single2DMeasureView).PrintCaptureScreen();
                     else if (this._view is Verifier.Controls.Single2DSimplieView)
                         (this._view as Verifier.Controls.Single2DSimplieView).PrintCaptureScreen();
                 }
-                else if (ScanResultMapping.MeasureType == MeasureTypes.Scan1D)
+                else if (ScanResultMapping.MeasureType == MeasureTypes.CrossRowStacked)
                 {
                     if (this._view is Verifier.Controls.Single2DSimplieView)
                         (this._view as Verifier.Controls.Single2DSimplieView).PrintCaptureScreen();
@@ -1480,17 +1480,17 @@ namespace Verifier.Controls
             // Scan1D results never get child documents. For other types, only children of the
             // listed measure types become documents and null entries are skipped. Recursion
             // follows the result tree to any depth.
-            if (document.ScanResultMapping.MeasureType != MeasureTypes.Scan1D)
+            if (document.ScanResultMapping.MeasureType != MeasureTypes.CrossRowStacked)
             {
                 for (int i = 0; i < document.ScanResultMapping.ChildResults.Count; i++)
                 {
                     ResultNode child = document.ScanResultMapping.ChildResults[i];
                     if (child != null)
                     {
-                        if (child.MeasureType == MeasureTypes.SingleScan1D ||
-                            child.MeasureType == MeasureTypes.MultiScan1D ||
-                            child.MeasureType == MeasureTypes.Scan2D ||
-                            child.MeasureType == MeasureTypes.TopDown)
+                        if (child.MeasureType == MeasureTypes.Single ||
+                            child.MeasureType == MeasureTypes.Multiaverage ||
+                            child.MeasureType == MeasureTypes.Single2D ||
+                            child.MeasureType == MeasureTypes.Multi2D)
                         {
                             CreateIndividualScanDocument(child,
                                                          documentmanager,

@@ -56,5 +56,26 @@ namespace Verifier.SymbolResult
         /// evaluated with ADB DataBase
         /// </summary>
         ADB = 0x00000800,
+        /// <summary>
+        /// Kinds of measurement that 016 tells apart and that nothing above means; the device
+        /// sends none of them today.
+        /// </summary>
+        SinglePreview = 0x00001000,
+        BacklightA = 0x00002000,
+        BacklightU = 0x00004000,
+        DiagnoseScan = 0x00008000,
+        BarcodeReader = 0x00010000,
+        BarcodeReaderDMask = 0x00020000,
+        LogicalMulti = 0x00040000,
+        LogicalMulti2D = 0x00080000,
+        Output = 0x00100000,
+        Blind = 0x00200000,
+        GS1_2DBARCODE_ANALYSIS = 0x00400000,
+        Autodiscrimination = 0x00800000,
+        TransmissionRate = 0x01000000,
+        Resolution = 0x02000000,
+        DotMatrixReflectanceResolution = 0x04000000,
+        UPCEANVerify = 0x08000000,
+        HIBCVerify = 0x10000000,
     }
 }

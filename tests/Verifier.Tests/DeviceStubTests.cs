@@ -91,7 +91,7 @@ namespace Verifier.Tests
         private sealed class Session : IDisposable
         {
             public readonly MorpheusDevice Device = new MorpheusDevice();
-            private readonly BlockingCollection<DataReceivedEventArgs> _received = new BlockingCollection<DataReceivedEventArgs>();
+            private readonly BlockingCollection<Verifier.Device.DataReceivedEventArgs> _received = new BlockingCollection<Verifier.Device.DataReceivedEventArgs>();
 
             public Session(IDevice found)
             {
@@ -104,7 +104,7 @@ namespace Verifier.Tests
             public XmlDocument Ask(CommandType command, XmlDocument data, CommandType answer)
             {
                 Device.Send(command, data);
-                DataReceivedEventArgs e;
+                Verifier.Device.DataReceivedEventArgs e;
                 while (_received.TryTake(out e, 10000))
                 {
                     if (((Header)e.Header).ID.Command == answer)
