@@ -242,6 +242,11 @@ namespace Verifier
 
         public IDocumentDevice CreateDeviceDocument(XmlNode devicNode, bool connect, IDocument document)
         {
+            if (devicNode != null && devicNode.Attributes["TYPE"] != null
+                && IsScanCheck2Type(DeviceType.Parse(devicNode.Attributes["TYPE"].Value)))
+            {
+                return CreateScanCheck2DeviceDocument(new ScanCheck2Device(devicNode), connect);
+            }
             string serialnumber = "";
             try
             {
@@ -255,12 +260,50 @@ namespace Verifier
 
         public IDocumentDevice CreateDeviceDocument(IDevice device, bool connect, IDocument document)
         {
+            if (device is SerialClient && IsScanCheck2Type(device.Type))
+            {
+                return CreateScanCheck2DeviceDocument(new ScanCheck2Device((SerialClient)device), connect);
+            }
             return FindOrRefuseDeviceDocument(device == null ? "" : device.SerialNumber);
         }
 
         public IDocumentDevice CreateDeviceDocumentFromNetworkDevice(INetworkDevice templatedevice, List<IDevice> reachabledevices, bool connectdesired, IDocument document)
         {
             return FindOrRefuseDeviceDocument(templatedevice == null ? "" : templatedevice.SerialNumber);
+        }
+
+        /// <summary>
+        /// The serial device types the ScanCheck2 line serves (ScanCheck2Device accepts these).
+        /// </summary>
+        private static bool IsScanCheck2Type(DeviceTypes type)
+        {
+            return type == DeviceTypes.DevSC2 || type == DeviceTypes.DevSC
+                || type == DeviceTypes.DevCheck3 || type == DeviceTypes.DevCK4;
+        }
+
+        /// <summary>
+        /// One ScanCheck2DeviceDocument per serial port, below the department; its printouts
+        /// become .twr documents.
+        /// </summary>
+        private IDocumentDevice CreateScanCheck2DeviceDocument(ScanCheck2Device device, bool connect)
+        {
+            for (int i = 0; i < _documents.Count; i++)
+            {
+                ScanCheck2DeviceDocument open = _documents[i] as ScanCheck2DeviceDocument;
+                if (open != null && open.ScanCheck2.PortName == device.PortName)
+                {
+                    return open;
+                }
+            }
+            try
+            {
+                return ScanCheck2DeviceDocument.CreateDocument(device, connect, this, _department);
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(device, ex.Message, MessageTypes.Error, true);
+                return null;
+            }
         }
 
         private IDocumentDevice FindOrRefuseDeviceDocument(string serialnumber)
@@ -352,9 +395,12 @@ namespace Verifier
             Localizator.Translate("DocumentManager.FileIO.Filter.tws", ref tws);
             string xml = "Generic Xml-DataFormat (*.xml)|*.xml";
             Localizator.Translate("DocumentManager.FileIO.Filter.xml", ref xml);
+            string twr = "ScanCheck2 result (*.twr)|*.twr";
+            Localizator.Translate("DocumentManager.FileIO.Filter.twr", ref twr);
 
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = BasicFunctions.createWinFilterString(tws, "*.tws") + "|" + BasicFunctions.createWinFilterString(xml, "*.xml");
+            dialog.Filter = BasicFunctions.createWinFilterString(tws, "*.tws") + "|" + BasicFunctions.createWinFilterString(xml, "*.xml")
+                + "|" + BasicFunctions.createWinFilterString(twr, "*.twr");
             dialog.Multiselect = true;
             dialog.CheckFileExists = true;
             dialog.InitialDirectory = DefaultDocPath;
@@ -363,11 +409,24 @@ namespace Verifier
 
         /// <summary>
         /// Opens the file as the document its extension names, below the department. Measurement
-        /// files (.tws, .xml: ScanDocument, 016) and ScanCheck2 results (.twr, 015) open once their
-        /// parts are in the build; until then every file gets the code's message.
+        /// files (.tws, .xml: ScanDocument, 016) open once their part is in the build; until then
+        /// they get the code's message. ScanCheck2 results (.twr, 015) open as ScanCheck2Document.
         /// </summary>
         public bool OpenDocument(string filename)
         {
+            if (Path.GetExtension(filename).ToLower() == "." + ScanCheck2Document.DefaultFileExtension)
+            {
+                try
+                {
+                    ScanCheck2Document.CreateDocument(filename, this, _department);
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    ShowErrorMessage(null, ex.Message + "\n" + filename, MessageTypes.Error, true);
+                    return false;
+                }
+            }
             string msg = "Initialization for the document failed by an unknown reason!";
             Localizator.Translate("ScanDocument.ErrorMsg.InitFailedUnknown", ref msg);
             ShowErrorMessage(null, msg + "\n" + filename, MessageTypes.Error, true);

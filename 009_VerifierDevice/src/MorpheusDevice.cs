@@ -1038,6 +1038,7 @@ namespace Verifier.Device
                             //
                             if (hd.ID.Command == CommandType.Ping )
                             {
+                                RespondPing(hd);
                                 Console.WriteLine("Ping answered with RespondPing()");
                                 _eventReceiving.Set();
                             }

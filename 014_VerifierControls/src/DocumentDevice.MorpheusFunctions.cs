@@ -32,7 +32,7 @@ namespace Verifier.Controls
             // Until the login has been acknowledged, every command except MORPHEUS_LOGIN_ACK is
             // dropped. The login handshake must therefore finish before any status, config or scan
             // traffic has an effect.
-            if (!_connectionAccepted && hdr.ID.Command != CommandType.MORPHEUS_LOGIN_ACK)
+            if (!_connectionAccepted && hdr.ID.Command != CommandType.LoginAck)
             {
                 Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored, waiting for connection accept of morpheus");
                 return;
@@ -55,12 +55,12 @@ namespace Verifier.Controls
             {
                 #region Report commands
 
-                case CommandType.MORPHEUS_ERROR:
+                case CommandType.RequestError:
                 case CommandType.MORPHEUS_WARNING:
                     Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored");
                     break;
                 // Errors and Warnings
-                case CommandType.MORPHEUS_ERROR_OCCUR:
+                case CommandType.Error:
                     // Error messages are read from MSG child nodes. A parse failure or a handler
                     // exception is swallowed so that dispatch continues.
                     if (e.Tag is XmlDocument)
@@ -74,11 +74,11 @@ namespace Verifier.Controls
                     }
                     break;
                 // Status
-                case CommandType.MORPHEUS_ERROR_STATUS:
+                case CommandType.Status:
                     ReceivedStatus(e);
                     break;
                 // ready
-                case CommandType.MORPHEUS_READY:
+                case CommandType.DeviceBusy:
                     // Code 1 marks the device as busy. Code 256 in the READY_ACK case below marks
                     // it as ready. Both values are also stored in _deviceBusy as 1 or 0.
                     int DeviceBusyCode = 1;
@@ -90,7 +90,7 @@ namespace Verifier.Controls
                     OnStatusReceived(eBad);
                     break;
 
-                case CommandType.MORPHEUS_READY_ACK:
+                case CommandType.DeviceReady:
                     Debugging.DebugTranswin32("MorpheusDeviceDocument: DeviceReady From Morphues");
                     int DeviceOkCode = 256;
                     string stt2 = DeviceStatus.DeviceStatusToString(DeviceOkCode);
@@ -109,7 +109,7 @@ namespace Verifier.Controls
                     {
                         // A status request is sent so the view refreshes after the device becomes
                         // ready. A send failure is ignored so the ready handling still completes.
-                        morpheusDevice.Send(CommandType.MORPHEUS_STATUS);
+                        morpheusDevice.Send(CommandType.RequestStatus);
                     }
                     catch { }
                     ReportEventArgs eGood = new ReportEventArgs();
@@ -176,7 +176,7 @@ namespace Verifier.Controls
                         }
                         else
                         {
-                            DocumentManager.CloseDocument(this, RequireSaveTypes.NO, true, true);
+                            DocumentManager.CloseDocument(this, RequireSaveTypes.Ignore, true, true);
                             string strMsgError = Verifier.Device.BasicFunctions.GetMorpheuErrorMsg(result);
                             FlexibleMessagingBox.Show("Can not assign this device. \nError: " + strMsgError, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -228,20 +228,20 @@ namespace Verifier.Controls
                     break;
 
                 #endregion Report commands
-                case CommandType.MORPHEUS_GET_LOGMRS:
+                case CommandType.Log:
                         ReceivedLog(e);
                         break;
-                case CommandType.MORPHEUS_GET_VERSION:
+                case CommandType.Version:
                     ReceivedVersion(e);
                     break;
-                case CommandType.MORPHEUS_GET_DEVICEINFO:
+                case CommandType.DeviceInfo:
                     ReceivedDeviceInfo(e);
                     break;
-                case CommandType.MORPHEUS_GET_HARDWAREINFO:
+                case CommandType.HardWare_Info:
                     ReceivedHardWareInfo(e);
                     break;
 
-                case CommandType.MORPHEUS_DEVICE_COMMAND_ACK:
+                case CommandType.DeviceCommandAck:
                     // A device-command ACK ends the dialog's running state and reloads it, if the
                     // dialog exists.
                     if (_manageOnlineCubeDialog != null)
@@ -251,44 +251,44 @@ namespace Verifier.Controls
                     }
                     break;
 
-                case CommandType.MORPHEUS_RECOMMEND_UPDATE:
+                case CommandType.RecommendUpdate:
                     ReceivedRecommendUpdate(e);
                     break;
-                case CommandType.MORPHEUS_RESET_ACK:
+                case CommandType.ResetAck:
                     ReceivedResetAck(e);
                     break;
-                case CommandType.MORPHEUS_KILL_PC_DRIVER:
+                case CommandType.KillPCMorpheus:
                     Debugging.DebugTranswin32("MorpheusDeviceDocument, Kill PC Driver command recieved.");
 
                     OnDeviceKillPCMorpheus(new DeviceEventArgs(morpheusDevice));
                     break;
                     
                 // login
-                case CommandType.MORPHEUS_LOGOUT_ACK:
+                case CommandType.LogoutAck:
                     ReceivedLogoutAck(e);
                     break;
-                case CommandType.MORPHEUS_LOGIN_ACK:
+                case CommandType.LoginAck:
                     ReceivedLoginAck(e);
                     break;
-                case CommandType.MORPHEUS_PASSWORD_CHANGED:
+                case CommandType.PasswordChanged:
                     ReceivedPassWordChanged(e);
                     break;
                 // user management
-                case CommandType.MORPHEUS_USER_LOGIN_ACK:
+                case CommandType.RequestUserLoginAck:
                     ReceivedUserLoginAck(e);
                     break;
-                case CommandType.MORPHEUS_USER_LOGOUT_ACK:
+                case CommandType.RequestUserLogoutAck:
                     ReceivedUserLogOutAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_ACTIVEUSER:
+                case CommandType.ActiveUser:
                     ReceivedActiveUser(e);
                     break;
-                case CommandType.MORPHEUS_GET_USERLIST:
+                case CommandType.UserList:
                     ReceivedUserList(e);
                     break;
-                case CommandType.MORPHEUS_USER_ADD_ACK:
-                case CommandType.MORPHEUS_USER_MODIFY_ACK:
-                case CommandType.MORPHEUS_USER_DELETE_ACK:
+                case CommandType.UserNewAck:
+                case CommandType.UserEditAck:
+                case CommandType.UserRemoveAck:
                     // User-list changes trigger a refresh only while a user-management action is
                     // pending. The 500 ms sleep blocks this handler before the list is requested
                     // again.
@@ -298,13 +298,13 @@ namespace Verifier.Controls
                         RequestUserList(1);
                     }
                     break;
-                case CommandType.MORPHEUS_USER_CHANGEPWD_ACK:
+                case CommandType.UserChangeAck:
                     ReceivedUserPWDChangedAck(e);
                     break;
                 case CommandType.MORPHEUS_EAE:
                     RequestActiveUser();
                     break;
-                case CommandType.MORPHEUS_REACTIVATE_USERLIST_TRACK:
+                case CommandType.ReactivateUserListAck:
                     RequestActiveUser();
                     bool isAdminActive = false;
                     bool isDeactiveCommand = false;
@@ -345,13 +345,13 @@ namespace Verifier.Controls
                 case CommandType.MORPHEUS_SCRIPT_COMMAND_SILENT:
                     System.Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored");
                     break;
-                case CommandType.MORPHEUS_CALIBRATE_ACK:
+                case CommandType.CalibrateAck:
                     ReceivedCalibrateAck(e);
                     break;
-                case CommandType.MORPHEUS_CALIBRATE_RESULT:
+                case CommandType.CalibrateResult:
                     ReceivedCalibrateResult(e);
                     break;
-                case CommandType.MORPHEUS_DEVICE_COMMAND:
+                case CommandType.DeviceCommand:
                     ReceivedDeviceCommand(e);
                     break;
                 case CommandType.MORPHEUS_XML_COMMAND:
@@ -361,7 +361,7 @@ namespace Verifier.Controls
                 case CommandType.MORPHEUS_UNLOCK_ACK:
                     System.Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored");
                     break;
-                case CommandType.MORPHEUS_INPUT_DEVICE_KEY:
+                case CommandType.CubeScanKey:
                     // A scan-key press on the device starts a measurement in the view and flags it
                     // as key-triggered. Failures, such as View not being a MorpheusDeviceView, are
                     // ignored.
@@ -372,46 +372,46 @@ namespace Verifier.Controls
                     }
                     catch { }
                     break;
-                case CommandType.MORPHEUS_ERROR_STOP_SCAN_ACK:
+                case CommandType.StopScanAck:
                     ReceivedStopScanAck(e);
                     break;
-                case CommandType.MORPHEUS_ERROR_STOP_MEASURE_ACK:
+                case CommandType.StopMeasureAck:
                     ReceivedStopMeasureAck(e);
                     break;
-                case CommandType.MORPHEUS_PROCESS_EVALUATION:
+                case CommandType.ProcessEvaluation:
                     ReceivedProcessEvaluation(e);
                     break;
-                case CommandType.MORPHEUS_PRODUCT_MESSAGE:
+                case CommandType.ProductMessage:
                     ReceivedProductMessage(e);
                     break;
 
-                case CommandType.MORPHEUS_START_STATIC_IXRORIO_ACK:
+                case CommandType.StartStaticIXRORIOAck:
                     ReceivedStartStaticIXRORIOAck(e);
                     break;
 
-                case CommandType.MORPHEUS_STOP_STAIC_IXRORIO_ACK:
+                case CommandType.StopStaticIXRORIOAck:
                     ReceivedStopStaticIXRORIOAck(e);
                     break;
 
-                case CommandType.MORPHEUS_STATIC_IXRORIO_VALUE:
+                case CommandType.StaticIXRORIOValue:
                     ReceivedStaticIXRORIOValue(e);
                     break;
-                case CommandType.MORPHEUS_REQUEST_TRIGGER_PROCESS_SCAN_ACK:
+                case CommandType.ProcessScanAck:
                     ReceivedProcessScanAck(e);
                     break;
-                case CommandType.MORPHEUS_START_LIVE_SCAN_ACK:
+                case CommandType.StartLiveScanAck:
                     ReceivedStartLiveScanAck(e);
                     break;
-                case CommandType.MORPHEUS_STOP_LIVE_SCAN_ACK:
+                case CommandType.StopLiveScanAck:
                     ReceivedStopLiveScanAck(e);
                     break;
-                case CommandType.MORPHEUS_LIVE_SCAN:
+                case CommandType.LiveScan:
                     ReceivedLiveScan(e);
                     break;
-                case CommandType.MORPHEUS_MEASURE_RESULT:
+                case CommandType.MeasureResult:
                     ReceivedMeasureResult(e);
                     break;
-                case CommandType.MORPHEUS_CUBE_SCAN_KEY:
+                case CommandType.TriggerResult:
                     try{
                     if (_manageOnlineCubeDialog != null && e.Tag is XmlDocument)
                     {
@@ -426,105 +426,105 @@ namespace Verifier.Controls
                     }catch{
                     }
                     break;
-                case CommandType.MORPHEUS_SCAN_RESULT:
+                case CommandType.ScanResult:
                     ReceivedScanResult(e);
                     break;
-                case CommandType.MORPHEUS_START_MEASURE_ACK:
+                case CommandType.StartMeasureAck:
                     System.Console.WriteLine("Command '" + hdr.ID.Command + "' should be never be received. Will be ignored");
                     break;
-                case CommandType.MORPHEUS_PRINT_SYMBOLRESULT_ACK:
+                case CommandType.PrintSymbolresultAck:
                     ReceivedPrintSymbolresultAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_STORED_FILE_LIST:
+                case CommandType.StoredFileList:
                     ReceivedStoredFileList(e);
                     break;
-                case CommandType.MORPHEUS_REQUEST_STORED_FILES_ACK:
+                case CommandType.RequestStoredFilesAck:
                     ReceivedRequestStoredFilesAck(e);
                     break;
-                case CommandType.MORPHEUS_DELETE_STORED_FILES_ACK:
+                case CommandType.DeleteStoredFilesAck:
                     ReceivedDeleteStoredFilesAck(e);
                     break;
                 #endregion device commands
 
-                case CommandType.MORPHEUS_CACHE_REQUEST_DOCUMENT_LIST:
+                case CommandType.RequestDocumentList:
                     ReceivedRequestDocumentList(e);
                     break;
-                case CommandType.MORPHEUS_CACHE_SEND_DOCUMENT_LIST:
+                case CommandType.DocumentList:
                     ReceivedDocumentList(e);
                     break;
-                case CommandType.MORPHEUS_CACHE_REQUEST_DOCUMENT:
+                case CommandType.RequestDocuments:
                     ReceivedRequestDocuments(e);
                     break;
-                case CommandType.MORPHEUS_CACHE_SEND_DOCUMENT:
+                case CommandType.RequestDocumentsAck:
                     ReceivedRequestDocumentsAck(e);
                     break;
                 case CommandType.MORPHEUS_CACHE_RESPONSE:
                     System.Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored");
                     break;
-                case CommandType.MORPHEUS_DOCUMENT_LIST_ACK:
+                case CommandType.DocumentListAck:
                     ReceivedDocumentListAck(e);
                     break;
-                case CommandType.MORPHEUS_DOCUMENT:
+                case CommandType.Document:
                     ReceivedDocument(e);
                     break;
-                case CommandType.MORPHEUS_DOCUMENT_ACK:
+                case CommandType.DocumentAck:
                     ReceivedDocumentAck(e);
                     break;
-                case CommandType.MORPHEUS_DELETE_DOCUMENTS:
+                case CommandType.DeleteDocuments:
                     ReceivedDeleteDocuments(e);
                     break;
-                case CommandType.MORPHEUS_DELETE_DOCUMENTS_ACK:
+                case CommandType.DeleteDocumentsAck:
                     ReceivedDeleteDocumentsAck(e);
                     break;
-                case CommandType.MORPHEUS_DOCUMENT_PRINTED:
+                case CommandType.PrintDocumentAck:
                     ReceivedPrintDocumentAck(e);
                     break;
-                case CommandType.MORPHEUS_JOBRESULT:
+                case CommandType.JobResult:
                     ReceivedJobResult(e);
                     break;
-                case CommandType.MORPHEUS_NEXTJOB:
+                case CommandType.NextJob:
                     ReceivedNextJob(e);
                     break;
 
                 #region ConfigDevice
-                case CommandType.MORPHEUS_CONFIGDEVICE:
+                case CommandType.ConfigDevice:
                     ReceivedConfigDevice(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGDEVICE_ACK:
+                case CommandType.ConfigDeviceAck:
                     ReceivedConfigDeviceAck(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGCODESPEC:
+                case CommandType.ConfigCodeSpec:
                     ReceivedConfigCodeSpec(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGCODESPEC_ACK:
+                case CommandType.ConfigCodeSpecAck:
                     ReceivedConfigCodeSpecAck(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGDECODE:
+                case CommandType.ConfigDecode:
                     ReceivedConfigDecode(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGDECODE_ACK:
+                case CommandType.ConfigDecodeAck:
                     ReceivedConfigDecodeAck(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGEDGEDETECTOR:
+                case CommandType.ConfigEdgeDetector:
                     ReceivedConfigEdgeDetector(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGEDGEDETECTOR_ACK:
+                case CommandType.ConfigEdgeDetectorAck:
                     ReceivedConfigEdgeDetectorAck(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGVERIFY:
+                case CommandType.ConfigVerify:
                     ReceivedConfigVerify(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGVERIFY_ACK:
+                case CommandType.ConfigVerifyAck:
                     ReceivedConfigVerifyAck(e);
                     break;
-                case CommandType.MORPHEUS_CONFIGSYSTEM:
+                case CommandType.ConfigSystem:
                         ReceivedConfigSystem(e);
 
                     break;
-                case CommandType.MORPHEUS_CONFIGSYSTEM_ACK:
+                case CommandType.ConfigSystemAck:
                     ReceivedConfigSystemAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_LIVECONFIG_ACK:
+                case CommandType.LiveConfig:
                     try
                     {
                         XmlDocument xDoc = e.Tag as XmlDocument;
@@ -637,53 +637,53 @@ namespace Verifier.Controls
                             }
                         }
                         break;
-                case CommandType.MORPHEUS_GET_CONFIG_CONTROL:
+                case CommandType.ConfigControl:
                     ReceivedConfigControl(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_CONTROL_ACK:
+                case CommandType.ConfigControlAck:
                     ReceivedConfigControlAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_PRINTER:
+                case CommandType.ConfigPrinter:
                     ReceivedConfigPrinter(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_PRINTER_ACK:
+                case CommandType.ConfigPrinterAck:
                     ReceivedConfigPrinterAck(e);
                     break;
                 case CommandType.MORPHEUS_GET_CONFIG_OPERATION:
                     System.Console.WriteLine("Command '" + hdr.ID.Command + "' not handled. Will be ignored");
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_LICENCE:
+                case CommandType.ConfigLicence:
                     ReceivedConfigLicence(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_LICENCE_ACK:
+                case CommandType.ConfigLicenceAck:
                     ReceivedConfigLicenceAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_PROFILES:
+                case CommandType.ConfigProfiles:
                     ReceivedConfigProfiles(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_PROFILES_ACK:
+                case CommandType.ConfigProfilesAck:
                     ReceivedConfigProfilesAck(e);
                     break;
-                case CommandType.MORPHEUS_CALIBRATION_LOG:
+                case CommandType.CalibLog:
                     ReceivedCalibrationLog(e);
                     break;
-                case CommandType.MORPHEUS_PUTCONFIG_DEVICE_MANAGER:
+                case CommandType.Config:
                     ReceivedConfig(e);
                     break;
-                case CommandType.MORPHEUS_PUTCONFIG_DEVICE_MANAGER_ACK:
+                case CommandType.ConfigAck:
                     ReceivedConfigAck(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_COCOON:
+                case CommandType.ConfigCocoon:
                     ReceivedConfigCocoon(e);
                     break;
 
-                case CommandType.MORPHEUS_GET_CONFIG_COCOON_ACK:
+                case CommandType.ConfigCocoonAck:
                     ReceivedConfigCocoonAck(e);
                     break;
-                case CommandType.MORPHEUS_PUTCONFIG_USER_MANAGER:
+                case CommandType.ConfigUser:
                     ReceivedConfig(e);
                     break;
-                case CommandType.MORPHEUS_GET_CONFIG_PREFERENCES:
+                case CommandType.ConfigPreferences:
                     ReceivedConfigPreferences(e);
                     break;
 
@@ -700,21 +700,21 @@ namespace Verifier.Controls
 
                 #region ADB Handling
 
-                case CommandType.MORPHEUS_GET_ADB_LIST_ACK:
+                case CommandType.ADBList:
                     ReceivedADBList(e);
                     break;
-                case CommandType.MORPHEUS_SELECT_ADB_ACK:
+                case CommandType.ADBSelectionAck:
                     ReceivedADBSelectionAck(e);
                     break;
                 #endregion ADB Handling
 
-                case CommandType.MORPHEUS_SIMAGEPROCESSING_LINK_REQUEST:
+                case CommandType.ScanLinkRequest:
                     ReceivedScanLinkRequest(e);
                     break;
                     
                 #region Cube features
 
-                case CommandType.MORPHEUS_TRANSWIN32_MISCELLANOUS:
+                case CommandType.TransWin32DoActionAck:
                     ProcessTransWin32Action(e);
                     break;
 

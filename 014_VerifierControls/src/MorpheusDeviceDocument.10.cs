@@ -76,7 +76,7 @@ namespace Verifier.Controls
                     // required, 1 when it is not. Keep this mapping in sync with the toggle above.
                     int numphase = _passWordRequired ? 0 : 1;
                     configpassword.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER><PASSWORD ENABLED=\"" + numphase.ToString() + "\"/></VERIFIER>");
-                    morpheusDevice.Send(CommandType.PASSWORD, configpassword);
+                    morpheusDevice.Send(CommandType.Cmd_Password, configpassword);
                 }
                 catch
                 {
@@ -153,7 +153,7 @@ namespace Verifier.Controls
                         // re-enabled. It is null if that has not happened in this session.
                         SettingFile.EditAttribute(configsend, commandnode, "PSD", _lastLGPsD);
 
-                        morpheusDevice.Send(CommandType.TARGETGUI, configsend);
+                        morpheusDevice.Send(CommandType.TargetGUI, configsend);
                     }
                     catch
                     { }
@@ -251,7 +251,7 @@ namespace Verifier.Controls
 
         public void RequestActiveUser()
         {
-            morpheusDevice.Send(CommandType.USERACTIVE);
+            morpheusDevice.Send(CommandType.RequestActiveUser);
         }
         /// <summary>
         /// Applies the active-user reply and passes a copy of the user to listeners, so they cannot
@@ -339,7 +339,7 @@ namespace Verifier.Controls
             {
                 _pendingCommands.Add(PendingCommandTypes.UserChangePassword);
             }      
-            morpheusDevice.Send(CommandType.USERLIST);
+            morpheusDevice.Send(CommandType.RequestUserList);
         }
         /// <summary>
         /// Only one branch runs for each list reply, in priority order: login, then activation,
@@ -413,7 +413,7 @@ namespace Verifier.Controls
                             SettingFile.EditAttribute(configsend, commandnode, "TYPE", ((int)manageuserdlg.ActionUsers[0].UserType).ToString());
                             
                             _pendingCommands.Add(PendingCommandTypes.UserManagementDoAction);
-                            morpheusDevice.Send(CommandType.USERNEW, configsend);
+                            morpheusDevice.Send(CommandType.UserNew, configsend);
                         }
                         else if (manageuserdlg.DlgAction == ManageUserDialogAction.RemoveUser)
                         {
@@ -437,7 +437,7 @@ namespace Verifier.Controls
                                 }
                             }
                             _pendingCommands.Add(PendingCommandTypes.UserManagementDoAction);
-                            morpheusDevice.Send(CommandType.USERREMOVE, configsend);                           
+                            morpheusDevice.Send(CommandType.UserRemove, configsend);                           
                         }
 
                         // This is a separate if rather than an else if, but DlgAction holds one
@@ -461,7 +461,7 @@ namespace Verifier.Controls
                             SettingFile.EditAttribute(configsend, commandnode, "TYPE", ((int)manageuserdlg.ActionUsers[0].UserType).ToString());
 
                             _pendingCommands.Add(PendingCommandTypes.UserManagementDoAction);
-                            morpheusDevice.Send(CommandType.USEREDIT, configsend);
+                            morpheusDevice.Send(CommandType.UserEdit, configsend);
                         }
                         else if (manageuserdlg.DlgAction == ManageUserDialogAction.ActivateUserManagement)
                         {
@@ -480,7 +480,7 @@ namespace Verifier.Controls
                                 SettingFile.EditAttribute(configsend, commandnode, "NAME", Convert.ToBase64String(Encoding.UTF8.GetBytes(user)));
                             }
                             catch { }
-                            morpheusDevice.Send(CommandType.DEACTIVATEUSERLIST, configsend);
+                            morpheusDevice.Send(CommandType.DeactivateUserList, configsend);
                         }
                         else if (manageuserdlg.DlgAction == ManageUserDialogAction.EnableUserManagement)
                         {
@@ -500,7 +500,7 @@ namespace Verifier.Controls
                             // The password is kept as Base64 of UTF-8 so the next successful login
                             // acknowledgement can send it back in the TW32UserLoginDone message.
                             _lastLGPsD = Convert.ToBase64String(Encoding.UTF8.GetBytes(manageuserdlg.ActionUsers[0].Password));
-                            morpheusDevice.Send(CommandType.REACTIVATEUSERLIST, configsend);
+                            morpheusDevice.Send(CommandType.ReactivateUserList, configsend);
                         }
                         else
                         {
@@ -555,7 +555,7 @@ namespace Verifier.Controls
                         SettingFile.EditAttribute(configsend, commandnode, "PASSWORD", changepassworddlg.OldPassWord);
                         SettingFile.EditAttribute(configsend, commandnode, "NEWPASSWORD", changepassworddlg.NewPassWord);
 
-                        morpheusDevice.Send(CommandType.USERCHANGE, configsend);
+                        morpheusDevice.Send(CommandType.UserChange, configsend);
                     }
                     catch
                     {
@@ -564,11 +564,11 @@ namespace Verifier.Controls
             }
             else if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigPassWord))
             {
-                if (SettingFile.ReplaceNode(CommandType.TW32CONFIGPWD.ToString().ToUpper(), data.DocumentElement, _config.DocumentElement))
+                if (SettingFile.ReplaceNode(CommandType.UserList.ToString().ToUpper(), data.DocumentElement, _config.DocumentElement))
                 {
                     // A pending TW32CONFIGPWD marks that the config-password section has arrived;
                     // ProcessConfigPassWordAndUserManager uses it.
-                    _pendingCommands.Add(CommandType.TW32CONFIGPWD);
+                    _pendingCommands.Add(CommandType.UserList);
                     ProcessConfigPassWordAndUserManager();                    
                 }                    
             }
@@ -576,8 +576,8 @@ namespace Verifier.Controls
 
         public void RequestConfigControl()
         {
-            morpheusDevice.Send(CommandType.CONFIGCONTROL);
-            _pendingCommands.Add(CommandType.CONFIGCONTROL);
+            morpheusDevice.Send(CommandType.RequestConfigControl);
+            _pendingCommands.Add(CommandType.RequestConfigControl);
         }
         /// <summary>
         /// The dialog opens only after both the CONFIGCONTROL request and a REPLY section are
@@ -585,31 +585,31 @@ namespace Verifier.Controls
         /// </summary>
         private void ProcessConfigControl()
         {
-            if (_pendingCommands.Contains(CommandType.CONFIGCONTROL) && _pendingCommands.Contains(CommandType.REPLY))
+            if (_pendingCommands.Contains(CommandType.ConfigControl) && _pendingCommands.Contains(CommandType.ConfigControl))
             {
-                _pendingCommands.Remove(CommandType.CONFIGCONTROL);
+                _pendingCommands.Remove(CommandType.ConfigControl);
                 ConfigControlDialog configcontroldlg = new ConfigControlDialog();
                 configcontroldlg.Config = new XmlDocument();
                 configcontroldlg.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                 // The dialog edits a copy of the REPLY section. _config changes only after OK,
                 // when the edited copy is written back.
-                if (SettingFile.ReplaceNode(CommandType.REPLY.ToString().ToUpper(), _config.DocumentElement, configcontroldlg.Config.DocumentElement))
+                if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, configcontroldlg.Config.DocumentElement))
                 {
                     DialogResult result = configcontroldlg.ShowDialog();
                     // REPLY is cleared even when the dialog is cancelled, so the next
                     // CONFIGCONTROL request needs a fresh reply.
-                    _pendingCommands.Remove(CommandType.REPLY);
+                    _pendingCommands.Remove(CommandType.ConfigControl);
 
-                    if (result == DialogResult.OK && SettingFile.ReplaceNode(CommandType.REPLY.ToString().ToUpper(), configcontroldlg.Config.DocumentElement, _config.DocumentElement))
+                    if (result == DialogResult.OK && SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), configcontroldlg.Config.DocumentElement, _config.DocumentElement))
                     {
                         XmlDocument configsend = new XmlDocument();
                         configsend.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                        if (SettingFile.ReplaceNode(CommandType.REPLY.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
+                        if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.REPLY, configsend);
+                            morpheusDevice.Send(CommandType.ConfigControl, configsend);
                             // REQCONFIGCONTROL marks that a configuration was sent and the
                             // device's confirmation is still to come.
-                            _pendingCommands.Add(CommandType.REQCONFIGCONTROL);
+                            _pendingCommands.Add(CommandType.ConfigControlAck);
                         }
                     }
                 }             
@@ -624,10 +624,10 @@ namespace Verifier.Controls
 
             XmlDocument configsend = new XmlDocument();
             configsend.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-            if (SettingFile.ReplaceNode(CommandType.REPLY.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
+            if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
             {
-                morpheusDevice.Send(CommandType.REPLY, configsend);
-                _pendingCommands.Add(CommandType.REQCONFIGCONTROL);
+                morpheusDevice.Send(CommandType.ConfigControl, configsend);
+                _pendingCommands.Add(CommandType.ConfigControlAck);
             }
         }
         public void RequestSendNumber2DMeasurements(int individualscans)
@@ -639,17 +639,17 @@ namespace Verifier.Controls
 
             XmlDocument configsend = new XmlDocument();
             configsend.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-            if (SettingFile.ReplaceNode(CommandType.REPLY.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
+            if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, configsend.DocumentElement))
             {
-                morpheusDevice.Send(CommandType.REPLY, configsend);
-                _pendingCommands.Add(CommandType.REQCONFIGCONTROL);
+                morpheusDevice.Send(CommandType.ConfigControl, configsend);
+                _pendingCommands.Add(CommandType.ConfigControlAck);
             }
         }
         public void RequestConfigEvaluation()
         {
-            morpheusDevice.Send(CommandType.CONFIGEVAL);                        
-            morpheusDevice.Send(CommandType.CONFIGMSMT);            
-            morpheusDevice.Send(CommandType.CONFIGCONTROL);
+            morpheusDevice.Send(CommandType.RequestConfigVerify);                        
+            morpheusDevice.Send(CommandType.RequestConfigCodeSpec);            
+            morpheusDevice.Send(CommandType.RequestConfigControl);
             // RequestConfigEvaluation is pending until the three replies are handled; the
             // evaluation, measurement and control configs are all requested together.
             _pendingCommands.Add(PendingCommandTypes.RequestConfigEvaluation);

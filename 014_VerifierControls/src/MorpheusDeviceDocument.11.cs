@@ -20,10 +20,10 @@ namespace Verifier.Controls
 			//send request for config device printer
 			if (morpheusDevice != null)
 			{
-				morpheusDevice.Send(CommandType.CMD_CONFIGDEVICE_REQUEST_PRINTERINFO);
+				morpheusDevice.Send(CommandType.RequestConfigPrinter);
 
 				//add to pending list
-				_pendingCommands.Add(CommandType.CMD_CONFIGDEVICE_REQUEST_PRINTERINFO);
+				_pendingCommands.Add(CommandType.RequestConfigPrinter);
 			}
 		}
 
@@ -32,11 +32,11 @@ namespace Verifier.Controls
 			// Both entries are needed: the request sent by RequestConfigPrinter, and the PENDING
 			// marker that is added elsewhere when the device reply arrives. The dialog opens only
 			// after both exist.
-			if (_pendingCommands.Contains(CommandType.CMD_CONFIGDEVICE_REQUEST_PRINTERINFO) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO))
+			if (_pendingCommands.Contains(CommandType.RequestConfigPrinter) &&
+				_pendingCommands.Contains(CommandType.ConfigPrinter))
 			{
 				//request done
-				_pendingCommands.Remove(CommandType.CMD_CONFIGDEVICE_REQUEST_PRINTERINFO);
+				_pendingCommands.Remove(CommandType.RequestConfigPrinter);
 
 
 				//device printer configuration controls
@@ -46,7 +46,7 @@ namespace Verifier.Controls
 				dialog.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
 				// The node name is the enum member name in upper case. So the XML section in
 				// _config must be named exactly like the command.
-				if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO.ToString().ToUpper(),
+				if (SettingFile.ReplaceNode(CommandType.ConfigPrinter.ToString().ToUpper(),
 					_config.DocumentElement,
 					dialog.Config.DocumentElement))
 				{
@@ -54,11 +54,11 @@ namespace Verifier.Controls
 					// The PENDING marker is removed whatever the dialog result, so a Cancel also
 					// ends the exchange. If the first ReplaceNode fails, both markers are left in
 					// place.
-					_pendingCommands.Remove(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO);
+					_pendingCommands.Remove(CommandType.ConfigPrinter);
 
 					if (result == DialogResult.OK)
 					{
-						if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO.ToString().ToUpper(),
+						if (SettingFile.ReplaceNode(CommandType.ConfigPrinter.ToString().ToUpper(),
 							dialog.Config.DocumentElement,
 							_config.DocumentElement))
 						{
@@ -67,14 +67,14 @@ namespace Verifier.Controls
 							xmldata.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
 							// Only the printer section is copied into a fresh VERIFIER root, so
 							// the device receives just the changed part and not the whole _config.
-							if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO.ToString().ToUpper(),
+							if (SettingFile.ReplaceNode(CommandType.ConfigPrinter.ToString().ToUpper(),
 								_config.DocumentElement,
 								xmldata.DocumentElement))
 							{
-								morpheusDevice.Send(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO, xmldata);
+								morpheusDevice.Send(CommandType.ConfigPrinter, xmldata);
 
 								//add to pending list
-								_pendingCommands.Add(CommandType.CMD_CONFIGDEVICE_PENDING_PRINTERINFO_DONE);
+								_pendingCommands.Add(CommandType.ConfigPrinterAck);
 							}
 						}
 					}
@@ -94,10 +94,10 @@ namespace Verifier.Controls
 			{
 				if (morpheusDevice != null)
 				{
-					morpheusDevice.Send(CommandType.CMD_CONFIGDEVICE_REQUEST_SYSTEM);
+					morpheusDevice.Send(CommandType.RequestConfigSystem);
 
 					//add to pending list
-					_pendingCommands.Add(CommandType.CMD_CONFIGDEVICE_REQUEST_SYSTEM);
+					_pendingCommands.Add(CommandType.RequestConfigSystem);
 				}
 			}
 		}
@@ -107,11 +107,11 @@ namespace Verifier.Controls
 		/// </summary>
 		private void ProcessConfigSystem()
 		{
-			if (_pendingCommands.Contains(CommandType.CMD_CONFIGDEVICE_REQUEST_SYSTEM) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM))
+			if (_pendingCommands.Contains(CommandType.RequestConfigSystem) &&
+				_pendingCommands.Contains(CommandType.ConfigSystem))
 			{
 				//request done
-				_pendingCommands.Remove(CommandType.CMD_CONFIGDEVICE_REQUEST_SYSTEM);
+				_pendingCommands.Remove(CommandType.RequestConfigSystem);
 
 
 				//device user configuration controls
@@ -132,12 +132,12 @@ namespace Verifier.Controls
 					}
 				}
 				catch { }
-				if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM.ToString().ToUpper(),
+				if (SettingFile.ReplaceNode(CommandType.ConfigSystem.ToString().ToUpper(),
 					_config.DocumentElement,
 					dialog.Config.DocumentElement))
 				{
 					DialogResult result = dialog.ShowDialog();
-					_pendingCommands.Remove(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM);
+					_pendingCommands.Remove(CommandType.ConfigSystem);
 
 					if (result == DialogResult.OK)
 					{
@@ -147,7 +147,7 @@ namespace Verifier.Controls
 						if (sentnetwork)
 						{
 
-							if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM.ToString().ToUpper(),
+							if (SettingFile.ReplaceNode(CommandType.ConfigSystem.ToString().ToUpper(),
 								dialog.Config.DocumentElement,
 								_config.DocumentElement))
 							{
@@ -173,10 +173,10 @@ namespace Verifier.Controls
 										xmldata.DocumentElement["CONFIGSYSTEM"]);
 								}
 
-								morpheusDevice.Send(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM, xmldata);
+								morpheusDevice.Send(CommandType.ConfigSystem, xmldata);
 
 								//add to pending list
-								_pendingCommands.Add(CommandType.CMD_CONFIGDEVICE_PENDING_SYSTEM_DONE);
+								_pendingCommands.Add(CommandType.ConfigSystemAck);
 							}
 						}
 					}
@@ -195,7 +195,7 @@ namespace Verifier.Controls
 			// Default comment, company location and the order number dialog all use the same
 			// cocoon request. The PendingCommandTypes entry records which dialog the reply belongs
 			// to.
-			morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_REQUEST);
+			morpheusDevice.Send(CommandType.RequestConfigCocoon);
 			_pendingCommands.Add(PendingCommandTypes.RequestConfigDefaultComment);
 		}
 
@@ -208,7 +208,7 @@ namespace Verifier.Controls
 			// CMD_CONFIGCOCOON_PENDING marker after its dialog. That can leave the other handler
 			// without a trigger.
 			if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigDefaultComment) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGCOCOON_PENDING))
+				_pendingCommands.Contains(CommandType.ConfigCocoon))
 			{
 				//request done
 				_pendingCommands.Remove(PendingCommandTypes.RequestConfigDefaultComment);
@@ -231,7 +231,7 @@ namespace Verifier.Controls
 					}
 
 					DialogResult result = dialog.ShowDialog();
-					_pendingCommands.Remove(CommandType.CMD_CONFIGCOCOON_PENDING);
+					_pendingCommands.Remove(CommandType.ConfigCocoon);
 
 					if (result == DialogResult.OK)
 					{
@@ -259,8 +259,8 @@ namespace Verifier.Controls
 							_config.DocumentElement["CONFIGCOCOON"], xmldoc.DocumentElement["CONFIGCOCOON"]);
 						if (res)
 						{
-							morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_PENDING, xmldoc);
-							_pendingCommands.Add(CommandType.CMD_CONFIGCOCOON_PENDING_DONE);
+							morpheusDevice.Send(CommandType.ConfigCocoon, xmldoc);
+							_pendingCommands.Add(CommandType.ConfigCocoonAck);
 						}
 					}
 				}
@@ -272,14 +272,14 @@ namespace Verifier.Controls
 
 		public void RequestConfigCompanyInfo()
 		{
-			morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_REQUEST);
+			morpheusDevice.Send(CommandType.RequestConfigCocoon);
 			_pendingCommands.Add(PendingCommandTypes.RequestConfigCompanyInfo);
 		}
 
 		private void ProcessConfigCompanyInfo()
 		{
 			if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCompanyInfo) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGCOCOON_PENDING))
+				_pendingCommands.Contains(CommandType.ConfigCocoon))
 			{
 				//request done
 				_pendingCommands.Remove(PendingCommandTypes.RequestConfigCompanyInfo);
@@ -299,7 +299,7 @@ namespace Verifier.Controls
 
 					}
 					DialogResult result = dialog.ShowDialog();
-					_pendingCommands.Remove(CommandType.CMD_CONFIGCOCOON_PENDING);
+					_pendingCommands.Remove(CommandType.ConfigCocoon);
 
 					if (result == DialogResult.OK)
 					{
@@ -323,8 +323,8 @@ namespace Verifier.Controls
 							_config.DocumentElement["CONFIGCOCOON"], xmldoc.DocumentElement["CONFIGCOCOON"]);
 						if (res)
 						{
-							morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_PENDING, xmldoc);
-							_pendingCommands.Add(CommandType.CMD_CONFIGCOCOON_PENDING_DONE);
+							morpheusDevice.Send(CommandType.ConfigCocoon, xmldoc);
+							_pendingCommands.Add(CommandType.ConfigCocoonAck);
 						}
 					}
 				}
@@ -339,9 +339,9 @@ namespace Verifier.Controls
 			// The evaluation dialog waits for all three device sections: analysis, barcode and
 			// DataMatrix parameter specs. A missing reply keeps it from opening.
 			if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigEvaluation) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGANALYSIS_PENDING) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING) &&
-				_pendingCommands.Contains(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING))
+				_pendingCommands.Contains(CommandType.ConfigVerify) &&
+				_pendingCommands.Contains(CommandType.ConfigCodeSpec) &&
+				_pendingCommands.Contains(CommandType.ConfigControl))
 			{
 				//request done
 				_pendingCommands.Remove(PendingCommandTypes.RequestConfigEvaluation);
@@ -350,15 +350,15 @@ namespace Verifier.Controls
 				DialogResult result = DialogResult.None;
 				XmlDocument config = new XmlDocument();
 				config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-				if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGANALYSIS_PENDING.ToString().ToUpper(),
+				if (SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(),
 					_config.DocumentElement,
 					config.DocumentElement))
 				{
-					if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+					if (SettingFile.ReplaceNode(CommandType.ConfigCodeSpec.ToString().ToUpper(),
 						_config.DocumentElement,
 						config.DocumentElement))
 					{
-						if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+						if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(),
 							_config.DocumentElement,
 							config.DocumentElement))
 						{
@@ -390,55 +390,55 @@ namespace Verifier.Controls
 				}
 
 				//send data changes to device
-				_pendingCommands.Remove(CommandType.CMD_CONFIGANALYSIS_PENDING);
-				_pendingCommands.Remove(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING);
-				_pendingCommands.Remove(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING);
+				_pendingCommands.Remove(CommandType.ConfigVerify);
+				_pendingCommands.Remove(CommandType.ConfigCodeSpec);
+				_pendingCommands.Remove(CommandType.ConfigControl);
 
 				if (result == DialogResult.OK &&
-					SettingFile.ReplaceNode(CommandType.CMD_CONFIGANALYSIS_PENDING.ToString().ToUpper(),
+					SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(),
 					config.DocumentElement,
 					_config.DocumentElement) &&
-					SettingFile.ReplaceNode(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+					SettingFile.ReplaceNode(CommandType.ConfigCodeSpec.ToString().ToUpper(),
 					config.DocumentElement,
 					_config.DocumentElement) &&
-					SettingFile.ReplaceNode(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+					SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(),
 					config.DocumentElement,
 					_config.DocumentElement))
 				{
 					XmlDocument xmldata = new XmlDocument();
 					xmldata.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-					if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGANALYSIS_PENDING.ToString().ToUpper(),
+					if (SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(),
 						_config.DocumentElement,
 						xmldata.DocumentElement))
 					{
-						morpheusDevice.Send(CommandType.CMD_CONFIGANALYSIS_PENDING, xmldata);
+						morpheusDevice.Send(CommandType.ConfigVerify, xmldata);
 
 						//add to pendingdiag list
-						_pendingCommands.Add(CommandType.CMD_CONFIGANALYSIS_PENDING_DONE);
+						_pendingCommands.Add(CommandType.ConfigVerifyAck);
 					}
 
 					// Reloading the root reuses the same document, so each section is sent in its
 					// own message.
 					xmldata.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-					if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+					if (SettingFile.ReplaceNode(CommandType.ConfigCodeSpec.ToString().ToUpper(),
 						_config.DocumentElement,
 						xmldata.DocumentElement))
 					{
-						morpheusDevice.Send(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING, xmldata);
+						morpheusDevice.Send(CommandType.ConfigCodeSpec, xmldata);
 
 						//add to pendingdiag list
-						_pendingCommands.Add(CommandType.CMD_CONFIGBARCODEPARAMETERSPEC_PENDING_DONE);
+						_pendingCommands.Add(CommandType.ConfigCodeSpecAck);
 					}
 
 					xmldata.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-					if (SettingFile.ReplaceNode(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING.ToString().ToUpper(),
+					if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(),
 						_config.DocumentElement,
 						xmldata.DocumentElement))
 					{
-						morpheusDevice.Send(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING, xmldata);
+						morpheusDevice.Send(CommandType.ConfigControl, xmldata);
 
 						//add to pendingdiag list
-						_pendingCommands.Add(CommandType.CMD_CONFIGDATAMATRIXBARCODEPARAMETERSPEC_PENDING_DONE);
+						_pendingCommands.Add(CommandType.ConfigControlAck);
 					}
 
 				}
@@ -457,8 +457,8 @@ namespace Verifier.Controls
 			// nothing, and no pending flag is added.
 			if (_ordernumberDialog == null)
 			{
-				morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_REQUEST);
-				morpheusDevice.Send(CommandType.CMD_CONFIGCONTROL_REQUEST);
+				morpheusDevice.Send(CommandType.RequestConfigCocoon);
+				morpheusDevice.Send(CommandType.RequestConfigControl);
 
 				// The dialog opens at once with the cached _config. ProcessConfigOrdernumber
 				// refreshes its cocoon data once the device answers the two requests sent above.
@@ -544,7 +544,7 @@ namespace Verifier.Controls
 				XmlNode setningnode = SettingFile.InsertNode(tw32DialogMessage, tw32DialogMessage.DocumentElement, "TARGETGUI");
 				SettingFile.EditAttribute(tw32DialogMessage, setningnode, "ACTION", "CloseOrderNumberDialog");
 
-				morpheusDevice.Send(CommandType.CMD_TARGETGUI_CONFIGDEVICE_ADMIN, tw32DialogMessage);
+				morpheusDevice.Send(CommandType.TargetGUI, tw32DialogMessage);
 			}
 			catch {}
 			
@@ -582,7 +582,7 @@ namespace Verifier.Controls
 							_config.DocumentElement["CONFIGCOCOON"], xmldata.DocumentElement["CONFIGCOCOON"]);
 					}
 					catch { }
-					morpheusDevice.Send(CommandType.CMD_CONFIGCOCOON_PENDING, xmldata);
+					morpheusDevice.Send(CommandType.ConfigCocoon, xmldata);
 				}
 
 				if (dialog.IsAdminUser)
@@ -619,7 +619,7 @@ namespace Verifier.Controls
 							_config.DocumentElement, xmldata.DocumentElement);
 						if (res)
 						{
-							morpheusDevice.Send(CommandType.CMD_CONFIGDEVICE_PENDING_ADMIN, xmldata);
+							morpheusDevice.Send(CommandType.ConfigDevice, xmldata);
 						}
 					}
 				}
@@ -740,8 +740,8 @@ namespace Verifier.Controls
 				// (morpheusDevice.SWVersion == null) because older moprheus does not return version information .
 				if ((morpheusDevice.SWVersion == null) || (morpheusDevice.SWVersion != null && morpheusDevice.SWVersion < new Version("1.0.8.2")))
 				{
-					morpheusDevice.Send(CommandType.CMD_LICENCE_REQUEST);
-					_pendingCommands.Add(CommandType.CMD_LICENCE_REQUEST);
+					morpheusDevice.Send(CommandType.RequestConfigLicence);
+					_pendingCommands.Add(CommandType.RequestConfigLicence);
 				}
 			}
 		}
@@ -762,21 +762,21 @@ namespace Verifier.Controls
 				DialogResult result = dialog.ShowDialog();
 				if (result == DialogResult.OK)
 				{
-					if (SettingFile.ReplaceNode(CommandType.CMD_LICENCE_PENDING.ToString().ToUpper(),
+					if (SettingFile.ReplaceNode(CommandType.ConfigLicence.ToString().ToUpper(),
 						dialog.Config.DocumentElement,
 						_config.DocumentElement))
 					{
 						//sent data changes to morpheus device
 						XmlDocument xmldata = new XmlDocument();
 						xmldata.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-						if (SettingFile.ReplaceNode(CommandType.CMD_LICENCE_PENDING.ToString().ToUpper(),
+						if (SettingFile.ReplaceNode(CommandType.ConfigLicence.ToString().ToUpper(),
 							_config.DocumentElement,
 							xmldata.DocumentElement))
 						{
-							morpheusDevice.Send(CommandType.CMD_LICENCE_PENDING, xmldata);
+							morpheusDevice.Send(CommandType.ConfigLicence, xmldata);
 
 							//add to pendingdiag list
-							_pendingCommands.Add(CommandType.CMD_LICENCE_PENDING_DONE);
+							_pendingCommands.Add(CommandType.ConfigLicenceAck);
 						}
 					}
 				}

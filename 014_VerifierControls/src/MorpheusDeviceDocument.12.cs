@@ -270,7 +270,7 @@ namespace Verifier.Controls
                                     if (deviceType_ == DeviceTypes.TW1)
                                     {
                                         this.morpheusDevice.Send(CommandType.ConfigDevice, this._calibrateDialog.Config);
-                                        this._pendingCommands.Add(CommandType.StoreConfigDevice);
+                                        this._pendingCommands.Add(CommandType.ConfigDeviceAck);
                                     }
                                     else if (deviceType_ == DeviceTypes.TW11 || deviceType_ == DeviceTypes.TW2)
                                     {
@@ -280,8 +280,8 @@ namespace Verifier.Controls
                                         // TW11 and TW2 take only the white calibration value, sent
                                         // as BRIGHTNESSVALUE in a minimal CALIBRATION document.
                                         SettingFile.InsertAttribute(config_, node, "BRIGHTNESSVALUE", selectedNode["CALIBRATE"].Attributes["WHITECALIB"].Value);
-                                        this.morpheusDevice.Send(CommandType.ConfigDeviceSystemVerify, config_);
-                                        this._pendingCommands.Add(CommandType.FinishedOperation);
+                                        this.morpheusDevice.Send(CommandType.Calibrate, config_);
+                                        this._pendingCommands.Add(CommandType.CalibrateAck);
                                     }
                                 }
                             }
@@ -294,14 +294,14 @@ namespace Verifier.Controls
                                     
                                     return; 
                                 
-                                this.morpheusDevice.Send(CommandType.ConfigDeviceSystemVerify, this._calibrateDialog.Config);
+                                this.morpheusDevice.Send(CommandType.Calibrate, this._calibrateDialog.Config);
                             }
                                                          
 
                         }
                         else if (this._calibrateDialog.Step == 2 || this._calibrateDialog.Step == 3 || this._calibrateDialog.Step == 4 || this._calibrateDialog.Step == 5)
                         {
-                            this.morpheusDevice.Send(CommandType.ConfigDeviceSystemVerify, this._calibrateDialog.Config);
+                            this.morpheusDevice.Send(CommandType.Calibrate, this._calibrateDialog.Config);
                         }
                     }
                     catch { }

@@ -69,7 +69,7 @@ namespace Verifier.Controls
                         string infotext = calibrationProgressError == 0 ? Localizator.Translate("CalibrationResult.OK", "Calibration process is successfully executed.") : Localizator.Translate("CalibrationResult.Failed", "Calibration process aborted, because an error occured.");
                         // The icon is chosen by sign, not by zero. A positive code shows as
                         // Information although the text above says the process failed.
-                        DocumentManager.ShowErrorMessage(null, infotext, calibrationProgressError >= 0 ? MessageTypes.Information : MessageTypes.Critical, true);
+                        DocumentManager.ShowErrorMessage(null, infotext, calibrationProgressError >= 0 ? MessageTypes.Info : MessageTypes.Critical, true);
                     }
                 }
                 else if (response != null && response.DocumentElement["CALIBRATERESULT"] != null)
@@ -610,7 +610,7 @@ namespace Verifier.Controls
                         }
                         else // send the command to the device
                         {
-                            if (morpheusDevice != null) morpheusDevice.Send(CommandType.DeviceScanNext);
+                            if (morpheusDevice != null) morpheusDevice.Send(CommandType.NextScan);
                         }
                     }
                 }
@@ -706,7 +706,7 @@ namespace Verifier.Controls
                                 // The user name is encoded by the user's TxtEncoding setting,
                                 // while the password is always sent as plain decoded text.
                                 SettingFile.EditAttribute(data, packetUser, "ENCODE", _activeUser.TxtEncoding.ToString());
-                                if (_activeUser.TxtEncoding == Verifier.Device.XmlValueEncodings.BASE64)
+                                if (_activeUser.TxtEncoding == Verifier.Device.XmlValueEncodings.Base64)
                                 {
                                     SettingFile.EditAttribute(data, packetUser, "NAME", System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_activeUser.Name)));
                                 }
@@ -715,7 +715,7 @@ namespace Verifier.Controls
                                     SettingFile.EditAttribute(data, packetUser, "NAME", _activeUser.Name);
                                 }
                                 SettingFile.EditAttribute(data, packetUser, "PASSWORD", userPassword);
-                                this.morpheusDevice.Send(CommandType.RequestUserConnection, data);
+                                this.morpheusDevice.Send(CommandType.RequestUserLogin, data);
                                 if (this._loginDialog != null)
                                 {
                                     this._loginDialog.Close();
@@ -812,7 +812,7 @@ namespace Verifier.Controls
 
                                     // A reply goes out whether or not the device was found, with
                                     // CONNECTED set to 1 or 0.
-                                    morpheusDevice.Send(CommandType.UserCommand, checkConnectionResult);
+                                    morpheusDevice.Send(CommandType.TargetGUI, checkConnectionResult);
                                 }
                             }
                         }
@@ -835,7 +835,7 @@ namespace Verifier.Controls
                     data.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                     System.Xml.XmlNode xmlNode = SettingFile.InsertNode(data, data.DocumentElement, "REQUESTPROFILES");
                     SettingFile.EditAttribute(data, xmlNode, "REQUEST", "Active");
-                    this.morpheusDevice.Send(CommandType.RequestProfileConfig, data);
+                    this.morpheusDevice.Send(CommandType.RequestConfigProfiles, data);
                 }
                 catch { }
             }
@@ -852,7 +852,7 @@ namespace Verifier.Controls
                 this.timer.Interval = _TIMERSTATUSLONG;
                 this.timer.Enabled = true;
                 morpheusDevice.Send(CommandType.RequestStatus);
-                morpheusDevice.Send(CommandType.RequestProfileConfig);
+                morpheusDevice.Send(CommandType.RequestConfigProfiles);
                 // The pending flag is added only after both requests are sent. It marks the later
                 // profile reply as being for profile management.
                 _pendingCommands.Add(PendingCommandTypes.RequestProfilesManagement);

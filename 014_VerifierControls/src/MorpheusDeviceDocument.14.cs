@@ -28,7 +28,7 @@ namespace Verifier.Controls {
 			// request stays pending and a later call tries again.
 			if (_pendingCommands.Contains(PendingCommandTypes.RequestProfilesManagement))
 			{
-				if (_pendingCommands.Contains(CommandType.ConfirmGetProfileListNames) && _pendingCommands.Contains(CommandType.ConfirmSetProfileList))
+				if (_pendingCommands.Contains(CommandType.ConfigProfiles) && _pendingCommands.Contains(CommandType.Config))
 				{
 					_pendingCommands.Remove(PendingCommandTypes.RequestProfilesManagement);
 
@@ -53,10 +53,10 @@ namespace Verifier.Controls {
 					dlg.Config = new XmlDocument();
 					dlg.Config.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
 
-					bool copied = SettingFile.ReplaceNode(CommandType.ConfirmGetProfileListNames.ToString().ToUpper(),
+					bool copied = SettingFile.ReplaceNode(CommandType.ConfigProfiles.ToString().ToUpper(),
 						this._config.DocumentElement, dlg.Config.DocumentElement);
 
-					copied = copied && SettingFile.ReplaceNode(CommandType.ConfirmSetProfileList.ToString().ToUpper(),
+					copied = copied && SettingFile.ReplaceNode(CommandType.Config.ToString().ToUpper(),
 						this._config.DocumentElement, dlg.Config.DocumentElement);
 
 					// If either node cannot be copied, the dialog is not shown and both confirm
@@ -74,8 +74,8 @@ namespace Verifier.Controls {
 						// The confirmations are used up only here, right before showing the
 						// dialog, so a repeated call cannot open a second dialog for the same
 						// replies.
-						_pendingCommands.Remove(CommandType.ConfirmGetProfileListNames);
-						_pendingCommands.Remove(CommandType.ConfirmSetProfileList);
+						_pendingCommands.Remove(CommandType.ConfigProfiles);
+						_pendingCommands.Remove(CommandType.Config);
 
 						DialogResult le = dlg.ShowDialog();
 						// A logout request from the dialog overrides OK, and the edited profile
@@ -86,13 +86,13 @@ namespace Verifier.Controls {
 
 							//commit profile list
 							if(isPanelCommitted &&
-								SettingFile.ReplaceNode(CommandType.ConfirmSetProfileList.ToString().ToUpper(), dlg.Config.DocumentElement, this._config.DocumentElement))
+								SettingFile.ReplaceNode(CommandType.Config.ToString().ToUpper(), dlg.Config.DocumentElement, this._config.DocumentElement))
 							{
 								// Only the set-profile-list node is wrapped in a fresh VERIFIER
 								// root for sending, so no other configuration goes to the device.
 								XmlDocument doc = new XmlDocument();
 								doc.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
-								if(SettingFile.ReplaceNode((CommandType.ConfirmSetProfileList).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement))
+								if(SettingFile.ReplaceNode((CommandType.Config).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement))
 								{
 									Application.UseWaitCursor = true;
 
@@ -101,10 +101,10 @@ namespace Verifier.Controls {
 									this.timer.Interval = _TIMERSTATUSLONG;
 									this.timer.Enabled = true;
 
-									this.morpheusDevice.Send(CommandType.ConfirmSetProfileList, doc);
+									this.morpheusDevice.Send(CommandType.Config, doc);
 									// Both entries are added so that the upload status reply can
 									// be matched to this set-profiles request.
-									_pendingCommands.Add(CommandType.ConfirmSetProfileListStatus);
+									_pendingCommands.Add(CommandType.ConfigAck);
 									_pendingCommands.Add(PendingCommandTypes.RequestSetProfiles);
 								}
 							}
@@ -208,7 +208,7 @@ namespace Verifier.Controls {
 				}
 
 				// The result is sent back even when adding VAL failed.
-				this.morpheusDevice.Send(CommandType.ConfirmScanLinkInformation, xmldoc);
+				this.morpheusDevice.Send(CommandType.ScanLinkResult, xmldoc);
 			}
 		}
 
@@ -236,8 +236,8 @@ namespace Verifier.Controls {
 				//2. send the change
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
-				if(SettingFile.ReplaceNode((CommandType.ConfirmSetConfigPreferencesStatus).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement)) {
-					this.morpheusDevice.Send(CommandType.ConfirmSetConfigPreferencesStatus, doc);
+				if(SettingFile.ReplaceNode((CommandType.ConfigPreferences).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement)) {
+					this.morpheusDevice.Send(CommandType.ConfigPreferences, doc);
 				}
 			}
 			catch (Exception ex) {
@@ -261,7 +261,7 @@ namespace Verifier.Controls {
 
 			// The received preferences replace the local node, and listeners are notified only if
 			// the replacement succeeded.
-			if(SettingFile.ReplaceNode((CommandType.ConfirmSetConfigPreferencesStatus).ToString().ToUpper(), 
+			if(SettingFile.ReplaceNode((CommandType.ConfigPreferences).ToString().ToUpper(), 
 				doc.DocumentElement, this._config.DocumentElement))
 			{
 				this.OnConfigPreferencesChanged(new DeviceEventArgs(this.morpheusDevice, doc));
@@ -272,18 +272,18 @@ namespace Verifier.Controls {
 		
 		public void RequestCalibrationLog()
 		{
-			this.morpheusDevice.Send(CommandType.RequestCalibDataView);
+			this.morpheusDevice.Send(CommandType.RequestCalibLog);
 
 			// The pending marker makes sure only a log that was asked for opens a dialog;
 			// unrequested replies are ignored.
-			_pendingCommands.Add(CommandType.RequestCalibDataView);
+			_pendingCommands.Add(CommandType.RequestCalibLog);
 		}
 		
 		private void ReceivedCalibrationLog(DataReceivedEventArgs e)
 		{
-			if(_pendingCommands.Contains(CommandType.RequestCalibDataView))
+			if(_pendingCommands.Contains(CommandType.RequestCalibLog))
 			{
-				_pendingCommands.Remove(CommandType.RequestCalibDataView);
+				_pendingCommands.Remove(CommandType.RequestCalibLog);
 
 				// A reply without an XML payload gives null here and fails when its
 				// DocumentElement is read below.
@@ -299,7 +299,7 @@ namespace Verifier.Controls {
 
 				// The dialog is shown only when the calibration node could be copied into its
 				// configuration.
-				if(SettingFile.ReplaceNode(CommandType.ConfirmCalibDataView.ToString().ToUpper(),
+				if(SettingFile.ReplaceNode(CommandType.CalibLog.ToString().ToUpper(),
 				doc.DocumentElement, dlg.Config.DocumentElement))
 				{
 					dlg.Show();
@@ -554,7 +554,7 @@ namespace Verifier.Controls {
 			{//with AA mode
 				// Strict mode needs a logged-in user with the check-item admin bit set; a null
 				// user always gets false.
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.CkeckItemAdminRights) != 0)// someone is login, and has the right of Measurement
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightScan) != 0)// someone is login, and has the right of Measurement
 				{
 					return true;
 				}
@@ -570,7 +570,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.DeviceAdjustmentRights) != 0)// someone is login, and has the right of Adjustment
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightCalibCheck) != 0)// someone is login, and has the right of Adjustment
 				{
 					return true;
 				}
@@ -607,7 +607,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.CreateOrEditProfileRights) != 0)// someone is login, and has the right of administrationg profiles
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightAdminProfiles) != 0)// someone is login, and has the right of administrationg profiles
 				{
 					return true;
 				}
@@ -628,7 +628,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.UserManagerRights) != 0)// someone is login, and has the right of administrationg users
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightAdminUsers) != 0)// someone is login, and has the right of administrationg users
 				{
 					return true;
 				}
@@ -648,7 +648,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.AuditTrailViewRights) != 0)// someone is login, and has the right of View Audit Trail
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightAuditTrailView) != 0)// someone is login, and has the right of View Audit Trail
 				{
 					return true;
 				}
@@ -668,7 +668,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.AuditTrailConfigureRights) != 0)// someone is login, and has the right of Configure Audit Trail
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightAuditTrailConfig) != 0)// someone is login, and has the right of Configure Audit Trail
 				{
 					return true;
 				}
@@ -688,7 +688,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.TW32ConfigureRights) != 0)// someone is login, and has the right of configure Transwin32
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightTW32SettingsConfig) != 0)// someone is login, and has the right of configure Transwin32
 				{
 					return true;
 				}
@@ -722,7 +722,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.MorpheusConfigureRights) != 0)// someone is login, and has the right of configuring the device
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightConfigure) != 0)// someone is login, and has the right of configuring the device
 				{
 					return true;
 				}
@@ -742,7 +742,7 @@ namespace Verifier.Controls {
 		{
 			if(VrfDataServerDllClient.IsStrictMode)
 			{//With AA mode
-				if(this._activeUser != null && (this._activeUser.UserRights & UserRightTypes.DeviceCalibrationRights) != 0)// someone is login, and has the right of Calibration of the device
+				if(this._activeUser != null && (this._activeUser.UserRights & UserRights.RightCalib) != 0)// someone is login, and has the right of Calibration of the device
 				{
 					return true;
 				}
@@ -1122,7 +1122,7 @@ namespace Verifier.Controls {
 								XmlNode xnode = SettingFile.InsertNode(doc, doc.DocumentElement, "TARGETGUI");
 								SettingFile.EditAttribute(doc, xnode, "ACTION", "DoScanResult");
 								SettingFile.EditAttribute(doc, xnode, "RESULT", "0");
-								this.morpheusDevice.Send(CommandType.SetTargetGui, doc);
+								this.morpheusDevice.Send(CommandType.TargetGUI, doc);
 							}
 							catch { 
 							}
@@ -1170,7 +1170,7 @@ namespace Verifier.Controls {
 				}
 				else {
 					try {
-						this.morpheusDevice.Send(CommandType.RequestServerActive);
+						this.morpheusDevice.Send(CommandType.Ping);
 					}
 					catch {
 					}

@@ -76,7 +76,7 @@ namespace Verifier.Controls
 								default:
 									if(closeFinishedDocument)
 									{
-										documentManager.CloseDocument(documentOfDevice,RequireSaveTypes.XML, true, false);
+										documentManager.CloseDocument(documentOfDevice,RequireSaveTypes.Silent, true, false);
 										// The count is taken from the device document's own list
 										// here, not from the manager's list used for the loop
 										// bound.

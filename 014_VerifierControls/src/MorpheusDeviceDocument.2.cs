@@ -72,7 +72,7 @@ namespace Verifier.Controls
 
                                 XmlNode requestedLogoutNode = SettingFile.AddNode(requestedLogoutDoc, requestedLogoutDoc.DocumentElement, "TARGETGUI");
                                 SettingFile.EditAttribute(requestedLogoutDoc, requestedLogoutNode, "ACTION", "TW32UserLogoutDone");
-                                morpheusDevice.Send(CommandType.TW32UserLogoutDone, requestedLogoutDoc);
+                                morpheusDevice.Send(CommandType.TargetGUI, requestedLogoutDoc);
                             }
                             catch { }
 
@@ -100,7 +100,7 @@ namespace Verifier.Controls
 
                         _lastLGPsD = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_loginDialog.PassWord));
 
-                        morpheusDevice.Send(CommandType.UserConnectionRequest, requestDoc);
+                        morpheusDevice.Send(CommandType.RequestUserLogin, requestDoc);
 
                     }
                 }

@@ -128,9 +128,9 @@ namespace Verifier.Controls
                     // The device ID carries its class in mask bits; both Warning and Info being
                     // clear means error, and the Error mask bit alone selects the short hex-only
                     // text instead of the collected dialog message.
-                    hasErrorFlag = ((errorid & (long)(MorpheusErrorMessageMask.Error)) == (long)MorpheusErrorMessageMask.Error);
-                    isWarning = ((errorid & (long)(MorpheusErrorMessageMask.Warning)) == (long)MorpheusErrorMessageMask.Warning);
-                    isInfo = ((errorid & (long)(MorpheusErrorMessageMask.Info)) == (long)MorpheusErrorMessageMask.Info);
+                    hasErrorFlag = ((errorid & (long)(MorpheusErrorMessageID.InternErrorMask)) == (long)MorpheusErrorMessageID.InternErrorMask);
+                    isWarning = ((errorid & (long)(MorpheusErrorMessageID.WarnMask)) == (long)MorpheusErrorMessageID.WarnMask);
+                    isInfo = ((errorid & (long)(MorpheusErrorMessageID.InfoMask)) == (long)MorpheusErrorMessageID.InfoMask);
 
                     isError = (!isWarning) && (!isInfo);
 
@@ -441,7 +441,7 @@ namespace Verifier.Controls
 			if (e.Tag is XmlDocument)
 			{
 				XmlNode infonode = (e.Tag as XmlDocument).DocumentElement["DEVICEINFO"];
-				LicencedFeatures features = LicencedFeatures.None;
+				LicencedFeatures features = LicencedFeatures.Unknown;
 
 				if (infonode != null)
 				{
@@ -832,8 +832,8 @@ namespace Verifier.Controls
 
                 Debugging.DebugTranswin32("TW32 Request to login to Morpheus done");
 
-				morpheusDevice.Send(CommandType.CMDRequestLoginZICM01, xmldoc);
-				_pendingCommands.Add(CommandType.CMDRequestLoginZICM01);
+				morpheusDevice.Send(CommandType.Login, xmldoc);
+				_pendingCommands.Add(CommandType.Login);
 
                 _isAutoConnection = autoConnection;
 

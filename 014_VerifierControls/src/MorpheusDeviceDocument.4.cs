@@ -22,7 +22,7 @@ namespace Verifier.Controls
 
 		private void ReceivedLoginAck(DataReceivedEventArgs e)
 		{
-            if (_pendingCommands.Contains(CommandType.ConnectAck))
+            if (_pendingCommands.Contains(CommandType.Login))
             {
 				Debugging.DebugTranswin32("MorpheusDeviceDocument: ReceivedLoginAck From Morphues");
 
@@ -36,7 +36,7 @@ namespace Verifier.Controls
 				try
 				{
 					// remove from sending 'queue'
-					_pendingCommands.Remove(CommandType.ConnectAck);
+					_pendingCommands.Remove(CommandType.Login);
  					
 					// stop timeout
 					timer.Enabled = false;
@@ -220,7 +220,7 @@ namespace Verifier.Controls
 
 						if (DeviceInfos != null)
 						{
-							ProcessDeviceInfo(DeviceInfos, out devlicence);
+							ProcessDeviceInfo(DeviceInfos, ref devlicence);
 						}
 
 						// version of major and minor
@@ -253,11 +253,11 @@ namespace Verifier.Controls
 						// Seconds are whole, so the device can lag by up to one second plus
 						// transfer time. SetDateTimeResponse is registered as pending so the
 						// answer is expected.
-						morpheusDevice.Send(CommandType.SetDateTimeRequest, doc);
-						_pendingCommands.Add(CommandType.SetDateTimeResponse);
+						morpheusDevice.Send(CommandType.ConfigSystem, doc);
+						_pendingCommands.Add(CommandType.ConfigSystemAck);
 
 						// request device infos
-						morpheusDevice.Send(CommandType.DeviceInfoConfigCheckRequest);		
+						morpheusDevice.Send(CommandType.RequestDeviceInfo);		
 
 						// user logging out analyse
 						bool bContinue = false;
@@ -477,7 +477,7 @@ namespace Verifier.Controls
 							
 							XmlNode subitem = SettingFile.AddNode(doc, doc.DocumentElement, "TARGETGUI");
 							SettingFile.EditAttribute(doc, subitem, "ACTION", "TW32LogOut");
-							morpheusDevice.Send(CommandType.GUIMsgInternalSend, doc);
+							morpheusDevice.Send(CommandType.TargetGUI, doc);
 						}
 						catch {}
 						
@@ -488,7 +488,7 @@ namespace Verifier.Controls
 						System.Threading.Thread.Sleep(300);
 
 						// after this the login ack of morpheus will terminate the connection
-						morpheusDevice.Send(CommandType.DisconnectRequest);
+						morpheusDevice.Send(CommandType.Logout);
 						
 
 						// wait for a while
@@ -497,7 +497,7 @@ namespace Verifier.Controls
 
 						
 						// this 'queue' will be removed by ReceivedLogoutAck
-						_pendingCommands.Add(CommandType.DisconnectRequest);
+						_pendingCommands.Add(CommandType.Logout);
 
 						// wait until cursor set to wait-mode
 						timer.Enabled = true;
@@ -557,7 +557,7 @@ namespace Verifier.Controls
 					}
 					catch {}
 
-					morpheusDevice.Send(CommandType.UsermanageUserlogoutMessage, doc);
+					morpheusDevice.Send(CommandType.RequestUserLogout, doc);
 					
 					System.Threading.Thread.Sleep(500);
 					// send message 'User is logouted'
@@ -568,7 +568,7 @@ namespace Verifier.Controls
 
 						XmlNode subitemhelp = SettingFile.AddNode(dochelp, dochelp.DocumentElement, "TARGETGUI");
 						SettingFile.EditAttribute(dochelp, subitemhelp, "ACTION", "TW32UserLogoutDone");
-						morpheusDevice.Send(CommandType.GUIMsgInternalSend, dochelp);
+						morpheusDevice.Send(CommandType.TargetGUI, dochelp);
 					}
 					catch {}	 
 
@@ -594,7 +594,7 @@ namespace Verifier.Controls
 				bool is2D = (deviceType == DeviceTypes.VD110 || deviceType == DeviceTypes.VD110I);
 				if (morpheusDevice.Opened)
 				{
-				    morpheusDevice.Send(CommandType.HardwareInfoRequest);
+				    morpheusDevice.Send(CommandType.Request_HardWare_Info);
 					if (!is2D)
 					{
                         ShowWaitingDeviceDataDialog();
@@ -627,7 +627,7 @@ namespace Verifier.Controls
 
 		private void ReceivedLogoutAck(DataReceivedEventArgs e)
 		{
-            if (_pendingCommands.Contains(CommandType.DisconnectRequest))
+            if (_pendingCommands.Contains(CommandType.Logout))
 			{
 				// process data sent
 				try
@@ -635,7 +635,7 @@ namespace Verifier.Controls
                     Console.WriteLine("Login/out: Acknowledge for logout received");
 
 					// remove from sending 'queue'
-					_pendingCommands.Remove(CommandType.DisconnectRequest);
+					_pendingCommands.Remove(CommandType.Logout);
 					// Every pending command is dropped on logout, so answers arriving later for
 					// earlier requests are treated as unexpected.
 					_pendingCommands.Clear();

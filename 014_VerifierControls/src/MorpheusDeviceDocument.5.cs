@@ -82,7 +82,7 @@ namespace Verifier.Controls
                             case 256:
                                 string message = "Single Mode active!\r\nActual multi or stacked measure is not finished, please finish it first, or cancle it";
                                 message = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.SingleModeActive_ActualMeasureNotFinished", message, "");
-                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, true);
+                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, true);
                                 // The early return skips the cursor reset at the end of the
                                 // method, so the cursor is reset here.
                                 Cursor.Current = Cursors.Default;
@@ -117,7 +117,7 @@ namespace Verifier.Controls
                                     if (Device.Documents.Count == 0)
                                         break;
 
-                                    _documentmanager.CloseDocument(Device.Documents[0], RequireSaveTypes.SaveCancelled, true, false);
+                                    _documentmanager.CloseDocument(Device.Documents[0], RequireSaveTypes.Ignore, true, false);
                                     fOld = Device.Documents.Count;
                                 }
                             }
@@ -213,7 +213,7 @@ namespace Verifier.Controls
                                     {
                                         if (baseDoc.Documents[i] is ScanDocument && (baseDoc.Documents[i] as ScanDocument).DataType == DocumentDataTypes.StaticModuleStatic)
                                         {
-                                            _documentmanager.CloseDocument(baseDoc.Documents[i], RequireSaveTypes.SaveCancelled, true, false);
+                                            _documentmanager.CloseDocument(baseDoc.Documents[i], RequireSaveTypes.Ignore, true, false);
                                         }
                                     }
                                 }
@@ -248,7 +248,7 @@ namespace Verifier.Controls
                         // then falls through to normal report creation.
                         if (message.Length > 0)
                         {
-                            DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Information, true);
+                            DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, true);
                             _documentmanager.SetIsExpandNodeByAddingDoc(true);
                             return;
                         }
@@ -415,7 +415,7 @@ namespace Verifier.Controls
                                             {
                                                 b2BCanPrint = false;
                                                 string message = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.CannotAutoPrintWithoutSave", "Measurement can not be printed automatically before it has been saved!\nPlease save the report first.", "");
-                                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, false);
+                                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, false);
                                             }
                                         }
                                         catch
@@ -424,14 +424,14 @@ namespace Verifier.Controls
                                     if (b2BCanPrint)
                                     {
                                         // save view type
-                                        ViewTypes preViewType = ViewTypes.AllViews;
+                                        ViewTypes preViewType = ViewTypes.Unknown;
                                         try
                                         {
                                             preViewType = (doc as ScanDocument).View.ViewType;
                                         }
                                         catch
                                         { }
-                                        (doc as ScanDocument).ChangeView(DocumentViews.ViewType);
+                                        (doc as ScanDocument).ChangeView(ViewTypes.Text);
                                         // for autoprint
                                         VrfDataServerDllClient.IsDoingAutoPrintTWS = true;
                                         try
@@ -443,7 +443,7 @@ namespace Verifier.Controls
                                         VrfDataServerDllClient.IsDoingAutoPrintTWS = false;
                                         // The earlier view is restored only when it was a single
                                         // view. All and AllViews stay on the print view.
-                                        if (preViewType != ViewTypes.All && preViewType != ViewTypes.AllViews)
+                                        if (preViewType != ViewTypes.Unknown && preViewType != ViewTypes.Unknown)
                                         {
                                             (doc as ScanDocument).ChangeView(preViewType);
                                         }
@@ -471,7 +471,7 @@ namespace Verifier.Controls
                                             {
                                                 b2BCanPrint = false;
                                                 string message = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.CannotAutoPrintWithoutSave", "Measurement can not be printed automatically before it has been saved!\nPlease save the report first.", "");
-                                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, false);
+                                                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, false);
                                             }
                                         }
                                         catch
@@ -489,7 +489,7 @@ namespace Verifier.Controls
                                         Cursor.Current = Cursors.WaitCursor;
                                         if (confirmPrint)
                                         {
-                                            (doc as ScanDocument).ChangeView(DocumentViews.ViewType);
+                                            (doc as ScanDocument).ChangeView(ViewTypes.Text);
                                             (doc as ScanDocument).Print();
                                         }
                                     }
@@ -553,7 +553,7 @@ namespace Verifier.Controls
                 {
                     // In copy-and-hide mode, the report is closed right after it is created,
                     // without saving.
-                    _documentmanager.CloseDocument(doc, RequireSaveTypes.SaveCancelled, true, false);
+                    _documentmanager.CloseDocument(doc, RequireSaveTypes.Ignore, true, false);
                 }
                 /*-------------------------------------------------*/
                 // if current command is Executing Job*/
@@ -588,7 +588,7 @@ namespace Verifier.Controls
                         fDoc.SaveAutoFilename();
 
                         // hide the document, it will be shown after 'ListOfIdenticalMeasurement' is fished.
-                        _documentmanager.CloseDocument(doc, RequireSaveTypes.Save, true, false);//close doc, then will be saved as tws-file; tw32 won't show this document
+                        _documentmanager.CloseDocument(doc, RequireSaveTypes.Silent, true, false);//close doc, then will be saved as tws-file; tw32 won't show this document
                     }
                 }
             }
@@ -598,7 +598,7 @@ namespace Verifier.Controls
                 // Only failures outside the inner handlers get here, for example the configuration
                 // access in single mode.
                 exMessage = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.CannotCreateMeasurementDocument", exMessage, "\n" + ex.Message);
-                _documentmanager.ShowErrorMessage(null, exMessage, Verifier.Device.MessageTypes.Ok, true);
+                _documentmanager.ShowErrorMessage(null, exMessage, Verifier.Device.MessageTypes.Info, true);
                 if (symbolresult != null)
                 {
                     symbolresult = null;
@@ -660,7 +660,7 @@ namespace Verifier.Controls
                             if (_dataMatrixCheckerEvalDialog.IsBusy())
                             {
                                 string reason = "System busy, Unable to start Datamatrix Checker Evaluation.";
-                                DocumentManager.ShowErrorMessage(null, reason, Verifier.Device.MessageTypes.Ok, true);
+                                DocumentManager.ShowErrorMessage(null, reason, Verifier.Device.MessageTypes.Info, true);
                                 // The return still runs the finally block. err is empty at this
                                 // point, so the busy message is the only one the user sees.
                                 return;
@@ -735,7 +735,7 @@ namespace Verifier.Controls
                         string msg = Localizator.Translate("TransWin32.Text.SendCodeContentToSerialPortError", "Failed to send code content to serial port");
                         // With err "X", the message reads "<title>:", a blank line, then "   X".
                         msg = msg + ":\n" + "\n" + "   " + err;
-                        DocumentManager.ShowErrorMessage(null, msg, Verifier.Device.MessageTypes.Ok, true);
+                        DocumentManager.ShowErrorMessage(null, msg, Verifier.Device.MessageTypes.Info, true);
                     }
                 }
                 catch
@@ -837,7 +837,7 @@ namespace Verifier.Controls
                     // RESULT reports "1" when no MSG node was found and "0" otherwise.
                     Ixberel.IO.Configuration.SettingFile.EditAttribute(doc, node, "RESULT", bResult ? "1" : "0");
 
-                    morpheusDevice.Send(Verifier.Network.Morpheus.CommandType.GeneralCommand, doc);
+                    morpheusDevice.Send(Verifier.Network.Morpheus.CommandType.DeviceCommand, doc);
                 }
                 catch { }
                 // The waiting dialog is closed even when sending the answer failed.
@@ -914,14 +914,14 @@ namespace Verifier.Controls
                     Localizator.Translate("MorpheusStaticIXRORIOErrorMessageID." + result.ToString(), ref message);
                     // The numeric id is appended in hex, for example a value of 26 gives "[0x1A]".
                     message = message + "   [0x" + result.ToString("X") + "]";
-                    DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, true);
+                    DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, true);
                 }
             }
             catch (Exception ex)
             {
                 string message = "Starting IXRORIO Measurement excepts by an unknown reason";
                 message = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.StartIXRORIOMeasure", message, "\n" + ex.Message);
-                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, true);
+                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, true);
             }
         }
 
@@ -1044,7 +1044,7 @@ namespace Verifier.Controls
             {
                 string message = "Selecting dataset from ADB excepts by an unknown reason";
                 message = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.ADBListSelect", message, "\n" + ex.Message);
-                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Ok, true);
+                DocumentManager.ShowErrorMessage(null, message, Verifier.Device.MessageTypes.Info, true);
             }
         }
 

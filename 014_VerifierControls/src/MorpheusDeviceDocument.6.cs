@@ -33,9 +33,9 @@ namespace Verifier.Controls
             if (e.Tag == null) return;
             XmlDocument doc = e.Tag as XmlDocument;
             if (doc == null) return;
-            if (_pendingCommands.Contains(CommandType.GetStoredFileListAck))
+            if (_pendingCommands.Contains(CommandType.RequestStoredFileList))
             {
-                _pendingCommands.Remove(CommandType.GetStoredFileListAck);
+                _pendingCommands.Remove(CommandType.RequestStoredFileList);
                 StoredFilesDialog form = new StoredFilesDialog();
                 form.FileList = doc.DocumentElement["FILELIST"];
                 form.CanManage = HasRightToConfigureMorpheus();
@@ -45,11 +45,11 @@ namespace Verifier.Controls
                 if (result == DialogResult.OK)
                 {
                     if (form.Action == StoredFilesDialog.DialogActions.Request)
-                        morpheusDevice.Send(CommandType.RequestStoredFileSend, form.SelectedFiles);
+                        morpheusDevice.Send(CommandType.RequestStoredFiles, form.SelectedFiles);
                     else if (form.Action == StoredFilesDialog.DialogActions.Delete)
-                        morpheusDevice.Send(CommandType.DeleteStoredFileSend, form.SelectedFiles);
+                        morpheusDevice.Send(CommandType.DeleteStoredFiles, form.SelectedFiles);
                     else if (form.Action == StoredFilesDialog.DialogActions.Print)
-                        morpheusDevice.Send(CommandType.PrintStoredFileSend, form.SelectedFiles);
+                        morpheusDevice.Send(CommandType.PrintSymbolresult, form.SelectedFiles);
                 }
             }
         }
@@ -110,11 +110,11 @@ namespace Verifier.Controls
             
             // The flag is removed before the modal dialog opens, so another list reply that
             // arrives while it is shown does not open a second dialog.
-            if (_pendingCommands.Contains(CommandType.GetDocumentListAck))
+            if (_pendingCommands.Contains(CommandType.RequestDocumentList))
             {
-                _pendingCommands.Remove(CommandType.GetDocumentListAck);                
+                _pendingCommands.Remove(CommandType.RequestDocumentList);                
                 // GetInfo is sent before ShowDialog, which blocks until the user closes the form.
-                morpheusDevice.Send(CommandType.GetInfo);
+                morpheusDevice.Send(CommandType.RequestDeviceInfo);
                 
                 // Dialog form
                 StoredFilesDialog form = new StoredFilesDialog();
@@ -144,17 +144,17 @@ namespace Verifier.Controls
                                 docCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                                 if (SettingFile.ReplaceNode("REQUESTDOCUMENTS", _config.DocumentElement, docCommand.DocumentElement))
                                 {
-                                    morpheusDevice.Send(CommandType.RequestDocumentSend, docCommand);
+                                    morpheusDevice.Send(CommandType.RequestDocuments, docCommand);
                                     // Marks a plain request. A print on a newer device sets
                                     // PrintDocumentSendAck instead.
-                                    _pendingCommands.Add(CommandType.RequestDocumentSend);
+                                    _pendingCommands.Add(CommandType.RequestDocuments);
                                     return;
                                 }
                             }
                         }
                         else
                         {
-                            morpheusDevice.Send(CommandType.RequestDocumentSend, form.SelectedFiles);
+                            morpheusDevice.Send(CommandType.RequestDocuments, form.SelectedFiles);
                             return;
                         }
                     }
@@ -171,15 +171,15 @@ namespace Verifier.Controls
                                 docCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                                 if (SettingFile.ReplaceNode("DELETEDOCUMENTS", _config.DocumentElement, docCommand.DocumentElement))
                                 {
-                                    morpheusDevice.Send(CommandType.DeleteDocumentSendAck, docCommand);
-                                    _pendingCommands.Add(CommandType.DeleteDocumentSendAck);
+                                    morpheusDevice.Send(CommandType.DeleteDocuments, docCommand);
+                                    _pendingCommands.Add(CommandType.DeleteDocuments);
                                     return;
                                 }
                             }
                         }
                         else
                         {
-                            morpheusDevice.Send(CommandType.DeleteDocumentSend, form.SelectedFiles);
+                            morpheusDevice.Send(CommandType.RequestDeleteDocument, form.SelectedFiles);
 
                             return;
                         }
@@ -203,14 +203,14 @@ namespace Verifier.Controls
                                 docCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                                 if (SettingFile.ReplaceNode("REQUESTDOCUMENTS", _config.DocumentElement, docCommand.DocumentElement))
                                 {
-                                    morpheusDevice.Send(CommandType.RequestDocumentSend, docCommand);
-                                    _pendingCommands.Add(CommandType.PrintDocumentSendAck);
+                                    morpheusDevice.Send(CommandType.RequestDocuments, docCommand);
+                                    _pendingCommands.Add(CommandType.PrintDocumentAck);
                                 }
                             }
                         }
                         else
                         {
-                            morpheusDevice.Send(CommandType.PrintDocumentSend, form.SelectedFiles);
+                            morpheusDevice.Send(CommandType.PrintDocument, form.SelectedFiles);
                         }
                     }
                 }
@@ -273,7 +273,7 @@ namespace Verifier.Controls
                 // The print follow-up moves the remaining FILELIST from REQUESTDOCUMENTS into a
                 // new DELETEDOCUMENTS and sends it as a delete. If every file failed, the delete
                 // goes out with an empty list.
-                if(_pendingCommands.Contains(CommandType.PrintDocumentSendAck))
+                if(_pendingCommands.Contains(CommandType.PrintDocumentAck))
                 {
                     XmlNode reqDocRoot = SettingFile.InsertNode(_config, _config.DocumentElement, "DELETEDOCUMENTS");
                     if (reqDocRoot != null && SettingFile.ReplaceNode("FILELIST", _config.DocumentElement["REQUESTDOCUMENTS"], reqDocRoot))
@@ -282,8 +282,8 @@ namespace Verifier.Controls
                         docCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                         if (SettingFile.ReplaceNode("DELETEDOCUMENTS", _config.DocumentElement, docCommand.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.DeleteDocumentSendAck, docCommand);
-                            _pendingCommands.Add(CommandType.DeleteDocumentSendAck);
+                            morpheusDevice.Send(CommandType.DeleteDocuments, docCommand);
+                            _pendingCommands.Add(CommandType.DeleteDocuments);
                         }
                     }
                 }              
@@ -309,8 +309,8 @@ namespace Verifier.Controls
 
             // These are cleared unconditionally, even when parsing failed above, so a broken ack
             // cannot leave a request or the copy-and-hide marker pending.
-            _pendingCommands.Remove(CommandType.RequestDocumentSend);
-            _pendingCommands.Remove(CommandType.PrintDocumentSendAck);
+            _pendingCommands.Remove(CommandType.RequestDocuments);
+            _pendingCommands.Remove(CommandType.PrintDocumentAck);
             _pendingCommands.Remove(PendingCommandTypes.ExecutCopyAndHide);
 
             try
@@ -401,7 +401,7 @@ namespace Verifier.Controls
             catch (Exception) { }
 
             // Cleared even if the ack could not be parsed, so the delete is never left pending.
-            _pendingCommands.Remove(CommandType.DeleteDocumentSendAck);
+            _pendingCommands.Remove(CommandType.DeleteDocuments);
 
             try
             {
@@ -492,9 +492,9 @@ namespace Verifier.Controls
                         if (xnl_calibdates.Count == 0)
                             throw new Exception("Config device is not ready to use");
 
-                        MLVCalibrateStates MLVlevelStatus = MLVCalibrateStates.Success;
-                        MLVCalibrateStates MLVgreyStatus = MLVCalibrateStates.Success;
-                        MLVCalibrateStates MLVdimentionStatus = MLVCalibrateStates.Success;
+                        MLVCalibrateStates MLVlevelStatus = MLVCalibrateStates.Ok;
+                        MLVCalibrateStates MLVgreyStatus = MLVCalibrateStates.Ok;
+                        MLVCalibrateStates MLVdimentionStatus = MLVCalibrateStates.Ok;
 
                         // The statuses are combined over all CALIBDATES entries. One non-Success
                         // STATUS in any entry marks that category for recalibration. A missing or
@@ -508,7 +508,7 @@ namespace Verifier.Controls
                                 try
                                 {
                                     val = Int32.Parse(calibDate["GREY"].Attributes["STATUS"].Value);
-                                    if (val != (int)MLVCalibrateStates.Success)
+                                    if (val != (int)MLVCalibrateStates.Ok)
                                         MLVgreyStatus = MLVCalibrateStates.Recalibrate;
                                 }
                                 catch { }
@@ -518,7 +518,7 @@ namespace Verifier.Controls
                                 try
                                 {
                                     val = Int32.Parse(calibDate["LEVEL"].Attributes["STATUS"].Value);
-                                    if (val != (int)MLVCalibrateStates.Success)
+                                    if (val != (int)MLVCalibrateStates.Ok)
                                         MLVlevelStatus = MLVCalibrateStates.Recalibrate;
                                 }
                                 catch { }
@@ -528,16 +528,16 @@ namespace Verifier.Controls
                                 try
                                 {
                                     val = Int32.Parse(calibDate["METRIC2D"].Attributes["STATUS"].Value);
-                                    if (val != (int)MLVCalibrateStates.Success)
+                                    if (val != (int)MLVCalibrateStates.Ok)
                                         MLVdimentionStatus = MLVCalibrateStates.Recalibrate;
                                 }
                                 catch { }
                             }
                         }
                         // Calibration is requested if any one of the three categories needs it.
-                        if (MLVlevelStatus != MLVCalibrateStates.Success
-                            || MLVgreyStatus != MLVCalibrateStates.Success
-                            || MLVdimentionStatus != MLVCalibrateStates.Success)
+                        if (MLVlevelStatus != MLVCalibrateStates.Ok
+                            || MLVgreyStatus != MLVCalibrateStates.Ok
+                            || MLVdimentionStatus != MLVCalibrateStates.Ok)
                         {
                             RequestCalibrateDevice();
                         }
@@ -550,7 +550,7 @@ namespace Verifier.Controls
                 // Each pending request is checked on its own, so one reply can continue several of
                 // them in this order. Adding ConfigDevice before each Process call records which
                 // config section has arrived.
-                if (_pendingCommands.Contains(CommandType.GetConfigDevice))
+                if (_pendingCommands.Contains(CommandType.RequestConfigDevice))
                 {
                     _pendingCommands.Add(CommandType.ConfigDevice);
                     ProcessConfigDevice();

@@ -39,7 +39,7 @@ namespace Verifier.Controls
             // The rest of the handler runs only when ReplaceNode reports success, so a reply
             // without a CONFIGCONTROL section changes nothing and raises no event.
             if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-                CommandType.CONFIGCONTROL.ToString().ToUpper(),
+                CommandType.ConfigControl.ToString().ToUpper(),
                              saveXmlDocument.DocumentElement,
                                         _config.DocumentElement))
             {
@@ -160,8 +160,8 @@ namespace Verifier.Controls
                 // OnConfigControlChanged or serving the other pending requests.
                 if (_pendingCommands.Contains(PendingCommandTypes.RequestCalibrateSetting))
                 {
-                    _pendingCommands.Remove(CommandType.CONFIGCONTROLQUERY);
-                    _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                    _pendingCommands.Remove(CommandType.RequestConfigControl);
+                    _pendingCommands.Add(CommandType.ConfigControl);
                     this.ProcessConfigCalibrateSettings();
                     return;
                 }
@@ -170,30 +170,30 @@ namespace Verifier.Controls
                     // These checks are independent, so one reply can serve several waiting
                     // requests in a row. CONFIGCONTROL is added before each Process call, so that
                     // call sees the data as arrived, and it may be added more than once.
-                    if (_pendingCommands.Contains(CommandType.CONFIGCONTROLQUERY))
+                    if (_pendingCommands.Contains(CommandType.RequestConfigControl))
                     {
-                        _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                        _pendingCommands.Add(CommandType.ConfigControl);
                         this.ProcessConfigControl();
                     }
 
-                    if (_pendingCommands.Contains(CommandType.CONFIGDEVICE))
+                    if (_pendingCommands.Contains(CommandType.RequestConfigDevice))
                     {
-                        _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                        _pendingCommands.Add(CommandType.ConfigControl);
                         this.ProcessConfigDevice();
                     }
                     if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigEvaluation))
                     {
-                        _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                        _pendingCommands.Add(CommandType.ConfigControl);
                         this.ProcessConfigEvaluation();
                     }
                     if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigPassWord))
                     {
-                        _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                        _pendingCommands.Add(CommandType.ConfigControl);
                         this.ProcessConfigPassWordAndUserManager();
                     }
                     if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigJobs))
                     {
-                        _pendingCommands.Add(CommandType.CONFIGCONTROL);
+                        _pendingCommands.Add(CommandType.ConfigControl);
                         this.ProcessConfigJobs();
                     }
                 }
@@ -216,9 +216,9 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGCONTROLACK))
+            if (_pendingCommands.Contains(CommandType.ConfigControlAck))
             {
-                _pendingCommands.Remove(CommandType.CONFIGCONTROLACK);
+                _pendingCommands.Remove(CommandType.ConfigControlAck);
                 // Throws if the ack has no CONFIGCONTROLACK element. There is no local catch here,
                 // unlike the licence and cocoon ack handlers.
                 XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement["CONFIGCONTROLACK"]["ERRMSG"];
@@ -242,7 +242,7 @@ namespace Verifier.Controls
             }
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
             if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-                CommandType.CONFIGPRINTER.ToString().ToUpper(),
+                CommandType.ConfigPrinter.ToString().ToUpper(),
                              saveXmlDocument.DocumentElement,
                              _config.DocumentElement)
                 )
@@ -250,9 +250,9 @@ namespace Verifier.Controls
 
                 // The query marker is not removed here. Whether ProcessConfigPrinter clears it is
                 // decided outside this handler.
-                if (_pendingCommands.Contains(CommandType.CONFIGPRINTERQUERY))
+                if (_pendingCommands.Contains(CommandType.RequestConfigPrinter))
                 {
-                    _pendingCommands.Add(CommandType.CONFIGPRINTER);
+                    _pendingCommands.Add(CommandType.ConfigPrinter);
                     this.ProcessConfigPrinter();
                 }
 
@@ -273,10 +273,10 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGPRINTERACK))
+            if (_pendingCommands.Contains(CommandType.ConfigPrinterAck))
             {
-                _pendingCommands.Remove(CommandType.CONFIGPRINTERACK);
-                XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.CONFIGPRINTERACK.ToString().ToUpper()]["ERRMSG"];
+                _pendingCommands.Remove(CommandType.ConfigPrinterAck);
+                XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.ConfigPrinterAck.ToString().ToUpper()]["ERRMSG"];
                 if (xmlErrorMsg != null)
                 {
                     ShowErrorMessage(xmlErrorMsg, "Config Printer");
@@ -296,15 +296,15 @@ namespace Verifier.Controls
                 return;
             }
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(CommandType.CONFIGSYSTEM.ToString().ToUpper(),
+            if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(CommandType.ConfigSystem.ToString().ToUpper(),
                                                         saveXmlDocument.DocumentElement,
                                                         _config.DocumentElement)
                 )
             {
                 OnConfigSystemChanged(new DeviceEventArgs(morpheusDevice, _config));
-                if (_pendingCommands.Contains(CommandType.CONFIGSYSTEMQUERY))
+                if (_pendingCommands.Contains(CommandType.RequestConfigSystem))
                 {
-                    _pendingCommands.Add(CommandType.CONFIGSYSTEM);
+                    _pendingCommands.Add(CommandType.ConfigSystem);
                     this.ProcessConfigSystem();
                 }
             }
@@ -322,9 +322,9 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGSYSTEMACK))
+            if (_pendingCommands.Contains(CommandType.ConfigSystemAck))
             {
-                _pendingCommands.Remove(CommandType.CONFIGSYSTEMACK);
+                _pendingCommands.Remove(CommandType.ConfigSystemAck);
                 XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement["CONFIGSYSTEMACK"]["ERRMSG"];
                 if (xmlErrorMsg != null)
                 {
@@ -346,9 +346,9 @@ namespace Verifier.Controls
             }
             // The query marker is cleared before the payload is checked, so a reply that is not an
             // XmlDocument still ends the wait.
-            if (_pendingCommands.Contains(CommandType.CONFIGLICENCEQUERY))
+            if (_pendingCommands.Contains(CommandType.RequestConfigLicence))
             {
-                _pendingCommands.Remove(CommandType.CONFIGLICENCEQUERY);
+                _pendingCommands.Remove(CommandType.RequestConfigLicence);
             }
 
             if (e.Tag is XmlDocument)
@@ -356,7 +356,7 @@ namespace Verifier.Controls
                 XmlNode xmldeviceinfonode = (XmlNode)((e.Tag as XmlDocument).DocumentElement["CONFIGLICENCE"]);
                 // Starts at None, so a reply without CONFIGLICENCE is treated as having no
                 // licensed features when the audit-trail check runs below.
-                Verifier.Device.LicencedFeatures featureSet = Verifier.Device.LicencedFeatures.None;
+                Verifier.Device.LicencedFeatures featureSet = Verifier.Device.LicencedFeatures.Unknown;
 
                 if (xmldeviceinfonode != null)
                     ProcessDeviceInfo(xmldeviceinfonode, ref featureSet);
@@ -511,10 +511,10 @@ namespace Verifier.Controls
                     // The caller's feature set is reset here, so features are rebuilt only from
                     // this reply's OPTIONS. Each flag is set only for an exact "1", and a missing
                     // attribute leaves that feature off.
-                    featureset = Verifier.Device.LicencedFeatures.None;
+                    featureset = Verifier.Device.LicencedFeatures.Unknown;
                     try
                     {
-                        featureset |= (xmloptions.Attributes["COMPARE"].Value == "1") ? Verifier.Device.LicencedFeatures.Compare : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["COMPARE"].Value == "1") ? Verifier.Device.LicencedFeatures.Compare : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -522,91 +522,91 @@ namespace Verifier.Controls
 
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SPECCODES"].Value == "1") ? Verifier.Device.LicencedFeatures.Specifications : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["SPECCODES"].Value == "1") ? Verifier.Device.LicencedFeatures.Specifications : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["DATABASE"].Value == "1") ? Verifier.Device.LicencedFeatures.Database : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["DATABASE"].Value == "1") ? Verifier.Device.LicencedFeatures.Database : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["CODEANALYSIS"].Value == "1") ? Verifier.Device.LicencedFeatures.CodeAnalysis : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["CODEANALYSIS"].Value == "1") ? Verifier.Device.LicencedFeatures.CodeAnalysis : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SCANLINK"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkAssistent : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["SCANLINK"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkAssistent : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["FILM"].Value == "1") ? Verifier.Device.LicencedFeatures.OnOffMaster : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["FILM"].Value == "1") ? Verifier.Device.LicencedFeatures.OnOffMaster : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["TW32"].Value == "1") ? Verifier.Device.LicencedFeatures.Transwin32 : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["TW32"].Value == "1") ? Verifier.Device.LicencedFeatures.Transwin32 : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["DEMO"].Value == "1") ? Verifier.Device.LicencedFeatures.Demo : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["DEMO"].Value == "1") ? Verifier.Device.LicencedFeatures.Demo : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["ALTERNATELIGHT"].Value == "1") ? Verifier.Device.LicencedFeatures.AlternateLight : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["ALTERNATELIGHT"].Value == "1") ? Verifier.Device.LicencedFeatures.AlternateLight : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["DPM"].Value == "1") ? Verifier.Device.LicencedFeatures.DPM : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["DPM"].Value == "1") ? Verifier.Device.LicencedFeatures.DPM : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["ONLINEMODE"].Value == "1") ? Verifier.Device.LicencedFeatures.OnlineMode : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["ONLINEMODE"].Value == "1") ? Verifier.Device.LicencedFeatures.OnlineMode : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["NEWISO15416"].Value == "1") ? Verifier.Device.LicencedFeatures.Iso15416v2010 : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["NEWISO15416"].Value == "1") ? Verifier.Device.LicencedFeatures.Iso15416v2010 : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["GMPAUDIT"].Value == "1") ? Verifier.Device.LicencedFeatures.AuditTrail : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["GMPAUDIT"].Value == "1") ? Verifier.Device.LicencedFeatures.AuditTrail : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SCANLINKWITHPROFILE"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkProfiles : Verifier.Device.LicencedFeatures.None;
+                        featureset |= (xmloptions.Attributes["SCANLINKWITHPROFILE"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkProfiles : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -738,13 +738,13 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGLICENCEACK) ||
+            if (_pendingCommands.Contains(CommandType.ConfigLicenceAck) ||
                 _inputLicenceDialog != null)
             {
-                _pendingCommands.Remove(CommandType.CONFIGLICENCEACK);
+                _pendingCommands.Remove(CommandType.ConfigLicenceAck);
                 try
                 {
-                    XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.CONFIGLICENCEACK.ToString().ToUpper()]["ERRMSG"];
+                    XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.ConfigLicenceAck.ToString().ToUpper()]["ERRMSG"];
                     if (xmlErrorMsg != null)
                     {
                         ShowErrorMessage(xmlErrorMsg, "Config Licence");
@@ -792,7 +792,7 @@ namespace Verifier.Controls
             }
         }
         if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-            CommandType.CONFIGCOCOON.ToString().ToUpper(),
+            CommandType.ConfigCocoon.ToString().ToUpper(),
                          saveXmlDocument.DocumentElement,
                          _config.DocumentElement))
         {
@@ -801,12 +801,12 @@ namespace Verifier.Controls
 
             if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCompanyInfo))
             {
-                _pendingCommands.Add(CommandType.CONFIGCOCOON);
+                _pendingCommands.Add(CommandType.ConfigCocoon);
                 this.ProcessConfigCompanyInfo();
             }
             if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigDefaultComment))
             {
-                _pendingCommands.Add(CommandType.CONFIGCOCOON);
+                _pendingCommands.Add(CommandType.ConfigCocoon);
                 this.ProcessConfigDefaultComment();
             }
         }
@@ -826,9 +826,9 @@ namespace Verifier.Controls
         try
         {
             // Removed before parsing, so a malformed ack still clears the wait.
-            _pendingCommands.Remove(CommandType.CONFIGCOCOONACK);
+            _pendingCommands.Remove(CommandType.ConfigCocoonAck);
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.CONFIGCOCOONACK.ToString().ToUpper()]["ERRMSG"];
+            XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement[CommandType.ConfigCocoonAck.ToString().ToUpper()]["ERRMSG"];
             if (xmlErrorMsg != null)
             {
                 ShowErrorMessage(xmlErrorMsg, "Config default adminstrative settings");
@@ -861,7 +861,7 @@ namespace Verifier.Controls
             }
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
             if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-                CommandType.CONFIGPROFILES.ToString().ToUpper(),
+                CommandType.ConfigProfiles.ToString().ToUpper(),
                              saveXmlDocument.DocumentElement,
                              _config.DocumentElement)
                 )
@@ -869,7 +869,7 @@ namespace Verifier.Controls
 
                 if (_pendingCommands.Contains(PendingCommandTypes.RequestProfilesManagement))
                 {
-                    _pendingCommands.Add(CommandType.CONFIGPROFILES);
+                    _pendingCommands.Add(CommandType.ConfigProfiles);
                     this.ProcessManageProfiles();
                 }
             }
@@ -888,9 +888,9 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGPROFILESACK))
+            if (_pendingCommands.Contains(CommandType.ConfigProfilesAck))
             {
-                _pendingCommands.Remove(CommandType.CONFIGPROFILESACK);
+                _pendingCommands.Remove(CommandType.ConfigProfilesAck);
                 // Throws if the ack has no CONFIGPROFILESACK element. There is no local catch in
                 // this handler.
                 XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement["CONFIGPROFILESACK"]["ERRMSG"];
@@ -913,7 +913,7 @@ namespace Verifier.Controls
                 return;
             }
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(CommandType.CONFIG.ToString().ToUpper(),
+            if (Ixberel.IO.Configuration.SettingFile.ReplaceNode(CommandType.Config.ToString().ToUpper(),
                                                         saveXmlDocument.DocumentElement,
                                                         _config.DocumentElement)
                 )
@@ -962,7 +962,7 @@ namespace Verifier.Controls
                 try
                 {
                     Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-                        CommandType.CONFIGCONTROL.ToString().ToUpper(),
+                        CommandType.ConfigControl.ToString().ToUpper(),
                                      saveXmlDocument.DocumentElement["CONFIG"],
                                                 _config.DocumentElement);
 
@@ -1015,7 +1015,7 @@ namespace Verifier.Controls
                 try
                 {
                     Ixberel.IO.Configuration.SettingFile.ReplaceNode(
-                        CommandType.CONFIGCOCOON.ToString().ToUpper(),
+                        CommandType.ConfigCocoon.ToString().ToUpper(),
                                      saveXmlDocument.DocumentElement["CONFIG"],
                                                 _config.DocumentElement);
 
@@ -1029,7 +1029,7 @@ namespace Verifier.Controls
 
                 if (_pendingCommands.Contains(PendingCommandTypes.RequestProfilesManagement))
                 {
-                    _pendingCommands.Add(CommandType.CONFIG);
+                    _pendingCommands.Add(CommandType.Config);
                     this.ProcessManageProfiles();
                 }
             }
@@ -1086,9 +1086,9 @@ namespace Verifier.Controls
             }
 
             XmlDocument saveXmlDocument = e.Tag as XmlDocument;
-            if (_pendingCommands.Contains(CommandType.CONFIGACK))
+            if (_pendingCommands.Contains(CommandType.ConfigAck))
             {
-                _pendingCommands.Remove(CommandType.CONFIGACK);
+                _pendingCommands.Remove(CommandType.ConfigAck);
                 XmlNode xmlErrorMsg = saveXmlDocument.DocumentElement["CONFIGACK"]["ERRMSG"];
                 if (xmlErrorMsg != null)
                 {

@@ -22,7 +22,7 @@ namespace Verifier.Controls
             if( morpheusDevice != null )
             {
                 if( morpheusDevice.Opened ) 
-                    morpheusDevice.Send( CommandType.CT_SCAN_SINGLE );
+                    morpheusDevice.Send( CommandType.SingleScan );
                 else
                     return;
             }
@@ -45,7 +45,7 @@ namespace Verifier.Controls
                 System.Xml.XmlNode nodeTargetGui=Ixberel.IO.Configuration.SettingFile.InsertNode(xmlData,xmlData.DocumentElement,"TARGETGUI");
                 Ixberel.IO.Configuration.SettingFile.EditAttribute(xmlData,nodeTargetGui,"ACTION","DoScan");
 
-                morpheusDevice.Send((CommandType) CommandType.CT_TARGET_GUI,xmlData);					
+                morpheusDevice.Send((CommandType) CommandType.TargetGUI,xmlData);					
             }
             catch{}
             #endregion Bei Software automatisch von Live-BIld auf Scan-Bild umschalten
@@ -103,14 +103,14 @@ namespace Verifier.Controls
 		{
 			if( morpheusDevice != null ) 
 			{   
-				morpheusDevice.Send( CommandType.CT_SCAN_START );
+				morpheusDevice.Send( CommandType.StartScan );
 			}
 		}
 		public void StopScanning() 
 		{
 			if( morpheusDevice != null ) 
 			{    
-				morpheusDevice.Send( CommandType.CT_SCAN_STOP );
+				morpheusDevice.Send( CommandType.StopScan );
 					
 				// The scan delay timer acts as a busy flag: while it is enabled, SingleMeasure and
 				// NextMeasure do nothing.
@@ -167,7 +167,7 @@ namespace Verifier.Controls
                     {
                         // In BeforeMeasure mode a single measurement is refused while an earlier
                         // measurement is unfinished.
-                        bool hasNotCompleteMeasure=this.HasDeviceNotCompleteMeasure(this._documentmanager,this._documentmanager.ActiveDocument,false);
+                        bool hasNotCompleteMeasure=HasDeviceNotCompleteMeasure(this._documentmanager,this._documentmanager.ActiveDocument,false);
                         if(hasNotCompleteMeasure)
                         {
                             string str="The current measurement has been not finished and the order number has been configured as 'Ask order number automatically before each measurement'. Single measurement is therefore not allowed.";
@@ -182,7 +182,7 @@ namespace Verifier.Controls
                             xmlData.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
                             System.Xml.XmlNode nodeTargetGui=Ixberel.IO.Configuration.SettingFile.InsertNode(xmlData,xmlData.DocumentElement,"TARGETGUI");
                             Ixberel.IO.Configuration.SettingFile.EditAttribute(xmlData,nodeTargetGui,"ACTION","OpenOrderNumberDialogBeforeMeasure");
-                            this.morpheusDevice.Send((CommandType) CommandType.CT_TARGET_GUI,xmlData);					
+                            this.morpheusDevice.Send((CommandType) CommandType.TargetGUI,xmlData);					
                         }
                         catch{}
                         // eintrag in commandlist, further request and commands are blocked now
@@ -200,7 +200,7 @@ namespace Verifier.Controls
                 catch{}
                 #endregion Behandlung der Bestellnummer-automatisch-vor-jeder-messung-abfragen-Konfiguration
                 if( this.morpheusDevice != null )
-					this.morpheusDevice.Send( CommandType.CT_MEASURE_SINGLE );
+					this.morpheusDevice.Send( CommandType.SingleMeasure );
 			}
 		}
 		public void NextMeasure() 
@@ -218,7 +218,7 @@ namespace Verifier.Controls
                     int autoEditOrdernumber=Ixberel.IO.Configuration.Configuration.User.AutoEditOrdernumber;
                     if(autoEditOrdernumber==(int)MorpheusUserConfig.AutoEditOrdernumberCommands.BeforeMeasure)
                     {
-                        bool hasNotCompleteMeasure=this.HasDeviceNotCompleteMeasure(this._documentmanager,this._documentmanager.ActiveDocument,false);
+                        bool hasNotCompleteMeasure=HasDeviceNotCompleteMeasure(this._documentmanager,this._documentmanager.ActiveDocument,false);
                         // Unlike SingleMeasure, the order number is asked for only when no
                         // measurement is unfinished; a running multi measurement continues without
                         // a prompt.
@@ -231,7 +231,7 @@ namespace Verifier.Controls
                                 xmlData.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
                                 System.Xml.XmlNode nodeTargetGui=Ixberel.IO.Configuration.SettingFile.InsertNode(xmlData,xmlData.DocumentElement,"TARGETGUI");
                                 Ixberel.IO.Configuration.SettingFile.EditAttribute(xmlData,nodeTargetGui,"ACTION","OpenOrderNumberDialogBeforeMeasure");
-                                this.morpheusDevice.Send((CommandType) CommandType.CT_TARGET_GUI,xmlData);					
+                                this.morpheusDevice.Send((CommandType) CommandType.TargetGUI,xmlData);					
                             }
                             catch{}
                             // eintrag in commandlist, further request and commands are blocked now
@@ -248,7 +248,7 @@ namespace Verifier.Controls
                 catch{}
                 #endregion Behandlung der Bestellnummer-automatisch-vor-jeder-messung-abfragen-Konfiguration
                 if( this.morpheusDevice != null )
-					this.morpheusDevice.Send( CommandType.CT_MEASURE_NEXT );
+					this.morpheusDevice.Send( CommandType.NextMeasure );
 			}
 		}
 		public void StartMeasuring() 
@@ -257,7 +257,7 @@ namespace Verifier.Controls
 			
 			if( this.morpheusDevice != null ) 
 			{
-				this.morpheusDevice.Send( CommandType.CT_MEASURE_START );				
+				this.morpheusDevice.Send( CommandType.StartMeasure );				
 			}
 		}
 		public void StopMeasuring() 
@@ -275,7 +275,7 @@ namespace Verifier.Controls
 					// dann fuege "STOP" in MessageQueue ein für Controlling-Window : "progress"
 					if(_deviceBusy==(int)Verifier.Device.MorpheusProgress.State.eBusy )
 					{	
-						this.morpheusDevice.Send( CommandType.CT_EVAL_STOP );
+						this.morpheusDevice.Send( CommandType.StopEvaluation );
 						// A progress dialog that exists but is hidden is thrown away, so a new one
 						// with the current device is created and shown.
 						if(this._evalProgressDialog!=null && !this._evalProgressDialog.Visible)
@@ -293,7 +293,7 @@ namespace Verifier.Controls
 						this._evalProgressDialog.StopEvaluation();
 					}
 					else
-						this.morpheusDevice.Send( CommandType.CT_MEASURE_STOP );
+						this.morpheusDevice.Send( CommandType.StopMeasure );
 				}
 			}
 		} 
@@ -316,10 +316,10 @@ namespace Verifier.Controls
 				{
 					if( SettingFile.ReplaceNode( "SCAN", xmlScan.DocumentElement, node) ) 
 					{
-						this.morpheusDevice.Send( CommandType.CT_PROCESSSCAN_START, xmlScan );					
+						this.morpheusDevice.Send( CommandType.ProcessScan, xmlScan );					
 						// The pending entry lets ReceivedProcessScanAck accept only acks for a
 						// scan sent from here.
-						this._pendingCommands.Add( CommandType.CT_PROCESSSCAN_START );
+						this._pendingCommands.Add( CommandType.ProcessScan );
 					};
 				}
 				else if( xmlScan.DocumentElement["SCAN"] != null )
@@ -330,8 +330,8 @@ namespace Verifier.Controls
 					node=Ixberel.IO.Configuration.SettingFile.InsertNode(docProcessing,docProcessing.DocumentElement,"PROCESSSCAN");
 					if( SettingFile.ReplaceNode( "SCAN", xmlScan.DocumentElement, node) ) 
 					{
-						this.morpheusDevice.Send( CommandType.CT_PROCESSSCAN_START, docProcessing );					
-						this._pendingCommands.Add( CommandType.CT_PROCESSSCAN_START );
+						this.morpheusDevice.Send( CommandType.ProcessScan, docProcessing );					
+						this._pendingCommands.Add( CommandType.ProcessScan );
 					}
 				}
 			}
@@ -341,9 +341,9 @@ namespace Verifier.Controls
 		{	
 			// Acks with no matching pending request are ignored, so a repeated ack starts no
 			// second evaluation.
-			if( this._pendingCommands.Contains( CommandType.CT_PROCESSSCAN_START ) ) 
+			if( this._pendingCommands.Contains( CommandType.ProcessScan ) ) 
 			{
-				this._pendingCommands.Remove( CommandType.CT_PROCESSSCAN_START );
+				this._pendingCommands.Remove( CommandType.ProcessScan );
 
 				try 
 				{
@@ -361,7 +361,7 @@ namespace Verifier.Controls
 
 					this.ReceivedProcessEvaluation( new DataReceivedEventArgs( "EVAL", xmlData ) );
       
-					this.morpheusDevice.Send( CommandType.CT_TARGET_GUI, xmlData );					
+					this.morpheusDevice.Send( CommandType.TargetGUI, xmlData );					
 				}
 				catch{}
 			}
@@ -371,7 +371,7 @@ namespace Verifier.Controls
 		{
 			if(  this.morpheusDevice != null ) 
 			{
-				this.morpheusDevice.Send( CommandType.CT_RECENT_SCAN );
+				this.morpheusDevice.Send( CommandType.RequestRecent );
 			}
 		}
 		public void RecentMeasurement() 
@@ -379,7 +379,7 @@ namespace Verifier.Controls
 			if(  this.morpheusDevice != null ) 
 			{
 				// This sends the same recent scan command as RecentScan.
-				this.morpheusDevice.Send( CommandType.CT_RECENT_SCAN );
+				this.morpheusDevice.Send( CommandType.RequestRecent );
 			}
 		}
 		
@@ -388,16 +388,16 @@ namespace Verifier.Controls
 		{
 			if( this.morpheusDevice != null ) 
 			{
-				this.morpheusDevice.Send( CommandType.CT_MEASURE_GET_HISTORY_LIST );
-				this._pendingCommands.Add( CommandType.CT_MEASURE_GET_HISTORY_LIST );
+				this.morpheusDevice.Send( CommandType.RequestStoredFileList );
+				this._pendingCommands.Add( CommandType.RequestStoredFileList );
 			}
 		}
 		public void RequestDocumentList()
 		{
 			if( this.morpheusDevice != null ) 
 			{
-				this.morpheusDevice.Send( CommandType.CT_MEASURE_GET_DOCUMENT_LIST );
-				this._pendingCommands.Add( CommandType.CT_MEASURE_GET_DOCUMENT_LIST );
+				this.morpheusDevice.Send( CommandType.RequestDocumentList );
+				this._pendingCommands.Add( CommandType.RequestDocumentList );
 			}
 		}
 		#endregion Recall-Request - API
@@ -410,10 +410,10 @@ namespace Verifier.Controls
 				{
 					// The lock and the pending check keep only one IXRORIO measure request open at a
 					// time, and none while the static IXRORIO dialog is shown.
-					if( !this._pendingCommands.Contains( CommandType.CT_MONTIERING_MEASURE ) && !(_dialog is StaticIXRORIODialog) )
+					if( !this._pendingCommands.Contains( CommandType.StartStaticIXRORIO ) && !(_dialog is StaticIXRORIODialog) )
 					{
-						this.morpheusDevice.Send( CommandType.CT_MONTIERING_MEASURE );					
-						this._pendingCommands.Add( CommandType.CT_MONTIERING_MEASURE );
+						this.morpheusDevice.Send( CommandType.StartStaticIXRORIO );					
+						this._pendingCommands.Add( CommandType.StartStaticIXRORIO );
 					}
 				}
 			}
@@ -426,13 +426,13 @@ namespace Verifier.Controls
 			{
 				if(!calibMode)
 				{
-					this.morpheusDevice.Send( CommandType.CT_SCAN_LIVE );			
+					this.morpheusDevice.Send( CommandType.StartLiveScan );			
 					#region Bei Software automatisch von Scan-Bild auf Live-BIld umschalten
 					System.Xml.XmlDocument xmlData=new XmlDocument();
 					xmlData.LoadXml(@"<?xml version=""1.0"" encoding=""iso-8859-1""?><VERIFIER/>");
 					System.Xml.XmlNode nodeTargetGui=Ixberel.IO.Configuration.SettingFile.AddNode(xmlData,xmlData.DocumentElement,"TARGETGUI");
 					Ixberel.IO.Configuration.SettingFile.EditAttribute(xmlData,nodeTargetGui,"ACTION","DoLiveImage");
-					morpheusDevice.Send((CommandType) CommandType.CT_TARGET_GUI,xmlData);					
+					morpheusDevice.Send((CommandType) CommandType.TargetGUI,xmlData);					
 					#endregion Bei Software automatisch von Scan-Bild auf Live-BIld umschalten
 				}
 				else
@@ -441,7 +441,7 @@ namespace Verifier.Controls
 					// Calibration mode sends the mode in the live scan command and skips the GUI
 					// switch to the live image.
 					docMode.LoadXml(@"<?xml version=""1.0"" encoding=""iso-8859-1""?><VERIFIER><STARTLIVESCAN MODE=""Calibration"" /></VERIFIER>");
-					this.morpheusDevice.Send( CommandType.CT_SCAN_LIVE , docMode);
+					this.morpheusDevice.Send( CommandType.StartLiveScan , docMode);
 				}
 
 				#region WarteFenster auf userControl einblenden 
@@ -459,7 +459,7 @@ namespace Verifier.Controls
 		{
 			if( this.morpheusDevice != null ) 
 			{   
-                this.morpheusDevice.Send( CommandType.CT_SCAN_LIVE_STOP );
+                this.morpheusDevice.Send( CommandType.StopLiveScan );
 			 
 				#region aktionstext im bild wieder ausblenden
 				try
@@ -488,10 +488,10 @@ namespace Verifier.Controls
 			catch{}
 
 			// send
-			this.morpheusDevice.Send( CommandType.CT_CONFIG_GET_DEVICEINFO );               
-			this.morpheusDevice.Send( CommandType.CT_CONFIG_GET_WORKPIECE ); 
-			this.morpheusDevice.Send( CommandType.CT_CONFIG_GET_WORKSTATION ); 
-			this.morpheusDevice.Send( CommandType.CT_CONFIG_GET_ORDERNUMBERS ); 
+			this.morpheusDevice.Send( CommandType.RequestConfigVerify );               
+			this.morpheusDevice.Send( CommandType.RequestConfigCodeSpec ); 
+			this.morpheusDevice.Send( CommandType.RequestConfigDecode ); 
+			this.morpheusDevice.Send( CommandType.RequestConfigControl ); 
 
 			// store to list
             this._pendingCommands.Add( PendingCommandTypes.RequestConfigJobs );
@@ -506,10 +506,10 @@ namespace Verifier.Controls
 			// list before the dialog opens; otherwise the timer is restarted and this check runs
 			// again on its next tick.
 			if( this._pendingCommands.Contains( PendingCommandTypes.RequestConfigJobs )
-				&& this._pendingCommands.Contains( CommandType.CT_CONFIG_DEVICEINFO )
-				&& this._pendingCommands.Contains( CommandType.CT_CONFIG_WORKPIECE )
-				&& this._pendingCommands.Contains( CommandType.CT_CONFIG_WORKSTATION )
-				&& this._pendingCommands.Contains( CommandType.CT_CONFIG_ORDERNUMBERS ) )
+				&& this._pendingCommands.Contains( CommandType.ConfigVerify )
+				&& this._pendingCommands.Contains( CommandType.ConfigCodeSpec )
+				&& this._pendingCommands.Contains( CommandType.ConfigDecode )
+				&& this._pendingCommands.Contains( CommandType.ConfigControl ) )
 			{
 				this._pendingCommands.Remove( PendingCommandTypes.RequestConfigJobs );
 
@@ -518,19 +518,19 @@ namespace Verifier.Controls
 				Verifier.Device.ConfigJobDialog configJobDialog = new ConfigJobDialog();		
 				configJobDialog.Config = new XmlDocument();
 				configJobDialog.Config.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
-				if( SettingFile.ReplaceNode( CommandType.CT_CONFIG_DEVICEINFO.ToString().ToUpper(),   
+				if( SettingFile.ReplaceNode( CommandType.ConfigVerify.ToString().ToUpper(),   
 					this._config.DocumentElement,
 					configJobDialog.Config.DocumentElement ) )
 				{
-					if( SettingFile.ReplaceNode( CommandType.CT_CONFIG_WORKPIECE.ToString().ToUpper(), 
+					if( SettingFile.ReplaceNode( CommandType.ConfigCodeSpec.ToString().ToUpper(), 
 						this._config.DocumentElement,
 						configJobDialog.Config.DocumentElement ) )
 					{
-						if( SettingFile.ReplaceNode( CommandType.CT_CONFIG_WORKSTATION.ToString().ToUpper(), 
+						if( SettingFile.ReplaceNode( CommandType.ConfigDecode.ToString().ToUpper(), 
 							this._config.DocumentElement,
 							configJobDialog.Config.DocumentElement ) )
 						{
-							if( SettingFile.ReplaceNode( CommandType.CT_CONFIG_ORDERNUMBERS.ToString().ToUpper(), 
+							if( SettingFile.ReplaceNode( CommandType.ConfigControl.ToString().ToUpper(), 
 								this._config.DocumentElement,
 								configJobDialog.Config.DocumentElement ) )
 							{
@@ -539,10 +539,10 @@ namespace Verifier.Controls
 								// pass the check above again, since RequestConfigJobs was removed
 								// first.
 								System.Windows.Forms.DialogResult result = configJobDialog.ShowDialog();
-								this._pendingCommands.Remove( CommandType.CT_CONFIG_DEVICEINFO );
-								this._pendingCommands.Remove( CommandType.CT_CONFIG_WORKPIECE );
-								this._pendingCommands.Remove( CommandType.CT_CONFIG_WORKSTATION );
-								this._pendingCommands.Remove( CommandType.CT_CONFIG_ORDERNUMBERS );
+								this._pendingCommands.Remove( CommandType.ConfigVerify );
+								this._pendingCommands.Remove( CommandType.ConfigCodeSpec );
+								this._pendingCommands.Remove( CommandType.ConfigDecode );
+								this._pendingCommands.Remove( CommandType.ConfigControl );
 								if( result == System.Windows.Forms.DialogResult.OK 
 									&& configJobDialog.Action == ConfigJobDialog.DialogActions.Execute  )
 								{    
@@ -550,7 +550,7 @@ namespace Verifier.Controls
 									// The device config edited in the dialog is copied back into
 									// _config, and RequestExecuteJob reads the job file list from
 									// there.
-									if( SettingFile.ReplaceNode( CommandType.CT_CONFIG_DEVICE.ToString().ToUpper(),
+									if( SettingFile.ReplaceNode( CommandType.DoJob.ToString().ToUpper(),
 										configJobDialog.Config.DocumentElement,
 										this._config.DocumentElement ) )
 									{	// execute
@@ -573,7 +573,7 @@ namespace Verifier.Controls
 		{
 			try
 			{
-				XmlNode node=this._config.DocumentElement[CommandType.CT_CONFIG_DEVICE.ToString().ToUpper()];
+				XmlNode node=this._config.DocumentElement[CommandType.DoJob.ToString().ToUpper()];
 				if( node!=null )
 				{
 					XmlNode nodeFileList=node["FILELIST"];
@@ -642,7 +642,7 @@ namespace Verifier.Controls
 							// the same job again on the next call.
 							nodeFileList.RemoveChild( nodeFile );
                            
-							this.morpheusDevice.Send( CommandType.CT_EXEC_JOB , doc );
+							this.morpheusDevice.Send( CommandType.DoJob , doc );
 							// The ExecutingJobList marker makes StopMeasuring cancel the job list
 							// rather than send a measure stop.
 							if( !this._pendingCommands.Contains( PendingCommandTypes.ExecutingJobList ) )
@@ -677,7 +677,7 @@ namespace Verifier.Controls
 
 			try
 			{
-				node=this._config.DocumentElement[CommandType.CT_CONFIG_DEVICE.ToString().ToUpper()];
+				node=this._config.DocumentElement[CommandType.DoJob.ToString().ToUpper()];
 				if( node!=null )
 				{
 					// Removing the device config node empties the job list, so no further job
@@ -695,7 +695,7 @@ namespace Verifier.Controls
 
 			string info="Process of executing jobs has been successfully cancelled";
 			info = Localizator.TranslateWithMessageID("MorpheusDeviceDocument.ErrorMsg.StopExecutingJobs",info,"");
-			DocumentManager.ShowErrorMessage(null,info,Verifier.Device.MessageTypes.Information,true);
+			DocumentManager.ShowErrorMessage(null,info,Verifier.Device.MessageTypes.Info,true);
 		}
 		#endregion IDocumentDevice .....
 
@@ -703,18 +703,18 @@ namespace Verifier.Controls
 		{
 			if( morpheusDevice != null ) 
 			{
-				this.morpheusDevice.Send( CommandType.CT_CONFIG_GET );		
+				this.morpheusDevice.Send( CommandType.RequestConfig );		
 			}
 		}
         public void RequestConfigDevice()
         {
             if (morpheusDevice != null)
             {
-                this.morpheusDevice.Send(CommandType.CT_CONFIG_GET_DEVICE);
-                this._pendingCommands.Add(CommandType.CT_CONFIG_GET_DEVICE);
+                this.morpheusDevice.Send(CommandType.RequestConfigDevice);
+                this._pendingCommands.Add(CommandType.RequestConfigDevice);
                 #region must be now on orderref-list
                 // The order number list is requested as well, with no pending entry for it.
-                this.morpheusDevice.Send(CommandType.CT_CONFIG_GET_ORDERNUMBERS);
+                this.morpheusDevice.Send(CommandType.RequestConfigControl);
                 #endregion must be now on orderref-list
             }
         }

@@ -35,14 +35,14 @@ namespace Verifier.Controls
             {
                 // All three entries must be present. Until both replies have arrived the method
                 // does nothing and leaves every marker in place for a later call.
-                if (_pendingCommands.Contains(CommandType.RequestInitialDeviceConfig) && 
-                    _pendingCommands.Contains(CommandType.RespondInitialDeviceConfig) && 
-                    _pendingCommands.Contains(CommandType.RespondConfigSensorIDs))
+                if (_pendingCommands.Contains(CommandType.RequestConfigDevice) && 
+                    _pendingCommands.Contains(CommandType.ConfigDevice) && 
+                    _pendingCommands.Contains(CommandType.ConfigControl))
                 {
                     // The request marker is cleared before the dialog is shown, so a second pass
                     // through this method while the modal dialog is open cannot open another
                     // dialog.
-                    _pendingCommands.Remove(CommandType.RequestInitialDeviceConfig);
+                    _pendingCommands.Remove(CommandType.RequestConfigDevice);
 
                     dlgResult = DialogResult.None;
 
@@ -50,8 +50,8 @@ namespace Verifier.Controls
                     // The dialog works on a copy under a fresh VERIFIER root, so cancelling leaves
                     // _config untouched.
                     cfgNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                    if (SettingFile.ReplaceNode(CommandType.RespondInitialDeviceConfig.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement) &&
-                        SettingFile.ReplaceNode(CommandType.RespondConfigSensorIDs.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement))
+                    if (SettingFile.ReplaceNode(CommandType.ConfigDevice.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement) &&
+                        SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement))
                     {
                         bool isDevMode = false;
                         try
@@ -97,8 +97,8 @@ namespace Verifier.Controls
 
                         // The reply markers are cleared whatever the dialog result was, so a
                         // cancelled dialog does not trigger again on the same replies.
-                        _pendingCommands.Remove(CommandType.RespondInitialDeviceConfig);
-                        _pendingCommands.Remove(CommandType.RespondConfigSensorIDs);
+                        _pendingCommands.Remove(CommandType.ConfigDevice);
+                        _pendingCommands.Remove(CommandType.ConfigControl);
 
                         if (dlgResult == DialogResult.OK)
                         {
@@ -133,28 +133,28 @@ namespace Verifier.Controls
                             // The edited section is written back into _config first and then
                             // copied out again. This way the message that is sent matches exactly
                             // what _config now holds.
-                            if (SettingFile.ReplaceNode(CommandType.RespondInitialDeviceConfig.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
+                            if (SettingFile.ReplaceNode(CommandType.ConfigDevice.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
                             {
                                 XmlDocument cfgTemp = new XmlDocument();
                                 cfgTemp.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                                if (SettingFile.ReplaceNode(CommandType.RespondInitialDeviceConfig.ToString().ToUpper(), _config.DocumentElement, cfgTemp.DocumentElement))
+                                if (SettingFile.ReplaceNode(CommandType.ConfigDevice.ToString().ToUpper(), _config.DocumentElement, cfgTemp.DocumentElement))
                                 {
-                                    morpheusDevice.Send(CommandType.RespondInitialDeviceConfig, cfgTemp);
+                                    morpheusDevice.Send(CommandType.ConfigDevice, cfgTemp);
                                     // The feedback marker lets the device's acknowledgement be
                                     // matched to this send.
-                                    _pendingCommands.Add(CommandType.RespondInitialDevConfigFeedback);
+                                    _pendingCommands.Add(CommandType.ConfigDeviceAck);
                                 }
                             }
                             // Sensor IDs are sent as a separate message with their own feedback
                             // marker. This happens even when the device-config send was skipped.
-                            if (SettingFile.ReplaceNode(CommandType.RespondConfigSensorIDs.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
+                            if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
                             {
                                 XmlDocument cfgTemp = new XmlDocument();
                                 cfgTemp.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                                if (SettingFile.ReplaceNode(CommandType.RespondConfigSensorIDs.ToString().ToUpper(), _config.DocumentElement, cfgTemp.DocumentElement))
+                                if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, cfgTemp.DocumentElement))
                                 {
-                                    morpheusDevice.Send(CommandType.RespondConfigSensorIDs, cfgTemp);
-                                    _pendingCommands.Add(CommandType.RespondConfigSensorIDsFeedback);
+                                    morpheusDevice.Send(CommandType.ConfigControl, cfgTemp);
+                                    _pendingCommands.Add(CommandType.ConfigControlAck);
                                 }
                             }
                         }
@@ -170,19 +170,19 @@ namespace Verifier.Controls
                 while (!isProc)
                 {
                     isProc = true;
-                    if (_pendingCommands.Contains(CommandType.RequestInitialDeviceConfig))
+                    if (_pendingCommands.Contains(CommandType.RequestConfigDevice))
                     {
-                        _pendingCommands.Remove(CommandType.RequestInitialDeviceConfig);
+                        _pendingCommands.Remove(CommandType.RequestConfigDevice);
                         isProc = false;
                     }
-                    if (_pendingCommands.Contains(CommandType.RespondInitialDeviceConfig))
+                    if (_pendingCommands.Contains(CommandType.ConfigDevice))
                     {
-                        _pendingCommands.Remove(CommandType.RespondInitialDeviceConfig);
+                        _pendingCommands.Remove(CommandType.ConfigDevice);
                         isProc = false;
                     }
-                    if (_pendingCommands.Contains(CommandType.RespondInitialDevConfigFeedback))
+                    if (_pendingCommands.Contains(CommandType.ConfigDeviceAck))
                     {
-                        _pendingCommands.Remove(CommandType.RespondInitialDevConfigFeedback);
+                        _pendingCommands.Remove(CommandType.ConfigDeviceAck);
                         isProc = false;
                     }
                 }
@@ -261,10 +261,10 @@ namespace Verifier.Controls
                     SettingFile.EditAttribute(_config, activeDeviceNode, "APERTURE2D", aperture);
                     XmlDocument tempDoc = new XmlDocument();
                     tempDoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                    if (SettingFile.ReplaceNode(CommandType.RespondInitialDeviceConfig.ToString().ToUpper(), _config.DocumentElement, tempDoc.DocumentElement))
+                    if (SettingFile.ReplaceNode(CommandType.ConfigDevice.ToString().ToUpper(), _config.DocumentElement, tempDoc.DocumentElement))
                     {
-                        morpheusDevice.Send(CommandType.RespondInitialDeviceConfig, tempDoc);
-                        _pendingCommands.Add(CommandType.RespondInitialDevConfigFeedback);
+                        morpheusDevice.Send(CommandType.ConfigDevice, tempDoc);
+                        _pendingCommands.Add(CommandType.ConfigDeviceAck);
                     }
                 }
             }
@@ -290,10 +290,10 @@ namespace Verifier.Controls
                     SettingFile.EditAttribute(_config, activeDeviceNode, "APERTURE", aperture);
                     XmlDocument tempDoc = new XmlDocument();
                     tempDoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                    if (SettingFile.ReplaceNode(CommandType.RespondInitialDeviceConfig.ToString().ToUpper(), _config.DocumentElement, tempDoc.DocumentElement))
+                    if (SettingFile.ReplaceNode(CommandType.ConfigDevice.ToString().ToUpper(), _config.DocumentElement, tempDoc.DocumentElement))
                     {
-                        morpheusDevice.Send(CommandType.RespondInitialDeviceConfig, tempDoc);
-                        _pendingCommands.Add(CommandType.RespondInitialDevConfigFeedback);
+                        morpheusDevice.Send(CommandType.ConfigDevice, tempDoc);
+                        _pendingCommands.Add(CommandType.ConfigDeviceAck);
                     }
                 }
             }
@@ -310,14 +310,14 @@ namespace Verifier.Controls
         /// </summary>
         public void RequestConfigDecoding()
         {
-            morpheusDevice.Send(CommandType.RequestConfigDecoding);
+            morpheusDevice.Send(CommandType.RequestConfigDecode);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigDecoding);
         }
 
         private void ProcessConfigDecoding()
         {
             if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigDecoding) && 
-                _pendingCommands.Contains(CommandType.RespondConfigDecoding))
+                _pendingCommands.Contains(CommandType.ConfigDecode))
             {
                 // The request marker is removed first, so the dialog opens only once per request.
                 // If the section is missing from _config, the reply marker stays pending and no
@@ -327,21 +327,21 @@ namespace Verifier.Controls
                 ConfigDecodingDialog dlg = new ConfigDecodingDialog();
                 dlg.Config = new XmlDocument();
                 dlg.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                if (SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement))
+                if (SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement))
                 {
                     DialogResult dlgResult = dlg.ShowDialog();
                     // The reply marker is cleared even on cancel, so the same reply does not
                     // reopen the dialog.
-                    _pendingCommands.Remove(CommandType.RespondConfigDecoding);
+                    _pendingCommands.Remove(CommandType.ConfigDecode);
                     if (dlgResult == DialogResult.OK && 
-                        SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement))
+                        SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement))
                     {
                         XmlDocument tempNode = new XmlDocument();
                         tempNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                        if (SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
+                        if (SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.RespondConfigDecoding, tempNode);
-                            _pendingCommands.Add(CommandType.RespondConfigDecFeedback);
+                            morpheusDevice.Send(CommandType.ConfigDecode, tempNode);
+                            _pendingCommands.Add(CommandType.ConfigDecodeAck);
                         }
                     }
                 }
@@ -361,10 +361,10 @@ namespace Verifier.Controls
                 BasicFunctions.DefaultCulture);
             XmlDocument tempNode = new XmlDocument();
             tempNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-            if (SettingFile.ReplaceNode(CommandType.RespondConfigCodeSpec.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
+            if (SettingFile.ReplaceNode(CommandType.ConfigCodeSpec.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
             {
-                morpheusDevice.Send(CommandType.RespondConfigCodeSpec, tempNode);
-                _pendingCommands.Add(CommandType.RespondConfigCodeSpecFeedback);
+                morpheusDevice.Send(CommandType.ConfigCodeSpec, tempNode);
+                _pendingCommands.Add(CommandType.ConfigCodeSpecAck);
             }
         }
 
@@ -377,16 +377,16 @@ namespace Verifier.Controls
             Application.UseWaitCursor = true;
             timer.Interval = _TIMERSTATUSLONG;
             timer.Enabled = true;
-            morpheusDevice.Send(CommandType.RequestConfigDecoding);
-            morpheusDevice.Send(CommandType.RequestConfigCodes);
+            morpheusDevice.Send(CommandType.RequestConfigDecode);
+            morpheusDevice.Send(CommandType.RequestConfigVerify);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigSymbologies);
         }
 
         private void ProcessConfigSymbologies()
         {
             if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigSymbologies) && 
-                _pendingCommands.Contains(CommandType.RespondConfigDecoding) && 
-                _pendingCommands.Contains(CommandType.RespondConfigCodes))
+                _pendingCommands.Contains(CommandType.ConfigDecode) && 
+                _pendingCommands.Contains(CommandType.ConfigVerify))
             {
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigSymbologies);
 
@@ -402,30 +402,30 @@ namespace Verifier.Controls
                 ConfigSymbologiesDialog dlg = new ConfigSymbologiesDialog();
                 dlg.Config = new XmlDocument();
                 dlg.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                if (SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement) && 
-                    SettingFile.ReplaceNode(CommandType.RespondConfigCodes.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement))
+                if (SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement) && 
+                    SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(), _config.DocumentElement, dlg.Config.DocumentElement))
                 {
                     DialogResult dlgResult = dlg.ShowDialog();
-                    _pendingCommands.Remove(CommandType.RespondConfigDecoding);
-                    _pendingCommands.Remove(CommandType.RespondConfigCodes);
+                    _pendingCommands.Remove(CommandType.ConfigDecode);
+                    _pendingCommands.Remove(CommandType.ConfigVerify);
                     if (dlgResult == DialogResult.OK && 
-                        SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement) && 
-                        SettingFile.ReplaceNode(CommandType.RespondConfigCodes.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement))
+                        SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement) && 
+                        SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(), dlg.Config.DocumentElement, _config.DocumentElement))
                     {
                         XmlDocument tempNode = new XmlDocument();
                         tempNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                        if (SettingFile.ReplaceNode(CommandType.RespondConfigDecoding.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
+                        if (SettingFile.ReplaceNode(CommandType.ConfigDecode.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.RespondConfigDecoding, tempNode);
-                            _pendingCommands.Add(CommandType.RespondConfigDecFeedback);
+                            morpheusDevice.Send(CommandType.ConfigDecode, tempNode);
+                            _pendingCommands.Add(CommandType.ConfigDecodeAck);
                         }
                         // tempNode is reloaded so the codes message does not carry the decoding
                         // section from the send above.
                         tempNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                        if (SettingFile.ReplaceNode(CommandType.RespondConfigCodes.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
+                        if (SettingFile.ReplaceNode(CommandType.ConfigVerify.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.RespondConfigCodes, tempNode);
-                            _pendingCommands.Add(CommandType.RespondConfigCodesFeedback);
+                            morpheusDevice.Send(CommandType.ConfigVerify, tempNode);
+                            _pendingCommands.Add(CommandType.ConfigVerifyAck);
                         }
                     }
                 }
@@ -441,10 +441,10 @@ namespace Verifier.Controls
             if (morpheusDevice.SWVersion != null && morpheusDevice.SWVersion < new Version("1.0.11.1")) return;
             //pendings.. Then handle the reply when it returns
             _pendingCommands.Add(PendingCommandTypes.RequestConfigPassWord);
-            morpheusDevice.Send(CommandType.RequestConfigPassWord);
+            morpheusDevice.Send(CommandType.RequestConfigControl);
             if (_hasUserMangeFunction)
             {
-                morpheusDevice.Send(CommandType.RequestUserConfig);
+                morpheusDevice.Send(CommandType.RequestUserList);
             }
         }
 
@@ -479,20 +479,20 @@ namespace Verifier.Controls
             {
                 if (!hasOldProcess)
                 {
-                    isProc = _pendingCommands.Contains(CommandType.RespondConfigPassWord);
+                    isProc = _pendingCommands.Contains(CommandType.ConfigControl);
                 }
                 else
                 {
-                    isProc = _pendingCommands.Contains(CommandType.RespondConfigPassWord);
-                    isProc &= _pendingCommands.Contains(CommandType.RespondUserConfig);
+                    isProc = _pendingCommands.Contains(CommandType.ConfigControl);
+                    isProc &= _pendingCommands.Contains(CommandType.UserList);
                 }
             }
 
             if (isProc)
             {
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigPassWord);
-                _pendingCommands.Remove(CommandType.RespondConfigPassWord);
-                _pendingCommands.Remove(CommandType.RespondUserConfig);
+                _pendingCommands.Remove(CommandType.ConfigControl);
+                _pendingCommands.Remove(CommandType.UserList);
 
                 // Admin right defaults to true. With user management possible and active it is
                 // checked only if a user is logged in. Otherwise it depends only on whether a
@@ -520,7 +520,7 @@ namespace Verifier.Controls
                         // In strict mode an admin must close all child documents before editing.
                         // If that fails, the method returns with the markers already removed, so
                         // the dialog is not offered again until another request.
-                        bool boSuccess = DocumentManager.CloseAllChildDocuments(this as IDocument, RequireSaveTypes.None, ref isClosed);
+                        bool boSuccess = DocumentManager.CloseAllChildDocuments(this as IDocument, RequireSaveTypes.Ask, ref isClosed);
                         if (!boSuccess)
                         {
                             if (!isClosed)
@@ -530,7 +530,7 @@ namespace Verifier.Controls
                                     @"TransWin32.ErrorMsg.CannotCloseSomeDocuments",
                                     msg,
                                     @"",
-                                    WinMessageBoxDialogType.OK,
+                                    WinMessageBoxDialogType.Ok,
                                     WinMessageBoxMessageType.Error);
                             }
                             Application.UseWaitCursor = false;
@@ -545,8 +545,8 @@ namespace Verifier.Controls
                 cfgNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                 // Return values are ignored. A section that is missing is simply absent from the
                 // dialog's copy.
-                SettingFile.ReplaceNode(CommandType.RespondConfigPassWord.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement);
-                SettingFile.ReplaceNode(CommandType.RespondUserConfig.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement);
+                SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement);
+                SettingFile.ReplaceNode(CommandType.UserList.ToString().ToUpper(), _config.DocumentElement, cfgNode.DocumentElement);
 
                 ConfigPassWordDialog configPwDialog = new ConfigPassWordDialog();
                 configPwDialog.Config = cfgNode;
@@ -593,14 +593,14 @@ namespace Verifier.Controls
                         configPwDialog.DlgAction == ConfigPasswordDialogAction.ChangeUserName ||
                         configPwDialog.DlgAction == ConfigPasswordDialogAction.ActivatePassword)
                     {
-                        if (SettingFile.ReplaceNode(CommandType.RespondConfigPassWord.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
+                        if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), cfgNode.DocumentElement, _config.DocumentElement))
                         {
                             XmlDocument tempNode = new XmlDocument();
                             tempNode.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                            if (SettingFile.ReplaceNode(CommandType.RespondConfigPassWord.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
+                            if (SettingFile.ReplaceNode(CommandType.ConfigControl.ToString().ToUpper(), _config.DocumentElement, tempNode.DocumentElement))
                             {
-                                morpheusDevice.Send(CommandType.RespondConfigPassWord, tempNode);
-                                _pendingCommands.Add(CommandType.RespondConfigPassWordFeedback);
+                                morpheusDevice.Send(CommandType.ConfigControl, tempNode);
+                                _pendingCommands.Add(CommandType.ConfigControlAck);
                             }
                         }
                     }
@@ -616,13 +616,13 @@ namespace Verifier.Controls
                         try
                         {
                             string username = Configuration.User.GetUserReadableName();
-                            SettingFile.EditAttribute(cfgNode, nodeDeactivate, "ENCODE", XmlValueEncodings.BASE64.ToString());
+                            SettingFile.EditAttribute(cfgNode, nodeDeactivate, "ENCODE", XmlValueEncodings.Base64.ToString());
                             SettingFile.EditAttribute(cfgNode, nodeDeactivate, "NAME", Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(username)));
                         }
                         catch
                         { 
                         }
-                        morpheusDevice.Send(CommandType.DeactivateUserConfig, cfgNode);
+                        morpheusDevice.Send(CommandType.DeactivateUserList, cfgNode);
                     }
                     else if (configPwDialog.DlgAction == ConfigPasswordDialogAction.ActivatePassword)
                     {
@@ -634,7 +634,7 @@ namespace Verifier.Controls
                         // Only the first entry of ActionUsers is used. An empty list throws here,
                         // and nothing in this method catches it.
                         SettingFile.EditAttribute(cfgNode, aUserNode, "ENCODE", configPwDialog.ActionUsers[0].TxtEncoding.ToString());
-                        if (configPwDialog.ActionUsers[0].TxtEncoding == XmlValueEncodings.BASE64)
+                        if (configPwDialog.ActionUsers[0].TxtEncoding == XmlValueEncodings.Base64)
                         {
                             SettingFile.EditAttribute(cfgNode, aUserNode, "NAME", Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(configPwDialog.ActionUsers[0].Name)));
                         }
@@ -649,7 +649,7 @@ namespace Verifier.Controls
                         _lastLGPsD = Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(configPwDialog.ActionUsers[0].Password));
                         _pendingCommands.Add(PendingCommandTypes.ActivateUserManagement);
 
-                        morpheusDevice.Send(CommandType.ActivateUserConfig, cfgNode);
+                        morpheusDevice.Send(CommandType.ReactivateUserList, cfgNode);
                     }
                     else if (configPwDialog.DlgAction == ConfigPasswordDialogAction.ExportUserList)
                     {
@@ -664,7 +664,7 @@ namespace Verifier.Controls
 
                             XmlNode newNode = SettingFile.InsertNode(tmpCfg, tmpCfg.DocumentElement["USERCHANGE"], "USER");
                             SettingFile.EditAttribute(tmpCfg, newNode, "ENCODE", configPwDialog.ActionUsers[0].TxtEncoding.ToString());
-                            if (configPwDialog.ActionUsers[0].TxtEncoding == XmlValueEncodings.BASE64)
+                            if (configPwDialog.ActionUsers[0].TxtEncoding == XmlValueEncodings.Base64)
                             {
                                 SettingFile.EditAttribute(tmpCfg, newNode, "NAME", Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(configPwDialog.ActionUsers[0].Name)));
                             }
@@ -674,7 +674,7 @@ namespace Verifier.Controls
                             }
                             SettingFile.EditAttribute(tmpCfg, newNode, "PASSWORD", configPwDialog.ActionUsers[0].Password);
                             SettingFile.EditAttribute(tmpCfg, newNode, "NEWPASSWORD", configPwDialog.NewPassWord);
-                            morpheusDevice.Send(CommandType.UserChangePassword, tmpCfg);
+                            morpheusDevice.Send(CommandType.UserChange, tmpCfg);
                         }
                         catch
                         { 

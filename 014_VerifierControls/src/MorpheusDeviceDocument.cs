@@ -184,13 +184,13 @@ namespace Verifier.Controls
             // The branches are checked in priority order: a pending login wins over logout, then
             // over profile and symbology requests, then over a busy device. Only one branch runs
             // per tick.
-            if (this._pendingCommands.Contains(CommandType.LoginRequest))
+            if (this._pendingCommands.Contains(CommandType.Login))
             {
                 System.Windows.Forms.Application.UseWaitCursor = false;
 
                 Console.WriteLine("Login/out: Login-Autentification is aborted by timeout");
 
-                this._pendingCommands.Remove(CommandType.LoginRequest);
+                this._pendingCommands.Remove(CommandType.Login);
                 if (this._pendingCommands.Contains(PendingCommandTypes.DeviceIsBusy))
                 {
                     this._deviceBusy = 0;
@@ -221,13 +221,13 @@ namespace Verifier.Controls
                     this.morpheusDevice.Opened = false;
                 }
             }
-            else if (this._pendingCommands.Contains(CommandType.LogoutRequest))
+            else if (this._pendingCommands.Contains(CommandType.Logout))
             {
                 System.Windows.Forms.Application.UseWaitCursor = false;
 
                 Console.WriteLine("Login/out: Disconnect missed by timeout");
 
-                this._pendingCommands.Remove(CommandType.LogoutRequest);
+                this._pendingCommands.Remove(CommandType.Logout);
                 XmlDocument document2 = new XmlDocument();
                 document2.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                 // A DISCONNECTACK with RESULT 13 is built here, so logout listeners see a
@@ -369,7 +369,7 @@ namespace Verifier.Controls
                     int i = 0;
                     for (i = 0; i < this._documents.Count; i++)
                     {
-                        this.FinishedUnfinishedDocument(this._documents[i]);
+                        FinishedUnfinishedDocument(this._documents[i]);
                     }
 
                     // close dialogs
@@ -573,9 +573,9 @@ namespace Verifier.Controls
                 {
                     if (this._dialog.DialogResult == DialogResult.Cancel)
                     {
-                        this.morpheusDevice.Send(CommandType.TrendlinkDetachsPC);
+                        this.morpheusDevice.Send(CommandType.StopStaticIXRORIO);
                     }
-                    this._pendingCommands.Remove(CommandType.TrendlinkRequest);
+                    this._pendingCommands.Remove(CommandType.StartStaticIXRORIO);
                 }
                 if (this._dialog is ADBListDialog)
                 {
@@ -584,7 +584,7 @@ namespace Verifier.Controls
                     if (this._dialog.DialogResult == DialogResult.Cancel ||
                         this._dialog.DialogResult == DialogResult.OK)
                     {
-                        this.morpheusDevice.Send(CommandType.TermioRequest, ((ADBListDialog)this._dialog).XmlSelectedDatasets);
+                        this.morpheusDevice.Send(CommandType.ADBSelection, ((ADBListDialog)this._dialog).XmlSelectedDatasets);
                     }
                 }
                 // Calibration chaining. When a calibration progress dialog closes with a step name

@@ -20,7 +20,7 @@ namespace Verifier.Controls
         #region private members
 
         private IContainer components;
-        private int _usreType = (int)Verifier.Device.UserType.UNKNOWN_USER;
+        private int _usreType = (int)Verifier.Device.UserType.UnknownUser;
         private string _profileString = "";
         private string _orderNumberString = "";
         private string _userName = "";
@@ -911,7 +911,7 @@ namespace Verifier.Controls
 
                         bool isUserCanceled = false;
                         bool result = this.OwnerDocument.DocumentManager.CloseAllChildDocuments(this.OwnerDocument, 
-                                                RequireSaveTypes.Scan, ref isUserCanceled);
+                                                RequireSaveTypes.Ask, ref isUserCanceled);
                         // When documents cannot be closed the dialog is not opened; a cancel by
                         // the user shows no error.
                         if (!result)
@@ -920,7 +920,7 @@ namespace Verifier.Controls
                                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                                 string messageStr = "Some documents in document explorer can not be closed. Please close it first.";
                                 Verifier.Device.BasicFunctions.ShowWindowsMessageBox("TransWin32.ErrorMsg.CannotCloseSomeDocuments"
-                                                , messageStr, "", Verifier.Device.WinMessageBoxDialogType.OK, Verifier.Device.WinMessageBoxMessageType.Error);
+                                                , messageStr, "", Verifier.Device.WinMessageBoxDialogType.Ok, Verifier.Device.WinMessageBoxMessageType.Error);
                             }
                             this.buttonLogout.Enabled = true;
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -945,7 +945,7 @@ namespace Verifier.Controls
                     if (user.Length > 0)
                     {
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                        Verifier.Device.BasicFunctions.ShowWindowsMessageBox("TransWin32.ErrorMsg.None2", user, "", WinMessageBoxDialogType.OK, Verifier.Device.WinMessageBoxMessageType.Error);
+                        Verifier.Device.BasicFunctions.ShowWindowsMessageBox("TransWin32.ErrorMsg.None2", user, "", WinMessageBoxDialogType.Ok, Verifier.Device.WinMessageBoxMessageType.Error);
                         this.buttonLogout.Enabled = true;
                         return;
                     }
@@ -982,7 +982,7 @@ namespace Verifier.Controls
                 //2023-05-12: Handle for logout of  GMP mode
                 if (VrfDataServerDllClient.IsStrictMode)
                 {
-                    OwnerDocument.DocumentManager.doLogoutInGMPMode(needRelogin: true, isClosingAllDoc: false);
+                    OwnerDocument.DocumentManager.doLogoutInGMPMode(true, false);
                 }
                 else {
                     MorpheusDeviceDocument doc = OwnerDocument.DeviceDocument as MorpheusDeviceDocument;
@@ -1126,7 +1126,7 @@ namespace Verifier.Controls
                     SettingFile.EditAttribute(iroot, node, "EXPOSURETIME", val.ToString());
                     Debugging.DebugTranswin32("MorpheusDeviceDocument: deviceLiveImageControl_LiveExposureModeChange Start Live Image");
                     (OwnerDocument.DeviceDocument as MorpheusDeviceDocument)
-                     .Morpheus.Send(CommandType.StartLiveScanWithConfig, iroot);
+                     .Morpheus.Send(CommandType.StartLiveScan, iroot);
 
                     string wirteStr = val.ToString().PadRight(8);                 
                     try
@@ -1560,7 +1560,7 @@ namespace Verifier.Controls
                 if (useDBManagement == false)
                 {
                     _userName = MorpheusDeviceDocument.GetUserName(doc);
-                    _usreType = (int)Verifier.Device.UserType.UNKNOWN_USER; ;
+                    _usreType = (int)Verifier.Device.UserType.UnknownUser; ;
                     ReloadUserName();
                     // not to overwrite the Gerätverantwortlicher, while it is Manage Users exist
                     if (doc.Morpheus.IsActivated)
@@ -1651,8 +1651,8 @@ namespace Verifier.Controls
                     catch { }
 
                     // Types below -2 are not valid user types and are shown as unknown.
-                    try { if (_usreType < -2) { _usreType = (int)Verifier.Device.UserType.UNKNOWN_USER; } }
-                    catch { _usreType = (int)Verifier.Device.UserType.UNKNOWN_USER; }
+                    try { if (_usreType < -2) { _usreType = (int)Verifier.Device.UserType.UnknownUser; } }
+                    catch { _usreType = (int)Verifier.Device.UserType.UnknownUser; }
                     
                     ReloadUserName();
 
@@ -2310,7 +2310,7 @@ namespace Verifier.Controls
                                 XmlNode node;
                                 node = SettingFile.InsertNode(root, root.DocumentElement, "TARGETGUI");
                                 SettingFile.EditAttribute(root, node, "ACTION", "OpenOrderNumberDialogBeforeMeasure");
-                                (OwnerDocument as MorpheusDeviceDocument).Morpheus.Send(CommandType.GAToVerifier, root);
+                                (OwnerDocument as MorpheusDeviceDocument).Morpheus.Send(CommandType.TargetGUI, root);
                             }
                             catch { }
                             curDoc.RequestConfigOrdernumber(true);
@@ -3005,7 +3005,7 @@ namespace Verifier.Controls
                     XmlNode node;
                     node = SettingFile.AddNode(iroot, iroot.DocumentElement, "TARGETGUI");
                     SettingFile.EditAttribute(iroot, node, "ACTION", "TW32UserLogoutDone");
-                    doc.Morpheus.Send(CommandType.GAToVerifier, iroot);
+                    doc.Morpheus.Send(CommandType.TargetGUI, iroot);
                 }
                 catch { }
                 // Blocks the UI thread for 2.5 s so the logout request is handled before the new
@@ -3039,7 +3039,7 @@ namespace Verifier.Controls
             // The password is also kept Base64 encoded on the device document.
             doc._lastLGPsD = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(pw));
 
-            doc.Morpheus.Send( CommandType.RequestUserConnection, root);
+            doc.Morpheus.Send( CommandType.RequestUserLogin, root);
  
             this.buttonLoginInPanel.Enabled = true;
             this.labelUserName.ForeColor = Color.Black;

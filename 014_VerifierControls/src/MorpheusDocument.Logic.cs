@@ -176,7 +176,7 @@ namespace Verifier.Controls
             // outside strict mode.
             if (VrfDataServerDllClient.IsStrictMode)
             {
-                FileDialogSelf dialog = new FileDialogSelf(EFileOperation.EOpen);
+                FileDialogSelf dialog = new FileDialogSelf(1);
                 dialog.RootDir = Ixberel.VrfDataServerClient.VrfDataServerDllClient.DataRootDirectory;
                 dialog.DefaultDir = Ixberel.VrfDataServerClient.VrfDataServerDllClient.DataDefaultDirectory;
                 dialog.CurrentDir = Ixberel.IO.Configuration.Configuration.User.UserDocPath;
@@ -279,7 +279,7 @@ namespace Verifier.Controls
                     }
                     else
                     {
-                        morpheusDevice.Send(CommandType.PrintOut, xmlDoc);
+                        morpheusDevice.Send(CommandType.PrintDocument, xmlDoc);
                     }
 
                 }
@@ -292,7 +292,7 @@ namespace Verifier.Controls
                     }
                     else
                     {
-                        morpheusDevice.Send(CommandType.PrintOutSymbolResult, xmlDoc);
+                        morpheusDevice.Send(CommandType.PrintSymbolresult, xmlDoc);
                     }
                 }                             
             }
@@ -381,7 +381,7 @@ namespace Verifier.Controls
         /// </summary>
         public void RequestCalibrateDevice()
         {
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibration);
         }
 
@@ -395,7 +395,7 @@ namespace Verifier.Controls
                 _dialog.Close();
                 _dialog = null;
             }
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibrationSetp1);
         }
 
@@ -407,7 +407,7 @@ namespace Verifier.Controls
                 _dialog.Close();
                 _dialog = null;
             }
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibrationSetp2);
         }
 
@@ -419,7 +419,7 @@ namespace Verifier.Controls
                 _dialog.Close();
                 _dialog = null;
             }
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibrationSetp3);
         }
 
@@ -431,7 +431,7 @@ namespace Verifier.Controls
                 _dialog.Close();
                 _dialog = null;
             }
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibrationSetp4);
         }
 
@@ -443,7 +443,7 @@ namespace Verifier.Controls
                 _dialog.Close();
                 _dialog = null;
             }
-            morpheusDevice.Send(CommandType.RequestConfigCalibration);
+            morpheusDevice.Send(CommandType.RequestConfigDevice);
             _pendingCommands.Add(PendingCommandTypes.RequestConfigCalibrationSetp5);
         }
       
@@ -454,12 +454,12 @@ namespace Verifier.Controls
         public void ProcessConfigCalibrateSettings()
         {
             // The non-short-circuit & is harmless here since both sides are just lookups.
-            if (!(_pendingCommands.Contains(PendingCommandTypes.RequestCalibrateSetting) & _pendingCommands.Contains(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS)))
+            if (!(_pendingCommands.Contains(PendingCommandTypes.RequestCalibrateSetting) & _pendingCommands.Contains(CommandType.ConfigControl)))
             {
                 return;
             }
             _pendingCommands.Remove(PendingCommandTypes.RequestCalibrateSetting);
-            _pendingCommands.Remove(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS);
+            _pendingCommands.Remove(CommandType.ConfigControl);
 
             ConfigCalibrateSettingsDialog dlg = new ConfigCalibrateSettingsDialog();
 
@@ -550,10 +550,10 @@ namespace Verifier.Controls
                         // The device gets a copy of the CALIBRATEDEVICE section of the local
                         // config; if that section is absent, nothing is sent and the local edit
                         // stays.
-                        if (SettingFile.ReplaceNode(((CommandType)(CommandType.CalibrateDevice)).ToString().ToUpper(), _config.DocumentElement, xmlCommand.DocumentElement))
+                        if (SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigDevice)).ToString().ToUpper(), _config.DocumentElement, xmlCommand.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.CalibrateDevice, xmlCommand);
-                            _pendingCommands.Add(CommandType.CalibrateDeviceOk);
+                            morpheusDevice.Send(CommandType.ConfigDevice, xmlCommand);
+                            _pendingCommands.Add(CommandType.ConfigDeviceAck);
                         }
                     }
                     catch
@@ -581,10 +581,10 @@ namespace Verifier.Controls
                         xmlCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                         // The changed rights are sent under the GET settings command name, and the
                         // SET acknowledgement is awaited.
-                        if (SettingFile.ReplaceNode(((CommandType)(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS)).ToString().ToUpper(), _config.DocumentElement, xmlCommand.DocumentElement))
+                        if (SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigControl)).ToString().ToUpper(), _config.DocumentElement, xmlCommand.DocumentElement))
                         {
-                            morpheusDevice.Send(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS, xmlCommand);
-                            _pendingCommands.Add(CommandType.IDSVR_MORPHEUS_SET_CALIB_SETTINGS_OK);
+                            morpheusDevice.Send(CommandType.ConfigControl, xmlCommand);
+                            _pendingCommands.Add(CommandType.ConfigControlAck);
                         }
                     }
                     catch
@@ -605,7 +605,7 @@ namespace Verifier.Controls
         /// </summary>
         private void ProcessCalibrateDevice()
         {
-            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibration) && _pendingCommands.Contains(CommandType.CalibrateDevice))
+            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibration) && _pendingCommands.Contains(CommandType.ConfigDevice))
             {
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigCalibration);
 
@@ -636,7 +636,7 @@ namespace Verifier.Controls
                     }
                     else
                     {
-                        RequestStartLiveScan();
+                        RequestStartLiveScan(true);
                     }
                 }
                 // An existing dialog is reused; only rights, error state and config are refreshed
@@ -666,7 +666,7 @@ namespace Verifier.Controls
                 _calibrateDialog.Config = new XmlDocument();
                 _calibrateDialog.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
                 //need XS8 to give me this content
-                SettingFile.ReplaceNode(((CommandType)(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);  
+                SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigControl)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);  
                 // The dialog is shown only if CONFIGDEVICE could be copied; if not, the
                 // CalibrateDevice reply stays pending.
                 if (SettingFile.ReplaceNode("CONFIGDEVICE", _config.DocumentElement, _calibrateDialog.Config.DocumentElement))
@@ -674,7 +674,7 @@ namespace Verifier.Controls
                     _calibrateDialog.Owner.Focus();               
                     _calibrateDialog.StartPosition = FormStartPosition.CenterParent;        
                     _calibrateDialog.Show();
-                    _pendingCommands.Remove(CommandType.CalibrateDevice);
+                    _pendingCommands.Remove(CommandType.ConfigDevice);
                 }
             }
         }
@@ -719,7 +719,7 @@ namespace Verifier.Controls
         /// </summary>
         private void ProcessCalibrateDeviceStep1()
         { 
-            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibrationSetp1) && _pendingCommands.Contains(CommandType.CalibrateDevice))
+            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibrationSetp1) && _pendingCommands.Contains(CommandType.ConfigDevice))
             {
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigCalibrationSetp1);
 
@@ -742,7 +742,7 @@ namespace Verifier.Controls
                     }
                     else
                     {
-                        RequestStartLiveScan();
+                        RequestStartLiveScan(true);
                     }
                 }
                 if (_calibrateDialog == null)
@@ -765,20 +765,20 @@ namespace Verifier.Controls
                 _calibrateDialog.CalibDeviceDialogInputError = translateAdjustmentResultError(_adjustmentResultError);
                 _calibrateDialog.Config = new XmlDocument();
                 _calibrateDialog.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                SettingFile.ReplaceNode(((CommandType)(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);
+                SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigControl)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);
                 if (SettingFile.ReplaceNode("CONFIGDEVICE", _config.DocumentElement, _calibrateDialog.Config.DocumentElement))
                 {
                     _calibrateDialog.Owner.Focus();
                     _calibrateDialog.StartPosition = FormStartPosition.CenterParent;
                     _calibrateDialog.Show();
-                    _pendingCommands.Remove(CommandType.CalibrateDevice);
+                    _pendingCommands.Remove(CommandType.ConfigDevice);
                 }
             }
         }
 
         private void ProcessCalibrateDeviceStep2()
         {
-            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibrationSetp2) && _pendingCommands.Contains(CommandType.CalibrateDevice))
+            if (_pendingCommands.Contains(PendingCommandTypes.RequestConfigCalibrationSetp2) && _pendingCommands.Contains(CommandType.ConfigDevice))
             {
                 // Step 2 also clears the next-step marker, as the request methods do, in case a
                 // step was entered without them.
@@ -795,7 +795,7 @@ namespace Verifier.Controls
                     (type == DeviceTypes.XS_1) ||
                     (type == DeviceTypes.XS_1_Ultima))
                 {
-                    RequestStartLiveScan();
+                    RequestStartLiveScan(true);
                 }
                 if (_calibrateDialog == null)
                 {
@@ -816,13 +816,13 @@ namespace Verifier.Controls
                 _calibrateDialog.CalibDeviceDialogInputError = translateAdjustmentResultError(_adjustmentResultError);
                 _calibrateDialog.Config = new XmlDocument();
                 _calibrateDialog.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                SettingFile.ReplaceNode(((CommandType)(CommandType.IDSVR_MORPHEUS_GET_CALIB_SETTINGS)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);
+                SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigControl)).ToString().ToUpper(), _config.DocumentElement, _calibrateDialog.Config.DocumentElement);
                 if (SettingFile.ReplaceNode("CONFIGDEVICE", _config.DocumentElement, _calibrateDialog.Config.DocumentElement))
                 {
                     _calibrateDialog.Owner.Focus();
                     _calibrateDialog.StartPosition = FormStartPosition.CenterParent;
                     _calibrateDialog.Show();
-                    _pendingCommands.Remove(CommandType.CalibrateDevice);
+                    _pendingCommands.Remove(CommandType.ConfigDevice);
                 }
             }
         }

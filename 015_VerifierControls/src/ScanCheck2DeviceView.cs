@@ -107,16 +107,16 @@ namespace Verifier.Controls
 			{
 			}
 
-			// Only SL, BH and SC are shown by name; every other type, parsed or reported, is
-			// displayed as Unsuported.
+			// Only DevSC2, DevCheck3 and DevSC are shown by name; every other type, parsed or
+			// reported, is displayed as Unknown.
 			switch (deviceType)
 			{
-				case Device.DeviceTypes.SL:
-				case Device.DeviceTypes.BH:
-				case Device.DeviceTypes.SC:
+				case Device.DeviceTypes.DevSC2:
+				case Device.DeviceTypes.DevCheck3:
+				case Device.DeviceTypes.DevSC:
 					break;
 				default:
-					deviceType = Device.DeviceTypes.Unsuported;
+					deviceType = Device.DeviceTypes.Unknown;
 					break;
 			}
 

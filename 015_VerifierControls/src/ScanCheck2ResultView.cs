@@ -39,7 +39,7 @@ namespace Verifier.Controls
         {
             get
             {
-                return ViewTypes.Fix;
+                return ViewTypes.Text;
             }
         }
 

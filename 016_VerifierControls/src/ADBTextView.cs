@@ -779,7 +779,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.NotChecked)
+            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -829,7 +829,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.NotChecked)
+            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -988,7 +988,7 @@ namespace Verifier.Controls
             }
 
             // The section is omitted when there is no database result or it was not checked.
-            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.NotChecked)
+            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -1001,8 +1001,8 @@ namespace Verifier.Controls
                 // The wording depends on the measure type. Symbol verification shows "Serial
                 // Number" and "Trigger"; any other type shows "Barcode" and "Layout", with the
                 // matching dataset field.
-                strBuilder.AppendFormat("{0}\t{1}\n", Verifier.SymbolResult.Functions.FormatString(string.Format("   {0}:", (_scanresult.MeasureType == MeasureType.SymbolVerification) ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), _column_1_Length), _scanresult.ADBResult.Datasets[0].BarCode);
-                strBuilder.AppendFormat("{0}\t{1}\n", Verifier.SymbolResult.Functions.FormatString(string.Format("   {0}:", (_scanresult.MeasureType == MeasureType.SymbolVerification) ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")), _column_1_Length), (_scanresult.MeasureType == MeasureType.SymbolVerification) ? _scanresult.ADBResult.Datasets[0].Trigger : _scanresult.ADBResult.Datasets[0].Layout);
+                strBuilder.AppendFormat("{0}\t{1}\n", Verifier.SymbolResult.Functions.FormatString(string.Format("   {0}:", (_scanresult.MeasureType == MeasureTypes.Single2D) ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), _column_1_Length), _scanresult.ADBResult.Datasets[0].BarCode);
+                strBuilder.AppendFormat("{0}\t{1}\n", Verifier.SymbolResult.Functions.FormatString(string.Format("   {0}:", (_scanresult.MeasureType == MeasureTypes.Single2D) ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")), _column_1_Length), (_scanresult.MeasureType == MeasureTypes.Single2D) ? _scanresult.ADBResult.Datasets[0].Trigger : _scanresult.ADBResult.Datasets[0].Layout);
                 if (_scanresult.ADBResult.Datasets[0].Offer != null)
                 {
                     if (!string.IsNullOrEmpty(_scanresult.ADBResult.Datasets[0].OfferType))
@@ -1118,7 +1118,7 @@ namespace Verifier.Controls
 
             // The value row is shown only when all three of the flags NotChecked, Failed and
             // NotAvailable are set in ValueStatus.
-            if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.NotChecked | ResultStatus.Failed | ResultStatus.NotAvailable)) == (ResultStatus.NotChecked | ResultStatus.Failed | ResultStatus.NotAvailable))
+            if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
             {
                 strBuilder.Append(FormatOneRow("Value", "SymbolResult.Text.ADB.Value", "", " ",
                                                 _scanresult.ADBResult.ValueGrade == 0 ? Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail") : Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"), "", " ",
@@ -1199,7 +1199,7 @@ namespace Verifier.Controls
             strReturn += "\t";
             // The grade is blank unless the status is exactly Checked or has the NotInspected flag
             // set.
-            if (paraStatus != ResultStatus.Checked && (paraStatus & ResultStatus.NotInspected) == 0)
+            if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
             {
                 strReturn += Verifier.SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
             }

@@ -1070,7 +1070,7 @@ namespace Verifier.Controls
 
                 // The device line and camera serial appear only when an objective is set. Without
                 // one, only the serial number line is printed.
-                if (_scanresult.Objective != ObjectiveType.None)
+                if (_scanresult.Objective != ObjectiveType.NA)
                 {
                     if (_scanresult.DeviceVersion != null)
                     {
@@ -1212,14 +1212,14 @@ namespace Verifier.Controls
             if (_scanresult.ADBResult.Datasets.Count > 0)
             {
                 adbString.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", ((int)_scanresult.MeasureType == (int)MeasureTypes.ScanModule ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number")
+                    Functions.FormatString(string.Format("   {0}:", ((int)_scanresult.MeasureType == (int)MeasureTypes.Single2D ? Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number")
                                                                                                                     : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode"))), _column_1_Length, -1),
                     _scanresult.ADBResult.Datasets[0].BarCode);
 
                 adbString.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", ((int)_scanresult.MeasureType == (int)MeasureTypes.ScanModule ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger")
+                    Functions.FormatString(string.Format("   {0}:", ((int)_scanresult.MeasureType == (int)MeasureTypes.Single2D ? Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger")
                                                                                                                     : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout"))), _column_1_Length, -1),
-                        ((int)_scanresult.MeasureType == (int)MeasureTypes.ScanModule ? _scanresult.ADBResult.Datasets[0].Trigger
+                        ((int)_scanresult.MeasureType == (int)MeasureTypes.Single2D ? _scanresult.ADBResult.Datasets[0].Trigger
                                                                                         : _scanresult.ADBResult.Datasets[0].Layout));
 
                 if (_scanresult.ADBResult.Datasets[0].Offer != null)
@@ -1359,7 +1359,7 @@ namespace Verifier.Controls
 
             // A graded database lookup with grade 0 is marked red. Other grades keep the default
             // colour.
-            if ((_scanresult.ADBResult.ResultStati & ResultStatus.ValueGraded) != 0)
+            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
             {
                 if (_scanresult.ADBResult.Grade == 0)
                 {
@@ -1381,14 +1381,14 @@ namespace Verifier.Controls
             adbString.Append("\n");
             // The value line appears only when fetch done, graded and error are all set in
             // ValueStatus.
-            if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.FetchDone | ResultStatus.ValueGraded | ResultStatus.Error)) == (ResultStatus.FetchDone | ResultStatus.ValueGraded | ResultStatus.Error))
+            if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.Calculate | ResultStatus.Grade | ResultStatus.Error)) == (ResultStatus.Calculate | ResultStatus.Grade | ResultStatus.Error))
             {
                 adbString.Append(Localizator.Translate("SymbolResult.Text.ADB.Value", "Value"));
                 adbString.Append("\t");
                 if (_scanresult.ADBResult.ValueGrade == 0)
                 {
                     adbresultstriing = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-                    if ((_scanresult.ADBResult.ValueStatus & ResultStatus.ValueGraded) != 0)
+                    if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                     {
                         adbresultstriing = adbresultstriing + "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                     }
@@ -1397,7 +1397,7 @@ namespace Verifier.Controls
                 else
                 {
                    adbresultstriing = Localizator.Translate("SymbolResult.Text.Light.Pass", "Pass");
-                    if ((_scanresult.ADBResult.ValueStatus & ResultStatus.ValueGraded) != 0)
+                    if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                     {
                         adbresultstriing = adbresultstriing + "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                     }
@@ -1910,7 +1910,7 @@ namespace Verifier.Controls
                 stringValue = stringValue + title + "\n";
             }
 
-            if (this._scanresult.StructureCheck != null && (this._scanresult.StructureCheck.CheckStatus & ResultStatus.ValueGraded) != 0)
+            if (this._scanresult.StructureCheck != null && (this._scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
             {
                 bool isError = this._scanresult.StructureCheck.IsError;
 
@@ -1933,10 +1933,10 @@ namespace Verifier.Controls
             // Code compare is reported only when the status has all three flags set: value
             // available, value graded and updated. Any single flag missing hides the line.
             if (this._scanresult.CodeCompare != null && (this._scanresult.CodeCompare.ResultStati & ( // Field validity
-                (ResultStatus.ValueAvailable) | // Comparison result is available
-                (ResultStatus.ValueGraded) | // Comparison result is graded
-                (ResultStatus.Updated))) == ( // Comparison has been done
-                (ResultStatus.ValueAvailable) | (ResultStatus.ValueGraded) | (ResultStatus.Updated))
+                (ResultStatus.IsParam) | // Comparison result is available
+                (ResultStatus.Grade) | // Comparison result is graded
+                (ResultStatus.Report))) == ( // Comparison has been done
+                (ResultStatus.IsParam) | (ResultStatus.Grade) | (ResultStatus.Report))
                 )
             {
                 // Only an exact value of 1.0 counts as a match. Every other value is shown as a
@@ -1953,7 +1953,7 @@ namespace Verifier.Controls
 
                     // A graded failure shows its grade and the fail text in red. An ungraded
                     // failure shows only the fail text, in brown.
-                    if ((this._scanresult.CodeCompare.ResultStati & (ResultStatus.ValueGraded)) != 0)
+                    if ((this._scanresult.CodeCompare.ResultStati & (ResultStatus.Grade)) != 0)
                     {
                         valueString = SpecialSymbols.RedSymbol;
 
@@ -1969,7 +1969,7 @@ namespace Verifier.Controls
                 {
                     title = Localizator.Translate("SymbolResult.Text.Light.Good", "Pass");
 
-                    if ((this._scanresult.CodeCompare.ResultStati & (ResultStatus.ValueGraded)) != 0)
+                    if ((this._scanresult.CodeCompare.ResultStati & (ResultStatus.Grade)) != 0)
                     {
                         gcString = _scanresult.FormatGrade(this._scanresult.CodeCompare.Grade.ToString());
 
@@ -1982,7 +1982,7 @@ namespace Verifier.Controls
                 stringValue = stringValue + title + "\n";
             }
 
-            if (this._scanresult.ScanLinkRes != null && (this._scanresult.ScanLinkRes.Status & (ResultStatus.ValueGraded)) != 0)
+            if (this._scanresult.ScanLinkRes != null && (this._scanresult.ScanLinkRes.Status & (ResultStatus.Grade)) != 0)
             {
                 bool isError = this._scanresult.ScanLinkRes.IsError;
 
@@ -2189,7 +2189,7 @@ namespace Verifier.Controls
                         // has room.
                         int topDelta = 30;
                         int resultValue = (int)result.Result;
-                        if (resultValue >= (int)ScanLinkResultType.NotMatched)
+                        if (resultValue >= (int)ScanLinkResultType.Error)
                         {
                             topDelta += 30;
                         }
@@ -2223,10 +2223,10 @@ namespace Verifier.Controls
                         // Despite its name, this flag is true when the link result was graded. A
                         // graded non-match shows its verdict and message in red, an ungraded one
                         // in brown.
-                        bool fail = (((int)result.Status & (int)ResultStatus.ValueGraded) != 0);
+                        bool fail = (((int)result.Status & (int)ResultStatus.Grade) != 0);
                         // Anything other than Matched is reported as a failure. Only Matched shows
                         // the pass text in blue.
-                        if (result.Result != ScanLinkResultType.Matched)
+                        if (result.Result != ScanLinkResultType.Pass)
                         {
                             tittle = (fail) ? Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail") : Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
                             if (fail)
@@ -2544,7 +2544,7 @@ namespace Verifier.Controls
             {
                 // Reflectance images are added only for verifier measurements, histograms for
                 // verifier and DRU measurements.
-                if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Verifier)
+                if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Single)
                 {
                     // Any setting other than "Complete" or "Partial" adds no reflectance image.
                     if (reflectancesetting.CompareTo("Complete") == 0)
@@ -2557,8 +2557,8 @@ namespace Verifier.Controls
                     }
                 }
 
-                if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Verifier
-                    || (int)idoc.ScanResultMapping.MeasureType == (int)MeasureTypes.DRU)
+                if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Single
+                    || (int)idoc.ScanResultMapping.MeasureType == (int)MeasureTypes.Single2D)
                 {
                     if (printhisto)
                     {
@@ -3231,7 +3231,7 @@ namespace Verifier.Controls
             readstring += "\t";
             // Ungraded parameters get a blank grade cell. The paint code skips it because it ends
             // in a space.
-            if ((paraStatus & ResultStatus.ValueGraded) == 0)
+            if ((paraStatus & ResultStatus.Grade) == 0)
             {
                 readstring += Functions.FormatString(" ", _column_5_Length, 1);
             }

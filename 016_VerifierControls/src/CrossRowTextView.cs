@@ -901,8 +901,8 @@ namespace Verifier.Controls
          {
             // For matrix and QR measurements the table stops at the first word that carries the
             // macro terminator flag.
-            if ((scanResult.CodeWords.MeasureType == MeasureTypes.Measure_2DMatrix || scanResult.CodeWords.MeasureType == MeasureTypes.Measure_QR) &&
-                 (scanResult.CodeWords.AllWords[i].Flag & FlagOfAllCodeWords.Flag_MacroTerminator) != 0)
+            if ((scanResult.CodeWords.MeasureType == MeasureTypes.Single2D || scanResult.CodeWords.MeasureType == MeasureTypes.Multi2D) &&
+                 (scanResult.CodeWords.AllWords[i].Flag & CodeWordFlag.CW_ErrCorr) != 0)
             {
                break;
             }
@@ -989,7 +989,7 @@ namespace Verifier.Controls
                   SymbologyAndContent.SetFontTypeAndColorFormHRWord(textInfos[j], ref drawFont, ref drawColor);
                   tableText = textInfos[j].Val;
                   // A flagged space is shown as [SP] so that it can be seen.
-                  if (tableText.CompareTo(" ") == 0 && ((textInfos[j].Flag & FlagOfHumanReadable.Flag_Nop) != 0))
+                  if (tableText.CompareTo(" ") == 0 && (((UInt64)textInfos[j].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0))
                   {
                      tableText = "[SP]";
                   }
@@ -1141,7 +1141,7 @@ namespace Verifier.Controls
                   // A second caption line is reserved for results at or beyond
                   // Error_ParameterMissmatch in the enum order, where the error message is drawn
                   // at y = 30.
-                  if (resultInt >= (int)ScanLinkResultType.Error_ParameterMissmatch)
+                  if (resultInt >= (int)ScanLinkResultType.Error)
                   {
                      captionHeight = captionHeight + 30;
                   }
@@ -1179,7 +1179,7 @@ namespace Verifier.Controls
 
                   // Red marks a failure that counts toward the result (the Use flag). Brown marks
                   // a failure that is only reported.
-                  bool isError = (result.Status & ResultStatus.Use) != 0;
+                  bool isError = (result.Status & ResultStatus.Grade) != 0;
                   if (result.Result != ScanLinkResultType.Pass)
                   {
                      if (isError)
@@ -2145,7 +2145,7 @@ namespace Verifier.Controls
 
          // A check that is only activated, with no other status bit set, is left out of the report
          // entirely.
-         if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.Activated)
+         if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.None)
          {
             return string.Empty;
          }
@@ -2299,7 +2299,7 @@ namespace Verifier.Controls
         }
         // The grade is shown, and a zero grade marked red, only when the lookup counts toward the
         // result.
-        if ((_scanresult.ADBResult.ResultStati & ResultStatus.Use) != 0)
+        if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
         {
             if (_scanresult.ADBResult.Grade == 0)
             {
@@ -2320,7 +2320,7 @@ namespace Verifier.Controls
 
 
         // The value line needs all three status bits set together.
-        if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.Activated | ResultStatus.Valid | ResultStatus.Compare)) == (ResultStatus.Activated | ResultStatus.Valid | ResultStatus.Compare))
+        if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
         {
            strBuilder.Append(Localizator.Translate("SymbolResult.Text.ADB.Value", "Value"));
            strBuilder.Append("\t");
@@ -2328,7 +2328,7 @@ namespace Verifier.Controls
            if (_scanresult.ADBResult.ValueGrade == 0)
            {
                strLight = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-               if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Use) != 0)
+               if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                {
                    strLight = strLight + "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                }
@@ -2337,7 +2337,7 @@ namespace Verifier.Controls
            else
            {
                strLight = Localizator.Translate("SymbolResult.Text.Light.Pass", "Pass");
-               if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Use) != 0)
+               if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                {
                    strLight = strLight + "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                }
@@ -2367,7 +2367,7 @@ namespace Verifier.Controls
             return string.Empty;
          }
 
-         if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.Activated) 
+         if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None) 
          {
             return string.Empty;
          }
@@ -2550,7 +2550,7 @@ namespace Verifier.Controls
 
 
          // For measurement give up primary primary component
-         if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Measure_2D_GS1_Databar)
+         if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Composite)
          {
             nameStr = Localizator.Translate("SymbolResult.Text.Measurement", "Measurement");
             nameStr += ":";
@@ -2925,7 +2925,7 @@ namespace Verifier.Controls
                isEmptyLine = detailResult.ScanReflectanceProfileClassNumber < _scanresult.SelectedGradeNumber;
                nameStr = FormatOneRow("ISO15416 Parameters", "SymbolResult.Text.ISO15416Parameters", "", " ", " ", "", " ",
                                           _scanresult.FormatGrade(detailResult.ScanReflectanceProfileClassNumber.ToString()),
-                                          false, isEmptyLine, ResultStatus.FullMask, isEmptyLine, false);
+                                          false, isEmptyLine, ResultStatus.Result_On, isEmptyLine, false);
                isoInfo += nameStr;
             }
          }
@@ -2982,7 +2982,7 @@ namespace Verifier.Controls
          string valueRightStr = ""; 
 
          if (_scanresult != null && _scanresult.StructureCheck != null &&
-             (_scanresult.StructureCheck.CheckStatus & ResultStatus.Use) != 0)
+             (_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
          {
             isGradeError = _scanresult.StructureCheck.IsError;
             valueRightStr = ResultLights.NoDecode.ToString();
@@ -3005,7 +3005,7 @@ namespace Verifier.Controls
 
 
          // Code compare
-         if (_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & (ResultStatus.Activated | ResultStatus.Valid | ResultStatus.Compare)) == (ResultStatus.Activated | ResultStatus.Valid | ResultStatus.Compare)))
+         if (_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)))
          {
             // Code compare passes only when the value is exactly 1.
             isGradeError = _scanresult.CodeCompare.Value != 1;
@@ -3028,7 +3028,7 @@ namespace Verifier.Controls
          }
          
          // Scan link
-         if (_scanresult != null && _scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & ResultStatus.Use) != 0)
+         if (_scanresult != null && _scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
          {
             isGradeError = _scanresult.ScanLinkRes.IsError;
             valueRightStr = ResultLights.NoDecode.ToString();
@@ -3822,7 +3822,7 @@ namespace Verifier.Controls
 
          // Parameters that do not count toward the result get a blank grade of the same width, so
          // the columns stay aligned.
-         if ((paraStatus & ResultStatus.Use) == 0)
+         if ((paraStatus & ResultStatus.Grade) == 0)
          {
             strLine = strLine + SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
          }

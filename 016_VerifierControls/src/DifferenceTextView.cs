@@ -2044,7 +2044,7 @@ namespace Verifier.Controls
             result += "\t";
 
             // A non-OK status without the ShowParameter flag hides the grade with a blank cell.
-            if (paraStatus != ResultStatus.OK && (paraStatus & ResultStatus.ShowParameter) == 0)
+            if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                 result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
             else
                 result += FormatErrorValue(SymbolResult.Functions.FormatString(grade, _column_5_Length, 1), isGradeError);
@@ -2188,7 +2188,7 @@ namespace Verifier.Controls
             result += SymbolResult.Functions.FormatString(paratolerance, _column_4_Length, 1);
             result += "\t";
             
-            if (paraStatus != ResultStatus.OK && (paraStatus & ResultStatus.ShowParameter) == 0)
+            if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                 result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
             else
                 result += FormatErrorValue(SymbolResult.Functions.FormatString(grade, _column_5_Length, 1), isGradeError);
@@ -2230,7 +2230,7 @@ namespace Verifier.Controls
             result += "\t";
             result += SymbolResult.Functions.FormatString(paratolerance, _column_4_Length, 1);
             result += "\t";
-            if (paraStatus != ResultStatus.OK && (paraStatus & ResultStatus.ShowParameter) == 0)
+            if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                 result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
             else
                 result += FormatErrorValue(SymbolResult.Functions.FormatString(grade, _column_5_Length, 1), isGradeError);
@@ -2270,11 +2270,11 @@ namespace Verifier.Controls
             // Only traditional comparisons show tolerance and a colored grade on the DIFF row;
             // otherwise the tolerance cell shows "---" if a tolerance was given, and the grade has
             // no color marker.
-            if (measureType == MeasureTypes.TraditionalComparison)
+            if (measureType == MeasureTypes.Difference)
             {
                 result += SymbolResult.Functions.FormatString(paratolerance, _column_4_Length, 1);
                 result += "\t";
-                if (paraStatus != ResultStatus.OK && (paraStatus & ResultStatus.ShowParameter) == 0)
+                if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                     result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
                 else
                     result += FormatErrorValue(SymbolResult.Functions.FormatString(grade, _column_5_Length, 1), isGradeError);
@@ -2287,7 +2287,7 @@ namespace Verifier.Controls
                 else
                     result += SymbolResult.Functions.FormatString("---", _column_4_Length, 1);
                 result += "\t";
-                if (paraStatus != ResultStatus.OK && (paraStatus & ResultStatus.ShowParameter) == 0)
+                if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                     result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
                 else
                     result += SymbolResult.Functions.FormatString(grade, _column_5_Length, 1);

@@ -6,14 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Xml;
-using Document;
-using Document.Group;
-using Device;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
 using Ixberel.VrfDataServerClient;
 using Verifier;
-using Verifier.Base;
 using Verifier.SymbolResult;
 using Verifier.Device;
 

@@ -795,7 +795,7 @@ namespace Verifier.Controls
 				Ixberel.VrfDataServerClient.VrfDataServerDllClient.startWritePrintEventThread(document.PrinterSettings.PrinterName, document.DocumentName + " (screen capture)", guid);
 			}
 			catch(Exception ex) {
-				Verifier.Device.Debugging.DebugTranswin32("Printing error: " + ex.ToString());
+				Verifier.Debugging.DebugTranswin32("Printing error: " + ex.ToString());
 			}
 			finally {
 				Verifier.Device.BasicFunctions.SetBackPrintLanguageSetting();
@@ -944,7 +944,7 @@ namespace Verifier.Controls
 				return string.Empty;
 			}
 
-			if(this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.NotDone) {
+			if(this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.None) {
 				return string.Empty;
 			}
 			StringBuilder builder = new StringBuilder();
@@ -1560,7 +1560,7 @@ namespace Verifier.Controls
 					List<PointF> lines = new List<PointF>();
 					// A multi measurement draws each child scan's start and stop line. A section
 					// measurement draws none, and any other type draws its own single line.
-					if(_scanresult.MeasureType == MeasureTypes.Multi) {
+					if(_scanresult.MeasureType == MeasureTypes.Multiaverage) {
 						ScanResult _single = null;
 						for(int i = 0; i < _scanresult.ChildResults.Count; i++) {
 							_single = _scanresult.ChildResults[i] as ScanResult;
@@ -1570,7 +1570,7 @@ namespace Verifier.Controls
 							}
 						}
 					}
-					else if(_scanresult.MeasureType != MeasureTypes.Section) {
+					else if(_scanresult.MeasureType != MeasureTypes.StaticModule) {
 						lines.Add(_scanresult.StartPoint);
 						lines.Add(_scanresult.StopPoint);
 					}

@@ -687,7 +687,7 @@ namespace Verifier.Controls
       // objective emits only this row, without device or camera rows.
       strSerial = string.Format("{0}\t{1}\n", strSerial, _scanresult.SerialNumberText);
       
-      if (_scanresult.Objective != ObjectiveType.OjectiveNeutral)
+      if (_scanresult.Objective != ObjectiveType.NA)
       {
         if (this._scanresult.DeviceVersion != null)
         {
@@ -851,7 +851,7 @@ namespace Verifier.Controls
         return string.Empty;
       }
       // The database section is omitted for an undefined status as well as for a missing result.
-      if (_scanresult.ADBResult.ResultStati == ResultStatus.Undefind)
+      if (_scanresult.ADBResult.ResultStati == ResultStatus.None)
       {
         return string.Empty;
       }
@@ -867,7 +867,7 @@ namespace Verifier.Controls
       {
         // Printing serial number or barcode
         resultString.AppendFormat("{0}\t{1}\n", Functions.FormatString(string.Format("   {0}:",
-          (_scanresult.MeasureType == MeasureTypes.DV2RSL) ?
+          (_scanresult.MeasureType == MeasureTypes.Single2D) ?
           Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), 
           _column_1_Length),
           this._scanresult.ADBResult.Datasets[0].BarCode);
@@ -875,11 +875,11 @@ namespace Verifier.Controls
         // Printing RSL2 Trigger or GGS Layout
         resultString.AppendFormat("{0}\t{1}\n",
           Functions.FormatString(string.Format("   {0}:",
-          (_scanresult.MeasureType == MeasureTypes.DV2RSL) ?
+          (_scanresult.MeasureType == MeasureTypes.Single2D) ?
           Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") :
           Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")),
           _column_1_Length),
-          (_scanresult.MeasureType == MeasureTypes.DV2RSL) ?
+          (_scanresult.MeasureType == MeasureTypes.Single2D) ?
           _scanresult.ADBResult.Datasets[0].Trigger : _scanresult.ADBResult.Datasets[0].Layout);
 
         // Only GS1 symbologies(will be printed)
@@ -1041,7 +1041,7 @@ namespace Verifier.Controls
 
       // ResultStati is a bit set. The row turns red only when grading is active and the grade is
       // 0.
-      if (((int)_scanresult.ADBResult.ResultStati & (int)ResultStatus.Grading) != 0)
+      if (((int)_scanresult.ADBResult.ResultStati & (int)ResultStatus.Grade) != 0)
       {
         if (this._scanresult.ADBResult.Grade == 0.0)
         {
@@ -1108,7 +1108,7 @@ namespace Verifier.Controls
         return string.Empty;
       }
       // V.2.1.1 Scan structure ignore undefined results
-      if (_scanresult.StructureCheck.CheckStatus == ResultStatus.Undefind)
+      if (_scanresult.StructureCheck.CheckStatus == ResultStatus.None)
       {
         return string.Empty;
       }
@@ -1572,7 +1572,7 @@ namespace Verifier.Controls
         strDocContent += strFormat + " \n";
 
         // Decode
-        if (_scanresult.Decode != null && (((int)_scanresult.DecodeStatus & (int)ResultStatus.Grading) != 0))
+        if (_scanresult.Decode != null && (((int)_scanresult.DecodeStatus & (int)ResultStatus.Grade) != 0))
         {
           strFormat = "Decode";
           Localizator.Translate("SymbolResult.Text.Decode", ref strFormat);
@@ -1609,7 +1609,7 @@ namespace Verifier.Controls
         }
 
         // Symbol Contrast
-        if (_scanresult.SymbolContrast != null && !_scanresult.IsDPM && ((int)_scanresult.SymbolContrast.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (_scanresult.SymbolContrast != null && !_scanresult.IsDPM && ((int)_scanresult.SymbolContrast.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Symbolcontrast";
           Localizator.Translate("SymbolResult.Text.Symbolcontrast", ref strFormat);
@@ -1652,7 +1652,7 @@ namespace Verifier.Controls
         }
 
         // Cell Contrast
-        if (_scanresult.CellContrast != null && this._scanresult.IsDPM && ((int)_scanresult.CellContrast.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (_scanresult.CellContrast != null && this._scanresult.IsDPM && ((int)_scanresult.CellContrast.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Cell Contrast";
           Localizator.Translate("SymbolResult.Text.CellContrast", ref strFormat);
@@ -1694,7 +1694,7 @@ namespace Verifier.Controls
         }
 
         // Uec
-        if (_scanresult.Uec != null && ((int)_scanresult.Uec.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (_scanresult.Uec != null && ((int)_scanresult.Uec.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Unused Error Correction (UEC)";
           Localizator.Translate("SymbolResult.Text.UnUsedErrorCorrection", ref strFormat);
@@ -1735,7 +1735,7 @@ namespace Verifier.Controls
         }
 
         // Modulation
-        if (_scanresult.Modulation != null && !_scanresult.IsDPM && ((int)_scanresult.Modulation.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (_scanresult.Modulation != null && !_scanresult.IsDPM && ((int)_scanresult.Modulation.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Modulation";
           Localizator.Translate("SymbolResult.Text.Modulation", ref strFormat);
@@ -1775,7 +1775,7 @@ namespace Verifier.Controls
         }
 
         // Cell Modulation
-        if (_scanresult.CellModulation != null && this._scanresult.IsDPM && ((int)_scanresult.CellModulation.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (_scanresult.CellModulation != null && this._scanresult.IsDPM && ((int)_scanresult.CellModulation.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Cell Modulation";
           Localizator.Translate("SymbolResult.Text.CellModulation", ref strFormat);
@@ -1815,7 +1815,7 @@ namespace Verifier.Controls
         }
 
         // AN
-        if (this._scanresult.AxialNonuniformity != null && ((int)this._scanresult.AxialNonuniformity.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.AxialNonuniformity != null && ((int)this._scanresult.AxialNonuniformity.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "AN";
           Localizator.Translate("SymbolResult.Text.AxialNonuniformity", ref strFormat);
@@ -1856,7 +1856,7 @@ namespace Verifier.Controls
         }
 
         // GN
-        if (this._scanresult.GridNonuniformity != null && ((int)this._scanresult.GridNonuniformity.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.GridNonuniformity != null && ((int)this._scanresult.GridNonuniformity.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "GN";
           Localizator.Translate("SymbolResult.Text.GridNonuniformity", ref strFormat);
@@ -1897,7 +1897,7 @@ namespace Verifier.Controls
         }
 
         // Fixed Pattern Damage
-        if (this._scanresult.FixedPatternDamage != null && ((int)this._scanresult.FixedPatternDamage.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.FixedPatternDamage != null && ((int)this._scanresult.FixedPatternDamage.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Fixed Pattern Damage (FPD)";
           Localizator.Translate("SymbolResult.Text.FixedPatternDamage", ref strFormat);
@@ -1937,7 +1937,7 @@ namespace Verifier.Controls
         }
 
         // DPM Reflectance
-        if (this._scanresult.DpmReflectance != null && ((int)this._scanresult.DpmReflectance.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.DpmReflectance != null && ((int)this._scanresult.DpmReflectance.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Minimum Reflectance";
           Localizator.Translate("SymbolResult.Text.DpmReflectance", ref strFormat);
@@ -1949,7 +1949,7 @@ namespace Verifier.Controls
             strFormat += "\t";
             // From here on, a child is shown only if its own Grading bit is set as well. Otherwise
             // it falls to ND or blank.
-            if (childResult != null && childResult.DpmReflectance != null && ((int)childResult.DpmReflectance.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.DpmReflectance != null && ((int)childResult.DpmReflectance.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.DpmReflectance.IsError)
               {
@@ -1981,7 +1981,7 @@ namespace Verifier.Controls
         }
 
         // Format Information
-        if (this._scanresult.FormatInformation != null && ((int)this._scanresult.FormatInformation.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.FormatInformation != null && ((int)this._scanresult.FormatInformation.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Format Information Damage";
           Localizator.Translate("SymbolResult.Text.FormatInformationDamage", ref strFormat);
@@ -1991,7 +1991,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.FormatInformation != null && ((int)childResult.FormatInformation.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.FormatInformation != null && ((int)childResult.FormatInformation.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.FormatInformation.IsError)
               {
@@ -2021,7 +2021,7 @@ namespace Verifier.Controls
         }
 
         // Version Information
-        if (this._scanresult.VersionInformation != null && ((int)this._scanresult.VersionInformation.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.VersionInformation != null && ((int)this._scanresult.VersionInformation.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Version Information Damage";
           Localizator.Translate("SymbolResult.Text.VersionInformationDamage", ref strFormat);
@@ -2031,7 +2031,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.VersionInformation != null && ((int)childResult.VersionInformation.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.VersionInformation != null && ((int)childResult.VersionInformation.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.VersionInformation.IsError)
               {
@@ -2061,7 +2061,7 @@ namespace Verifier.Controls
         }
 
         // Reflectance Margin
-        if (this._scanresult.ReflectanceMargin != null && ((int)this._scanresult.ReflectanceMargin.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.ReflectanceMargin != null && ((int)this._scanresult.ReflectanceMargin.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Reflectance Margin";
           Localizator.Translate("SymbolResult.Text.ReflectanceMargin", ref strFormat);
@@ -2071,7 +2071,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.ReflectanceMargin != null && ((int)childResult.ReflectanceMargin.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.ReflectanceMargin != null && ((int)childResult.ReflectanceMargin.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.ReflectanceMargin.IsError)
               {
@@ -2101,7 +2101,7 @@ namespace Verifier.Controls
         }
 
         // Start Bars
-        if (this._scanresult.StartBars != null && ((int)this._scanresult.StartBars.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.StartBars != null && ((int)this._scanresult.StartBars.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Start Bars";
           Localizator.Translate("SymbolResult.Text.StartBars", ref strFormat);
@@ -2112,7 +2112,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.StartBars != null && ((int)childResult.StartBars.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.StartBars != null && ((int)childResult.StartBars.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               error = childResult.StartBars.IsError;
               if (error)
@@ -2143,7 +2143,7 @@ namespace Verifier.Controls
         }
 
         // Contrast Uniformity
-        if (this._scanresult.ContrastUniformity != null && ((int)this._scanresult.ContrastUniformity.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.ContrastUniformity != null && ((int)this._scanresult.ContrastUniformity.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Contrast Uniformity";
           Localizator.Translate("SymbolResult.Text.ContrastUniformity", ref strFormat);
@@ -2153,7 +2153,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.ContrastUniformity != null && ((int)childResult.ContrastUniformity.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.ContrastUniformity != null && ((int)childResult.ContrastUniformity.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.ContrastUniformity.IsError)
               {
@@ -2189,7 +2189,7 @@ namespace Verifier.Controls
         }
 
         // Print Growth
-        if (this._scanresult.PrintGrowth != null && ((int)this._scanresult.PrintGrowth.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.PrintGrowth != null && ((int)this._scanresult.PrintGrowth.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Print Growth";
           Localizator.Translate("SymbolResult.Text.PrintGrowth", ref strFormat);
@@ -2199,7 +2199,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.PrintGrowth != null && ((int)childResult.PrintGrowth.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.PrintGrowth != null && ((int)childResult.PrintGrowth.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.PrintGrowth.IsError)
               {
@@ -2245,7 +2245,7 @@ namespace Verifier.Controls
         // appears.
         breakCharacter = breakCharacter + strFormat + " \n";
 
-        if (this._scanresult.StructureCheck != null && ((int)this._scanresult.StructureCheck.CheckStatus & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.StructureCheck != null && ((int)this._scanresult.StructureCheck.CheckStatus & (int)ResultStatus.Grade) != 0)
         {
           strFormat = Functions.FormatString(_scanresult.StructureCheck.TextLabelShort + ":", _column_1_Length);
           for (int ix = 0; ix < _scanresult.ChildResults.Count; ix++)
@@ -2280,7 +2280,7 @@ namespace Verifier.Controls
           hasDataMatrixHeader = true;
         }
 
-        if (this._scanresult.CodeCompare != null && ((int)this._scanresult.CodeCompare.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.CodeCompare != null && ((int)this._scanresult.CodeCompare.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Code Compare";
           Localizator.Translate("SymbolResult.Text.CodeCompare", ref strFormat);
@@ -2317,7 +2317,7 @@ namespace Verifier.Controls
           hasDataMatrixHeader = true;
         }
 
-        if(this._scanresult.ADBResult !=null && ((int)this._scanresult.ADBResult.ResultStati & (int)ResultStatus.Grading) != 0)
+        if(this._scanresult.ADBResult !=null && ((int)this._scanresult.ADBResult.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Article look up";
           Localizator.Translate("SymbolResult.Text.ADB.LookUp", ref strFormat);
@@ -2390,7 +2390,7 @@ namespace Verifier.Controls
           hasDataMatrixHeader = true;
         }
 
-        if (this._scanresult.ScanLinkRes != null && ((int)this._scanresult.ScanLinkRes.Status & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.ScanLinkRes != null && ((int)this._scanresult.ScanLinkRes.Status & (int)ResultStatus.Grade) != 0)
         {
           strFormat = Functions.FormatString("Scan Link:", _column_1_Length);
           for (int ix = 0; ix < _scanresult.ChildResults.Count; ix++)
@@ -2424,7 +2424,7 @@ namespace Verifier.Controls
           hasDataMatrixHeader = true;
         }
 
-        if (this._scanresult.ModuleSize != null && ((int)this._scanresult.ModuleSize.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.ModuleSize != null && ((int)this._scanresult.ModuleSize.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "ModuleSize";
           Localizator.Translate("SymbolResult.Text.ModuleSize", ref strFormat);
@@ -2435,7 +2435,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.ModuleSize != null && ((int)childResult.ModuleSize.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.ModuleSize != null && ((int)childResult.ModuleSize.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               error = childResult.ModuleSize.IsError;
               if (error)
@@ -2473,7 +2473,7 @@ namespace Verifier.Controls
         }
 
         // center offset
-        if (this._scanresult.DotCenterOffset != null && this._scanresult.DotCenterOffset.ValueString != null && ((int)this._scanresult.DotCenterOffset.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.DotCenterOffset != null && this._scanresult.DotCenterOffset.ValueString != null && ((int)this._scanresult.DotCenterOffset.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Dot center offset";
           Localizator.Translate("SymbolResult.Text.DotOffset", ref strFormat);
@@ -2483,7 +2483,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.DotCenterOffset != null && ((int)childResult.DotCenterOffset.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.DotCenterOffset != null && ((int)childResult.DotCenterOffset.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.DotCenterOffset.IsError)
               {
@@ -2515,7 +2515,7 @@ namespace Verifier.Controls
         }
 
         // size
-        if (this._scanresult.DotSize != null && this._scanresult.DotSize.ValueString != null && ((int)this._scanresult.DotSize.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.DotSize != null && this._scanresult.DotSize.ValueString != null && ((int)this._scanresult.DotSize.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Dot size";
           Localizator.Translate("SymbolResult.Text.DotSize", ref strFormat);
@@ -2525,7 +2525,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.DotSize != null && ((int)childResult.DotSize.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.DotSize != null && ((int)childResult.DotSize.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.DotSize.IsError)
               {
@@ -2557,7 +2557,7 @@ namespace Verifier.Controls
         }
 
         // Ovality
-        if (this._scanresult.DotOvality != null && this._scanresult.DotOvality.ValueString != null && ((int)this._scanresult.DotOvality.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.DotOvality != null && this._scanresult.DotOvality.ValueString != null && ((int)this._scanresult.DotOvality.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Dot Ovality";
           Localizator.Translate("SymbolResult.Text.DotOvality", ref strFormat);
@@ -2567,7 +2567,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.DotOvality != null && ((int)childResult.DotOvality.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.DotOvality != null && ((int)childResult.DotOvality.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.DotOvality.IsError)
               {
@@ -2599,7 +2599,7 @@ namespace Verifier.Controls
         }
 
         // Rotation
-        if (this._scanresult.AngleOfDistortion != null && this._scanresult.AngleOfDistortion.ValueString != null && ((int)this._scanresult.AngleOfDistortion.ResultStati & (int)ResultStatus.Grading) != 0)
+        if (this._scanresult.AngleOfDistortion != null && this._scanresult.AngleOfDistortion.ValueString != null && ((int)this._scanresult.AngleOfDistortion.ResultStati & (int)ResultStatus.Grade) != 0)
         {
           strFormat = "Angle of distortion";
           Localizator.Translate("SymbolResult.Text.AngleDistortion", ref strFormat);
@@ -2609,7 +2609,7 @@ namespace Verifier.Controls
           {
             childResult = _scanresult.ChildResults[ix] as Scan2DResult;
             strFormat += "\t";
-            if (childResult != null && childResult.AngleOfDistortion != null && ((int)childResult.AngleOfDistortion.ResultStati & (int)ResultStatus.Grading) != 0)
+            if (childResult != null && childResult.AngleOfDistortion != null && ((int)childResult.AngleOfDistortion.ResultStati & (int)ResultStatus.Grade) != 0)
             {
               if (childResult.AngleOfDistortion.IsError)
               {
@@ -2876,7 +2876,7 @@ namespace Verifier.Controls
             // Results at or above Invalid reserve another 30 px, giving a 60 px header, so the
             // error message drawn at y = 30 does not overlap the grid.
             int result1 = (int)result.Result;
-            if (result1 >= (int)ScanLinkResultType.Invalid)
+            if (result1 >= (int)ScanLinkResultType.Error)
             {
               gridtop += 30;
             }
@@ -2909,7 +2909,7 @@ namespace Verifier.Controls
             x_result = Math.Max(x_result, minX);
 
             // With grading active, Fail and the error message are red; without it they are brown.
-            bool errorScanLink = (((int)result.Status & (int)ResultStatus.Grading) != 0);
+            bool errorScanLink = (((int)result.Status & (int)ResultStatus.Grade) != 0);
             if (result.Result != ScanLinkResultType.Pass)
             {
               // Scanlink result - Fail
@@ -3302,7 +3302,7 @@ namespace Verifier.Controls
         {
           // Save and print errors are reported together in one message after the language is
           // restored.
-          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Critical, false);
+          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Error, false);
         }
       }
     }
@@ -3355,7 +3355,7 @@ namespace Verifier.Controls
         BasicFunctions.SetBackPrintLanguageSetting();
         if (exceptionMsg.Length > 0)
         {
-          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Critical, false);
+          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Error, false);
         }
       }
     }
@@ -3410,7 +3410,7 @@ namespace Verifier.Controls
         BasicFunctions.SetBackPrintLanguageSetting();
         if (exceptionMsg.Length > 0)
         {
-          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Critical, false);
+          OwnerDocument.DocumentManager.ShowErrorMessage(null, exceptionMsg, MessageTypes.Error, false);
         }
       }
     }

@@ -1163,9 +1163,9 @@ namespace Verifier.Controls
                         mintolerance = 999999f;
                         bIsError = false;
                         childIndex = 0;
-                        // Structure check counts only when the HasValue bit is set in CheckStatus.
+                        // Structure check counts only when the Grade bit is set in CheckStatus.
                         // A non-null object alone is not enough.
-                        if (scanresult.StructureCheck != null && (scanresult.StructureCheck.CheckStatus & StructureCheckValues.HasValue) != 0)
+                        if (scanresult.StructureCheck != null && (scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                         {
                             for (int i = 0; i < _scanresult.ChildResults.Count; i++)
                             {

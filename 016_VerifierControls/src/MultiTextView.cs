@@ -662,7 +662,7 @@ namespace Verifier.Controls
 
             // The database section is dropped when no result exists or its status is exactly
             // Ignored.
-            if(_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.Ignored)
+            if(_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.None)
                 return string.Empty;
             
             StringBuilder strADBContent = new StringBuilder();
@@ -779,7 +779,7 @@ namespace Verifier.Controls
                 args = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found");
             else
                 args = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Found", "Found");
-            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Marked) != 0)
+            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
             {
                 if (_scanresult.ADBResult.Grade == 0)
                     args = SpecialSymbols.RedSymbol + Functions.FormatString(args, this._column_3_Length, -1);
@@ -794,18 +794,18 @@ namespace Verifier.Controls
             strADBContent.Append("\n");
             // The value line is printed only when Enabled, Graded and Ignored are all set
             // together. All three flags must be present, not just one.
-            ResultStatus valueCheckStatus = ResultStatus.Enabled | ResultStatus.Graded | ResultStatus.Ignored;
+            ResultStatus valueCheckStatus = ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.None;
             if((_scanresult.ADBResult.ValueStatus & valueCheckStatus) == valueCheckStatus) {
                 strADBContent.Append(Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ADB.Value", "Value"));
                 strADBContent.Append("\t");
                 if(_scanresult.ADBResult.ValueGrade == 0) {
                     args = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Marked) != 0)
+                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                         args += "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                     args = SpecialSymbols.RedSymbol + Functions.FormatString(args, _column_3_Length, -1);
                 } else {
                     args = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Pass", "Pass");
-                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Marked) != 0)
+                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                         args += "  " + _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString());
                     args = Functions.FormatString(args, _column_3_Length, -1);
                 }
@@ -822,7 +822,7 @@ namespace Verifier.Controls
             if (_scanresult == null)
                 return string.Empty;
 
-            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.Ignored)
+            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None)
                 return string.Empty;
 
             int lineLength = (int)((_column_1_Length + _column_2_Length + _column_3_Length + 20) * _printFont.Size / _displayFactor);
@@ -979,7 +979,7 @@ namespace Verifier.Controls
                 printString = printString + tempString + " \n";
             }
             StringBuilder measureTimes = new StringBuilder();
-            if(_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.RowOfStacked) {
+            if(_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416) {
                 measureTimes.Append(_scanresult.RowIndex);
                 measureTimes.Append(". ");
                 tempString = "Row of";
@@ -1027,7 +1027,7 @@ namespace Verifier.Controls
                 tempString = tempString + "\t";
                 tempString = tempString + measureTimes.ToString();
                 printString = printString + tempString + "\n";
-                if(_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.GroupedPrimaryComponent) {
+                if(_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Composite) {
                     tempString = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.PrimaryComponent", "Primary Component");
                     tempString = " \t" + tempString;
                     printString = printString + tempString + "\n";
@@ -1245,7 +1245,7 @@ namespace Verifier.Controls
             if(shownTable) {
                 string strGrades = "";
                 int nIndex = 0;
-                if(_scanresult.MeasureType == MeasureTypes.ST) {
+                if(_scanresult.MeasureType == MeasureTypes.StaticModule) {
                     tempString = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GradesTable", "Table of grades for statistic measure")+":";
                     printString = printString + SpecialSymbols.BoldSymbol + tempString + "\t \n";
                     tempString = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Grade", "Grade");
@@ -1270,7 +1270,7 @@ namespace Verifier.Controls
                     catch { /* No grade table in scan result */ }
                     printString = printString + (tempString = tempString + "\n \n");
                 }
-                if(_scanresult.MeasureType == MeasureTypes.ST) {
+                if(_scanresult.MeasureType == MeasureTypes.StaticModule) {
                     tempString = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FiveBestFiveWorstMeasurements", "Five best and five worst measurements")+":";
                     printString = printString + SpecialSymbols.BoldSymbol + tempString + "\t \n";
                 }
@@ -1301,7 +1301,7 @@ namespace Verifier.Controls
                 tempString = SpecialSymbols.BoldSymbol + tempString + "\t";
                 printString = printString + (tempString = tempString + " \n");
 
-                if(_scanresult.Decode != null && (_scanresult.DecodeStatus & ResultStatus.Marked) != 0) {
+                if(_scanresult.Decode != null && (_scanresult.DecodeStatus & ResultStatus.Grade) != 0) {
                     tempString = "Decode";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Decode", ref tempString);
                     tempString = tempString + ":";
@@ -1536,7 +1536,7 @@ namespace Verifier.Controls
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Optional", ref tempString);
                 tempString = SpecialSymbols.BoldSymbol + tempString + "\t";
                 printString = printString + (tempString = tempString + " \n");
-                if(_scanresult.StructureCheck != null && ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Marked) != 0)) {
+                if(_scanresult.StructureCheck != null && ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)) {
                     tempString = Functions.FormatString(_scanresult.StructureCheck.TextLabelShort + ":", _column_1_Length, -1);
                     for(int index = 0; index < _scanresult.ChildResults.Count; index++) {
                         ScanResult child = (ResultNode)_scanresult.ChildResults[index] as ScanResult;
@@ -1559,7 +1559,7 @@ namespace Verifier.Controls
                     tempString = tempString + Functions.FormatString("[ " + _scanresult.StructureCheck.Grade.ToString("F1") + " ]", _column_3_Length, -1);
                     printString = printString + (tempString = tempString + "\n");
                 }
-                if(_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & ResultStatus.Marked) != 0)) {
+                if(_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)) {
                     tempString = "Code Compare";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeCompare", ref tempString);
                     tempString = tempString + ":";
@@ -1583,7 +1583,7 @@ namespace Verifier.Controls
                     tempString = tempString + Functions.FormatString("[ " + _scanresult.CodeCompare.Grade.ToString("F1") + " ]", _column_3_Length, -1);
                     printString = printString + (tempString = tempString + "\n");
                 }
-                if(_scanresult.ADBResult != null && ((_scanresult.ADBResult.ResultStati & ResultStatus.Marked) != 0)) {
+                if(_scanresult.ADBResult != null && ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)) {
                     tempString = "Article look up";
                     Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ADB.LookUp", ref tempString);
                     tempString = tempString + ":";
@@ -1606,7 +1606,7 @@ namespace Verifier.Controls
                     tempString = tempString + "\t";
                     tempString = tempString + Functions.FormatString("[ " + _scanresult.ADBResult.Grade.ToString("F1") + " ]", _column_3_Length, -1);
                     printString = printString + (tempString = tempString + "\n");
-                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Marked) != 0) {
+                    if((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0) {
                         tempString = "ADB Value Check";
                         Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ADB.Value", ref tempString);
                         tempString = tempString + ":";
@@ -1631,7 +1631,7 @@ namespace Verifier.Controls
                         printString = printString + (tempString = tempString + "\n");
                     }
                 }
-                if(_scanresult.ScanLinkRes != null && ((_scanresult.ScanLinkRes.Status & ResultStatus.Marked) != 0)) {
+                if(_scanresult.ScanLinkRes != null && ((_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)) {
                     tempString = Functions.FormatString("Scan Link:", _column_1_Length, -1);
                     for(int index = 0; index < _scanresult.ChildResults.Count; index++) {
                         ScanResult child = (ResultNode)_scanresult.ChildResults[index] as ScanResult;
@@ -2236,10 +2236,10 @@ namespace Verifier.Controls
                         int length = System.Windows.Forms.TextRenderer.MeasureText(bitGraphics, strText, fontTemp).Width + 30;
                         int length1 = (int)((this._column_1_Length + this._column_2_Length) * this._printFont.Size / this._displayFactor);
                         length = Math.Max(length, length1); 
-                        bool isError = (result.Status & ResultStatus.Marked) != 0;
+                        bool isError = (result.Status & ResultStatus.Grade) != 0;
                         // Any result other than fig_good_V10 is labelled Fail. It is red when the
                         // result is marked and brown otherwise.
-                        if (result.Result != ScanLinkResultType.fig_good_V10)
+                        if (result.Result != ScanLinkResultType.Pass)
                         {
                             if (isError)
                             {

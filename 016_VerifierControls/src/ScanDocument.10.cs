@@ -47,7 +47,7 @@ namespace Verifier.Controls
 					{
 						_singleTextMPView.ShowPrintPreviewDialog();
 					}
-					else if((ScanResultMapping != null) && (ScanResultMapping.Symbology == Symbologies.MaxiCode))
+					else if((ScanResultMapping != null) && (ScanResultMapping.Symbology == Symbologies.MeasurementProgram))
 					{
 						this._singleTextMPView = new SingleTextMPView();
 						_singleTextMPView.OwnerDocument = (IDocument) this;

@@ -33,7 +33,7 @@ namespace Verifier.Controls
 			{
                 case MeasureTypes.Single:
 					#region
-                    if (ScanResultMapping.Symbology == Symbologies.Multipackage)//复合条码显示特殊的视图
+                    if (ScanResultMapping.Symbology == Symbologies.MeasurementProgram)//复合条码显示特殊的视图
 					{
 						#region
 						// For Multipackage, SimpleView is served by the measure view, so both

@@ -186,7 +186,7 @@ namespace Verifier.Controls
                         }
                         try
                         {
-                            this.OwnerDocument.DocumentManager.ShowErrorMessage(null, errMsg, MessageTypes.Information, true);
+                            this.OwnerDocument.DocumentManager.ShowErrorMessage(null, errMsg, MessageTypes.Info, true);
                         }
                         catch
                         {
@@ -344,7 +344,7 @@ namespace Verifier.Controls
                 }
                 // Multi-scan results also open their node in the document explorer when leaving
                 // the image, so the child scans can be seen next to the table.
-                if (this._scanresult.MeasureType != MeasureTypes.SingleMeasure)
+                if (this._scanresult.MeasureType != MeasureTypes.Single)
                 {
                     base.OwnerDocument.DocumentManager.ExpandTreeNodeInDocumentExplorer(base.OwnerDocument, true);
                 }
@@ -357,7 +357,7 @@ namespace Verifier.Controls
             }
             if (this.resultImageControl.Visible)
             {
-                if (this._scanresult.MeasureType == MeasureTypes.SingleMeasure)
+                if (this._scanresult.MeasureType == MeasureTypes.Single)
                 {
                     this.buttonShowInfo.Text = Localizator.Translate("TransWin32.Text.ShowSRP", "Show SRP Profile");
                 }
@@ -414,7 +414,7 @@ namespace Verifier.Controls
                 {
                     // This branch runs only when _isFileModified is false, so the message type is
                     // always Information.
-                    this.OwnerDocument.DocumentManager.ShowErrorMessage(null, errMsg, this._isFileModified ? MessageTypes.Error : MessageTypes.Information, true);
+                    this.OwnerDocument.DocumentManager.ShowErrorMessage(null, errMsg, this._isFileModified ? MessageTypes.Error : MessageTypes.Info, true);
                 }
                 catch
                 {
@@ -440,7 +440,7 @@ namespace Verifier.Controls
             int usingfontHeight = this._printFont.Height;
             if (this._scanresult != null)
             {
-                if ((this._scanresult.MeasureType == MeasureTypes.MultiMeasure) || (this._scanresult.MeasureType == MeasureTypes.StatisticMeasure))
+                if ((this._scanresult.MeasureType == MeasureTypes.StaticModule) || (this._scanresult.MeasureType == MeasureTypes.Multiaverage))
                 {
                     string s = "Table of multiple measure";
                     s = Localizator.Translate("SymbolResult.Text.MultiMeasureTable", s);
@@ -451,7 +451,7 @@ namespace Verifier.Controls
                         gs.DrawString(s, new Font(this._printFont.FontFamily, 14f, FontStyle.Bold), Brushes.Black, (float) (this._maxWidth / 3), 0f);
                     }
                 }
-                else if (this._scanresult.MeasureType == MeasureTypes.StackedMeasure)
+                else if (this._scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
                     string str2 = "Table of stacked rows";
                     str2 = Localizator.Translate("SymbolResult.Text.StackedRowTable", str2);
@@ -1378,7 +1378,7 @@ namespace Verifier.Controls
             string layoutColor = "";
             int intLayoutQuality = 0;
             string micrometerShort = Verifier.SymbolResult.ResultNode.MicrometerShort;
-            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.MultiMeasure)
+            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
             {
                 str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GradesTable", "Table of grades for statistic Module") + ":";
                 str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 43, "Black", 12, 1);
@@ -1413,7 +1413,7 @@ namespace Verifier.Controls
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             }
             int num2 = 1;
-            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.MultiMeasure)
+            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
             {
                 str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FiveBestFiveWorstMeasurements", "Five best and five worst measurements") + ":";
                 str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x2b, "Black", 12, 1);
@@ -1492,7 +1492,7 @@ namespace Verifier.Controls
             str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
             str2 = str2 + (str = str + "\n");
             str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
-            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure)
+            if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
             {
                 if ((result.ZModuleParameter != null) && (result.ZModuleParameter.ValueString != null))
                 {
@@ -1561,7 +1561,7 @@ namespace Verifier.Controls
             str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.DecodeGradeNumber.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
             str2 = str2 + (str = str + "\n");
             // Each check line is written only when that check was evaluated.
-            if ((result2.StructureCheck != null) && ((result2.StructureCheck.CheckStatus & ResultStatus.Evaluated) == ResultStatus.Evaluated))
+            if ((result2.StructureCheck != null) && ((result2.StructureCheck.CheckStatus & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 str = result2.StructureCheck.TextLabelShort + ":";
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
@@ -1570,7 +1570,7 @@ namespace Verifier.Controls
                 str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.StructureCheck.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
                 str2 = str2 + (str = str + "\n");
             }
-            if ((result2.CodeCompare != null) && ((result2.CodeCompare.ResultStati & ResultStatus.Evaluated) == ResultStatus.Evaluated))
+            if ((result2.CodeCompare != null) && ((result2.CodeCompare.ResultStati & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeCompare", "Code Compare") + ":";
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
@@ -1580,7 +1580,7 @@ namespace Verifier.Controls
                 str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
                 str2 = str2 + (str = str + "\n");
             }
-            if ((result2.ScanLinkRes != null) && ((result2.ScanLinkRes.Status & ResultStatus.Evaluated) == ResultStatus.Evaluated))
+            if ((result2.ScanLinkRes != null) && ((result2.ScanLinkRes.Status & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 str = "Scan Link:";
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
@@ -1803,17 +1803,17 @@ namespace Verifier.Controls
             }
             // Statistic and multi measurements show "index<total>". Stacked ones show the row
             // count. A child result shows "n / total" based on its parent's type.
-            if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure)
+            if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
             {
                 this.symbologyContent.IsIndividual = true;
                 this.symbologyContent.ScanNumber = this._scanresult.ScanNumber.ToString() + "<" + this._scanresult.TotalResults.ToString() + ">";
             }
-            else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.MultiMeasure)
+            else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
             {
                 this.symbologyContent.IsIndividual = true;
                 this.symbologyContent.ScanNumber = this._scanresult.ST_Index.ToString() + "<" + this._scanresult.ST_Total.ToString() + ">";
             }
-            else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StackedMeasure)
+            else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
             {
                 this.symbologyContent.IsIndividual = true;
                 this.symbologyContent.ScanNumber = this._scanresult.TotalRows.ToString();
@@ -1821,15 +1821,15 @@ namespace Verifier.Controls
             else if (this._scanresult.ParentNode != null)
             {
                 this.symbologyContent.IsIndividual = true;
-                if ((this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure) || (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.QZ1QZ2_Measure))
+                if ((this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage) || (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage))
                 {
                     this.symbologyContent.ScanNumber = this._scanresult.ScanNumber.ToString() + " / " + this._scanresult.TotalResults.ToString();
                 }
-                else if (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.MultiMeasure)
+                else if (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
                 {
                     this.symbologyContent.ScanNumber = this._scanresult.ST_Index.ToString() + " / " + this._scanresult.ST_Total.ToString();
                 }
-                else if (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.StackedMeasure)
+                else if (this._scanresult.ParentNode.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
                 {
                     this.symbologyContent.ScanNumber = this._scanresult.RowIndex.ToString() + " / " + this._scanresult.TotalRows.ToString();
                 }
@@ -1841,7 +1841,7 @@ namespace Verifier.Controls
 
             // _scanresult is used here before the null check below. A mapping that is not a
             // ScanResult throws first in the MeasureType checks above.
-            this._isSingleMeasure = this._scanresult.MeasureType == MeasureTypes.SingleMeasure;
+            this._isSingleMeasure = this._scanresult.MeasureType == MeasureTypes.Single;
             if (this._scanresult != null)
             {
                 string str2 = "";
@@ -1896,7 +1896,7 @@ namespace Verifier.Controls
                             if (!message2.IsBoldDisplay)
                             {
                                 str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, num, this._scanresult);
-                                if (message2.MessageID == 0x251)
+                                if (message2.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                                 {
                                     // This message is shown on a single line followed by a pointer
                                     // to the text report, instead of its full multi-line text.
@@ -1947,7 +1947,7 @@ namespace Verifier.Controls
                             if (!mv4.IsBoldDisplay)
                             {
                                 str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, num);
-                                if (mv4.MessageID == 0x251)
+                                if (mv4.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                                 {
                                     str2 = str2.Replace("\r\n", "");
                                     builder.Append(str2);
@@ -2070,7 +2070,7 @@ namespace Verifier.Controls
                 this.errorInfo.Dock = DockStyle.Fill;
                 try
                 {
-                    if (this._scanresult.MeasureType == MeasureTypes.SingleMeasure)
+                    if (this._scanresult.MeasureType == MeasureTypes.Single)
                     {
                         this.pictureBoxReflectance.Visible = true;
                         this.panelFrame.Visible = false;
@@ -2309,11 +2309,11 @@ namespace Verifier.Controls
                 }
                 this.ReloadComment();
                 this.ReloadAdministrativeData();
-                if ((this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.MultiMeasure))
+                if ((this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule))
                 {
                     this._tableString = Create1DMultiGradeTable(this._scanresult, this._printFont, this._maxWidth);
                 }
-                else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StackedMeasure)
+                else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
                 {
                     this._tableString = CreateStackedGradeTable(this._scanresult, this._printFont, this._maxWidth);
                 }
@@ -2371,7 +2371,7 @@ namespace Verifier.Controls
             {
                 // The scanned image is offered for single, statistic and stacked measures. Multi
                 // measures never show it.
-                present = this._isSingleMeasure || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StackedMeasure);
+                present = this._isSingleMeasure || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416);
                 if (present)
                 {
                     if (this.resultImageControl != null)
@@ -2398,7 +2398,7 @@ namespace Verifier.Controls
                     List<PointF> scanLines = new List<PointF>();
                     Verifier.SymbolResult.ScanResult childresult = null;
                     Verifier.SymbolResult.ScanResult result6 = null;
-                    if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure)
+                    if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
                     {
                         for (int num18 = 0; num18 < this._scanresult.ChildResults.Count; num18++)
                         {
@@ -2410,14 +2410,14 @@ namespace Verifier.Controls
                             }
                         }
                     }
-                    else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StackedMeasure)
+                    else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
                     {
                         for (int num23 = 0; num23 < this._scanresult.ChildResults.Count; num23++)
                         {
                             childresult = this._scanresult.ChildResults[num23] as Verifier.SymbolResult.ScanResult;
                             if (childresult != null)
                             {
-                                if (childresult.MeasureType == Verifier.SymbolResult.MeasureTypes.StatisticMeasure)
+                                if (childresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
                                 {
                                     for (int num21 = 0; num21 < childresult.ChildResults.Count; num21++)
                                     {
@@ -2429,7 +2429,7 @@ namespace Verifier.Controls
                                         }
                                     }
                                 }
-                                else if (childresult.MeasureType == Verifier.SymbolResult.MeasureTypes.SingleMeasure)
+                                else if (childresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Single)
                                 {
                                     scanLines.Add(childresult.StartPoint);
                                     scanLines.Add(childresult.StopPoint);
@@ -2443,7 +2443,7 @@ namespace Verifier.Controls
                             scanLines.Clear();
                         }
                     }
-                    else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.SingleMeasure)
+                    else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Single)
                     {
                         scanLines.Add(this._scanresult.StartPoint);
                         scanLines.Add(this._scanresult.StopPoint);
@@ -2465,7 +2465,7 @@ namespace Verifier.Controls
             {
                 this.buttonShowInfo.Visible = true;
                 this.resultImageControl.Visible = true;
-                if (this._scanresult.MeasureType == MeasureTypes.SingleMeasure)
+                if (this._scanresult.MeasureType == MeasureTypes.Single)
                 {
                     this.buttonShowInfo.Text = Localizator.Translate("TransWin32.Text.ShowSRP", "Show SRP Profile");
                 }
@@ -2477,7 +2477,7 @@ namespace Verifier.Controls
             else
             {
                 this.buttonShowInfo.Text = Localizator.Translate("TransWin32.Text.ShowSymbol", "Show Symbol");
-                if (this._scanresult.MeasureType == MeasureTypes.SingleMeasure)
+                if (this._scanresult.MeasureType == MeasureTypes.Single)
                 {
                     this.pictureBoxReflectance.Visible = true;
                 }
@@ -2551,12 +2551,12 @@ namespace Verifier.Controls
             if (this._scanresult.ADBResult == null)
                 return string.Empty;
 
-            if (this._scanresult.ADBResult.ResultStati == ResultStatus.NotEvaluted)
+            if (this._scanresult.ADBResult.ResultStati == ResultStatus.None)
                 return string.Empty;
 
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("{0}: ", Localizator.Translate("SymbolResult.Text.ADB.LookUp", "Article look up"));
-            if (this._scanresult.ADBResult.Result == ParameterADB.ADBResult.NOTFOUND)
+            if (this._scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound)
             {
                 sb.Append(string.Format("{0}\r\n", Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found")));
             }

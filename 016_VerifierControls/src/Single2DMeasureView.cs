@@ -621,7 +621,7 @@ namespace Verifier.Controls
             }
 
             if ((_scanresult.ADBResult == null) ||
-                 (_scanresult.ADBResult.ResultStati == ResultStatus.Active)
+                 (_scanresult.ADBResult.ResultStati == ResultStatus.None)
             )
             {
                 return String.Empty;
@@ -944,7 +944,7 @@ namespace Verifier.Controls
                             // Message 593 has its details in the text report: its own line breaks
                             // are removed and a translated pointer to the report is appended on
                             // the same line.
-                            if (em.MessageID == 593)//Details of error message are in the text report
+                            if (em.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)//Details of error message are in the text report
                             {
                                 content2Show = content2Show.Replace("\r\n", "");
                                 strBld.Append(content2Show);
@@ -987,7 +987,7 @@ namespace Verifier.Controls
                         else if (emV2.IsError)
                         {
                             content2Show = ResultNode.CreateErrorMessageV2(_scanresult, emV2, nErrorIndex);
-                            if (emV2.MessageID == 593)//Details of error message are in the text report
+                            if (emV2.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)//Details of error message are in the text report
                             {
                                 content2Show = content2Show.Replace("\r\n", "");
                                 strBld.Append(content2Show);
@@ -1432,7 +1432,7 @@ namespace Verifier.Controls
                             // without it the grade cell is a single space and an error or warning
                             // shows as brown instead of red.
                             if ((_scanresult.FormatInformation.ResultStati &
-                                            ResultStatus.Invalid) != 0)
+                                            ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.FormatInformation.Grade.ToString()));
                                 if (_scanresult.FormatInformation.IsError)
@@ -1462,7 +1462,7 @@ namespace Verifier.Controls
                             if (_scanresult.FormatInformation.IsError)
                             {
                                 if ((_scanresult.FormatInformation.ResultStati &
-                                                ResultStatus.Invalid) != 0)
+                                                ResultStatus.Grade) != 0)
                                 {
                                     listViewItem.ForeColor = System.Drawing.Color.Red;
                                 }
@@ -1501,7 +1501,7 @@ namespace Verifier.Controls
                                 _scanresult.VersionInformation.MinToleranceStr, _scanresult.VersionInformation.MaxToleranceStr, "")
                                 );
                             if ((_scanresult.VersionInformation.ResultStati &
-                                            ResultStatus.Invalid) != 0)
+                                            ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.VersionInformation.Grade.ToString()));
                                 if (_scanresult.VersionInformation.IsError)
@@ -1530,7 +1530,7 @@ namespace Verifier.Controls
                             if (_scanresult.VersionInformation.IsError)
                             {
                                 if ((_scanresult.VersionInformation.ResultStati &
-                                                ResultStatus.Invalid) != 0)
+                                                ResultStatus.Grade) != 0)
                                 {
                                     listViewItem.ForeColor = System.Drawing.Color.Red;
                                 }
@@ -1557,11 +1557,11 @@ namespace Verifier.Controls
                     if (_scanresult != null &&
                          _scanresult.ReflectanceMargin != null &&
                         (_scanresult.ReflectanceMargin.ResultStati &
-                         (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                        == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible)
+                         (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                        == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)
                         )
                     {
-                        bool isErrValue = ((_scanresult.ReflectanceMargin.ResultStati & ResultStatus.Invalid) != 0);
+                        bool isErrValue = ((_scanresult.ReflectanceMargin.ResultStati & ResultStatus.Grade) != 0);
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
                         content2Show = "Reflectance Margin";
@@ -1648,7 +1648,7 @@ namespace Verifier.Controls
                                 );
 
                             if ((_scanresult.ContrastUniformity.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ContrastUniformity.Grade.ToString()));
                                 if (_scanresult.ContrastUniformity.IsError)
@@ -1677,7 +1677,7 @@ namespace Verifier.Controls
                             if (_scanresult.ContrastUniformity.IsError)
                             {
                                 if ((_scanresult.ContrastUniformity.ResultStati &
-                                          ResultStatus.Invalid) != 0)
+                                          ResultStatus.Grade) != 0)
                                 {
                                     listViewItem.ForeColor = System.Drawing.Color.Red;
                                 }
@@ -1723,7 +1723,7 @@ namespace Verifier.Controls
                                 );
 
                             if ((_scanresult.DpmReflectance.ResultStati &
-                                     ResultStatus.Invalid) != 0)
+                                     ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.DpmReflectance.Grade.ToString()));
                                 if (_scanresult.DpmReflectance.IsError)
@@ -1749,7 +1749,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(_scanresult.DpmReflectance.ValueString);
                             if ((_scanresult.DpmReflectance.ResultStati &
-                                     ResultStatus.Invalid) != 0)
+                                     ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -1774,10 +1774,10 @@ namespace Verifier.Controls
                     if (_scanresult != null &&
                         _scanresult.StartBars != null &&
                         (_scanresult.StartBars.ResultStati &
-                         (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                        == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                         (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                        == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
-                        bool isErrValue = ((_scanresult.StartBars.ResultStati & ResultStatus.Invalid) != 0);
+                        bool isErrValue = ((_scanresult.StartBars.ResultStati & ResultStatus.Grade) != 0);
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
                         content2Show = "Start Bars";
@@ -1862,7 +1862,7 @@ namespace Verifier.Controls
                             postfix)
                             );
 
-                        if ((_scanresult.PrintGrowth.ResultStati & ResultStatus.Invalid) != 0)
+                        if ((_scanresult.PrintGrowth.ResultStati & ResultStatus.Grade) != 0)
                         {
                             listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.PrintGrowth.Grade.ToString()));
                             if (_scanresult.PrintGrowth.IsError)
@@ -1961,8 +1961,8 @@ namespace Verifier.Controls
                 {
                     if (_scanresult.StructureCheck != null &&
                        (_scanresult.StructureCheck.CheckStatus &
-                         (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible)) ==
-                        (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                         (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)) ==
+                        (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
@@ -1973,7 +1973,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                             listViewItem.SubItems.Add(" ");
                             listViewItem.ForeColor = System.Drawing.Color.Brown;
-                            if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.StructureCheck.Grade.ToString()));
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
@@ -1983,7 +1983,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                             listViewItem.SubItems.Add(" ");
-                            if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.StructureCheck.Grade.ToString()));
                             }
@@ -2004,8 +2004,8 @@ namespace Verifier.Controls
                 {
                     if (_scanresult.CodeCompare != null &&
                       (_scanresult.CodeCompare.ResultStati &
-                       (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                      == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                       (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                      == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
@@ -2016,7 +2016,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                             listViewItem.SubItems.Add(" ");
                             listViewItem.ForeColor = System.Drawing.Color.Brown;
-                            if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.CodeCompare.Grade.ToString()));
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
@@ -2026,7 +2026,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                             listViewItem.SubItems.Add(" ");
-                            if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.CodeCompare.Grade.ToString()));
                             }
@@ -2046,8 +2046,8 @@ namespace Verifier.Controls
                 {
                     if (_scanresult.ADBResult != null &&
                       (_scanresult.ADBResult.ResultStati &
-                       (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                      == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                       (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                      == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
@@ -2057,7 +2057,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found"));
                             listViewItem.SubItems.Add(" ");
                             listViewItem.ForeColor = System.Drawing.Color.Brown;
-                            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()));
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
@@ -2067,7 +2067,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Found", "Found"));
                             listViewItem.SubItems.Add(" ");
-                            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()));
                             }
@@ -2081,8 +2081,8 @@ namespace Verifier.Controls
                     // lookup row above, and fails when its grade is 0.
                     if (_scanresult.ADBResult != null &&
                       (_scanresult.ADBResult.ValueStatus &
-                       (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                      == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                       (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                      == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
@@ -2092,7 +2092,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                             listViewItem.SubItems.Add(" ");
                             listViewItem.ForeColor = System.Drawing.Color.Brown;
-                            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString()));
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
@@ -2102,7 +2102,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                             listViewItem.SubItems.Add(" ");
-                            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString()));
                             }
@@ -2125,8 +2125,8 @@ namespace Verifier.Controls
                 {
                     if (_scanresult.ScanLinkRes != null &&
                       (_scanresult.ScanLinkRes.Status &
-                       (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
-                      == (ResultStatus.Active | ResultStatus.Valid | ResultStatus.Visible))
+                       (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
+                      == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
                     {
                         ListViewItem listViewItem;
                         listViewItem = new ListViewItem();
@@ -2136,7 +2136,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                             listViewItem.SubItems.Add(" ");
                             listViewItem.ForeColor = System.Drawing.Color.Brown;
-                            if ((_scanresult.ScanLinkRes.Status & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ScanLinkRes.Grade.ToString()));
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
@@ -2146,7 +2146,7 @@ namespace Verifier.Controls
                         {
                             listViewItem.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                             listViewItem.SubItems.Add(" ");
-                            if ((_scanresult.ScanLinkRes.Status & ResultStatus.Invalid) != 0)
+                            if ((_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ScanLinkRes.Grade.ToString()));
                             }
@@ -2189,7 +2189,7 @@ namespace Verifier.Controls
                                 );
 
                             if ((_scanresult.ModuleSize.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ModuleSize.Grade.ToString()));
                             }
@@ -2206,7 +2206,7 @@ namespace Verifier.Controls
                         if (_scanresult.ModuleSize.IsError)
                         {
                             if ((_scanresult.ModuleSize.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2252,7 +2252,7 @@ namespace Verifier.Controls
                                 "")
                                 );
                             if ((_scanresult.ModulePixel.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.ModulePixel.Grade.ToString()));
                             }
@@ -2269,7 +2269,7 @@ namespace Verifier.Controls
                         if (_scanresult.ModulePixel.IsError)
                         {
                             if ((_scanresult.ModulePixel.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2378,7 +2378,7 @@ namespace Verifier.Controls
 
 
                             if ((_scanresult.DotCenterOffset.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.DotCenterOffset.Grade.ToString()));
                             }
@@ -2395,7 +2395,7 @@ namespace Verifier.Controls
                         if (_scanresult.DotCenterOffset.IsError)
                         {
                             if ((_scanresult.DotCenterOffset.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2445,7 +2445,7 @@ namespace Verifier.Controls
 
 
                             if ((_scanresult.DotSize.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.DotSize.Grade.ToString()));
                             }
@@ -2462,7 +2462,7 @@ namespace Verifier.Controls
                         if (_scanresult.DotSize.IsError)
                         {
                             if ((_scanresult.DotSize.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2512,7 +2512,7 @@ namespace Verifier.Controls
 
 
                             if ((_scanresult.DotOvality.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.DotOvality.Grade.ToString()));
                             }
@@ -2529,7 +2529,7 @@ namespace Verifier.Controls
                         if (_scanresult.DotOvality.IsError)
                         {
                             if ((_scanresult.DotOvality.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2578,7 +2578,7 @@ namespace Verifier.Controls
                                 );
 
                             if ((_scanresult.AngleOfDistortion.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.SubItems.Add(_scanresult.FormatGrade(_scanresult.AngleOfDistortion.Grade.ToString()));
                             }
@@ -2595,7 +2595,7 @@ namespace Verifier.Controls
                         if (_scanresult.AngleOfDistortion.IsError)
                         {
                             if ((_scanresult.AngleOfDistortion.ResultStati &
-                                      ResultStatus.Invalid) != 0)
+                                      ResultStatus.Grade) != 0)
                             {
                                 listViewItem.ForeColor = System.Drawing.Color.Red;
                             }
@@ -2653,7 +2653,7 @@ namespace Verifier.Controls
                         postfix = _scanresult.PrintGrowthX.UnitString;
                         strPG.Append("[" + postfix + "]");
                         metricDeviationModuleX.Unit = postfix;
-                        if ((_scanresult.PrintGrowthX.ResultStati & ResultStatus.Invalid) != 0)
+                        if ((_scanresult.PrintGrowthX.ResultStati & ResultStatus.Grade) != 0)
                         {
                             metricDeviationModuleX.GradeText = _scanresult.FormatGrade(_scanresult.PrintGrowthX.Grade.ToString());
                         }
@@ -2696,7 +2696,7 @@ namespace Verifier.Controls
                         postfix = _scanresult.PrintGrowthY.UnitString;
                         strPG.Append("[" + postfix + "]");
                         metricDeviationModuleY.Unit = postfix;
-                        if ((_scanresult.PrintGrowthY.ResultStati & ResultStatus.Invalid) != 0)
+                        if ((_scanresult.PrintGrowthY.ResultStati & ResultStatus.Grade) != 0)
                         {
                             metricDeviationModuleY.GradeText = _scanresult.FormatGrade(_scanresult.PrintGrowthY.Grade.ToString());
                         }
@@ -3676,7 +3676,7 @@ namespace Verifier.Controls
             this.evaluationgradeFPD.Location = new System.Drawing.Point(3, 338);
             this.evaluationgradeFPD.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeFPD.Name = "evaluationgradeFPD";
-            this.evaluationgradeFPD.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeFPD.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeFPD.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeFPD.TabIndex = 20;
             this.evaluationgradeFPD.TextVisible = true;
@@ -3702,7 +3702,7 @@ namespace Verifier.Controls
             this.evaluationgradeGNU.Location = new System.Drawing.Point(3, 305);
             this.evaluationgradeGNU.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeGNU.Name = "evaluationgradeGNU";
-            this.evaluationgradeGNU.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeGNU.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeGNU.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeGNU.TabIndex = 19;
             this.evaluationgradeGNU.TextVisible = true;
@@ -3716,7 +3716,7 @@ namespace Verifier.Controls
             this.evaluationgradeANU.Location = new System.Drawing.Point(3, 272);
             this.evaluationgradeANU.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeANU.Name = "evaluationgradeANU";
-            this.evaluationgradeANU.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeANU.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeANU.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeANU.TabIndex = 18;
             this.evaluationgradeANU.TextVisible = true;
@@ -3730,7 +3730,7 @@ namespace Verifier.Controls
             this.evaluationgradeModulation.Location = new System.Drawing.Point(3, 239);
             this.evaluationgradeModulation.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeModulation.Name = "evaluationgradeModulation";
-            this.evaluationgradeModulation.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeModulation.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeModulation.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeModulation.TabIndex = 17;
             this.evaluationgradeModulation.TextVisible = true;
@@ -3744,7 +3744,7 @@ namespace Verifier.Controls
             this.evaluationgradeSymbolcontrast.Location = new System.Drawing.Point(3, 173);
             this.evaluationgradeSymbolcontrast.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeSymbolcontrast.Name = "evaluationgradeSymbolcontrast";
-            this.evaluationgradeSymbolcontrast.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeSymbolcontrast.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeSymbolcontrast.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeSymbolcontrast.TabIndex = 1;
             this.evaluationgradeSymbolcontrast.TextVisible = true;
@@ -3759,7 +3759,7 @@ namespace Verifier.Controls
             this.evaluationgradeDecode.Location = new System.Drawing.Point(3, 120);
             this.evaluationgradeDecode.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeDecode.Name = "evaluationgradeDecode";
-            this.evaluationgradeDecode.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeDecode.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeDecode.Size = new System.Drawing.Size(245, 50);
             this.evaluationgradeDecode.TabIndex = 4;
             this.evaluationgradeDecode.TextVisible = true;
@@ -3773,7 +3773,7 @@ namespace Verifier.Controls
             this.evaluationgradeUnUsedErrorCorrection.Location = new System.Drawing.Point(3, 206);
             this.evaluationgradeUnUsedErrorCorrection.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.evaluationgradeUnUsedErrorCorrection.Name = "evaluationgradeUnUsedErrorCorrection";
-            this.evaluationgradeUnUsedErrorCorrection.ResultStatus = Verifier.SymbolResult.ResultStatus.Undefined;
+            this.evaluationgradeUnUsedErrorCorrection.ResultStatus = Verifier.SymbolResult.ResultStatus.None;
             this.evaluationgradeUnUsedErrorCorrection.Size = new System.Drawing.Size(245, 30);
             this.evaluationgradeUnUsedErrorCorrection.TabIndex = 5;
             this.evaluationgradeUnUsedErrorCorrection.TextVisible = true;
@@ -3800,7 +3800,7 @@ namespace Verifier.Controls
             this.metricDeviationModuleX.BarMargin = 0F;
             this.metricDeviationModuleX.LineLabelRate = 50;
             this.metricDeviationModuleX.LineRate = 10;
-            this.metricDeviationModuleX.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Decimal;
+            this.metricDeviationModuleX.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationModuleX.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationModuleX.Name = "metricDeviationModuleX";
             this.metricDeviationModuleX.Size = new System.Drawing.Size(272, 79);
@@ -3817,7 +3817,7 @@ namespace Verifier.Controls
             this.metricDeviationModuleY.BarMargin = 0F;
             this.metricDeviationModuleY.LineLabelRate = 50;
             this.metricDeviationModuleY.LineRate = 10;
-            this.metricDeviationModuleY.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Decimal;
+            this.metricDeviationModuleY.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationModuleY.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationModuleY.Name = "metricDeviationModuleY";
             this.metricDeviationModuleY.Size = new System.Drawing.Size(272, 79);
@@ -3900,7 +3900,7 @@ namespace Verifier.Controls
             this.metricDeviationEValue.BarMargin = 0F;
             this.metricDeviationEValue.LineLabelRate = 50;
             this.metricDeviationEValue.LineRate = 10;
-            this.metricDeviationEValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Decimal;
+            this.metricDeviationEValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationEValue.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationEValue.Name = "metricDeviationEValue";
             this.metricDeviationEValue.Size = new System.Drawing.Size(272, 79);
@@ -3917,7 +3917,7 @@ namespace Verifier.Controls
             this.metricDeviationPValue.BarMargin = 0F;
             this.metricDeviationPValue.LineLabelRate = 50;
             this.metricDeviationPValue.LineRate = 10;
-            this.metricDeviationPValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Decimal;
+            this.metricDeviationPValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationPValue.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationPValue.Name = "metricDeviationPValue";
             this.metricDeviationPValue.Size = new System.Drawing.Size(272, 79);
@@ -3932,7 +3932,7 @@ namespace Verifier.Controls
             this.grayscaleHistogram.AxisFont = new System.Drawing.Font("Microsoft Sans Serif", 6.75F);
             this.grayscaleHistogram.BackColor = System.Drawing.Color.White;
             this.grayscaleHistogram.HistogramType = -1;
-            this.grayscaleHistogram.HorizontalScaleTick = Verifier.Controls.GrayscaleHistogram.HorizontalScaleTickStyle.Edge;
+            this.grayscaleHistogram.HorizontalScaleTick = Verifier.Controls.GrayscaleHistogram.HorizontalScaleTickStyle.Down;
             grayscaleHistogram.IsOriginal = false;
             this.grayscaleHistogram.LineLabelRate = 50;
             this.grayscaleHistogram.LineRate = 10;
@@ -3943,7 +3943,7 @@ namespace Verifier.Controls
             this.grayscaleHistogram.Size = new System.Drawing.Size(264, 135);
             this.grayscaleHistogram.TabIndex = 24;
             this.grayscaleHistogram.ThresholdDecodePercent = 0;
-            this.grayscaleHistogram.VerticalScaleTick = Verifier.Controls.GrayscaleHistogram.VerticalScaleTickStyle.Edge;
+            this.grayscaleHistogram.VerticalScaleTick = Verifier.Controls.GrayscaleHistogram.VerticalScaleTickStyle.Left;
             //
             // grayscaleHistogramOriginal 
             // 
@@ -3951,7 +3951,7 @@ namespace Verifier.Controls
             this.grayscaleHistogramOriginal.AxisFont = new System.Drawing.Font("Microsoft Sans Serif", 6.75F);
             this.grayscaleHistogramOriginal.BackColor = System.Drawing.Color.White;
             this.grayscaleHistogramOriginal.HistogramType = -1;
-            this.grayscaleHistogramOriginal.HorizontalScaleTick = Verifier.Controls.GrayscaleHistogram.HorizontalScaleTickStyle.Edge;
+            this.grayscaleHistogramOriginal.HorizontalScaleTick = Verifier.Controls.GrayscaleHistogram.HorizontalScaleTickStyle.Down;
             grayscaleHistogramOriginal.IsOriginal = false;
             this.grayscaleHistogramOriginal.LineLabelRate = 50;
             this.grayscaleHistogramOriginal.LineRate = 10;
@@ -3962,7 +3962,7 @@ namespace Verifier.Controls
             this.grayscaleHistogramOriginal.Size = new System.Drawing.Size(264, 135);
             this.grayscaleHistogramOriginal.TabIndex = 26;
             this.grayscaleHistogramOriginal.ThresholdDecodePercent = 0;
-            this.grayscaleHistogramOriginal.VerticalScaleTick = Verifier.Controls.GrayscaleHistogram.VerticalScaleTickStyle.Edge;
+            this.grayscaleHistogramOriginal.VerticalScaleTick = Verifier.Controls.GrayscaleHistogram.VerticalScaleTickStyle.Left;
             // 
             // Single2DMeasureView
             // 

@@ -197,7 +197,7 @@ namespace Verifier.Controls
                             errorMsg = errorMsg + "\n" + Localizator.Translate("SymbolResult.Text.FileName", "File name") + ": " + tmpFileName;
                         }
                         try {
-                            OwnerDocument.DocumentManager.ShowErrorMessage(null, errorMsg, MessageTypes.Information, true);
+                            OwnerDocument.DocumentManager.ShowErrorMessage(null, errorMsg, MessageTypes.Info, true);
                         } catch {
                         }
                     }
@@ -396,7 +396,7 @@ namespace Verifier.Controls
             }
 
             try {
-                OwnerDocument.DocumentManager.ShowErrorMessage(null, stText, ((_isFileModified) ? MessageTypes.Warning : MessageTypes.Information), true);
+                OwnerDocument.DocumentManager.ShowErrorMessage(null, stText, ((_isFileModified) ? MessageTypes.Warning : MessageTypes.Info), true);
             } catch {
             }
         }
@@ -631,7 +631,7 @@ namespace Verifier.Controls
             if (this._scanresult == null) {
                 return string.Empty;
             }
-            if (this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.NotDone) {
+            if (this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.None) {
                 return string.Empty;
             }
 
@@ -875,9 +875,9 @@ namespace Verifier.Controls
             if (_scanresult.ParentNode != null) {
                 this.symbologyContent.IsIndividual = true;
 
-                if (_scanresult.ParentNode.MeasureType == MeasureTypes.Scan || _scanresult.ParentNode.MeasureType == MeasureTypes.ScanGroup) {
+                if (_scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage || _scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D) {
                     symbologyContent.ScanNumber = _scanresult.ScanNumber.ToString() + " / " + _scanresult.TotalResults.ToString();
-                } else if (_scanresult.MeasureType == MeasureTypes.Scan2D) {
+                } else if (_scanresult.MeasureType == MeasureTypes.Single2D) {
                     symbologyContent.IsIndividual = false;
                 }
             } else {
@@ -942,7 +942,7 @@ namespace Verifier.Controls
                                 mstr = ResultNode.CreateErrorMessage(em, errorCount, _scanresult);
                                 // Message 593 is joined onto one line, and a translated hint
                                 // pointing to the text report is added after it.
-                                if (em.MessageID == 593) {  // special Error Message, See XSD
+                                if (em.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis) {  // special Error Message, See XSD
                                     mstr = mstr.Replace("\r\n", "");
                                     errorInfoText.Append(mstr);
                                     mstr = "Details of error message are in the text report";
@@ -982,7 +982,7 @@ namespace Verifier.Controls
                         if (em.IsError == true) {
                             if (em.IsBoldDisplay == false) {
                                 mstr = ResultNode.CreateErrorMessageV2(_scanresult, em, errorCount);
-                                if (em.MessageID == 593) {  // special Error Message, See XSD
+                                if (em.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis) {  // special Error Message, See XSD
                                     mstr = mstr.Replace("\r\n", "");
                                     errorInfoText.Append(mstr);
                                     mstr = "Details of error message are in the text report";

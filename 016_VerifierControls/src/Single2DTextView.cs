@@ -20,7 +20,6 @@ using Verifier.Document;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
-using Verifier.Drawing;
 
 
 namespace Verifier.Controls
@@ -934,56 +933,56 @@ namespace Verifier.Controls
             string calibrationString = "";
             string strText = "";
 
-            if (sResult.CalibReflectanceAdjustment != null && sResult.CalibReflectanceAdjustment.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.CalibReflectanceAdjustment != null && sResult.CalibReflectanceAdjustment.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceMLVControl.tabControlCalibration.tabPageCalibration", "Reflectance adjustment");
                 strText += ":";
-                string strState = sResult.CalibReflectanceAdjustment.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.CalibReflectanceAdjustment.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.CalibReflectanceAdjustment.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
 
-            if (sResult.CalibLevelCorrection != null && sResult.CalibLevelCorrection.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.CalibLevelCorrection != null && sResult.CalibLevelCorrection.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceMLVControl.tabControlCalibration.tabPageLevelCorrection", "Level Correction");
                 strText += ":";
-                string strState = sResult.CalibLevelCorrection.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.CalibLevelCorrection.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.CalibLevelCorrection.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
 
-            if (sResult.CalibScaleAdjustment != null && sResult.CalibScaleAdjustment.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.CalibScaleAdjustment != null && sResult.CalibScaleAdjustment.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceMLVControl.tabControlCalibration.tabPageScaleCalibration", "Scale adjustment");
                 strText += ":";
-                string strState = sResult.CalibScaleAdjustment.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.CalibScaleAdjustment.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.CalibScaleAdjustment.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
 
-            if (sResult.WhiteAdjustment != null && sResult.WhiteAdjustment.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.WhiteAdjustment != null && sResult.WhiteAdjustment.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceSC3WithInternControl.tabControlCalibration.tabPageWhiteCalib", "White adjustment");
                 strText += ":";
-                string strState = sResult.WhiteAdjustment.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.WhiteAdjustment.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.WhiteAdjustment.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
 
-            if (sResult.MetircAdjustment != null && sResult.MetircAdjustment.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.MetircAdjustment != null && sResult.MetircAdjustment.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceSC3WithInternControl.tabControlCalibration.tabPageMetricalCalib", "Metric adjustment");
                 strText += ":";
-                string strState = sResult.MetircAdjustment.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.MetircAdjustment.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.MetircAdjustment.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
 
-            if (sResult.MetircFineAdjustment != null && sResult.MetircFineAdjustment.CalibState != Device.MLVCalibrateStates.Undefined)
+            if (sResult.MetircFineAdjustment != null && sResult.MetircFineAdjustment.CalibState != Device.MLVCalibrateStates.Unknown)
             {
                 strText = Localizator.Translate("CalibrateDeviceSC3WithInternControl.tabControlCalibration.tabPageEdgeFactorCalib", "Metric fine adjustment");
                 strText += ":";
-                string strState = sResult.MetircFineAdjustment.CalibState == MLVCalibrateStates.Passed ? "" : SpecialSymbols.RedSymbol;
+                string strState = sResult.MetircFineAdjustment.CalibState == MLVCalibrateStates.Ok ? "" : SpecialSymbols.RedSymbol;
                 strText = Functions.PrintStringWithManyRowsInSecondColumn(strText, sResult.MetircFineAdjustment.ToString(false), "", strState, leftlenth, pageRightWidth, printFont, false);
                 calibrationString += strText;
             }
@@ -1212,7 +1211,7 @@ namespace Verifier.Controls
             column2TextSN = String.Format("{0}\t{1}\n", column2TextSN, _scanresult.SerialNumberText);
 
             //--------------------------------- Device --------------------------------------
-            if (_scanresult.Objective != ObjectiveType.Undefined)
+            if (_scanresult.Objective != ObjectiveType.NA)
             {
                 if (_scanresult.DeviceVersion != null)
                 {
@@ -1260,7 +1259,7 @@ namespace Verifier.Controls
 
             StringBuilder measureTypeInfo = new StringBuilder();
             // Only for parts of a total-message measurement, as "n. Measurement of m".
-            if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureType.TotalMessage)
+            if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D)
             {
                 measureTypeInfo.Append(_scanresult.ScanNumber);
                 measureTypeInfo.Append(". ");
@@ -1360,7 +1359,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.Undefined)
+            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -1535,7 +1534,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == Verifier.SymbolResult.ResultStatus.Undefined)
+            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == Verifier.SymbolResult.ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -1549,16 +1548,16 @@ namespace Verifier.Controls
                 // For serial-number-only measurements the labels switch to Serial Number and
                 // Trigger; otherwise they are Barcode and Layout.
                 sb.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", _scanresult.MeasureType == Device.MeasureType.SerialNumberOnly ?
+                    Functions.FormatString(string.Format("   {0}:", _scanresult.MeasureType == MeasureTypes.Single2D ?
                         Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") :
                         Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), _column_1_Length, -1),
                     _scanresult.ADBResult.Datasets[0].BarCode);
 
                 sb.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", _scanresult.MeasureType == Device.MeasureType.SerialNumberOnly ?
+                    Functions.FormatString(string.Format("   {0}:", _scanresult.MeasureType == MeasureTypes.Single2D ?
                         Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") :
                         Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")), _column_1_Length, -1),
-                    _scanresult.MeasureType == Device.MeasureType.SerialNumberOnly ?
+                    _scanresult.MeasureType == MeasureTypes.Single2D ?
                         _scanresult.ADBResult.Datasets[0].Trigger :
                         _scanresult.ADBResult.Datasets[0].Layout);
 
@@ -1676,18 +1675,18 @@ namespace Verifier.Controls
 
             // A grade of exactly 0 marks the look-up grade as an error.
             sb.Append(FormatOneRow("Article look up", "SymbolResult.Text.ADB.LookUp", "", " ",
-                _scanresult.ADBResult.Result == ParameterADB.ADBResult.Failed ? Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found") : Localizator.Translate("SymbolResult.Text.Light.Found", "Found"),
+                _scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound ? Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found") : Localizator.Translate("SymbolResult.Text.Light.Found", "Found"),
                 "", " ",
                 // Result 4 stati for GRADE
                 _scanresult.FormatGrade (_scanresult.ADBResult.Grade.ToString ()),
                 false, 
-                _scanresult.ADBResult.Result == ParameterADB.ADBResult.Failed, 
+                _scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound, 
                 _scanresult.ADBResult.ResultStati,
                 _scanresult.ADBResult.Grade == 0.0f, 
                 false));
 
             // The value row is shown only when its status has the Calculated bit.
-            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Calculated) != 0)
+            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
             {
                 sb.Append(FormatOneRow("Value", "SymbolResult.Text.ADB.Value", "", " ",
                     _scanresult.ADBResult.ValueGrade == 0.0f ? Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail") : Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"),
@@ -2567,7 +2566,7 @@ namespace Verifier.Controls
                         // FormatOneRow prints them without a grade column.
                         strColumn5Text = FormatOneRow("Extreme values of Print Growth", "SymbolResult.Text.ExtremPrintGrowth", " X", " ",
                             strColumn1Text, "", "", "", false, false,
-                            ResultStatus.Error | ResultStatus.Warn | ResultStatus.Calculated,
+                            ResultStatus.Error | ResultStatus.Report | ResultStatus.Grade,
                             false, false);
                         listing += strColumn5Text;
                     }
@@ -2596,7 +2595,7 @@ namespace Verifier.Controls
 
                         strColumn5Text = FormatOneRow("Extreme values of Print Growth", "SymbolResult.Text.ExtremPrintGrowth", " Y", " ",
                             strColumn1Text, "", "", "", false, false, 
-                            ResultStatus.Error | ResultStatus.Warn | ResultStatus.Calculated,
+                            ResultStatus.Error | ResultStatus.Report | ResultStatus.Grade,
                             false, false);
                         listing += strColumn5Text;
                     }
@@ -2650,7 +2649,7 @@ namespace Verifier.Controls
             #region structure info, code compare, scan link
 
             // Structure
-            if (_scanresult.StructureCheck != null && (_scanresult.StructureCheck.CheckStatus & (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used)) == (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used))
+            if (_scanresult.StructureCheck != null && (_scanresult.StructureCheck.CheckStatus & (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate))
             {
                 isFormattedFail = _scanresult.StructureCheck.IsError;
                 grade = ResultLights.NoDecode.ToString();
@@ -2679,7 +2678,7 @@ namespace Verifier.Controls
             }
 
             // Codecompare Check 
-            if ((_scanresult.CodeCompare != null && (_scanresult.CodeCompare.ResultStati & (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used)) == (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used)))
+            if ((_scanresult.CodeCompare != null && (_scanresult.CodeCompare.ResultStati & (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate)))
             {
                 // A code compare passes only when the value is exactly 1.
                 isFormattedFail = (_scanresult.CodeCompare.Value != 1);
@@ -2707,7 +2706,7 @@ namespace Verifier.Controls
             }
 
             // ScanLink
-            if (_scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used)) == (ResultStatus.Calculated | ResultStatus.CheckResult | ResultStatus.Used))
+            if (_scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.Grade | ResultStatus.IsParam | ResultStatus.Calculate))
             {
                 isFormattedFail = _scanresult.ScanLinkRes.IsError;
 
@@ -2911,7 +2910,7 @@ namespace Verifier.Controls
             int lenOfHumanRead = 0;
             float colPosInCenter = 0;
             String colTextHR = "";
-            bool is2DSymbol = (scanResult.CodeWords.MeasureType == Device.MeasureType.MatrixCode || scanResult.CodeWords.MeasureType == Device.MeasureType.CompositeCode);
+            bool is2DSymbol = (scanResult.CodeWords.MeasureType == MeasureTypes.Single2D || scanResult.CodeWords.MeasureType == MeasureTypes.Multi2D);
             // Codeword HexValue
             String cwHvStr = Localizator.Translate("SymbolResult.Text.CodeWordTable", "Table of Codewords");
 
@@ -2934,7 +2933,7 @@ namespace Verifier.Controls
                 {
                     // In 2D symbols, words flagged only for comparing are left out of the table;
                     // other symbologies show all words.
-                    if (scanResult.CodeWords.MeasureType != Device.MeasureType.MatrixCode && scanResult.CodeWords.MeasureType != Device.MeasureType.CompositeCode || ((scanResult.CodeWords.AllWords[i].Flag & CodeWord.CodewordFlag.OnlyForCompare) == 0))
+                    if (scanResult.CodeWords.MeasureType != MeasureTypes.Single2D && scanResult.CodeWords.MeasureType != MeasureTypes.Multi2D || (((UInt64)scanResult.CodeWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) == 0))
                     {
                         // Negative values stand for words without a printable value, so the cell
                         // is left blank.
@@ -2993,7 +2992,7 @@ namespace Verifier.Controls
 
                                 colTextHR = lHR[sci].Val;
                                 // A real space in the data is shown as "[SP]" so it is visible.
-                                if (colTextHR.CompareTo(" ") == 0 && ((lHR[sci].Flag & SymbologyAndContent.HumanReadableWordFlag.RealSpace) != 0))
+                                if (colTextHR.CompareTo(" ") == 0 && (((UInt64)lHR[sci].Flag & (UInt64)HumanReadFlags.HT_FNC1) != 0))
                                 {
                                     colTextHR = "[SP]";
                                 }
@@ -3102,26 +3101,26 @@ namespace Verifier.Controls
                     // Words flagged as Term are always shown. Other words are shown only when they
                     // are real spaces, or, when the decoder output is separate, Decoder words.
                     // Compare-only or used test words are always hidden.
-                    if ((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.Term) == 0)
+                    if (((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_TIGGLE) == 0)
                     {
                         if (!scanResult.HumanReadWords.IsDecoderSeparate)
                         {
-                            if ((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.RealSpace) == 0)
+                            if (((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_FNC1) == 0)
                             {
                                 continue;
                             }
                         }
                         else
                         {
-                            if ((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.Decoder) == 0)
+                            if (((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DECODER_SEPARATE) == 0)
                             {
                                 continue;
                             }
                         }
                         // Some charactors are used in computed or calculated. Such as ECI-Indicator
-                        if (((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.OnlyForCompare) != 0) 
-                            || (((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.Used) != 0)
-                            && ((scanResult.HumanReadWords.AllWords[i].Flag & SymbologyAndContent.HumanReadableWordFlag.Test) != 0)))
+                        if ((((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_VAL_DROPED) != 0) 
+                            || ((((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_APPLICATION_DEFINED) != 0)
+                            && (((UInt64)scanResult.HumanReadWords.AllWords[i].Flag & (UInt64)HumanReadFlags.HT_DEC_W_STIGLE) != 0)))
                         {
                             continue;
                         }
@@ -3367,7 +3366,7 @@ namespace Verifier.Controls
                         bool isFormattedFail = (int)(result.Status & ResultStatus.Error) != 0;
                         // Only OKNew counts as pass. Other results show "Fail" in red when the
                         // status has the Error bit, and in brown otherwise.
-                        if (result.Result != ScanLinkResultType.OKNew)
+                        if (result.Result != ScanLinkResultType.Pass)
                         {
                             if (isFormattedFail)
                             {
@@ -3559,7 +3558,7 @@ namespace Verifier.Controls
                     strText += valueSuffix;
                     // For a value not yet calculated, an error is shown as a warning (brown)
                     // instead of red.
-                    if ((paraStatus & ResultStatus.Calculated) == 0)
+                    if ((paraStatus & ResultStatus.Grade) == 0)
                     {
                         if (isValueLeftError)
                         {
@@ -3568,7 +3567,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((paraStatus & ResultStatus.Calculated) != 0)
+                else if ((paraStatus & ResultStatus.Grade) != 0)
                 {
                     isValueLeftError = true;
                 }
@@ -3585,7 +3584,7 @@ namespace Verifier.Controls
                 if (strText.CompareTo(SpecialValues.NotAvailableString) != 0)
                 {
                     strText += valueSuffix;
-                    if ((paraStatus & ResultStatus.Calculated) == 0)
+                    if ((paraStatus & ResultStatus.Grade) == 0)
                     {
                         if (isValueRightError)
                         {
@@ -3594,7 +3593,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((paraStatus & ResultStatus.Calculated) != 0)
+                else if ((paraStatus & ResultStatus.Grade) != 0)
                 {
                     isValueRightError = true;
                 }
@@ -3628,7 +3627,7 @@ namespace Verifier.Controls
             strColumn += '\t';
 
             // Grade or result light
-            if ((paraStatus & ResultStatus.Calculated) == 0 || strText.CompareTo(SpecialValues.NotAvailableString) == 0)// Calculated
+            if ((paraStatus & ResultStatus.Grade) == 0 || strText.CompareTo(SpecialValues.NotAvailableString) == 0)// Calculated
             {
                 strColumn += Functions.FormatString(" ", _column_5_Length, 1);// Not print for N/A.
             }

@@ -8,8 +8,6 @@ namespace Verifier.Controls
     using System.IO;
     using Ixberel.IO.Localization;
     using Ixberel.IO.Configuration;
-    using Ixberel.Archiving;
-    using Ixberel.Drawing.Controls;
     using Ixberel.Drawing;
     using Verifier.Device;
     using Verifier.SymbolResult;
@@ -789,10 +787,10 @@ namespace Verifier.Controls
                     }
 
                     //Structure
-                    if (scanresult.StructureCheck != null && (scanresult.StructureCheck.CheckStatus & StructureCheckMask.Enabled) != 0)
+                    if (scanresult.StructureCheck != null && (scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                     {
                         // Structure only passes when its grade is above zero. It is shown only
-                        // when the check's Enabled bit is set, and left blank otherwise.
+                        // when the check's Grade bit is set, and left blank otherwise.
                         if (scanresult.StructureCheck.Grade > 0.0f)
                         {
                             originalString = originalString.Replace("&lt;data. Struct.&gt;", "Pass");
@@ -1176,11 +1174,11 @@ namespace Verifier.Controls
                     // This uses "as", so a mapping that is not a ScanResult leaves _scanResult
                     // null. The null then throws at MeasureDateTime below and is swallowed by the
                     // catch.
-                    _scanResult = ((Verifier.SymbolResult.IScanResultMapping)((ScanDocument)(this.OwnerDocument)).ScanResultMapping) as Verifier.SymbolResult.ScanResult;
+                    _scanResult = ((Verifier.SymbolResult.ResultNode)((ScanDocument)(this.OwnerDocument)).ScanResultMapping) as Verifier.SymbolResult.ScanResult;
                 }
                 else if (this.OwnerDocument is IndividualScanDocument)
                 {
-                    _scanResult = ((Verifier.SymbolResult.IScanResultMapping)((IndividualScanDocument)(this.OwnerDocument)).ScanResultMapping) as Verifier.SymbolResult.ScanResult;
+                    _scanResult = ((Verifier.SymbolResult.ResultNode)((IndividualScanDocument)(this.OwnerDocument)).ScanResultMapping) as Verifier.SymbolResult.ScanResult;
                 }
 
                 try

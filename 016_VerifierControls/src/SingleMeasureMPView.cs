@@ -624,7 +624,7 @@ namespace Verifier.Controls
                             // For message ID 593, line breaks are removed and a translated pointer
                             // to the text report is appended on the same line, followed by the
                             // line break.
-                            if (em.MessageID == 593)
+                            if (em.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                             {
                                 tempError = tempError.Replace("\r\n", "");
                                 sbErrors.Append(tempError);
@@ -660,7 +660,7 @@ namespace Verifier.Controls
                         else if (em.IsError)
                         {
                             tempError = ResultNode.CreateErrorMessageV2(this._scanresult, em, ierrors);
-                            if (em.MessageID == 593)
+                            if (em.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                             {
                                 tempError = tempError.Replace("\r\n", "");
                                 sbErrors.Append(tempError);

@@ -123,7 +123,7 @@ namespace Verifier.Controls
             this.metricDeviationBar.BarMargin = 0F;
             this.metricDeviationBar.LineLabelRate = 50;
             this.metricDeviationBar.LineRate = 10;
-            this.metricDeviationBar.LineType = Controls.MetricDeviation.ScaleLineType.ImportantOnes;
+            this.metricDeviationBar.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationBar.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationBar.Name = "metricDeviationBar";
             this.metricDeviationBar.Size = new System.Drawing.Size(272, 79);
@@ -139,7 +139,7 @@ namespace Verifier.Controls
             this.metricDeviationSpace.BarMargin = 0F;
             this.metricDeviationSpace.LineLabelRate = 50;
             this.metricDeviationSpace.LineRate = 10;
-            this.metricDeviationSpace.LineType = Controls.MetricDeviation.ScaleLineType.ImportantOnes;
+            this.metricDeviationSpace.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationSpace.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationSpace.Name = "metricDeviationSpace";
             this.metricDeviationSpace.Size = new System.Drawing.Size(272, 79);
@@ -187,7 +187,7 @@ namespace Verifier.Controls
             this.metricDeviationEValue.BarMargin = 0F;
             this.metricDeviationEValue.LineLabelRate = 50;
             this.metricDeviationEValue.LineRate = 10;
-            this.metricDeviationEValue.LineType = Controls.MetricDeviation.ScaleLineType.ImportantOnes;
+            this.metricDeviationEValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationEValue.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationEValue.Name = "metricDeviationEValue";
             this.metricDeviationEValue.Size = new System.Drawing.Size(272, 79);
@@ -203,7 +203,7 @@ namespace Verifier.Controls
             this.metricDeviationPValue.BarMargin = 0F;
             this.metricDeviationPValue.LineLabelRate = 50;
             this.metricDeviationPValue.LineRate = 10;
-            this.metricDeviationPValue.LineType = Controls.MetricDeviation.ScaleLineType.ImportantOnes;
+            this.metricDeviationPValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
             this.metricDeviationPValue.Location = new System.Drawing.Point(240, 58);
             this.metricDeviationPValue.Name = "metricDeviationPValue";
             this.metricDeviationPValue.Size = new System.Drawing.Size(272, 79);

@@ -590,7 +590,7 @@ namespace Verifier.Controls
          if (_scanresult == null)
             return string.Empty;
 
-         if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.NotAvailable)
+         if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.None)
          {
             return string.Empty;
          }
@@ -940,7 +940,7 @@ namespace Verifier.Controls
                      valueString = ResultNode.CreateErrorMessage(msgInfo, errorCount, _scanresult);
                      // Message 593 is flattened to one line and followed by a translated pointer
                      // to the text report.
-                     if (msgInfo.MessageID == 593)
+                     if (msgInfo.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                      {
                         valueString = valueString.Replace("\r\n", "");
                         measureProgramErrorMessageStrfirst.Append(valueString);
@@ -984,7 +984,7 @@ namespace Verifier.Controls
                   else if (msgInfo.IsError)
                   { 
                      valueString = ResultNode.CreateErrorMessageV2(_scanresult, msgInfo, errorCount);
-                     if (msgInfo.MessageID == 593)
+                     if (msgInfo.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                      {
                         valueString = valueString.Replace("\r\n", "");
                         measureProgramErrorMessageStrfirst.Append(valueString);
@@ -1169,7 +1169,7 @@ namespace Verifier.Controls
                listViewIXRORIO.Items.Add(item);
             }
             //Append StructureCheck information
-            if (_scanresult.StructureCheck != null && (_scanresult.StructureCheck.CheckStatus & (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException)) == (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException))
+            if (_scanresult.StructureCheck != null && (_scanresult.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate)) == (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate))
             {
                ListViewItem item = new ListViewItem();
 
@@ -1182,7 +1182,7 @@ namespace Verifier.Controls
                   item.SubItems.Add(" ");
                   item.ForeColor = Color.Brown;
                   // A failed check is brown. It turns red only when a grade is actually shown.
-                  if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Graded) != 0)
+                  if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                   { 
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.StructureCheck.Grade.ToString()));
                      item.ForeColor = Color.Red;
@@ -1192,7 +1192,7 @@ namespace Verifier.Controls
                {
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                   item.SubItems.Add(" ");
-                  if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Graded) != 0)
+                  if ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.StructureCheck.Grade.ToString()));
                   }
@@ -1202,7 +1202,7 @@ namespace Verifier.Controls
             }
 
             //Append Code Compare information
-            if (_scanresult.CodeCompare != null && (_scanresult.CodeCompare.ResultStati & (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException)) == (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException))
+            if (_scanresult.CodeCompare != null && (_scanresult.CodeCompare.ResultStati & (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate)) == (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate))
             {
                ListViewItem item = new ListViewItem();
 
@@ -1214,7 +1214,7 @@ namespace Verifier.Controls
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                   item.SubItems.Add(" ");
                   item.ForeColor = Color.Brown;
-                  if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Graded) != 0)
+                  if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.CodeCompare.Grade.ToString()));
                      item.ForeColor = Color.Red;
@@ -1224,7 +1224,7 @@ namespace Verifier.Controls
                {
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                   item.SubItems.Add(" ");
-                  if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Graded) != 0)
+                  if ((_scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.CodeCompare.Grade.ToString()));
                   }
@@ -1235,7 +1235,7 @@ namespace Verifier.Controls
 
 
             //Append ADB information
-            if (_scanresult.ADBResult != null && (_scanresult.ADBResult.ResultStati & (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException)) == (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException))
+            if (_scanresult.ADBResult != null && (_scanresult.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate)) == (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate))
             {
                ListViewItem item = new ListViewItem();
 
@@ -1246,7 +1246,7 @@ namespace Verifier.Controls
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found"));
                   item.SubItems.Add(" ");
                   item.ForeColor = Color.Brown;
-                  if ((_scanresult.ADBResult.ResultStati & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()));
                      item.ForeColor = Color.Red;
@@ -1257,7 +1257,7 @@ namespace Verifier.Controls
                {
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Found", "Found"));
                   item.SubItems.Add(" ");
-                  if ((_scanresult.ADBResult.ResultStati & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()));
                   }
@@ -1267,7 +1267,7 @@ namespace Verifier.Controls
             }
             
             //Append ADB Value check information
-            if (_scanresult.ADBResult != null && (_scanresult.ADBResult.ValueStatus & (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException)) == (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException))
+            if (_scanresult.ADBResult != null && (_scanresult.ADBResult.ValueStatus & (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate)) == (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate))
             {
                ListViewItem item = new ListViewItem();
 
@@ -1278,7 +1278,7 @@ namespace Verifier.Controls
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                   item.SubItems.Add(" ");
                   item.ForeColor = Color.Brown;
-                  if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString()));
                      item.ForeColor = Color.Red;
@@ -1288,7 +1288,7 @@ namespace Verifier.Controls
                {
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                   item.SubItems.Add(" ");
-                  if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString()));
                   }
@@ -1299,7 +1299,7 @@ namespace Verifier.Controls
 
 
             //Append Scan Link
-            if (_scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException)) == (ResultStatus.Available | ResultStatus.Graded | ResultStatus.ImException))
+            if (_scanresult.ScanLinkRes != null && (_scanresult.ScanLinkRes.Status & (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate)) == (ResultStatus.IsParam | ResultStatus.Grade | ResultStatus.Calculate))
             {
                ListViewItem item = new ListViewItem();
 
@@ -1310,7 +1310,7 @@ namespace Verifier.Controls
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"));
                   item.SubItems.Add(" ");
                   item.ForeColor = Color.Brown;
-                  if ((_scanresult.ScanLinkRes.Status & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ScanLinkRes.Grade.ToString()));
                      item.ForeColor = Color.Red;
@@ -1321,7 +1321,7 @@ namespace Verifier.Controls
                {
                   item.SubItems.Add(Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"));
                   item.SubItems.Add(" ");
-                  if ((_scanresult.ScanLinkRes.Status & ResultStatus.Graded) != 0)
+                  if ((_scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0)
                   {
                      item.SubItems.Add(_scanresult.FormatGrade(_scanresult.ScanLinkRes.Grade.ToString()));
                   }
@@ -3508,7 +3508,7 @@ namespace Verifier.Controls
          this.metricDeviationBar.BarMargin = 0F;
          this.metricDeviationBar.LineLabelRate = 50;
          this.metricDeviationBar.LineRate = 10;
-         this.metricDeviationBar.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.AboveAxis;
+         this.metricDeviationBar.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
          this.metricDeviationBar.Location = new System.Drawing.Point(240, 58);
          this.metricDeviationBar.Name = "metricDeviationBar";
          this.metricDeviationBar.Size = new System.Drawing.Size(272, 79);
@@ -3525,7 +3525,7 @@ namespace Verifier.Controls
          this.metricDeviationSpace.BarMargin = 0F;
          this.metricDeviationSpace.LineLabelRate = 50;
          this.metricDeviationSpace.LineRate = 10;
-         this.metricDeviationSpace.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.AboveAxis;
+         this.metricDeviationSpace.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
          this.metricDeviationSpace.Location = new System.Drawing.Point(240, 58);
          this.metricDeviationSpace.Name = "metricDeviationSpace";
          this.metricDeviationSpace.Size = new System.Drawing.Size(272, 79);
@@ -3606,7 +3606,7 @@ namespace Verifier.Controls
          this.metricDeviationEValue.BarMargin = 0F;
          this.metricDeviationEValue.LineLabelRate = 50;
          this.metricDeviationEValue.LineRate = 10;
-         this.metricDeviationEValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.AboveAxis;
+         this.metricDeviationEValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
          this.metricDeviationEValue.Location = new System.Drawing.Point(240, 58);
          this.metricDeviationEValue.Name = "metricDeviationEValue";
          this.metricDeviationEValue.Size = new System.Drawing.Size(272, 79);
@@ -3623,7 +3623,7 @@ namespace Verifier.Controls
          this.metricDeviationPValue.BarMargin = 0F;
          this.metricDeviationPValue.LineLabelRate = 50;
          this.metricDeviationPValue.LineRate = 10;
-         this.metricDeviationPValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.AboveAxis;
+         this.metricDeviationPValue.LineType = Verifier.Controls.MetricDeviation.ScaleLineType.Top;
          this.metricDeviationPValue.Location = new System.Drawing.Point(240, 58);
          this.metricDeviationPValue.Name = "metricDeviationPValue";
          this.metricDeviationPValue.Size = new System.Drawing.Size(272, 79);

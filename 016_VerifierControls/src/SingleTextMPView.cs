@@ -215,7 +215,7 @@ namespace Verifier.Controls
                     catch (Exception ex)
                     {
                         ex.ToString();
-                        Device.Debugging.DebugTranswin32("Measurement program Report (visible change) Exception: " + ex.ToString());
+                        Debugging.DebugTranswin32("Measurement program Report (visible change) Exception: " + ex.ToString());
                     }
                 }
             }
@@ -1184,7 +1184,7 @@ namespace Verifier.Controls
             formattedLine += '\t';
             // The grade is shown only for undefined or information-only statuses; otherwise the
             // grade column is padded blank.
-            if (paraStatus != ResultStatus.Undefined && !paraStatus.HasFlag(ResultStatus.Information))
+            if (paraStatus != ResultStatus.Result_On && !paraStatus.HasFlag(ResultStatus.Grade))
             {
                 formattedLine += Functions.FormatString(" ", _column_5_Length, 1);
             }
@@ -1434,7 +1434,7 @@ namespace Verifier.Controls
 
             catch (Exception ex)
             {
-                Device.Debugging.DebugTranswin32("Printing error: " + ex.ToString());
+                Debugging.DebugTranswin32("Printing error: " + ex.ToString());
                 errorInMessageBlock = Ixberel.IO.Localization.Localizator.TranslateWithMessageID("MorpheusErrorMessageID.Printer_PrintFailed", "Print error!", "\n" + ex.Message);
             }
             finally
@@ -1452,7 +1452,7 @@ namespace Verifier.Controls
                    
                 if (errorInMessageBlock.Length > 0)
                 {
-                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Information, false);
+                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Info, false);
                 }
             }
         }
@@ -1479,7 +1479,7 @@ namespace Verifier.Controls
             }
             catch (Exception ex)
             {
-                Device.Debugging.DebugTranswin32("Printing error: " + ex.ToString());
+                Debugging.DebugTranswin32("Printing error: " + ex.ToString());
                 errorInMessageBlock = Ixberel.IO.Localization.Localizator.TranslateWithMessageID("MorpheusErrorMessageID.Printer_PrintFailed", "Print error!", "\n" + ex.Message);
             }
             finally
@@ -1495,7 +1495,7 @@ namespace Verifier.Controls
                   
                 if (errorInMessageBlock.Length > 0)
                 {
-                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Information, false);
+                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Info, false);
                 }
             }
         }
@@ -1526,7 +1526,7 @@ namespace Verifier.Controls
             }
             catch (Exception ex)
             {
-                Device.Debugging.DebugTranswin32("Printing error: " + ex.ToString());
+                Debugging.DebugTranswin32("Printing error: " + ex.ToString());
                 errorInMessageBlock = Ixberel.IO.Localization.Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.PrintWithPreviewError", "Errors occur while printing with preview.", "\n" + ex.Message);
             }
             finally
@@ -1542,7 +1542,7 @@ namespace Verifier.Controls
                    
                 if (errorInMessageBlock.Length > 0)
                 {
-                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Information, false);
+                    OwnerDocument.DocumentManager.ShowErrorMessage(null, errorInMessageBlock, MessageTypes.Info, false);
                 }
             }
         }
@@ -1847,7 +1847,7 @@ namespace Verifier.Controls
                 catch (Exception ex)
                 {
                     ex.ToString();
-                    Device.Debugging.DebugTranswin32("Measurement program Report (SRP Show) Exception: " + ex.ToString());
+                    Debugging.DebugTranswin32("Measurement program Report (SRP Show) Exception: " + ex.ToString());
                 }
 
                 try
@@ -1868,7 +1868,7 @@ namespace Verifier.Controls
                 catch (Exception ex)
                 {
                     ex.ToString();
-                    Device.Debugging.DebugTranswin32("Measurement program Report (Histogram show) Exception: " + ex.ToString());
+                    Debugging.DebugTranswin32("Measurement program Report (Histogram show) Exception: " + ex.ToString());
                 }
 
                 this.ReloadAdministrativeData();

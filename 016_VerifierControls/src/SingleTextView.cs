@@ -1078,7 +1078,7 @@ namespace Verifier.Controls
                 || _scanresult.DeviceType == DeviceTypes.DevMLVCube
                 || _scanresult.DeviceType == DeviceTypes.DevMLVCubePlus)
             {
-                if (_scanresult.Objective != ObjectiveType.eNoObjective)
+                if (_scanresult.Objective != ObjectiveType.NA)
                 {
                     if (_scanresult.DeviceVersion != null)
                     {
@@ -1158,7 +1158,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.NOT_AVAILABLE)
+            if (_scanresult.StructureCheck == null || _scanresult.StructureCheck.CheckStatus == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -1301,7 +1301,7 @@ namespace Verifier.Controls
                 return string.Empty;
             }
 
-            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.NOT_AVAILABLE)
+            if (_scanresult.ADBResult == null || _scanresult.ADBResult.ResultStati == ResultStatus.None)
             {
                 return string.Empty;
             }
@@ -1314,15 +1314,15 @@ namespace Verifier.Controls
             if (_scanresult.ADBResult.Datasets.Count > 0)
             {
                 printString.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.SERIAL_CODE?
+                    Functions.FormatString(string.Format("   {0}:", (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.Single2D?
                         Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number"): 
                         Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), this._column_1_Length),
                     _scanresult.ADBResult.Datasets[0].BarCode);
 
                 printString.AppendFormat("{0}\t{1}\n",
-                    Functions.FormatString(string.Format("   {0}:", (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.SERIAL_CODE?
+                    Functions.FormatString(string.Format("   {0}:", (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.Single2D?
                     Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger"):Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")), this._column_1_Length),
-                    (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.SERIAL_CODE ? _scanresult.ADBResult.Datasets[0].Trigger : _scanresult.ADBResult.Datasets[0].Layout);
+                    (int)_scanresult.MeasureType == (int)Verifier.SymbolResult.MeasureTypes.Single2D ? _scanresult.ADBResult.Datasets[0].Trigger : _scanresult.ADBResult.Datasets[0].Layout);
 
                 if (_scanresult.ADBResult.Datasets[0].Offer != null)
                 {
@@ -1437,11 +1437,11 @@ namespace Verifier.Controls
             }
 
             printString.Append(FormatOneRow("Article look up", "SymbolResult.Text.ADB.LookUp", "", " ",
-                        _scanresult.ADBResult.Result == ParameterADB.ADBResult.Not_Found ? Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found") : Localizator.Translate("SymbolResult.Text.Light.Found", "Found"), "", " ", _scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()),
-                        false, _scanresult.ADBResult.Result == ParameterADB.ADBResult.Not_Found,
+                        _scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound ? Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found") : Localizator.Translate("SymbolResult.Text.Light.Found", "Found"), "", " ", _scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()),
+                        false, _scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound,
                         false, _scanresult.ADBResult.ResultStati, _scanresult.ADBResult.Grade == 0.0, false));
 
-            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.ANALYZED) == ResultStatus.ANALYZED)
+            if ((_scanresult.ADBResult.ValueStatus & ResultStatus.Result_Reported) == ResultStatus.Result_Reported)
             {
                 printString.Append(FormatOneRow("Value", "SymbolResult.Text.ADB.Value", "", " ",
                           _scanresult.ADBResult.ValueGrade == 0 ? Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail") : Localizator.Translate("SymbolResult.Text.Light.Good", "Pass"), "", " ", _scanresult.FormatGrade(_scanresult.ADBResult.ValueGrade.ToString()),
@@ -1544,7 +1544,7 @@ namespace Verifier.Controls
             // depends on the parent type.
             if (_scanresult.ParentNode != null)
             {
-                if (_scanresult.ParentNode.MeasureType == MeasureTypes.PDF417_CODE || (_scanresult.ParentNode.ParentNode != null && _scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.PDF417_CODE))
+                if (_scanresult.ParentNode.MeasureType == MeasureTypes.Stacked15416 || (_scanresult.ParentNode.ParentNode != null && _scanresult.ParentNode.ParentNode.MeasureType == MeasureTypes.Stacked15416))
                 {
                     measureString.Append(_scanresult.RowIndex);
                     measureString.Append(". ");
@@ -1553,7 +1553,7 @@ namespace Verifier.Controls
                     measureString.Append(svalue);
                     measureString.Append(" ");
                     measureString.Append(_scanresult.TotalRows.ToString());
-                    if (_scanresult.ParentNode.MeasureType == MeasureTypes.CODE_DPM_ANGLE)
+                    if (_scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                     {
                         measureString.Append(", ");
                     }
@@ -1562,7 +1562,7 @@ namespace Verifier.Controls
                 svalue = "Measurement of";
                 Localizator.Translate("SymbolResult.Text.MeasurementOf", ref svalue);
    
-                if (_scanresult.ParentNode.MeasureType == MeasureTypes.CODE_DPM_ANGLE)
+                if (_scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                 {
                     measureString.Append(_scanresult.ScanNumber);
                     measureString.Append(". ");
@@ -1570,7 +1570,7 @@ namespace Verifier.Controls
                     measureString.Append(" ");
                     measureString.Append(_scanresult.TotalResults);
                 }
-                else if (_scanresult.ParentNode.MeasureType == MeasureTypes.PARTIAL_RESULT)
+                else if (_scanresult.ParentNode.MeasureType == MeasureTypes.StaticModule)
                 {
                     measureString.Append(_scanresult.ST_Index);
                     measureString.Append(". ");
@@ -1590,7 +1590,7 @@ namespace Verifier.Controls
 
                 printString += svalue + "\n";
 
-                if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.CODE_XY_OBJECT)
+                if (_scanresult.ParentNode != null && _scanresult.ParentNode.MeasureType == MeasureTypes.Composite)
                 {
                     svalue = Localizator.Translate("SymbolResult.Text.PrimaryComponent", "Primary Component");
                     svalue = " \t" + svalue;
@@ -1971,7 +1971,7 @@ namespace Verifier.Controls
             Localizator.Translate("SymbolResult.Text.Optional", ref svalue);
             svalue = SpecialSymbols.BoldSymbol + svalue;
             printString = printString + svalue + ":\n";
-            if (_scanresult.StructureCheck != null && ((_scanresult.StructureCheck.CheckStatus & ResultStatus.ANALYZED) == ResultStatus.ANALYZED))
+            if (_scanresult.StructureCheck != null && ((_scanresult.StructureCheck.CheckStatus & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 bool isErr = _scanresult.StructureCheck.IsError;
                 string qIsStr = ResultLights.NoDecode.ToString();
@@ -1989,7 +1989,7 @@ namespace Verifier.Controls
                 printString += svalue;
             }
 
-            if (_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & ResultStatus.ANALYZED) == ResultStatus.ANALYZED))
+            if (_scanresult.CodeCompare != null && ((_scanresult.CodeCompare.ResultStati & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 // Code compare passes only for a value of exactly 1.
                 bool isErr = !(_scanresult.CodeCompare.Value == 1f);
@@ -2009,7 +2009,7 @@ namespace Verifier.Controls
 				printString += svalue;
 			}
 
-            if (_scanresult.ScanLinkRes != null && ((_scanresult.ScanLinkRes.Status & ResultStatus.ANALYZED) == ResultStatus.ANALYZED))
+            if (_scanresult.ScanLinkRes != null && ((_scanresult.ScanLinkRes.Status & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
                 bool isErr = _scanresult.ScanLinkRes.IsError;
                 string qIsStr = ResultLights.NoDecode.ToString();
@@ -2104,7 +2104,7 @@ namespace Verifier.Controls
             }
 
             //render size
-            if (_scanresult.SizeParameter != null && (_scanresult.SizeParameter.ResultStati & ResultStatus.CALCULATED) != 0)
+            if (_scanresult.SizeParameter != null && (_scanresult.SizeParameter.ResultStati & ResultStatus.IsParam) != 0)
             {
                 string sSuffix = _scanresult.SizeParameter.ValueString;
                 if (!string.IsNullOrEmpty(_scanresult.SC_Size))
@@ -2331,7 +2331,7 @@ namespace Verifier.Controls
 
                         int resultType = (int)result.Result;
 
-                        if (resultType >= (int)ScanLinkResultType.ScanLinearity1)
+                        if (resultType >= (int)ScanLinkResultType.Error)
                         {
                             // The extra 30 px keeps the error message drawn at y = 30 clear of the
                             // table.
@@ -2364,7 +2364,7 @@ namespace Verifier.Controls
                         int xconstant = (int)((_column_1_Length + _column_2_Length) * _printFont.Size / _displayFactor);
                         offsetX = Math.Max(offsetX, xconstant);
 
-                        bool isResultError = (result.Status & ResultStatus.ERROR) != 0 ? true : false;
+                        bool isResultError = (result.Status & ResultStatus.Grade) != 0 ? true : false;
 
                         // Any outcome other than Pass reads "Fail". It is red only when the status
                         // carries the ERROR flag, otherwise brown.
@@ -2503,7 +2503,7 @@ namespace Verifier.Controls
                 return "";
             }
 
-            if ((parameter.ResultStati & ResultStatus.ANALYZED) != ResultStatus.ANALYZED)
+            if ((parameter.ResultStati & ResultStatus.Result_Reported) != ResultStatus.Result_Reported)
             {
                 return "";
             }
@@ -2579,7 +2579,7 @@ namespace Verifier.Controls
                     svalue1 += valueSuffix;
                     // Without the ERROR flag in the status, a value flagged as an error is shown
                     // as a warning (brown) instead of red.
-                    if ((paraStatus & ResultStatus.ERROR) == 0)
+                    if ((paraStatus & ResultStatus.Grade) == 0)
                     {
                         if (isValueLeftError)
                         {
@@ -2588,7 +2588,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((paraStatus & ResultStatus.ERROR) != 0)
+                else if ((paraStatus & ResultStatus.Grade) != 0)
                 {
                     isValueLeftError = true;
                 }
@@ -2603,7 +2603,7 @@ namespace Verifier.Controls
                 if (svalue1.CompareTo(SpecialValues.NotAvailableString) != 0)
                 {
                     svalue1 += valueSuffix;
-                    if ((paraStatus & ResultStatus.ERROR) == 0)
+                    if ((paraStatus & ResultStatus.Grade) == 0)
                     {
                         if (isValueRightError)
                         {
@@ -2612,7 +2612,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if ((paraStatus & ResultStatus.ERROR) != 0)
+                else if ((paraStatus & ResultStatus.Grade) != 0)
                 {
                     isValueRightError = true;
                 }
@@ -2646,7 +2646,7 @@ namespace Verifier.Controls
 
 
             //grade
-            if ((paraStatus & ResultStatus.ERROR) == 0 || svalue1.CompareTo(SpecialValues.NotAvailableString) == 0)
+            if ((paraStatus & ResultStatus.Grade) == 0 || svalue1.CompareTo(SpecialValues.NotAvailableString) == 0)
             {
                 printstring = printstring + Functions.FormatString(" ", this._column_5_Length, 1);
                 

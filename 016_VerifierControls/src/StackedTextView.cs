@@ -715,7 +715,7 @@ namespace Verifier.Controls {
 			}
 			// Both a missing check and one not done yield an empty section. The report then has no
 			// structure block at all.
-			if (this._scanresult.StructureCheck == null || this._scanresult.StructureCheck.CheckStatus == ResultStatus.NOT_DONE) {
+			if (this._scanresult.StructureCheck == null || this._scanresult.StructureCheck.CheckStatus == ResultStatus.None) {
 				return string.Empty;
 			}
 
@@ -858,7 +858,7 @@ namespace Verifier.Controls {
 				return string.Empty;
 			}
 			// No ADB result, or one not done, yields no section.
-			if (this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.NOT_DONE) {
+			if (this._scanresult.ADBResult == null || this._scanresult.ADBResult.ResultStati == ResultStatus.None) {
 				return string.Empty;
 			}
 
@@ -873,14 +873,14 @@ namespace Verifier.Controls {
 				// For aperture measurements the first rows read Serial Number and Trigger.
 				// Otherwise they read Barcode and Layout.
 				returnString.AppendFormat("{0}\t{1}\n",
-					Functions.FormatString(String.Format("   {0}:", (this._scanresult.MeasureType == MeasureTypes.Aperture) ?
+					Functions.FormatString(String.Format("   {0}:", (this._scanresult.MeasureType == MeasureTypes.Single2D) ?
 					Localizator.Translate("SymbolResult.Text.ADB.SerialNumber", "Serial Number") : Localizator.Translate("SymbolResult.Text.ADB.Barcode", "Barcode")), this._column_1_Length, -1),
 					this._scanresult.ADBResult.Datasets[0].BarCode);
 
 				returnString.AppendFormat("{0}\t{1}\n",
-					Functions.FormatString(String.Format("   {0}:", (this._scanresult.MeasureType == MeasureTypes.Aperture) ?
+					Functions.FormatString(String.Format("   {0}:", (this._scanresult.MeasureType == MeasureTypes.Single2D) ?
 					Localizator.Translate("SymbolResult.Text.ADB.Trigger", "Trigger") : Localizator.Translate("SymbolResult.Text.ADB.Layout", "Layout")), this._column_1_Length, -1),
-					(this._scanresult.MeasureType == MeasureTypes.Aperture) ? this._scanresult.ADBResult.Datasets[0].Trigger : this._scanresult.ADBResult.Datasets[0].Layout);
+					(this._scanresult.MeasureType == MeasureTypes.Single2D) ? this._scanresult.ADBResult.Datasets[0].Trigger : this._scanresult.ADBResult.Datasets[0].Layout);
 
 				if (this._scanresult.ADBResult.Datasets[0].Offer != null) {
 					if (!String.IsNullOrEmpty(this._scanresult.ADBResult.Datasets[0].OfferType)) {
@@ -995,15 +995,15 @@ namespace Verifier.Controls {
 			returnString.Append("\t");
 
 			string help = string.Empty;
-			// Only the Unknown result counts as not found. Every other value reads "Found".
-			if (this._scanresult.ADBResult.Result == ParameterADB.ADBResult.Unknown) {
+			// Only the NotFound result counts as not found. Every other value reads "Found".
+			if (this._scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound) {
 				help = Localizator.Translate("SymbolResult.Text.Light.NotFound", "Not found");
 			}
 			else {
 				help = Localizator.Translate("SymbolResult.Text.Light.Found", "Found");
 			}
 
-			if ((this._scanresult.ADBResult.ResultStati & ResultStatus.GRADED) != 0) {
+			if ((this._scanresult.ADBResult.ResultStati & ResultStatus.Grade) != 0) {
 				// A graded lookup with grade 0 is drawn red. Any other grade is drawn normally.
 				if (this._scanresult.ADBResult.Grade == 0f) {
 					help = SpecialSymbols.RedSymbol + Functions.FormatString(help + "  " +
@@ -1030,13 +1030,13 @@ namespace Verifier.Controls {
 				// appended only when the GRADED bit is set.
 				if (this._scanresult.ADBResult.ValueGrade == 0f) {
 					help = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
-					if (((int)this._scanresult.ADBResult.ValueStatus & (int)ResultStatus.GRADED) != 0) {
+					if (((int)this._scanresult.ADBResult.ValueStatus & (int)ResultStatus.Grade) != 0) {
 						help = help + "  " + this._scanresult.FormatGrade(this._scanresult.ADBResult.ValueGrade.ToString());
 					}
 					help = SpecialSymbols.RedSymbol + Functions.FormatString(help, this._column_3_Length, -1);
 				} else {
 					help = Localizator.Translate("SymbolResult.Text.Light.Pass", "Pass");
-					if (((int)this._scanresult.ADBResult.ValueStatus & (int)ResultStatus.GRADED) != 0) {
+					if (((int)this._scanresult.ADBResult.ValueStatus & (int)ResultStatus.Grade) != 0) {
 						help = help + "  " + this._scanresult.FormatGrade(this._scanresult.ADBResult.ValueGrade.ToString());
 					}
 					help = Functions.FormatString(help, this._column_3_Length, -1);
@@ -1140,7 +1140,7 @@ namespace Verifier.Controls {
 				// The "Primary Component" note appears only when the parent is a multiple-row
 				// measurement.
 				if (this._scanresult.ParentNode != null 
-					&& this._scanresult.ParentNode.MeasureType == MeasureTypes.MultipleRow) {
+					&& this._scanresult.ParentNode.MeasureType == MeasureTypes.Composite) {
 					help = Localizator.Translate("SymbolResult.Text.PrimaryComponent", "Primary Component");
 					help = " \t" + help;
 					returnString = returnString + help + "\n";
@@ -1401,7 +1401,7 @@ namespace Verifier.Controls {
 			string gradeValue;
 			
 			if (this._scanresult.StructureCheck != null 
-				&& (this._scanresult.StructureCheck.CheckStatus & ResultStatus.GRADED) != 0) {
+				&& (this._scanresult.StructureCheck.CheckStatus & ResultStatus.Grade) != 0) {
 				
 				error = this._scanresult.StructureCheck.IsError;
 				returnString = returnString + this._scanresult.StructureCheck.TextLabelShort + "\t";
@@ -1420,8 +1420,8 @@ namespace Verifier.Controls {
 			}
 
 			if (this._scanresult.CodeCompare != null 
-				&& (this._scanresult.CodeCompare.ResultStati & (ResultStatus.READ | ResultStatus.VALID)) 
-					== (ResultStatus.READ | ResultStatus.VALID)) {
+				&& (this._scanresult.CodeCompare.ResultStati & (ResultStatus.IsParam | ResultStatus.Calculate)) 
+					== (ResultStatus.IsParam | ResultStatus.Calculate)) {
 	
 				// Code compare passes only when the value is exactly 1.0. Any other value fails.
 				error = (this._scanresult.CodeCompare.Value != 1.0f);
@@ -1434,7 +1434,7 @@ namespace Verifier.Controls {
 
 					// An ungraded compare failure is brown and shows only the word. A graded
 					// failure is red and shows the grade followed by "(Fail)".
-					if ((this._scanresult.CodeCompare.ResultStati & ResultStatus.GRADED) != 0) {
+					if ((this._scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0) {
 						txtColor = SpecialSymbols.RedSymbol;
 						gradeValue = this._scanresult.FormatGrade(this._scanresult.CodeCompare.Grade.ToString());
 						help = " (" + help + ")";
@@ -1444,7 +1444,7 @@ namespace Verifier.Controls {
 				} else {
 					help = Localizator.Translate("SymbolResult.Text.Light.Good", "Pass");
 
-					if ((this._scanresult.CodeCompare.ResultStati & ResultStatus.GRADED) != 0) {
+					if ((this._scanresult.CodeCompare.ResultStati & ResultStatus.Grade) != 0) {
 						gradeValue = this._scanresult.FormatGrade(this._scanresult.CodeCompare.Grade.ToString());
 						help = " (" + help + ")";
                     }
@@ -1454,7 +1454,7 @@ namespace Verifier.Controls {
 			}
 			
 			if (this._scanresult.ScanLinkRes != null
-				&& (this._scanresult.ScanLinkRes.Status & ResultStatus.GRADED) != 0) {
+				&& (this._scanresult.ScanLinkRes.Status & ResultStatus.Grade) != 0) {
 				error = this._scanresult.ScanLinkRes.IsError;
 				// The "Scan Link" caption is not translated.
 				returnString = returnString + "Scan Link" + "\t";
@@ -1711,8 +1711,8 @@ namespace Verifier.Controls {
 
 						// The GRADED bit decides the colour of a failure: red when graded, brown
 						// when not. The same flag picks the colour of the error message.
-						bool isError = ((result.Status & ResultStatus.GRADED) == 0) ? false : true;
-						if (result.Result != ScanLinkResultType.OK) {
+						bool isError = ((result.Status & ResultStatus.Grade) == 0) ? false : true;
+						if (result.Result != ScanLinkResultType.Pass) {
 							if (isError) {
 								laGraf.DrawString(Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail"),
 									frontFont, Brushes.Red, x_pos_des_next_string, 5);
@@ -1978,7 +1978,7 @@ namespace Verifier.Controls {
 			if (idoc != null) {
 				// Reflectance images are added for Code measurements only. Histograms are added
 				// for Code and for secondary rows of multiple-row measurements.
-				if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Code) {
+				if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Single) {
 					if (reflectancesetting.CompareTo("Complete") == 0) {
 						textprint.AddReflectanceHash(idoc.ScanResultMapping.ResultID, idoc.PrintFullScanImage);
 					}
@@ -1986,7 +1986,7 @@ namespace Verifier.Controls {
 						textprint.AddReflectanceHash(idoc.ScanResultMapping.ResultID, idoc.PrintPartialScanImage);
 					}
 				}
-				if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Code || idoc.ScanResultMapping.MeasureType == MeasureTypes.MultipleRow_Secondary) {	
+				if (idoc.ScanResultMapping.MeasureType == MeasureTypes.Single || idoc.ScanResultMapping.MeasureType == MeasureTypes.Single2D) {	
 					if (printhisto) {
 						textprint.AddHistogramHash(idoc.ScanResultMapping.ResultID, idoc.PrintHistoImage);
 					}
@@ -2000,7 +2000,7 @@ namespace Verifier.Controls {
 						if (idoc.Documents[cm] is IndividualScanDocument) {
 							idocsec = idoc.Documents[cm] as IndividualScanDocument;
 
-							if (idocsec.ScanResultMapping.MeasureType == MeasureTypes.Code) {
+							if (idocsec.ScanResultMapping.MeasureType == MeasureTypes.Single) {
 								this.SetPrintingImageRecursive(idocsec, ref textprint, reflectancesetting, printhisto);
 							}
 							else if (idocsec.Documents.Count > 0) {
@@ -2147,7 +2147,7 @@ namespace Verifier.Controls {
 				// The error box is shown only after the language has been restored, so it appears
 				// in the screen language.
 				if (help.Length > 0) {
-					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.MainApp, false);
+					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.Error, false);
 				}
 		    }
 		}
@@ -2183,7 +2183,7 @@ namespace Verifier.Controls {
 				BasicFunctions.SetBackPrintLanguageSetting();
 
 				if (help.Length > 0) {
-					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.MainApp, false);
+					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.Error, false);
 				}
 		   }
 		}
@@ -2224,7 +2224,7 @@ namespace Verifier.Controls {
 				BasicFunctions.SetBackPrintLanguageSetting();
 
 				if (help.Length > 0) {
-					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.MainApp, false);
+					base.OwnerDocument.DocumentManager.ShowErrorMessage(null, help, MessageTypes.Error, false);
 				}
 			}
 		}

@@ -345,7 +345,7 @@ namespace Verifier.Controls
 			// source text.
 			bool rRDCScan = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScanner || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScannerVirtual;
 			bool rDC60ScanWH = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLight || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLightVirtual;
-			bool laserScan = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.LaserScanner || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.LaserScannerVirtual;
+			bool laserScan = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.DevLD || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.LaserScannerVirtual;
 
 			bool anyNonCameraScanSource = rRDCScan || rDC60ScanWH || laserScan;
 

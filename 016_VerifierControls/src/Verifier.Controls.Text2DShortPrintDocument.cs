@@ -102,10 +102,10 @@ namespace Verifier.Controls
                              (scanresult.DeviceType == Verifier.Device.DeviceTypes.Spot2GoS));
          bool IsSpot4Meter = ((scanresult.DeviceType == Verifier.Device.DeviceTypes.Spot4Go) ||
                              (scanresult.DeviceType == Verifier.Device.DeviceTypes.Spot4GoS));
-         bool IsMLVDev = ((scanresult.DeviceType == Verifier.Device.DeviceTypes.MLVA1) ||
-                          (scanresult.DeviceType == Verifier.Device.DeviceTypes.MLVA2));
-         bool IsSC3Dev = ((scanresult.DeviceType == Verifier.Device.DeviceTypes.SC3) ||
-                        (scanresult.DeviceType == Verifier.Device.DeviceTypes.SC3_WithIntern));
+         bool IsMLVDev = ((scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLV) ||
+                          (scanresult.DeviceType == Verifier.Device.DeviceTypes.DevMLVPlus));
+         bool IsSC3Dev = ((scanresult.DeviceType == Verifier.Device.DeviceTypes.DevSC3) ||
+                        (scanresult.DeviceType == Verifier.Device.DeviceTypes.DevSC3Plus));
          // Devices in this group print a device version instead of the kind of light, and get the
          // objective, light and calibration rows below.
          bool IsNotKindOfLight = (IsMLVDev || IsSpotLight || IsSpotMeter);

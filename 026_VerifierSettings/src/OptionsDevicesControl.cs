@@ -222,30 +222,30 @@ namespace Verifier.Settings
             // The designer must create the image list before images are added to it.
             InitializeComponent();
 
-            imagelistDeviceTypes.Images.Add(DeviceTypes.UNKNOWN.ToString(), DeviceType.Image(DeviceTypes.UNKNOWN));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.Unknown.ToString(), DeviceType.Image(DeviceTypes.Unknown));
 
-            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.Morpheus.ToString(), DeviceType.Image(DeviceTypes.Morpheus));
 
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVO110.ToString(), DeviceType.Image(DeviceTypes.BRARIVO110));
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVO112_2.ToString(), DeviceType.Image(DeviceTypes.BRARIVO112_2));
 
-            imagelistDeviceTypes.Images.Add(DeviceTypes.LOCAL.ToString(), DeviceType.Image(DeviceTypes.LOCAL));
-            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVO111.ToString(), DeviceType.Image(DeviceTypes.BRARIVO111));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.Broadcast.ToString(), DeviceType.Image(DeviceTypes.Broadcast));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery));
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVO113.ToString(), DeviceType.Image(DeviceTypes.BRARIVO113));
 
-            imagelistDeviceTypes.Images.Add(DeviceTypes.NETWORK_CLIENT.ToString(), DeviceType.Image(DeviceTypes.NETWORK_CLIENT));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.NetworkDevice.ToString(), DeviceType.Image(DeviceTypes.NetworkDevice));
 
-            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_D.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_D));
-            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_D_3_5.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_D_3_5));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLV.ToString(), DeviceType.Image(DeviceTypes.DevMLV));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.DevMLVCube.ToString(), DeviceType.Image(DeviceTypes.DevMLVCube));
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_D_2DLRD.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_D_2DLRD));
 
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_ID.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_ID));
 
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_ID_3_5.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_ID_3_5));
-            imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVO112.ToString(), DeviceType.Image(DeviceTypes.BRARIVO112));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.DevCK4.ToString(), DeviceType.Image(DeviceTypes.DevCK4));
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_ID_4_0.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_ID_4_0));
             imagelistDeviceTypes.Images.Add(DeviceTypes.BRARIVODiscovery_ID_5_0.ToString(), DeviceType.Image(DeviceTypes.BRARIVODiscovery_ID_5_0));
-            imagelistDeviceTypes.Images.Add(DeviceTypes.LORIX_RKS_011.ToString(), DeviceType.Image(DeviceTypes.LORIX_RKS_011));
+            imagelistDeviceTypes.Images.Add(DeviceTypes.DevSC3.ToString(), DeviceType.Image(DeviceTypes.DevSC3));
 
             // Translation runs after InitializeComponent, so it overwrites the designer texts. The
             // context menu is not a child control and is translated on its own.
@@ -377,7 +377,7 @@ namespace Verifier.Settings
                     
                     devicenames.Add(listDevices.Items[i].Text);
 
-                    if (listDevices.Items[i].SubItems[1].Text.CompareTo(DeviceType.Text(DeviceTypes.LOCAL)) == 0)
+                    if (listDevices.Items[i].SubItems[1].Text.CompareTo(DeviceType.Text(DeviceTypes.Broadcast)) == 0)
                         isLocalDeviceAvailable = true;
 
                 }
@@ -389,16 +389,16 @@ namespace Verifier.Settings
             // Local is offered only while no row already shows the local type, so at most one
             // local device can be added here.
             if (!isLocalDeviceAvailable)
-                alldevicetypes.Add(DeviceTypes.LOCAL);
-            alldevicetypes.Add(DeviceTypes.BRARIVO112);
+                alldevicetypes.Add(DeviceTypes.Broadcast);
+            alldevicetypes.Add(DeviceTypes.DevCK4);
 
-            alldevicetypes.Add(DeviceTypes.LORIX);
+            alldevicetypes.Add(DeviceTypes.DevLD3);
 
-            alldevicetypes.Add(DeviceTypes.BRARIVODiscovery_M);
+            alldevicetypes.Add(DeviceTypes.DevLD4);
 
-            alldevicetypes.Add(DeviceTypes.BRARIVODiscovery_D);
-            alldevicetypes.Add(DeviceTypes.LORIX_RKS_011);
-            alldevicetypes.Add(DeviceTypes.BRARIVODiscovery_D_3_5);
+            alldevicetypes.Add(DeviceTypes.DevMLV);
+            alldevicetypes.Add(DeviceTypes.DevSC3);
+            alldevicetypes.Add(DeviceTypes.DevMLVCube);
 
             dlg.AvailableDeviceTypes = alldevicetypes;
             // This is only the default shown in the dialog. The user may change it.
@@ -408,30 +408,30 @@ namespace Verifier.Settings
             {
                 IDevice device = null;
 
-                if (dlg.SelectedDeviceType == DeviceTypes.LOCAL)
-                    device = new BroadcastDevice(dlg.DeviceName, DeviceTypes.LOCAL, DeviceStates.Disconnected, BroadcastDevice.DefaultIPPort, BroadcastDevice.DefaultTTL, BroadcastDevice.DefaultTimeout);
+                if (dlg.SelectedDeviceType == DeviceTypes.Broadcast)
+                    device = new BroadcastDevice(dlg.DeviceName, DeviceTypes.Broadcast, DeviceStates.Unconnected, BroadcastDevice.DefaultIPPort, BroadcastDevice.DefaultTTL, BroadcastDevice.DefaultTimeout);
 
-                // Every networked model is stored as BRARIVODiscovery on port 10051. Only the serial
+                // Every networked model is stored as Morpheus on port 10051. Only the serial
                 // number passed here tells the models apart, and AddDevice reads it back to label
                 // the row.
-                if (dlg.SelectedDeviceType == DeviceTypes.BRARIVODiscovery)
-                    device = new NetworkClient(dlg.DeviceName, "", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
-                else if (dlg.SelectedDeviceType == DeviceTypes.BRARIVO112)
-                    device = new NetworkClient(dlg.DeviceName, "0030.016.000-00000-2", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
-                else if (dlg.SelectedDeviceType == DeviceTypes.LORIX)
-                    device = new NetworkClient(dlg.DeviceName, "0030.102.000-00000-2", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
-                else if (dlg.SelectedDeviceType == DeviceTypes.BRARIVODiscovery_M)
-                    device = new NetworkClient(dlg.DeviceName, "0030.202.000-00000-9", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
+                if (dlg.SelectedDeviceType == DeviceTypes.Morpheus)
+                    device = new NetworkClient(dlg.DeviceName, "", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevCK4)
+                    device = new NetworkClient(dlg.DeviceName, "0030.016.000-00000-2", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevLD3)
+                    device = new NetworkClient(dlg.DeviceName, "0030.102.000-00000-2", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevLD4)
+                    device = new NetworkClient(dlg.DeviceName, "0030.202.000-00000-9", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
                 
-                else if (dlg.SelectedDeviceType == DeviceTypes.BRARIVODiscovery_D)
-                    device = new NetworkClient(dlg.DeviceName, "0030.025.000-00000-4", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
-                else if (dlg.SelectedDeviceType == DeviceTypes.BRARIVODiscovery_D_3_5)
-                    device = new NetworkClient(dlg.DeviceName, "0030.035.000-0000000", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevMLV)
+                    device = new NetworkClient(dlg.DeviceName, "0030.025.000-00000-4", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevMLVCube)
+                    device = new NetworkClient(dlg.DeviceName, "0030.035.000-0000000", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
                 else if (dlg.SelectedDeviceType == DeviceTypes.BRARIVODiscovery_D_2DLRD)
-                    device = new NetworkClient(dlg.DeviceName, "0030.045.000-0000000", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
+                    device = new NetworkClient(dlg.DeviceName, "0030.045.000-0000000", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
                 
-                else if (dlg.SelectedDeviceType == DeviceTypes.LORIX_RKS_011)
-                    device = new NetworkClient(dlg.DeviceName, "0030.207.000-00000-4", DeviceTypes.BRARIVODiscovery, DeviceStates.Disconnected, NetworkClient.DefaultIPAddress, 10051);
+                else if (dlg.SelectedDeviceType == DeviceTypes.DevSC3)
+                    device = new NetworkClient(dlg.DeviceName, "0030.207.000-00000-4", DeviceTypes.Morpheus, DeviceStates.Unconnected, NetworkClient.DefaultIPAddress, 10051);
                 if (device != null)
                 {
                     ListViewItem item = AddDevice(device);
@@ -480,19 +480,19 @@ namespace Verifier.Settings
         {
             ConfigDeviceControl control = null;
 
-            // Only LOCAL, BRARIVO111, NETWORK_CLIENT and BRARIVODiscovery get an editor. Any other type
+            // Only Broadcast, BRARIVODiscovery, NetworkDevice and Morpheus get an editor. Any other type
             // returns null and is neither listed nor returned by Devices.
-            if (device.Type == DeviceTypes.LOCAL)
+            if (device.Type == DeviceTypes.Broadcast)
             {
                 control = new ConfigDeviceBroadcastControl();
                 control.Device = device;
             }
-            if (device.Type == DeviceTypes.BRARIVO111)
+            if (device.Type == DeviceTypes.BRARIVODiscovery)
             {
                 control = new ConfigDeviceBRARIVODiscoveryControl();
                 control.Device = device;
             }
-            if (device.Type == DeviceTypes.NETWORK_CLIENT || device.Type == DeviceTypes.BRARIVODiscovery)
+            if (device.Type == DeviceTypes.NetworkDevice || device.Type == DeviceTypes.Morpheus)
             {
                 control = new ConfigDeviceNetworkClientControl();
                 control.Device = device;
@@ -511,13 +511,13 @@ namespace Verifier.Settings
                 // The image key uses the same enum ToString keys that the constructor registers.
                 ListViewItem item = new ListViewItem(device.Name, device.Type.ToString());
                 // buttonAddDevice_Click compares this column's text with
-                // DeviceType.Text(DeviceTypes.LOCAL) to allow only one local device, so the local
+                // DeviceType.Text(DeviceTypes.Broadcast) to allow only one local device, so the local
                 // text must stay unchanged.
-                if (device.Type == DeviceTypes.LOCAL)
+                if (device.Type == DeviceTypes.Broadcast)
                     item.SubItems.Add(DeviceType.Text(device.Type));
                 else
                 {
-                    // Network devices are all created with type BRARIVODiscovery, so the Type column
+                    // Network devices are all created with type Morpheus, so the Type column
                     // is derived from the serial number instead of device.Type.
                     DeviceTypes deviceType = DeviceType.Parse(device.SerialNumber);
                     item.SubItems.Add(DeviceType.Text(deviceType));

@@ -155,8 +155,8 @@ namespace Verifier.Settings
             // Both lists are fixed here, not read from XML. The Analysis fallback used below is
             // one of them.
             try {
-                optionsViewControl.AvailableSingleViewTypes = new ViewTypes[] { ViewTypes.Single, ViewTypes.SingleScans, ViewTypes.Analysis };
-                optionsViewControl.AvailableIndividualViewTypes = new ViewTypes[] { ViewTypes.Single, ViewTypes.SingleScans, ViewTypes.Analysis };
+                optionsViewControl.AvailableSingleViewTypes = new ViewTypes[] { ViewTypes.SimpleGraphic, ViewTypes.Text, ViewTypes.Graphic };
+                optionsViewControl.AvailableIndividualViewTypes = new ViewTypes[] { ViewTypes.SimpleGraphic, ViewTypes.Text, ViewTypes.Graphic };
             } catch (Exception) {
             }
             try {
@@ -164,7 +164,7 @@ namespace Verifier.Settings
             }
             catch (Exception)
             {
-                optionsViewControl.DefaultSingleViewType = ViewTypes.Analysis;
+                optionsViewControl.DefaultSingleViewType = ViewTypes.Graphic;
             }
 
             try
@@ -173,7 +173,7 @@ namespace Verifier.Settings
             }
             catch (Exception)
             {
-                optionsViewControl.DefaultIndividualViewType = ViewTypes.Analysis;
+                optionsViewControl.DefaultIndividualViewType = ViewTypes.Graphic;
             }
 
             try
@@ -383,20 +383,20 @@ namespace Verifier.Settings
                 IDevice deviceBuffer2 = null;
 
                 if ((devices[f].Attributes["TYPE"].Value == DeviceTypes.Broadcast.ToString()) ||
-                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.NetworkScanner.ToString()))
+                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.BRARIVODiscovery.ToString()))
                 {
                     deviceBuffer = new BroadcastDevice(devices[f]);
                     deviceBuffer2 = new BroadcastDevice(devices[f]);
                 }
-                if ((devices[f].Attributes["TYPE"].Value == DeviceTypes.DirectNetwork.ToString()) ||
-                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.FS_Direct.ToString()))
+                if ((devices[f].Attributes["TYPE"].Value == DeviceTypes.Morpheus.ToString()) ||
+                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.NetworkDevice.ToString()))
                 {
                     deviceBuffer = new NetworkClient(devices[f]);
                     deviceBuffer2 = new NetworkClient(devices[f]);
                 }
-                if ((devices[f].Attributes["TYPE"].Value == DeviceTypes.Serial.ToString()) ||
-                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.SerialScanner.ToString()) ||
-                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.SerialSync.ToString()))
+                if ((devices[f].Attributes["TYPE"].Value == DeviceTypes.DevSC.ToString()) ||
+                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.DevCheck3.ToString()) ||
+                    (devices[f].Attributes["TYPE"].Value == DeviceTypes.DevSC2.ToString()))
                 {
                     deviceBuffer = new SerialClient(devices[f]);
                     deviceBuffer2 = new SerialClient(devices[f]);
@@ -1095,12 +1095,12 @@ namespace Verifier.Settings
             addChangedParameter(BasicFunctions.checkAndSetOptionBoolTypeValue(Configuration.Config.KeyNode, "FILENAMEATFOOTER", optionsPrintControl.FileNameAtFooter));
 
             // wenn Setting nicht identisch dann tabOption evt umschalten auf CSV-Tab und entsprechende Fehlermeldung...
-            if (optionsCSVExportControl.FileSettingStatus == CSVExportFileSettingStatus.NODIRFILE) {
+            if (optionsCSVExportControl.FileSettingStatus == CSVExportFileSettingStatus.NoSelection) {
                 tabOptions.SelectedTab = tabpageCSVExport;
                 string msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.NoSettingFileSelectedInCSVDialog", "There is no selected configuration file. Please select one file first.", "");
                 FlexibleMessagingBox.Show(msg, System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 return;
-            } else if (optionsCSVExportControl.FileSettingStatus == CSVExportFileSettingStatus.INVALIDFILESETTING) {
+            } else if (optionsCSVExportControl.FileSettingStatus == CSVExportFileSettingStatus.Error) {
                 tabOptions.SelectedTab = tabpageCSVExport;
                 string msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.SettingFileErrorInCSVDialog", "The selected setting file is not valid. Please check it or select the other file.", "");
                 FlexibleMessagingBox.Show(msg, System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1416,7 +1416,7 @@ namespace Verifier.Settings
                         string table = "Parameter;Old Value;New Value";
                         // If the audit text cannot be built, the plain header and an empty file
                         // name are used and the save still runs.
-                        tableHeader = Actions.createTableActionText(ActionIDs.Action_SETTING_GMP, table, changedParameterCancel, false, "", "", ref insertedFileName);
+                        tableHeader = Actions.createTableActionText(ActionIDs.Save_TW32_Config, table, changedParameterCancel, false, "", "", ref insertedFileName);
                     } catch {
                     }
                     Ixberel.IO.Configuration.Configuration.Save(tableHeader, insertedFileName);

@@ -105,7 +105,7 @@ namespace Verifier.Settings {
                     for ( int i = 0; i < _availableSingleViewTypes.Length; i++ ) {
                         string s = _availableSingleViewTypes[ i ].ToString();
                         // s starts as the enum name and is then passed to Translate under the key
-                        // "View.Types." plus that name, e.g. "View.Types.Grid".
+                        // "View.Types." plus that name, e.g. "View.Types.Text".
                         Ixberel.IO.Localization.Localizator.Translate( "View.Types." + _availableSingleViewTypes[ i ].ToString(), ref s );
                         comboDefaultSingleView.Items.Add( s );
                     }
@@ -218,10 +218,10 @@ namespace Verifier.Settings {
         public OptionsViewControl() {
             InitializeComponent();
 
-            // Both lists hold Grid, Chart and Formula in this order, so each default starts as
-            // Grid at index 0.
-            this.AvailableSingleViewTypes = new ViewTypes[] { ViewTypes.Grid, ViewTypes.Chart, ViewTypes.Formula };
-            this.AvailableIndividualViewTypes = new ViewTypes[] { ViewTypes.Grid, ViewTypes.Chart, ViewTypes.Formula };
+            // Both lists hold Text, Graphic and SimpleGraphic in this order, so each default starts
+            // as Text at index 0.
+            this.AvailableSingleViewTypes = new ViewTypes[] { ViewTypes.Text, ViewTypes.Graphic, ViewTypes.SimpleGraphic };
+            this.AvailableIndividualViewTypes = new ViewTypes[] { ViewTypes.Text, ViewTypes.Graphic, ViewTypes.SimpleGraphic };
         }
 
         private void OptionsViewControl_Load( object sender, EventArgs e ) {

@@ -7,5 +7,6 @@ namespace Verifier.Device
     {
         Manually = 1,
         ReadFormFile = 2,
+        Default = 3,
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Verifier.Device
 {
 	/// <summary>
-	/// Values run consecutively from 0 to 95; Unknown, zero, is the default.
+	/// Values run consecutively from 0 to 103; Unknown, zero, is the default.
 	/// </summary>
 	public enum DeviceTypes : uint
 	{
@@ -103,6 +103,31 @@ namespace Verifier.Device
         SE                  = 93,
         MOT                 = 94,
         LV                  = 95,
+        BRARIVO110          = 96,
+        BRARIVO112_2        = 97,
+        BRARIVO113          = 98,
+        BRARIVODiscovery_D_2DLRD = 99,
+        BRARIVODiscovery_ID = 100,
+        BRARIVODiscovery_ID_3_5 = 101,
+        BRARIVODiscovery_ID_4_0 = 102,
+        BRARIVODiscovery_ID_5_0 = 103,
+        SpotGo              = 104,
+        SpotGoFieldAdapter  = 105,
+        Spot2Go             = 106,
+        Spot2GoS            = 107,
+        Spot4Go             = 108,
+        Spot4GoS            = 109,
+        RDC60AutoScanner    = 110,
+        RDC60AutoScannerVirtual= 111,
+        RDC60ScannerWhiteLight= 112,
+        RDC60ScannerWhiteLightVirtual= 113,
+        LaserScannerVirtual = 114,
+        ARGOS_1D_SCANNNER   = 115,
+        CUBE_E65_1D         = 116,
+        CUBE_E75            = 117,
+        CUBE_E95            = 118,
+        CUBE_E65_STIL       = 119,
+        CUBE_E75_STIL       = 120,
 
 	}
 	/// <summary>
