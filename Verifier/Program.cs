@@ -39,7 +39,7 @@ namespace Verifier
         /// The language index named in the application's CULTURE node, else language\index.xml
         /// beside the program; the language is the user's CULTURE LCID, else English (1033).
         /// </summary>
-        private static void LoadLanguage()
+        internal static void LoadLanguage()
         {
             string indexfile = "";
             try

@@ -3,8 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
+using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
+using Ixberel.VrfDataServerClient;
 using Verifier.Controls;
+using Verifier.Device;
+using Verifier.Settings;
 
 namespace Verifier
 {
@@ -27,6 +31,10 @@ namespace Verifier
         private ToolStripMenuItem menuFilePrintPreview;
         private ToolStripSeparator menuFileSeparator2;
         private ToolStripMenuItem menuFileExit;
+        private ToolStripMenuItem menuDevices;
+        private ToolStripMenuItem menuExtras;
+        private ToolStripMenuItem menuExtrasOptions;
+        private ToolStripMenuItem menuExtrasServiceControler;
         private ToolStrip toolstripMain;
         private ToolStripButton toolFileOpen;
         private ToolStripButton toolFileSave;
@@ -57,6 +65,7 @@ namespace Verifier
             DocumentExplorer.CreateDocumentExplorer(Localizator.Translate("TransWin32Form.DocumentExplorer", "Documents"), _documentmanager, null, _worktoolmanager, explorercanvas);
             DocumentCanvas.CreateDocumentCanvas(_documentmanager, null, _worktoolmanager, documentcanvas);
             OutputView.CreateOutputView(Localizator.Translate("TransWin32Form.OutputView", "Output"), null, _worktoolmanager, outputcanvas);
+            RefreshDevicesMenu();
         }
 
         public DocumentManager DocumentManager
@@ -125,6 +134,73 @@ namespace Verifier
             this.Close();
         }
 
+        /// <summary>
+        /// The options dialog only edits the configuration nodes; after OK its changes are saved
+        /// here with one audit line each, and the language and the device list are taken over.
+        /// </summary>
+        private void menuExtrasOptions_Click(object sender, EventArgs e)
+        {
+            using (OptionsDialog dialog = new OptionsDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                if (dialog.ChangedParameterList.Count > 0)
+                {
+                    try
+                    {
+                        string tableHeader = "User has changed the options";
+                        string insertedFileName = "";
+                        try
+                        {
+                            tableHeader = Actions.createTableActionText(ActionIDs.Save_TW32_Config, "Parameter;Old Value;New Value", dialog.ChangedParameterList, false, "", "", ref insertedFileName);
+                        }
+                        catch
+                        {
+                        }
+                        Configuration.Save(tableHeader, insertedFileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        string msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.NoRightToSaveConfigurations", "Transwin32 configurations can not be saved! Perhaps You have no write access to the directory.", "\n" + ex.Message);
+                        FlexibleMessagingBox.Show(msg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                }
+                Program.LoadLanguage();
+                Localizator.Translate(this);
+                RefreshDevicesMenu();
+            }
+        }
+
+        private void menuExtrasServiceControler_Click(object sender, EventArgs e)
+        {
+            using (ServiceControlerDialog dialog = new ServiceControlerDialog())
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// One entry for each device of the application's DEVICES node; its Tag is that node.
+        /// </summary>
+        private void RefreshDevicesMenu()
+        {
+            menuDevices.DropDownItems.Clear();
+            try
+            {
+                foreach (XmlNode node in Configuration.Application.Xml["DEVICES"].SelectNodes("DEVICE"))
+                {
+                    ToolStripMenuItem item = new ToolStripMenuItem(new DeviceBase(node).Name);
+                    item.Tag = node;
+                    menuDevices.DropDownItems.Add(item);
+                }
+            }
+            catch
+            {
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -148,6 +224,10 @@ namespace Verifier
             this.menuFilePrintPreview = new System.Windows.Forms.ToolStripMenuItem();
             this.menuFileSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.menuFileExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDevices = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExtras = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExtrasOptions = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExtrasServiceControler = new System.Windows.Forms.ToolStripMenuItem();
             this.toolstripMain = new System.Windows.Forms.ToolStrip();
             this.toolFileOpen = new System.Windows.Forms.ToolStripButton();
             this.toolFileSave = new System.Windows.Forms.ToolStripButton();
@@ -163,7 +243,7 @@ namespace Verifier
             // 
             // menuMain
             // 
-            this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuFile });
+            this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuFile, this.menuDevices, this.menuExtras });
             this.menuMain.Name = "menuMain";
             // 
             // menuFile
@@ -199,6 +279,23 @@ namespace Verifier
             this.menuFileExit.Name = "menuFileExit";
             this.menuFileExit.Text = "E&xit";
             this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
+            // 
+            // menuDevices
+            // 
+            this.menuDevices.Name = "menuDevices";
+            this.menuDevices.Text = "&Devices";
+            // 
+            // menuExtras
+            // 
+            this.menuExtras.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuExtrasOptions, this.menuExtrasServiceControler });
+            this.menuExtras.Name = "menuExtras";
+            this.menuExtras.Text = "E&xtras";
+            this.menuExtrasOptions.Name = "menuExtrasOptions";
+            this.menuExtrasOptions.Text = "&Options...";
+            this.menuExtrasOptions.Click += new System.EventHandler(this.menuExtrasOptions_Click);
+            this.menuExtrasServiceControler.Name = "menuExtrasServiceControler";
+            this.menuExtrasServiceControler.Text = "&Service Controler...";
+            this.menuExtrasServiceControler.Click += new System.EventHandler(this.menuExtrasServiceControler_Click);
             // 
             // toolstripMain
             // 

@@ -18,6 +18,13 @@ namespace Verifier.Controls
         protected float _imageWidth;
         protected float _imageHeight;
 
+        /// <summary>
+        /// ROI modes of the live image: none, or the device's found symbol position (auto); 1 is a
+        /// drawn ROI.
+        /// </summary>
+        public const int cNOROI = 0;
+        public const int cFULLROI = 2;
+
         public event EventHandler ROICreated;
         protected void OnROICreated(EventArgs e)
         {

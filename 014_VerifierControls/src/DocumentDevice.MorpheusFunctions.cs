@@ -201,7 +201,7 @@ namespace Verifier.Controls
                     }
                     // A device that carries the AuditTrailOption licence needs no licence input.
                     // Without it, a blocking licence dialog is shown.
-                    if (LicencedFeature.Contains(morpheusDevice.Features, LicencedFeatures.AuditTrailOption))
+                    if (LicencedFeature.Contains(morpheusDevice.Features, LicencedFeatures.AuditTrail))
                         break;
                     // The dialog is created only once and reused on later ready acknowledgements.
                     // The FormClosing handler is attached only at creation, so it is never added

@@ -282,13 +282,13 @@ namespace Verifier.Controls
                 _activeUser = new User(data.DocumentElement["ACTIVEUSER"]);
                 // A NoUser entry is shown under the translated "No user logged in" text instead of
                 // the name the device sent.
-                if (_activeUser.UserType == UserType.NoUser) _activeUser.Name = noUserLoggedIn;
+                if (_activeUser.UserType == UserType.None) _activeUser.Name = noUserLoggedIn;
             }
             catch
             {
                 // A missing or unreadable ACTIVEUSER element is treated the same as having no user
                 // logged in.
-                _activeUser = new User(noUserLoggedIn, XmlValueEncodings.Plain, string.Empty, UserType.NoUser);
+                _activeUser = new User(noUserLoggedIn, XmlValueEncodings.None, string.Empty, UserType.None);
             }
 
             try

@@ -126,7 +126,7 @@ namespace Verifier.Controls
 					// serial number cannot be parsed, the exception is swallowed and the flag
 					// keeps the dialog's default.
 					DeviceTypes devicetype = DeviceType.Parse(morpheusDevice.SerialNumber);
-					if (devicetype == DeviceTypes.Morpheus_V4520 || devicetype == DeviceTypes.Morpheus_V4530 || devicetype == DeviceTypes.Morpheus_V4540 || devicetype == DeviceTypes.Morpheus_V4550)
+					if (devicetype == DeviceTypes.DevMLVCube || devicetype == DeviceTypes.DevMLVCubePlus || devicetype == DeviceTypes.DevCK2D || devicetype == DeviceTypes.DevCK2DPlus)
 					{
 						dialog.ChangeDeviceDateTime = false;
 					}
@@ -637,7 +637,7 @@ namespace Verifier.Controls
 						// These device types start the measurement through the view. All other
 						// types send a template measure command chosen by the TARGETTRIGGER
 						// attribute.
-						if (devicetype == DeviceTypes.Morpheus_V4500 || devicetype == DeviceTypes.Morpheus_V4510 || devicetype == DeviceTypes.Morpheus_V4520 || devicetype == DeviceTypes.Morpheus_V4530 || devicetype == DeviceTypes.Morpheus_V4540 || devicetype == DeviceTypes.Morpheus_V4550)
+						if (devicetype == DeviceTypes.DevMLV || devicetype == DeviceTypes.DevMLVPlus || devicetype == DeviceTypes.DevMLVCube || devicetype == DeviceTypes.DevMLVCubePlus || devicetype == DeviceTypes.DevCK2D || devicetype == DeviceTypes.DevCK2DPlus)
 						{
 							((MorpheusDeviceView) this.View).StartMeasurement(false);
 						}

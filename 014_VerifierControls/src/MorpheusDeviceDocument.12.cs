@@ -29,7 +29,7 @@ namespace Verifier.Controls
 
                 Verifier.Device.DeviceTypes deviceType = Verifier.Device.DeviceType.Parse(this.morpheusDevice.SerialNumber);
                 // Only these device types restart live scanning for step 3; steps 4 and 5 do not.
-                if (deviceType == DeviceTypes.Morpheus || deviceType == DeviceTypes.TW8 || deviceType == DeviceTypes.TW3 || deviceType == DeviceTypes.TW3e || deviceType == DeviceTypes.TW4 || deviceType == DeviceTypes.TW2e)
+                if (deviceType == DeviceTypes.DevMLV || deviceType == DeviceTypes.DevMLVPlus || deviceType == DeviceTypes.DevMLVCube || deviceType == DeviceTypes.DevMLVCubePlus || deviceType == DeviceTypes.DevCK2D || deviceType == DeviceTypes.DevCK2DPlus)
                 {
                     this.RequestStartLiveScan(true);
                 }
@@ -202,7 +202,7 @@ namespace Verifier.Controls
                     if (this.morpheusDevice != null)
                     {
                         DeviceTypes deviceType = DeviceType.Parse(this.morpheusDevice.SerialNumber);
-                        if (deviceType == DeviceTypes.TW3 || deviceType == DeviceTypes.TW3e)
+                        if (deviceType == DeviceTypes.DevMLVCube || deviceType == DeviceTypes.DevMLVCubePlus)
                         {
                             // stop predefined action
                             this.morpheusDevice.Send(CommandType.PredefinedStop);
@@ -237,7 +237,7 @@ namespace Verifier.Controls
                                     Verifier.Device.DeviceTypes deviceType = DeviceType.Parse(device.Attributes["TYPE"].Value);
                                     switch (deviceType)
                                     {
-                                        case Verifier.Device.DeviceTypes.TW1:
+                                        case Verifier.Device.DeviceTypes.DevLD:
                                         {
                                             // For TW1 entries, copy WHITECALIB and BLACKCALIB from
                                             // the CALIBRATE child onto the DEVICE node itself,
@@ -267,12 +267,12 @@ namespace Verifier.Controls
                                     // The branch depends on the connected unit's serial number,
                                     // not on the TYPE of the selected node. Device types other
                                     // than TW1, TW11 and TW2 send nothing on old firmware.
-                                    if (deviceType_ == DeviceTypes.TW1)
+                                    if (deviceType_ == DeviceTypes.DevLD)
                                     {
                                         this.morpheusDevice.Send(CommandType.ConfigDevice, this._calibrateDialog.Config);
                                         this._pendingCommands.Add(CommandType.ConfigDeviceAck);
                                     }
-                                    else if (deviceType_ == DeviceTypes.TW11 || deviceType_ == DeviceTypes.TW2)
+                                    else if (deviceType_ == DeviceTypes.DevLD3 || deviceType_ == DeviceTypes.DevLD3Plus)
                                     {
                                         XmlDocument config_ = new XmlDocument();
                                         config_.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");

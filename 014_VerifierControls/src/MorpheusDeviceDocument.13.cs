@@ -69,7 +69,7 @@ namespace Verifier.Controls
                         string infotext = calibrationProgressError == 0 ? Localizator.Translate("CalibrationResult.OK", "Calibration process is successfully executed.") : Localizator.Translate("CalibrationResult.Failed", "Calibration process aborted, because an error occured.");
                         // The icon is chosen by sign, not by zero. A positive code shows as
                         // Information although the text above says the process failed.
-                        DocumentManager.ShowErrorMessage(null, infotext, calibrationProgressError >= 0 ? MessageTypes.Info : MessageTypes.Critical, true);
+                        DocumentManager.ShowErrorMessage(null, infotext, calibrationProgressError >= 0 ? MessageTypes.Info : MessageTypes.Error, true);
                     }
                 }
                 else if (response != null && response.DocumentElement["CALIBRATERESULT"] != null)
@@ -175,7 +175,7 @@ namespace Verifier.Controls
                     string ResultData = Localizator.Translate(@"MorpheusCalibrateMessageID.Unknown", "MorpheusCalibrateMessageID.Unknown");
                     switch (calibMsgID)
                     {
-                        case MorpheusCalibrateMessageID.MLV_BS_CAL_PROGRESS:
+                        case MorpheusCalibrateMessageID.Progress:
                             // Progress is PART/TOTAL as a rounded percentage, parsed with the
                             // device culture. For example PART=3 and TOTAL=8 gives 37.5, which
                             // Convert.ToInt32 rounds to 38. TOTAL=0 yields infinity and makes
@@ -185,7 +185,7 @@ namespace Verifier.Controls
                                 Convert.ToInt32(float.Parse(response.DocumentElement["CALIBRATERESULT"].Attributes["PART"].Value, Verifier.Device.BasicFunctions.DefaultCulture) * 100f / float.Parse(response.DocumentElement["CALIBRATERESULT"].Attributes["TOTAL"].Value, Verifier.Device.BasicFunctions.DefaultCulture)));
                             calibrationProgress = true;
                             break;
-                        case MorpheusCalibrateMessageID.MLV_BS_CAL_FINISHED:
+                        case MorpheusCalibrateMessageID.Finished:
                             // The finished status ends the IsCalibrating state whatever the
                             // result. A later failure to parse RESULT does not bring that state
                             // back.
@@ -203,7 +203,7 @@ namespace Verifier.Controls
                                 if (errorResult == 0)
                                 {
                                     calibrationProgressError = 0;
-                                    ResultData = Localizator.Translate("MorpheusCalibrateMessageID.Finished", MorpheusCalibrateMessageID.MLV_BS_CAL_FINISHED.ToString());
+                                    ResultData = Localizator.Translate("MorpheusCalibrateMessageID.Finished", MorpheusCalibrateMessageID.Finished.ToString());
                                 }
                                 else
                                 {
@@ -270,7 +270,7 @@ namespace Verifier.Controls
                             break;
                     }
                     text += ResultData;
-                    if ((calibMsgID == MorpheusCalibrateMessageID.MLV_BS_CAL_FINISHED) && (errorResult == 0)) //OK
+                    if ((calibMsgID == MorpheusCalibrateMessageID.Finished) && (errorResult == 0)) //OK
                     {
                         if (sTypeID.ToUpper().CompareTo("METRIC2D") == 0)
                         {
@@ -377,7 +377,7 @@ namespace Verifier.Controls
                     try
                     {
                         // only if process has been finished
-                        if (calibMsgID != MorpheusCalibrateMessageID.MLV_BS_CAL_FINISHED)
+                        if (calibMsgID != MorpheusCalibrateMessageID.Finished)
                         {
                             // Progress and intermediate statuses end here. Only a finished status
                             // moves on to the next step.
@@ -396,9 +396,9 @@ namespace Verifier.Controls
                         // does not return, so the type checks below run as well. Neither of them
                         // matches LEVEL or GREY, so both fall to the final else, which clears
                         // HasNextCalibrationSetp.
-                        if ((dtdtype == DeviceTypes.SC1200 || dtdtype == DeviceTypes.MLV20 ||
-                             dtdtype == DeviceTypes.MLV10M || dtdtype == DeviceTypes.MLV20M || dtdtype == DeviceTypes.SC2500 ||
-                             dtdtype == DeviceTypes.SC1000) == true)
+                        if ((dtdtype == DeviceTypes.DevMLV || dtdtype == DeviceTypes.DevMLVPlus ||
+                             dtdtype == DeviceTypes.DevMLVCube || dtdtype == DeviceTypes.DevMLVCubePlus || dtdtype == DeviceTypes.DevCK2D ||
+                             dtdtype == DeviceTypes.DevCK2DPlus) == true)
                         {
                             // Send the next calibration command
                             if (sTypeID.ToUpper().CompareTo("LEVEL") == 0)
@@ -444,7 +444,7 @@ namespace Verifier.Controls
                                     _pendingCommands.Remove(PendingCommandTypes.HasNextCalibrationSetp);
                                 }
                             }
-                            else if(dtdtype == DeviceTypes.SC3 || dtdtype == DeviceTypes.SC3_S || dtdtype == DeviceTypes.SC3_JPF || dtdtype == DeviceTypes.SC3_SR)
+                            else if(dtdtype == DeviceTypes.DevSC3 || dtdtype == DeviceTypes.DevSC3Plus || dtdtype == DeviceTypes.DevSC3n || dtdtype == DeviceTypes.DevSC3nPlus)
                             {
                                 if (success)
                                 {
@@ -452,7 +452,7 @@ namespace Verifier.Controls
                                     if (transWin32 == true && sversion > new Version("1.0.23.0"))
                                     {
                                         // if scx(s) jump to metric-calib, scx in transwin32 do auto gray-calib after finetuning
-                                        if(dtdtype == DeviceTypes.SC3 || dtdtype == DeviceTypes.SC3_S)
+                                        if(dtdtype == DeviceTypes.DevSC3 || dtdtype == DeviceTypes.DevSC3Plus)
                                         {
                                             this.RequestCalibrateDeviceStep3();
                                         }
@@ -479,15 +479,15 @@ namespace Verifier.Controls
                                 // After METRIC, SC3-family devices chain on. Newer SC3 and SC3_S
                                 // firmware under transWin32 goes to step 4 (TEF), all other SC3
                                 // cases go to step 3. Non-SC3 devices end the sequence here.
-                                if (dtdtype == DeviceTypes.SC3   || 
-                                    dtdtype == DeviceTypes.SC3_S ||
-                                    dtdtype == DeviceTypes.SC3_JPF || 
-                                    dtdtype == DeviceTypes.SC3_SR   )
+                                if (dtdtype == DeviceTypes.DevSC3   || 
+                                    dtdtype == DeviceTypes.DevSC3Plus ||
+                                    dtdtype == DeviceTypes.DevSC3n || 
+                                    dtdtype == DeviceTypes.DevSC3nPlus   )
                                 {
                                     // Checke whether old firmware
                                     if(transWin32 == true && sversion > new Version("1.0.23.0"))
                                     {
-                                        if(dtdtype == DeviceTypes.SC3 || dtdtype == DeviceTypes.SC3_S)
+                                        if(dtdtype == DeviceTypes.DevSC3 || dtdtype == DeviceTypes.DevSC3Plus)
                                         {
                                             // next step would be tef
                                             this.RequestCalibrateDeviceStep4();

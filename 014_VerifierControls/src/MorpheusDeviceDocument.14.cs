@@ -531,7 +531,7 @@ namespace Verifier.Controls {
 					return false;
 				}
 				if(this._activeUser != null) {
-					adminRight = (this._activeUser.UserType == UserType.Administrator);
+					adminRight = (this._activeUser.UserType == UserType.AdminUser);
 				}
 				else {
 					adminRight = false;
@@ -837,10 +837,10 @@ namespace Verifier.Controls {
 				morpheusdevicedocument.Morpheus.FromDevice(networkdevice);
 				morpheusdevicedocument.Morpheus.IsDirectConnection = networkdevice.IsDirectConnection;
 
-				if(sntype == DeviceTypes.AlpmUSB0
-					|| sntype == DeviceTypes.AlpmUSB1
-					|| sntype == DeviceTypes.AlpmUSB2
-					|| sntype == DeviceTypes.AlpmUSB3) {
+				if(sntype == DeviceTypes.BRARIVODpromx
+					|| sntype == DeviceTypes.BRARIVODmicrotec
+					|| sntype == DeviceTypes.BRARIVODigitBox
+					|| sntype == DeviceTypes.BRARIVODigitSC) {
 					// For USB types the endpoint comes from a Tag of the form "ip\tport"; a
 					// missing port is swallowed and leaves DevicePort unset.
 					if(networkdevice.Tag is string) {
@@ -902,8 +902,8 @@ namespace Verifier.Controls {
 					|| sntype == DeviceTypes.AlpmWlan1
 					|| sntype == DeviceTypes.AlpmLan0
 					|| sntype == DeviceTypes.AlpmLan1
-					|| sntype == DeviceTypes.AlpmUSB0
-					|| sntype == DeviceTypes.AlpmUSB1) {
+					|| sntype == DeviceTypes.BRARIVODpromx
+					|| sntype == DeviceTypes.BRARIVODmicrotec) {
 					morpheusdevicedocument.Transwin32ActiveTimer.Enabled = tryconnect;
 				}
 				morpheusdevicedocument.View = new MorpheusDeviceView();
@@ -966,7 +966,7 @@ namespace Verifier.Controls {
 					// In strict mode the user comes from the document manager rather than the
 					// device, and the alias form includes the real name in brackets.
 					user = devDoc.DocumentManager.ActiveUser;
-					if(user.UserType == UserType.Non_Operator)
+					if(user.UserType == UserType.None)
 					{
 						username = "?";
 					}
@@ -987,7 +987,7 @@ namespace Verifier.Controls {
 					user = devDoc._activeUser;
 					if(user != null)
 					{
-						if(user.UserType == UserType.Non_Operator)
+						if(user.UserType == UserType.None)
 						{
 							username = "?";
 						}
@@ -1032,7 +1032,7 @@ namespace Verifier.Controls {
 		public static int GetUserType(MorpheusDeviceDocument devDoc) {
 			// Defaults to Operator whenever no user can be found, including in strict mode with no
 			// active user.
-			int usertype = (int)UserType.Operator;
+			int usertype = (int)UserType.SimpleUser;
 			User user = null;
 			try {
 				if(VrfDataServerDllClient.IsStrictMode) {

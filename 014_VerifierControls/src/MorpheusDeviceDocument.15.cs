@@ -60,11 +60,11 @@ namespace Verifier.Controls
 								DocumentDataTypes measureDataType = (documentOfDevice as ScanDocument).DataType;
 								switch(measureDataType)
 								{
-								case DocumentDataTypes.Calibrate:
-								case DocumentDataTypes.Caliper:
-								case DocumentDataTypes.Distance:
-								case DocumentDataTypes.Spot:
-								case DocumentDataTypes.Density:
+								case DocumentDataTypes.MultiUnfinished:
+								case DocumentDataTypes.StackedUnfinished:
+								case DocumentDataTypes.Multi2DUnfinished:
+								case DocumentDataTypes.CompositeUnfinished:
+								case DocumentDataTypes.StaticModuleUnfinished:
 									// Each matching document overwrites bret, and the loop stops
 									// on the first true, so a later complete measure cannot hide
 									// an earlier open one.
@@ -217,7 +217,7 @@ namespace Verifier.Controls
 			// 
 			this.morpheusDevice.Name = "Unknown";
 			this.morpheusDevice.SerialNumber = "";
-			this.morpheusDevice.State = Verifier.Device.DeviceStates.Offline;
+			this.morpheusDevice.State = Verifier.Device.DeviceStates.Unconnected;
 			this.morpheusDevice.SWVersion = null;
 			this.morpheusDevice.BuildNumber = null;
 			this.morpheusDevice.Type = Verifier.Device.DeviceTypes.Unknown;

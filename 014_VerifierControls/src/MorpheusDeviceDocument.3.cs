@@ -138,7 +138,7 @@ namespace Verifier.Controls
 
                     // A busy report is dropped before logging, dialog and scan handling unless
                     // this is the intern build, so external users never see it.
-                    if (((MorpheusErrorMessageID)errorid == MorpheusErrorMessageID.VIH_ERROR_DEVICE_BUSY) && !BasicFunctions.IsInternTranswin32())
+                    if (((MorpheusErrorMessageID)errorid == MorpheusErrorMessageID.ScanControl_NoScanActionWhileBusy) && !BasicFunctions.IsInternTranswin32())
                     {
                         continue;
                     }
@@ -306,10 +306,10 @@ namespace Verifier.Controls
 		{
 			switch (msgid)
 			{
-				case MorpheusErrorMessageID.VIH_ERROR_DOD_START_SCAN_FAILED:
-				case MorpheusErrorMessageID.VIH_INFO_DOD_SCAN_ABORTED:
-				case MorpheusErrorMessageID.VIH_ERROR_DOD_SCAN_FAILED:
-				case MorpheusErrorMessageID.VIH_ERROR_DOD_SCAN_NO_PATTERN_FOUND:
+				case MorpheusErrorMessageID.Scan_Acquisition_failed:
+				case MorpheusErrorMessageID.VRF1DSE_Aborted:
+				case MorpheusErrorMessageID.Scanning_failed:
+				case MorpheusErrorMessageID.SE_NoScanDataFromDevice:
 					// Any scan failure or abort clears the shown scan image; the view may not be a
 					// MorpheusDeviceView, in which case the failure is ignored.
 					try
@@ -403,7 +403,7 @@ namespace Verifier.Controls
 					{
 					}
 
-					errorEventArgs.ErrorLevel = LogLevels.Debug;
+					errorEventArgs.ErrorLevel = LogLevels.Log;
 
 					// These two counter messages are never passed on to the log.
 					if ((errorEventArgs.ID != (long)MorpheusLogMessageID.TWIN_LOG_ERR_COUNTER_AFTER_ACHIEVE_MAX) &&
@@ -582,7 +582,7 @@ namespace Verifier.Controls
 						logEventArgs.Text = errortext;
 					}
 
-					logEventArgs.ErrorLevel = LogLevels.Trace;
+					logEventArgs.ErrorLevel = LogLevels.LogProduct;
 
 					OnLogReceived(logEventArgs);
 				}
@@ -639,7 +639,7 @@ namespace Verifier.Controls
 
 							try
 							{
-								if ((devType == DeviceTypes.deviceConsoleP41a) || (devType == DeviceTypes.deviceConsoleP41b))
+								if ((devType == DeviceTypes.BRARIVODigitBox) || (devType == DeviceTypes.BRARIVODigitSC))
 								{
 									if (!morpheusDevice.IsDirectConnection)
 									{
@@ -765,16 +765,16 @@ namespace Verifier.Controls
 
 							switch (devType)
 							{
-								case DeviceTypes.deviceConsoleMorpheus11:
-								case DeviceTypes.deviceConsoleMorpheus12:
+								case DeviceTypes.DevMLV:
+								case DeviceTypes.DevMLVPlus:
 
 									if ((morpheusDevice.SWVersion != null) && (morpheusDevice.SWVersion < new Version("1.0.19.0")))
 									{
 										bConfirm = false;
 									}
 									break;
-                                case DeviceTypes.deviceConsoleP41a:
-                                case DeviceTypes.deviceConsoleP41b:
+                                case DeviceTypes.BRARIVODigitBox:
+                                case DeviceTypes.BRARIVODigitSC:
                                     // P41 devices are always forced over without a question.
                                     bConfirm = false;
                                     isConflict = true;

@@ -52,7 +52,7 @@ namespace Verifier.Controls
 						XmlNode subitem = SettingFile.InsertNode(xmlDoc, xmlDoc.DocumentElement, "CONNECTACK");
 						if (subitem != null)
 						{
-							SettingFile.InsertAttribute(xmlDoc, subitem, "RESULT", ((int)MorpheusLoginErrorMessageID.UnknownTechnicalFailure).ToString());
+							SettingFile.InsertAttribute(xmlDoc, subitem, "RESULT", ((int)MorpheusLoginErrorMessageID.Unknown).ToString());
 						}
 					}
 					
@@ -201,7 +201,7 @@ namespace Verifier.Controls
 						// The state is set before the clock sync and device info requests are
 						// sent, so listeners see the device as logged in when those answers
 						// arrive.
-						morpheusDevice.State = DeviceStates.LoggedIn | DeviceStates.Idle | DeviceStates.TryToConnect;
+						morpheusDevice.State = DeviceStates.Connected | DeviceStates.Connected | DeviceStates.Connected;
 
                         Console.WriteLine("Login/out: Login and Authentification gracefully succeeeded");
 
@@ -351,7 +351,7 @@ namespace Verifier.Controls
 						em.Text = errorMsg;
 						em.ErrorLevel = LogLevels.FatalError;
 
-						if (messageID == MorpheusLoginErrorMessageID.NoUserloggedIn)
+						if (messageID == MorpheusLoginErrorMessageID.InvalidPassword)
 						{
 							// show message
 							OnErrorReceived(em);
@@ -591,7 +591,7 @@ namespace Verifier.Controls
 				DeviceTypes deviceType = DeviceType.Parse(morpheusDevice.SerialNumber);
 				// The 2D models get no waiting dialog; only the other models show it during the
 				// hardware data transfer.
-				bool is2D = (deviceType == DeviceTypes.VD110 || deviceType == DeviceTypes.VD110I);
+				bool is2D = DeviceType.is2DDevice(deviceType);
 				if (morpheusDevice.Opened)
 				{
 				    morpheusDevice.Send(CommandType.Request_HardWare_Info);
@@ -653,7 +653,7 @@ namespace Verifier.Controls
 						XmlNode subitem = SettingFile.InsertNode(xmlDoc, xmlDoc.DocumentElement, "DISCONNECTACK");
 						if (subitem != null)
 						{
-							SettingFile.InsertAttribute(xmlDoc, subitem, "RESULT", ((int)MorpheusLoginErrorMessageID.UnknownTechnicalFailure).ToString());
+							SettingFile.InsertAttribute(xmlDoc, subitem, "RESULT", ((int)MorpheusLoginErrorMessageID.Unknown).ToString());
 						}
 					}
 					

@@ -28,7 +28,7 @@ namespace Verifier.Controls
                 throw new Exception("The DocumentManager should never be 'null'!");
             }
             Cursor.Current = Cursors.WaitCursor;
-            DocumentDataTypes DataType = DocumentDataTypes.None;
+            DocumentDataTypes DataType = DocumentDataTypes.Unknown;
             XmlDocument symbolresult = e.Tag as XmlDocument;
             IDocument doc = null;
             try
@@ -179,7 +179,7 @@ namespace Verifier.Controls
                     {
                         // The parsed type is not used. Only a parse failure would matter, and that
                         // failure is swallowed.
-                        Verifier.Device.DeviceType tmpType = Verifier.Device.DeviceType.Parse(this.Device.SerialNumber);
+                        Verifier.Device.DeviceTypes tmpType = Verifier.Device.DeviceType.Parse(this.Device.SerialNumber);
                     }
                     catch { }
                     // A missing STATISTICMODE entry for this serial number throws. The catch at
@@ -211,7 +211,7 @@ namespace Verifier.Controls
                                 {
                                     for (int i = 0; i < baseDoc.Documents.Count; i++)
                                     {
-                                        if (baseDoc.Documents[i] is ScanDocument && (baseDoc.Documents[i] as ScanDocument).DataType == DocumentDataTypes.StaticModuleStatic)
+                                        if (baseDoc.Documents[i] is ScanDocument && (baseDoc.Documents[i] as ScanDocument).DataType == DocumentDataTypes.StaticModule)
                                         {
                                             _documentmanager.CloseDocument(baseDoc.Documents[i], RequireSaveTypes.Ignore, true, false);
                                         }
@@ -347,14 +347,14 @@ namespace Verifier.Controls
                     DataType = (doc as ScanDocument).DataType;
                     // Save, print, serial output and order number handling run only for these data
                     // types. Other report types are created and left as they are.
-                    if (DataType == DocumentDataTypes.Symbol ||
-                        DataType == DocumentDataTypes.PDF417 ||
-                        DataType == DocumentDataTypes.AztecSymbol ||
-                        DataType == DocumentDataTypes.Aztec ||
-                        DataType == DocumentDataTypes.QRCodeSymbol ||
-                        DataType == DocumentDataTypes.Verification1D ||
-                        DataType == DocumentDataTypes.DataMatrixCheckerMeasurement ||
-                        DataType == DocumentDataTypes.Verification2D)
+                    if (DataType == DocumentDataTypes.Single ||
+                        DataType == DocumentDataTypes.Stacked ||
+                        DataType == DocumentDataTypes.CrossRowStacked ||
+                        DataType == DocumentDataTypes.Composite ||
+                        DataType == DocumentDataTypes.Single2D ||
+                        DataType == DocumentDataTypes.Multi ||
+                        DataType == DocumentDataTypes.ADB ||
+                        DataType == DocumentDataTypes.Multi2D)
                     {
                         if (_pendingCommands.Contains(PendingCommandTypes.IsCalibrating))
                         {
@@ -789,7 +789,7 @@ namespace Verifier.Controls
                     XmlDocument doc = e.Tag as XmlDocument;
                     XmlNode node = doc.DocumentElement["SCANRESULT"]["SCAN"];
                     Verifier.Device.ScanType type = Verifier.Device.ScanTypes.Parse(node["DATA"].Attributes["TYPE"].Value);
-                    if (type == Verifier.Device.ScanType.DatamatrixCheckReference)
+                    if (type == Verifier.Device.ScanType.CalibratedResult)
                     {
                         OnScanResultReceived(new Verifier.Device.DeviceEventArgs(morpheusDevice, e.Tag));
                     }
@@ -879,7 +879,7 @@ namespace Verifier.Controls
             {
                 Verifier.Device.MorpheusStaticIXRORIOErrorMessageID result =
                     (Verifier.Device.MorpheusStaticIXRORIOErrorMessageID)int.Parse(doc.DocumentElement[Verifier.Network.Morpheus.CommandType.StartStaticIXRORIOAck.ToString().ToUpper()].Attributes["RESULT"].Value);
-                if (result == Verifier.Device.MorpheusStaticIXRORIOErrorMessageID.MorpheusStaticIXRORIOErrorMessageIDStartPCSOK)
+                if (result == Verifier.Device.MorpheusStaticIXRORIOErrorMessageID.StartPCSOK)
                 {
                     Ixberel.IO.Report.ReportEventArgs eStatusMessage = new Ixberel.IO.Report.ReportEventArgs();
                     eStatusMessage.TextID = "MorpheusStaticIXRORIOErrorMessageID.StartPCSOK";

@@ -509,7 +509,7 @@ namespace Verifier.Controls
                                 {
                                     val = Int32.Parse(calibDate["GREY"].Attributes["STATUS"].Value);
                                     if (val != (int)MLVCalibrateStates.Ok)
-                                        MLVgreyStatus = MLVCalibrateStates.Recalibrate;
+                                        MLVgreyStatus = MLVCalibrateStates.Invalid;
                                 }
                                 catch { }
                             }
@@ -519,7 +519,7 @@ namespace Verifier.Controls
                                 {
                                     val = Int32.Parse(calibDate["LEVEL"].Attributes["STATUS"].Value);
                                     if (val != (int)MLVCalibrateStates.Ok)
-                                        MLVlevelStatus = MLVCalibrateStates.Recalibrate;
+                                        MLVlevelStatus = MLVCalibrateStates.Invalid;
                                 }
                                 catch { }
                             }
@@ -529,7 +529,7 @@ namespace Verifier.Controls
                                 {
                                     val = Int32.Parse(calibDate["METRIC2D"].Attributes["STATUS"].Value);
                                     if (val != (int)MLVCalibrateStates.Ok)
-                                        MLVdimentionStatus = MLVCalibrateStates.Recalibrate;
+                                        MLVdimentionStatus = MLVCalibrateStates.Invalid;
                                 }
                                 catch { }
                             }

@@ -409,7 +409,7 @@ namespace Verifier.Controls
                         }
                         switch (encoding)
                         {
-                            case XmlValueEncodings.Base64Encoded:
+                            case XmlValueEncodings.Base64:
                                 try
                                 {
                                     // If Base64 decoding fails, the raw text is used as the name,
@@ -457,7 +457,7 @@ namespace Verifier.Controls
                         }
                         switch (encoding)
                         {
-                            case XmlValueEncodings.Base64Encoded:
+                            case XmlValueEncodings.Base64:
                                 {
                                     if (xmlresponsible.Attributes["NAME"] != null)
                                     {
@@ -522,7 +522,7 @@ namespace Verifier.Controls
 
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SPECCODES"].Value == "1") ? Verifier.Device.LicencedFeatures.Specifications : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["SPECCODES"].Value == "1") ? Verifier.Device.LicencedFeatures.FullCodes : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -543,35 +543,35 @@ namespace Verifier.Controls
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SCANLINK"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkAssistent : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["SCANLINK"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLink : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["FILM"].Value == "1") ? Verifier.Device.LicencedFeatures.OnOffMaster : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["FILM"].Value == "1") ? Verifier.Device.LicencedFeatures.Film : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["TW32"].Value == "1") ? Verifier.Device.LicencedFeatures.Transwin32 : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["TW32"].Value == "1") ? Verifier.Device.LicencedFeatures.TransWin32 : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["DEMO"].Value == "1") ? Verifier.Device.LicencedFeatures.Demo : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["DEMO"].Value == "1") ? Verifier.Device.LicencedFeatures.DemoMode : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["ALTERNATELIGHT"].Value == "1") ? Verifier.Device.LicencedFeatures.AlternateLight : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["ALTERNATELIGHT"].Value == "1") ? Verifier.Device.LicencedFeatures.AlternativeLED : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -585,14 +585,14 @@ namespace Verifier.Controls
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["ONLINEMODE"].Value == "1") ? Verifier.Device.LicencedFeatures.OnlineMode : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["ONLINEMODE"].Value == "1") ? Verifier.Device.LicencedFeatures.Online : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["NEWISO15416"].Value == "1") ? Verifier.Device.LicencedFeatures.Iso15416v2010 : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["NEWISO15416"].Value == "1") ? Verifier.Device.LicencedFeatures.NEWISO15416 : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -606,7 +606,7 @@ namespace Verifier.Controls
                     }
                     try
                     {
-                        featureset |= (xmloptions.Attributes["SCANLINKWITHPROFILE"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanLinkProfiles : Verifier.Device.LicencedFeatures.Unknown;
+                        featureset |= (xmloptions.Attributes["SCANLINKWITHPROFILE"].Value == "1") ? Verifier.Device.LicencedFeatures.ScanlinkProfil : Verifier.Device.LicencedFeatures.Unknown;
                     }
                     catch (Exception)
                     {
@@ -621,11 +621,11 @@ namespace Verifier.Controls
                         string folder = "";
                         // The ScanLink adapter is created only when Transwin32 is licensed
                         // together with either Demo or ScanLink Assistant.
-                        if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.Demo) ||
-                            Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.ScanLinkAssistent))
+                        if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.DemoMode) ||
+                            Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.ScanLink))
                         {
                             // Scanlink
-                            if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.Transwin32))
+                            if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.TransWin32))
                             {
                                 // Scanlink
                                 if (_scanLinkAdapter == null)
@@ -678,7 +678,7 @@ namespace Verifier.Controls
                                 folder = "";
                                 try
                                 {
-                                    if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.ScanLinkProfiles))
+                                    if (Verifier.Device.LicencedFeature.Contains(featureset, Verifier.Device.LicencedFeatures.ScanlinkProfil))
                                     {
                                         // This flag is only ever set to true here. It is never
                                         // cleared if a later reply no longer grants profiles.
@@ -707,7 +707,7 @@ namespace Verifier.Controls
                 }
                 // Assigning this replaces the whole state with exactly Connected and
                 // BaseConfigUploaded, even when OPTIONS was missing.
-                this.Device.State = Verifier.Device.DeviceStates.Connected | Verifier.Device.DeviceStates.BaseConfigUploaded;
+                this.Device.State = Verifier.Device.DeviceStates.Connected | Verifier.Device.DeviceStates.Connected;
                 OnDeviceInfoChanged(new DeviceEventArgs(morpheusDevice));
 
                 if (loadedBaseConfig)

@@ -33,9 +33,9 @@ namespace Verifier.Controls
 
             // The image switch and the waiting dialog below apply only to these device types;
             // other types only get the scan command.
-            if(type==DeviceTypes.MT55_BOE || type==DeviceTypes.MT55_MODULE
-                || type ==DeviceTypes.MT55_OEM || type==DeviceTypes.MT55_SP
-                || type==DeviceTypes.Software ||type== DeviceTypes.Workstation)
+            if(type==DeviceTypes.DevMLV || type==DeviceTypes.DevMLVPlus
+                || type ==DeviceTypes.DevMLVCube || type==DeviceTypes.DevMLVCubePlus
+                || type==DeviceTypes.DevCK2D ||type== DeviceTypes.DevCK2DPlus)
             {
             #region Bei Software automatisch von Live-BIld auf Scan-Bild umschalten
             try

@@ -113,7 +113,7 @@ namespace Verifier.Controls
                                     DeviceTypes deviceType = DeviceType.Parse(deviceNode.Attributes["TYPE"].Value);
                                     switch (deviceType)
                                     {
-                                        case DeviceTypes.ASCEND:
+                                        case DeviceTypes.DevLD:
                                             if (deviceNode["CALIBRATE"] != null)
                                             {
                                                 // Both calibration attributes must exist on
@@ -214,7 +214,7 @@ namespace Verifier.Controls
                 DeviceTypes deviceType = DeviceType.Parse(node.Attributes["TYPE"].Value);
                 switch (deviceType)
                 {
-                    case DeviceTypes.ASCEND:
+                    case DeviceTypes.DevLD:
                         // CALIBRATE is checked again after the insert, so the attribute moves run
                         // only if the child really exists.
                         SettingFile.InsertNode(xmlconfig.OwnerDocument, node, "CALIBRATE");
@@ -228,8 +228,8 @@ namespace Verifier.Controls
                             node.Attributes.Remove(node.Attributes["BLACKCALIB"]);
                         }
                         break;
-                    case DeviceTypes.SPARTAN:
-                    case DeviceTypes.INDY:
+                    case DeviceTypes.DevLD3:
+                    case DeviceTypes.DevLD3Plus:
                         SettingFile.InsertNode(xmlconfig.OwnerDocument, node, "CALIBRATE");
                         if (node["CALIBRATE"] != null)
                         {

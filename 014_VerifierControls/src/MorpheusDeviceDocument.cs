@@ -354,9 +354,9 @@ namespace Verifier.Controls
                     this.OnDeviceConnectionControl(e);
 
                     // A Morpheus_003 is reported as Morpheus_001 again once the connection drops.
-                    if (this.morpheusDevice != null && this.morpheusDevice.Type == DeviceTypes.Morpheus_003)
+                    if (this.morpheusDevice != null && this.morpheusDevice.Type == DeviceTypes.Douleus)
                     {
-                        this.morpheusDevice.Type = DeviceTypes.Morpheus_001;
+                        this.morpheusDevice.Type = DeviceTypes.Morpheus;
                     }
 
                     this._connectionAccepted = false;
@@ -467,7 +467,7 @@ namespace Verifier.Controls
                     {
                         DeviceTypes deviceType = DeviceType.Parse(morpheusDevice.SerialNumber);
 
-                        if (deviceType == DeviceTypes.Morpheus_XL || deviceType == DeviceTypes.Morpheus_MAX)
+                        if (deviceType == DeviceTypes.DevMLV || deviceType == DeviceTypes.DevMLVPlus)
                         {
                             Debugging.DebugTranswin32("Connection to Device lost, Kill PC Driver.");
                             if (morpheusDevice.Opened)
@@ -620,12 +620,12 @@ namespace Verifier.Controls
                             {
                                 // GREY and LEVEL only continue for this device family. For any
                                 // other type the chain stops after this dialog.
-                                if (DeviceType == DeviceTypes.Morpheus_XL ||
-                                    DeviceType == DeviceTypes.Morpheus_MAX ||
-                                    DeviceType == DeviceTypes.Nemesis ||
-                                    DeviceType == DeviceTypes.Categoria ||
-                                    DeviceType == DeviceTypes.Octavio ||
-                                    DeviceType == DeviceTypes.Invocare)
+                                if (DeviceType == DeviceTypes.DevMLV ||
+                                    DeviceType == DeviceTypes.DevMLVPlus ||
+                                    DeviceType == DeviceTypes.DevMLVCube ||
+                                    DeviceType == DeviceTypes.DevMLVCubePlus ||
+                                    DeviceType == DeviceTypes.DevCK2D ||
+                                    DeviceType == DeviceTypes.DevCK2DPlus)
                                 {
                                     if (IsError == false)
                                     {
@@ -639,12 +639,12 @@ namespace Verifier.Controls
                             }
                             else if (Step.ToUpper().CompareTo("LEVEL") == 0)
                             {
-                                if (DeviceType == DeviceTypes.Morpheus_XL ||
-                                    DeviceType == DeviceTypes.Morpheus_MAX ||
-                                    DeviceType == DeviceTypes.Nemesis ||
-                                    DeviceType == DeviceTypes.Categoria ||
-                                    DeviceType == DeviceTypes.Octavio ||
-                                    DeviceType == DeviceTypes.Invocare)
+                                if (DeviceType == DeviceTypes.DevMLV ||
+                                    DeviceType == DeviceTypes.DevMLVPlus ||
+                                    DeviceType == DeviceTypes.DevMLVCube ||
+                                    DeviceType == DeviceTypes.DevMLVCubePlus ||
+                                    DeviceType == DeviceTypes.DevCK2D ||
+                                    DeviceType == DeviceTypes.DevCK2DPlus)
                                 {
                                     if (IsError == false)
                                     {
@@ -667,10 +667,10 @@ namespace Verifier.Controls
                             {
                                 // WHITE and METRIC take a shorter sequence on these types than on
                                 // all others.
-                                if (DeviceType == DeviceTypes.Morpheus_ML ||
-                                    DeviceType == DeviceTypes.Morpheus_ML2 ||
-                                    DeviceType == DeviceTypes.Scenario_XL ||
-                                    DeviceType == DeviceTypes.Scenario_MAX)
+                                if (DeviceType == DeviceTypes.DevLD3 ||
+                                    DeviceType == DeviceTypes.DevLD3Plus ||
+                                    DeviceType == DeviceTypes.DevLD4 ||
+                                    DeviceType == DeviceTypes.DevLD4Plus)
                                 {
                                     if (IsError == false)
                                     {
@@ -686,7 +686,7 @@ namespace Verifier.Controls
                                     if (IsError == false)
                                     {
                                         if ((IsTranswin32 == true) && (SwVersion > new Version("1.0.23.0")) &&
-                                            (DeviceType == DeviceTypes.Pandion || DeviceType == DeviceTypes.Achilles))
+                                            (DeviceType == DeviceTypes.DevSC3 || DeviceType == DeviceTypes.DevSC3Plus))
                                         {
                                             RequestCalibrateDeviceStep2();
                                         }
@@ -698,7 +698,7 @@ namespace Verifier.Controls
                                     else
                                     {
                                         if ((IsTranswin32 == true) && (SwVersion > new Version("1.0.23.0")) &&
-                                            (DeviceType == DeviceTypes.Pandion || DeviceType == DeviceTypes.Achilles))
+                                            (DeviceType == DeviceTypes.DevSC3 || DeviceType == DeviceTypes.DevSC3Plus))
                                         {
                                             RequestCalibrateDeviceStep3();
                                         }
@@ -711,10 +711,10 @@ namespace Verifier.Controls
                             }
                             else if (Step.ToUpper().CompareTo("METRIC") == 0)
                             {
-                                if (DeviceType == DeviceTypes.Morpheus_ML ||
-                                    DeviceType == DeviceTypes.Morpheus_ML2 ||
-                                    DeviceType == DeviceTypes.Scenario_XL ||
-                                    DeviceType == DeviceTypes.Scenario_MAX)
+                                if (DeviceType == DeviceTypes.DevLD3 ||
+                                    DeviceType == DeviceTypes.DevLD3Plus ||
+                                    DeviceType == DeviceTypes.DevLD4 ||
+                                    DeviceType == DeviceTypes.DevLD4Plus)
                                 {
                                     if (IsError == false)
                                     {
@@ -726,7 +726,7 @@ namespace Verifier.Controls
                                     if (IsError == false)
                                     {
                                         if ((IsTranswin32 == true) && (SwVersion > new Version("1.0.23.0")) &&
-                                            (DeviceType == DeviceTypes.Pandion || DeviceType == DeviceTypes.Achilles))
+                                            (DeviceType == DeviceTypes.DevSC3 || DeviceType == DeviceTypes.DevSC3Plus))
                                         {
                                             RequestCalibrateDeviceStep3();
                                         }
@@ -738,7 +738,7 @@ namespace Verifier.Controls
                                     else
                                     {
                                         if ((IsTranswin32 == true) && (SwVersion > new Version("1.0.23.0")) &&
-                                            (DeviceType == DeviceTypes.Pandion || DeviceType == DeviceTypes.Achilles))
+                                            (DeviceType == DeviceTypes.DevSC3 || DeviceType == DeviceTypes.DevSC3Plus))
                                         {
                                             RequestCalibrateDeviceStep4();
                                         }
@@ -761,7 +761,7 @@ namespace Verifier.Controls
                                 if (IsError == false)
                                 {
                                     if ((IsTranswin32 == true) && (SwVersion > new Version("1.0.23.0")) &&
-                                        (DeviceType == DeviceTypes.Pandion || DeviceType == DeviceTypes.Achilles))
+                                        (DeviceType == DeviceTypes.DevSC3 || DeviceType == DeviceTypes.DevSC3Plus))
                                     {
                                         RequestCalibrateDeviceStep4();
                                     }

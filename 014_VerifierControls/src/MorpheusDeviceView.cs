@@ -688,9 +688,9 @@ namespace Verifier.Controls
             Verifier.Device.DeviceTypes dt = Verifier.Device.DeviceType.Parse(OwnerDocument.DeviceDocument.Device.SerialNumber);
             // Only these types show the live image; other devices show the device info panel
             // instead.
-            this._is2DDevice = ( (dt == DeviceTypes.Morpheus) || (dt == DeviceTypes.Morpheus2)
-                             || (dt == DeviceTypes.MorpheusCube) || (dt == DeviceTypes.MorpheusCube2)
-                             || (dt == DeviceTypes.MorpheusCK2) || (dt == DeviceTypes.MorpheusCK2C) 
+            this._is2DDevice = ( (dt == DeviceTypes.DevMLV) || (dt == DeviceTypes.DevMLVPlus)
+                             || (dt == DeviceTypes.DevMLVCube) || (dt == DeviceTypes.DevMLVCubePlus)
+                             || (dt == DeviceTypes.DevCK2D) || (dt == DeviceTypes.DevCK2DPlus) 
                              );
            int dispWidth = 1280;
             try
@@ -1315,7 +1315,7 @@ namespace Verifier.Controls
         }
         private void DeviceDocument_DeviceLoginAck(object sender, DeviceEventArgs e)
         {
-            if ((e.Device.State & DeviceStatus.Ready) == DeviceStatus.Ready)
+            if ((e.Device.State & DeviceStates.Connected) == DeviceStates.Connected)
             {
                 this.deviceLiveImageControl.UpdateProcessStatus(MLVProcessStatus.ReadyForLiveScan);
 
@@ -1337,7 +1337,7 @@ namespace Verifier.Controls
 
             if (e != null)
             {
-                if ((e.ErrorLevel == LogLevels.Morpheus)
+                if ((e.ErrorLevel == LogLevels.LogProduct)
                    )
                 {
                     ListViewItem item = new ListViewItem();
@@ -1442,35 +1442,35 @@ namespace Verifier.Controls
                 DeviceTypes dtype;
                 try {
                     dtype = DeviceType.Parse(e.Device.SerialNumber);
-                    if (dtype == DeviceTypes.Cube1800HR || dtype == DeviceTypes.Cube1800UV)
+                    if (dtype == DeviceTypes.DevSC3 || dtype == DeviceTypes.DevSC3Plus)
                     {
                         InfoNode = InfoNode["SC3"];
                     }
-                    else if (dtype == DeviceTypes.Morpheus || dtype == DeviceTypes.Morpheus2)
+                    else if (dtype == DeviceTypes.DevMLV || dtype == DeviceTypes.DevMLVPlus)
                     {
                         InfoNode = InfoNode["MLV"];
                     }
-                    else if (dtype == DeviceTypes.MorpheusCube || dtype == DeviceTypes.MorpheusCube2)
+                    else if (dtype == DeviceTypes.DevMLVCube || dtype == DeviceTypes.DevMLVCubePlus)
                     {
                         InfoNode = InfoNode["CUBE"];
                     }
-                    else if (dtype == DeviceTypes.MorpheusCK2 || dtype == DeviceTypes.MorpheusCK2C)
+                    else if (dtype == DeviceTypes.DevCK2D || dtype == DeviceTypes.DevCK2DPlus)
                     {
                         InfoNode = InfoNode["CK2D"];
                     }
-                    else if (dtype == DeviceTypes.QuantumFR3 || dtype == DeviceTypes.QuantumFR3UV)
+                    else if (dtype == DeviceTypes.DevLD3 || dtype == DeviceTypes.DevLD3Plus)
                     {
                         InfoNode = InfoNode["LD3"];
                     }
-                    else if (dtype == DeviceTypes.QuantumFR4 || dtype == DeviceTypes.QuantumFR4UV)
+                    else if (dtype == DeviceTypes.DevLD4 || dtype == DeviceTypes.DevLD4Plus)
                     {
                         InfoNode = InfoNode["LD4"];
                     }
-                    else if (dtype == DeviceTypes.Cube1200HR || dtype == DeviceTypes.Cube1200UV)
+                    else if (dtype == DeviceTypes.DevCK4 || dtype == DeviceTypes.DevCK4Plus)
                     {
                         InfoNode = InfoNode["CK4"];
                     }
-                    else if (dtype == DeviceTypes.Quantum)
+                    else if (dtype == DeviceTypes.DevLD)
                     {
                         InfoNode = InfoNode["LD"];
                     }
@@ -1526,7 +1526,7 @@ namespace Verifier.Controls
                         {
 
                             MorpheusDeviceDocument doc = OwnerDocument as MorpheusDeviceDocument;
-                            doc.DocumentManager.ShowErrorMessage(doc.Morpheus, text, MessageTypes.Standard, true);
+                            doc.DocumentManager.ShowErrorMessage(doc.Morpheus, text, MessageTypes.Info, true);
 
                             (OwnerDocument as MorpheusDeviceDocument).VrfVersionMissmatchMsgIsShown = true;
                         }
@@ -1574,7 +1574,7 @@ namespace Verifier.Controls
             deviceInfoControl.DeviceFeatures = e.Device.Features;
             this._isProductionMode = e.Device.IsProductionMode;
 
-            DeviceTypes type = DeviceTypes.Invalid;
+            DeviceTypes type = DeviceTypes.Unknown;
             try
             {
                 type = DeviceType.Parse(OwnerDocument.DeviceDocument.Device.SerialNumber);
@@ -1604,12 +1604,12 @@ namespace Verifier.Controls
                 // Automatic connections do not overwrite the remembered last-connected device.
                 if(!(OwnerDocument as MorpheusDeviceDocument).IsAutoConnection)
                 {
-                    if ((type == DeviceTypes.Morpheus) || type == DeviceTypes.Morpheus2)
+                    if ((type == DeviceTypes.DevMLV) || type == DeviceTypes.DevMLVPlus)
                     {
                         OwnerDocument.DocumentManager.LastUserConnectedMLV = e.Device.MacAdress;
                         OwnerDocument.DocumentManager.LastUserConnectedMLVSerial = e.Device.SerialNumber;
                     }
-                    if ((type == DeviceTypes.MorpheusCube) || type == DeviceTypes.MorpheusCube2)
+                    if ((type == DeviceTypes.DevMLVCube) || type == DeviceTypes.DevMLVCubePlus)
                     {
                         OwnerDocument.DocumentManager.LastUserConnectedMLVCube = e.Device.MacAdress;
                         OwnerDocument.DocumentManager.LastUserConnectedMLVCubeSerial = e.Device.SerialNumber;
@@ -1823,7 +1823,7 @@ namespace Verifier.Controls
             if (e.Device != null)
             {
                 DeviceTypes dt = DeviceType.Parse(e.Device.SerialNumber);
-                if (DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MorpheusCube))
+                if (DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.DevMLVCube))
                 {
                     doc.Morpheus.Send(CommandType.StopLiveScan);
                 }
@@ -1847,7 +1847,7 @@ namespace Verifier.Controls
 
                 // do not stop the live image, while the statistic mode is active for Cube
                 // Handle for CUBE feature
-                if (!DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.MorpheusCube))
+                if (!DeviceType.isTheSameDeviceIgnorPlus(dt, DeviceTypes.DevMLVCube))
                 {
                     doc.Morpheus.Send(CommandType.StopLiveScan);
                 }
@@ -2117,7 +2117,7 @@ namespace Verifier.Controls
 
             bool inactive = false;
             // translate the User Type (not Inactive)
-            if (_usreType >= (int)Verifier.Device.UserType.INACTIVE)
+            if (_usreType >= (int)Verifier.Device.UserType.None)
             {
                 string type = ManageUserDialog.GetStringFromUserType((UserType)_usreType);
                 text = text + ", " + Localizator.Translate("SymbolResult.Text.UserRole", "User role")
@@ -2164,7 +2164,7 @@ namespace Verifier.Controls
             {
                 // An active user with no name or of inactive type counts as nobody logged in.
                 activeUser = new User(this._config.DocumentElement["USERLIST"]["ACTIVEUSER"]);
-                if ( String.IsNullOrEmpty(activeUser.Name) || (activeUser.UserType == UserType.INACTIVE))
+                if ( String.IsNullOrEmpty(activeUser.Name) || (activeUser.UserType == UserType.None))
                 {
                     activeUser = null;
                 }
@@ -2269,7 +2269,7 @@ namespace Verifier.Controls
             // Check the user rights for  measurement
             if (!doc.CheckHasRightToMeasureCode()) { return; }
 
-            ScanType type = ScanType.NONE;
+            ScanType type = ScanType.Unknown;
             // 2022-11-09: Try to deal with 2DHR devices
             try
             {
@@ -2328,7 +2328,7 @@ namespace Verifier.Controls
                 // The serial number in the scan header is replaced only for certification scans,
                 // so other scans keep the serial number the device wrote.
                 ObjectiveType objType = ObjectiveTypes.Parse( this.deviceLiveImageControl.XmlScan["HEADER"].Attributes["OBJECTIVE"].Value);
-                if ((objType == ObjectiveType.DeviceCertification) || (objType == ObjectiveType.TormetiaCertification))
+                if ((objType == ObjectiveType.NotFromDevice) || (objType == ObjectiveType.NA))
                 {
                     this.deviceLiveImageControl.XmlScan["HEADER"].Attributes["SERIALNO"].Value = OwnerDocument.DeviceDocument.Device.SerialNumber;
                 }
@@ -2337,7 +2337,7 @@ namespace Verifier.Controls
 
             
             // 2018-11-20: Add a text on background of the image
-            if ((type == ScanType.NONE) || (type == ScanType.SCANTYPE_MXH))
+            if ((type == ScanType.Unknown) || (type == ScanType.SCANTYPE_MXH))
             {
                 string waitForScanStr = ";WaitForScan";
                 deviceLiveImageControl.AddTextInIamgeControl(waitForScanStr, false);
@@ -2370,7 +2370,7 @@ namespace Verifier.Controls
                             OverlayROIControl.ROIType usedROIType = this.deviceLiveImageControl.ActiveROI.TypeofROI;
                             if (this.deviceLiveImageControl.ActiveROI.IsROIFinished())
                             {
-                                if (usedROIType == OverlayROIControl.ROIType.SquareVariable)
+                                if (usedROIType == OverlayROIControl.ROIType.Parallelogram)
                                 {
                                     roistr = "Manual 2D ROI";
                                 }
@@ -2389,7 +2389,7 @@ namespace Verifier.Controls
                     writeInfo.Add("ROI Type;" + roistr);
                     writeInfo.Add("Scan triggered by;" + (this.IsMeasureTriggerdByCubeScanKey ? "Scan key on device" :"TransWin32"));
                     
-                    VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile((int)ActionIDs.StartScan, writeInfo);
+                    VrfDataServerDllClient.VcomDSClntWrapper_WriteStatusToFile((int)ActionIDs.Start_Evaluation, writeInfo);
                 }catch{}
 
                 (OwnerDocument.DeviceDocument as MorpheusDeviceDocument).ProcessScan(doneDoc);
@@ -2408,7 +2408,7 @@ namespace Verifier.Controls
         public XmlDocument GetScanAndROIInfo()
         {
             // Version 1.1
-            ScanType scanNumType = ScanType.NONE;
+            ScanType scanNumType = ScanType.Unknown;
             int picWidth = 0;
             int picHeigth = 0;
             float px = 0f;
@@ -2436,8 +2436,8 @@ namespace Verifier.Controls
             {
                 switch (scanNumType)
                 {
-                    case ScanType.ScanLine:
-                    case ScanType.ProfileImage:
+                    case ScanType.Profile:
+                    case ScanType.Image:
                     case ScanType.SCANTYPE_MXH_2D:
                         {
                             bool overWriteScan = true;
@@ -2478,14 +2478,14 @@ namespace Verifier.Controls
             // Fill the readout areas
             if (deviceLiveImageControl.UsedRoiType != OverlayROIControl.cNOROI)
             {
-                // ROI mode 1 is the full/auto mode (compare cFULLROI in StartMeasurement); any
-                // other value than none or 1 falls to the SYMPOS branch.
+                // ROI mode 1 is the drawn (manual) ROI; any other value than none or 1, such as
+                // cFULLROI (auto ROI in StartMeasurement), falls to the SYMPOS branch.
                 if (deviceLiveImageControl.UsedRoiType == 1)
                 {
                     // The 1D path applies to MXH scans, or to line and 2D-MXH scans only when the
                     // measurement came from the device scan key.
                     if ((scanNumType == ScanType.SCANTYPE_MXH) ||
-                            (IsMeasureTriggerdByCubeScanKey && ((scanNumType == ScanType.ScanLine) ||
+                            (IsMeasureTriggerdByCubeScanKey && ((scanNumType == ScanType.Profile) ||
                                 (scanNumType == ScanType.SCANTYPE_MXH_2D)
                                 ))
                         )
@@ -2500,18 +2500,18 @@ namespace Verifier.Controls
 
                                 if ((picWidth > 0) && (picHeigth > 0))
                                 {
-                                    if (type == OverlayROIControl.ROIType.SquareVariable)
+                                    if (type == OverlayROIControl.ROIType.Parallelogram)
                                     {
                                         // The 1D branch marks its type by adding the SetType1D
                                         // value to the shape type, so the receiver can tell a 1D
                                         // readout from the plain 2D types written below.
-                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.SquareVariable + (int)OverlayROIControl.ROIType.SetType1D).ToString());
+                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.Parallelogram + (int)OverlayROIControl.ROIType.RelativeFlag).ToString());
                                         SettingFile.EditAttribute(doneDoc, roiNode, "SizeFactor"
                                                                     , this.deviceLiveImageControl.ActiveROI.SizeFactor.ToString("F4", ci));
                                     }
                                     else if (type == OverlayROIControl.ROIType.Bar)
                                     {
-                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.Bar + (int)OverlayROIControl.ROIType.SetType1D).ToString());
+                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.Bar + (int)OverlayROIControl.ROIType.RelativeFlag).ToString());
                                         try
                                         {
                                             float barLen = (this.deviceLiveImageControl.ActiveROI as OverlayROIBarControl).BarLength;
@@ -2547,8 +2547,8 @@ namespace Verifier.Controls
                             }// if roiPts > 0
                         }
                     }// endof 1d
-                    else if ((scanNumType == ScanType.ScanLine) ||
-                             (scanNumType == ScanType.ProfileImage) ||
+                    else if ((scanNumType == ScanType.Profile) ||
+                             (scanNumType == ScanType.Image) ||
                              (scanNumType == ScanType.SCANTYPE_MXH_2D)
                              )
                     {
@@ -2563,9 +2563,9 @@ namespace Verifier.Controls
 
                                 if ((picWidth > 0) && (picHeigth > 0))
                                 {
-                                    if (type == OverlayROIControl.ROIType.SquareVariable)
+                                    if (type == OverlayROIControl.ROIType.Parallelogram)
                                     {
-                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.SquareVariable).ToString());
+                                        SettingFile.EditAttribute(doneDoc, roiNode, "TYPE", ((int)OverlayROIControl.ROIType.Parallelogram).ToString());
                                         SettingFile.EditAttribute(doneDoc, roiNode, "SizeFactor", this.deviceLiveImageControl.ActiveROI.SizeFactor.ToString("F4", ci));
                                     }
                                     else if (type == OverlayROIControl.ROIType.Bar)
@@ -2638,13 +2638,13 @@ namespace Verifier.Controls
                         // Default readout type when the scan carries no ROI TYPE: square plus the
                         // 1D flag. A TYPE read from the scan keeps its value but always gets the
                         // 1D flag added.
-                        OverlayROIControl.ROIType tmpType = (OverlayROIControl.ROIType.SquareVariable | OverlayROIControl.ROIType.SetType1D);
+                        OverlayROIControl.ROIType tmpType = (OverlayROIControl.ROIType.Parallelogram | OverlayROIControl.ROIType.RelativeFlag);
                         try
                         {
                             tmpType = (OverlayROIControl.ROIType)Int32.Parse(this.deviceLiveImageControl.XmlScan["ROI"].Attributes["TYPE"].Value);
-                            if (((int)(tmpType) & (int)OverlayROIControl.ROIType.SetType1D) == 0)
+                            if (((int)(tmpType) & (int)OverlayROIControl.ROIType.RelativeFlag) == 0)
                             {
-                                tmpType = tmpType | OverlayROIControl.ROIType.SetType1D;
+                                tmpType = tmpType | OverlayROIControl.ROIType.RelativeFlag;
                             }
                         }
                         catch { }

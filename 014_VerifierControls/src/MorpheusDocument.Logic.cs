@@ -92,7 +92,7 @@ namespace Verifier.Controls
                     DeviceTypes serNum = DeviceType.Parse(morpheusDevice.SerialNumber);
                     // These two types always get the Base64 UTF-8 form, whatever their software
                     // version.
-                    if( serNum == DeviceTypes.XS_1P || serNum == DeviceTypes.XS_1PPLUS )
+                    if( serNum == DeviceTypes.DevMLVCube || serNum == DeviceTypes.DevMLVCubePlus )
                     {
                         SettingFile.InsertAttribute(conf, node, "ENCODE", "Utf8");
                         // Base64 keeps the name within plain ASCII characters, for example "Ä"
@@ -313,8 +313,8 @@ namespace Verifier.Controls
 
             // The "ignore plus" check lets the plus variants of both types take the 2D path with
             // live scan started.
-            if (DeviceType.isTheSameDeviceIgnorPlus(serialnumber, DeviceTypes.XS_2) ||
-                DeviceType.isTheSameDeviceIgnorPlus(serialnumber, DeviceTypes.XS_1P))
+            if (DeviceType.isTheSameDeviceIgnorPlus(serialnumber, DeviceTypes.DevMLV) ||
+                DeviceType.isTheSameDeviceIgnorPlus(serialnumber, DeviceTypes.DevMLVCube))
             {
                 RequestStartLiveScan(false);
                 _pendingCommands.Add(PendingCommandTypes.GenerateCalibrationReference2D);
@@ -610,27 +610,27 @@ namespace Verifier.Controls
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigCalibration);
 
                 DeviceTypes type = DeviceType.Parse(morpheusDevice.SerialNumber);
-                if ((type == DeviceTypes.XS_2) ||
-                    (type == DeviceTypes.XS_2_Ultima) ||
-                    (type == DeviceTypes.XS_1P) ||
-                    (type == DeviceTypes.XS_1PPLUS) ||
-                    (type == DeviceTypes.XS_1) ||
-                    (type == DeviceTypes.XS_1_Ultima) ||
-                    (type == DeviceTypes.XS_1_PLUS) ||
-                    (type == DeviceTypes.XS_1_PLUS_Ultima) ||
-                    (type == DeviceTypes.XS_V8) ||
-                    (type == DeviceTypes.XS_V8_Ultima)
+                if ((type == DeviceTypes.DevMLV) ||
+                    (type == DeviceTypes.DevMLVPlus) ||
+                    (type == DeviceTypes.DevMLVCube) ||
+                    (type == DeviceTypes.DevMLVCubePlus) ||
+                    (type == DeviceTypes.DevCK2D) ||
+                    (type == DeviceTypes.DevCK2DPlus) ||
+                    (type == DeviceTypes.MLV_Cube_Narrow) ||
+                    (type == DeviceTypes.MLV_Cube_Wide) ||
+                    (type == DeviceTypes.MLV_Cube_V2) ||
+                    (type == DeviceTypes.MLV_Cube_Boost_V2)
 
                     )
                 {
                     // These types start live scan with false, the other listed types with the
                     // default call; unlisted types start no live scan.
-                    if ((type == DeviceTypes.XS_2) ||
-                        (type == DeviceTypes.XS_2_Ultima) ||
-                        (type == DeviceTypes.XS_1_PLUS) ||
-                        (type == DeviceTypes.XS_1_PLUS_Ultima) ||
-                        (type == DeviceTypes.XS_V8) ||
-                        (type == DeviceTypes.XS_V8_Ultima))
+                    if ((type == DeviceTypes.DevMLV) ||
+                        (type == DeviceTypes.DevMLVPlus) ||
+                        (type == DeviceTypes.MLV_Cube_Narrow) ||
+                        (type == DeviceTypes.MLV_Cube_Wide) ||
+                        (type == DeviceTypes.MLV_Cube_V2) ||
+                        (type == DeviceTypes.MLV_Cube_Boost_V2))
                     {
                         RequestStartLiveScan(false);
                     }
@@ -724,19 +724,19 @@ namespace Verifier.Controls
                 _pendingCommands.Remove(PendingCommandTypes.RequestConfigCalibrationSetp1);
 
                 DeviceTypes type = DeviceType.Parse(morpheusDevice.SerialNumber);
-                if ((type == DeviceTypes.XS_2) ||
-                    (type == DeviceTypes.XS_2_Ultima) ||
-                    (type == DeviceTypes.XS_1P) ||
-                    (type == DeviceTypes.XS_1PPLUS) ||
-                    (type == DeviceTypes.XS_1) ||
-                    (type == DeviceTypes.XS_1_Ultima) ||
-                    (type == DeviceTypes.XS_1_PLUS) ||
-                    (type == DeviceTypes.XS_1_PLUS_Ultima)
+                if ((type == DeviceTypes.DevMLV) ||
+                    (type == DeviceTypes.DevMLVPlus) ||
+                    (type == DeviceTypes.DevMLVCube) ||
+                    (type == DeviceTypes.DevMLVCubePlus) ||
+                    (type == DeviceTypes.DevCK2D) ||
+                    (type == DeviceTypes.DevCK2DPlus) ||
+                    (type == DeviceTypes.MLV_Cube_Narrow) ||
+                    (type == DeviceTypes.MLV_Cube_Wide)
 
                     )
                 {
-                    if ((type == DeviceTypes.XS_2) ||
-                        (type == DeviceTypes.XS_2_Ultima))
+                    if ((type == DeviceTypes.DevMLV) ||
+                        (type == DeviceTypes.DevMLVPlus))
                     {
                         RequestStartLiveScan(false);
                     }
@@ -788,12 +788,12 @@ namespace Verifier.Controls
                 DeviceTypes type = DeviceType.Parse(morpheusDevice.SerialNumber);
                 // Step 2 starts live scan with the default call for all listed types; the
                 // XS_1_PLUS and XS_V8 families start none here.
-                if ((type == DeviceTypes.XS_2) ||
-                    (type == DeviceTypes.XS_2_Ultima) ||
-                    (type == DeviceTypes.XS_1P) ||
-                    (type == DeviceTypes.XS_1PPLUS) ||
-                    (type == DeviceTypes.XS_1) ||
-                    (type == DeviceTypes.XS_1_Ultima))
+                if ((type == DeviceTypes.DevMLV) ||
+                    (type == DeviceTypes.DevMLVPlus) ||
+                    (type == DeviceTypes.DevMLVCube) ||
+                    (type == DeviceTypes.DevMLVCubePlus) ||
+                    (type == DeviceTypes.DevCK2D) ||
+                    (type == DeviceTypes.DevCK2DPlus))
                 {
                     RequestStartLiveScan(true);
                 }

@@ -840,7 +840,7 @@ namespace Verifier.Controls
             int tableHeight = Single2DTextView.CreateCodeWordTable(e.Graphics,
                 this._nMarginX, y,
                 (int)(this._lineSize), this._defaultRowHeight,  this._defaultCodewordTableHeight,  this._printFont,
-                (Object)this._scanresult, true);
+                this._scanresult, true);
 
             y += tableHeight;
 
@@ -3057,7 +3057,7 @@ namespace Verifier.Controls
                 // height and nothing is drawn.
                 int tableHeight = Single2DTextView.CreateCodeWordTable(null, this._nMarginX, 0,
                     _lineSize, this._defaultRowHeight, this._defaultCodewordTableHeight, this._printFont,
-                    (Object)this._scanresult, true);
+                    this._scanresult, true);
                 reflectanceLines = tableHeight;
                 
                 if (_scanImage != null)

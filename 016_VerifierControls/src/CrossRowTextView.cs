@@ -10,7 +10,7 @@ using System.Drawing.Printing;
 using System.Reflection;
 using Verifier.Device;
 using Verifier.SymbolResult;
-using Verifier.SymbolResult.ParameterADB;
+using static Verifier.SymbolResult.ParameterADB;
 using Ixberel.IO.Localization;
 using Ixberel.IO.Configuration;
 

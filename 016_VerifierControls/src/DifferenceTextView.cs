@@ -1900,17 +1900,17 @@ namespace Verifier.Controls
                 // Relative always in ratio
                 try
                 {
-                    int rel = _scanresult.Relative;
+                    bool rel = _scanresult.Relative;
                 }
                 catch (Exception) { }
                 try
                 {
-                    int rel = _referenceResult.Relative;
+                    bool rel = _referenceResult.Relative;
                 }
                 catch (Exception) { }
                 try
                 {
-                    int rel = _diffResult.Relative;
+                    bool rel = _diffResult.Relative;
                 }
                 catch (Exception) { }
 

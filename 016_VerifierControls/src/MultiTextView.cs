@@ -2318,7 +2318,7 @@ namespace Verifier.Controls
                     nWidth = 50;
                 float nHeight = ratio * nWidth;
                 symbolImage = Ixberel.Drawing.Functions.Preview(image,
-                    new SizeF(nWidth, nHeight));
+                    new Size((int)nWidth, (int)nHeight));
             }
 
             if (symbolImage != null)

@@ -3096,15 +3096,13 @@ namespace Verifier.Controls
                             // An erasure is shown red; binary, shift, latch or pad code words
                             // yellow; the rest alternate light blue and transparent starting with
                             // the first row.
-                            if ((_scanresult.CodeWordsFlagList[i] & ParameterCodeWords.ERASURE_BIT) != 0)
+                            if ((_scanresult.CodeWordsFlagList[i] & CodeWordFlag.CW_NotDecoded) != 0)
                             {//erasure_bit
                                 listViewItem.BackColor = System.Drawing.Color.Red;
                             }
                             else if ((_scanresult.CodeWordsFlagList[i] &
-                                      (ParameterCodeWords.IS_BINARY |
-                                       ParameterCodeWords.IS_SHIFTCODE |
-                                       ParameterCodeWords.IS_LATCHCODE |
-                                       ParameterCodeWords.IS_SHIFT_LATCH_PAD)) != 0)
+                                      (CodeWordFlag.CW_Ctrl |
+                                       CodeWordFlag.CW_Pad)) != 0)
                             {
                                 listViewItem.BackColor = System.Drawing.Color.Yellow;
                             }

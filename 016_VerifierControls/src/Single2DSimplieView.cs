@@ -298,7 +298,7 @@ namespace Verifier.Controls
                 } else {
                     // check path access.
                     string infoText = "";
-                    bool rightsAccess = BasicFunctions.CheckDataPathAccess(true, false, pathSelected, out infoText);
+                    bool rightsAccess = BasicFunctions.CheckDataPathAccess(true, false, pathSelected, ref infoText);
                     if (!rightsAccess) {
                         // show info message
                         FlexibleMessagingBox.Show( infoText, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1346,7 +1346,7 @@ namespace Verifier.Controls
                 bool notused = false;
                 // The out flag is set when the document is not yet saved. A marker is then put in
                 // front of the caption.
-                _savedFileName = Single2DTextView.CreateFileNameString(OwnerDocument, out notused);
+                _savedFileName = Single2DTextView.CreateFileNameString(OwnerDocument, ref notused);
                 if (notused) {
                     labelCaption.Text = BasicFunctions.NotSavedSymbol + labelCaption.Text;
                 }
@@ -1364,7 +1364,7 @@ namespace Verifier.Controls
             try {
                 // This also refreshes _isFileModified, which buttonStatus_Click uses to decide
                 // between saving and showing the already-saved message.
-                _savedFileName = Single2DTextView.CreateFileNameString(OwnerDocument, out _isFileModified);
+                _savedFileName = Single2DTextView.CreateFileNameString(OwnerDocument, ref _isFileModified);
                 if (_isFileModified) {
                     buttonStatus.Image = Properties.Resources.imageNotSaved;
                     buttonStatus.BackColor = Color.OrangeRed;
@@ -1383,7 +1383,7 @@ namespace Verifier.Controls
 
         private void buttonLiveImage_Click(object sender, EventArgs e)
         {
-            OwnerDocument.DeviceDocument.FireViewActionEvent(new DeviceEventArgs(null, DeviceViewActions.StartLiveView));
+            OwnerDocument.DeviceDocument.FireViewActionEvent(new DeviceEventArgs(null, 1));
         }
 
         #endregion

@@ -2892,7 +2892,7 @@ namespace Verifier.Controls
             {
                // The histogram tab is left out for this symbology and for results without
                // traditional detail.
-               if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.Ryuuseigo)
+               if (_scanresult != null && _scanresult.TraditionalDetail != null && _scanresult.Symbology != Symbologies.MeasurementProgram)
                {
                   histogramm.ScanResult = _scanresult;
                   histogramm.DeviationType = "B";
@@ -3015,7 +3015,7 @@ namespace Verifier.Controls
             bool hasBeenModified = false;
             // Only the modified flag is used here. The returned file name is ignored. Errors leave
             // the plain title.
-            Single2DTextView.CreateFileNameString(OwnerDocument, out hasBeenModified);
+            Single2DTextView.CreateFileNameString(OwnerDocument, ref hasBeenModified);
             if (hasBeenModified)
             {
                labelCaption.Text = BasicFunctions.NotSavedSymbol + labelCaption.Text;    

@@ -2440,7 +2440,7 @@ namespace Verifier.Controls
                 if (pW > 500) pW = 500;
                 else if (pW < 50) pW = 50;
                 float pH = ratio * pW;
-                symbolImage = Ixberel.Drawing.Functions.Preview(scanimage, new SizeF(pW, pH));
+                symbolImage = Ixberel.Drawing.Functions.Preview(scanimage, new Size((int)pW, (int)pH));
             }
 
             string svalue = string.Empty;

@@ -1781,7 +1781,7 @@ namespace Verifier.Controls {
 					}
 				}
 				float tempHeight = tempHeightRelation * tempVal;
-				symbolImage = Ixberel.Drawing.Functions.Preview(symimage, new SizeF(tempVal, tempHeight));	
+				symbolImage = Ixberel.Drawing.Functions.Preview(symimage, new Size((int)tempVal, (int)tempHeight));	
 			}
 
 

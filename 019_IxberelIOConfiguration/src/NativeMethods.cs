@@ -61,6 +61,31 @@ namespace Ixberel.IO.Configuration
             timer.Start();
         }
 
+        [DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
+        private static extern bool User32SetForegroundWindow(IntPtr hWnd);
+
+        /// <summary>
+        /// Brings the cube's PC driver (VERICUBE_CONTROL_PC, started by MorpheusHost), whose intern
+        /// device search can change the device's IP address, to the front. Only Windows can
+        /// activate another program's window; elsewhere, or when the driver does not run, nothing
+        /// happens.
+        /// </summary>
+        public static void FindAndSetActiveDeviceSearchCubeIntern()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
+            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcessesByName("VERICUBE_CONTROL_PC"))
+            {
+                if (process.MainWindowHandle != IntPtr.Zero)
+                {
+                    User32SetForegroundWindow(process.MainWindowHandle);
+                    return;
+                }
+            }
+        }
+
         private static bool MoveOpenForm(int x, int y, string caption)
         {
             foreach (Form form in Application.OpenForms)

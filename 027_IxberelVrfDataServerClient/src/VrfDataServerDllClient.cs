@@ -237,10 +237,14 @@ namespace Ixberel.VrfDataServerClient
             return text.ToString().ToCharArray();
         }
 
+        /// <summary>
+        /// Joined in the platform's form, the form in which Path functions give back the paths
+        /// below it, so that those paths still start with it.
+        /// </summary>
         private static string ServerPath(string folder)
         {
             string root = DataServerRealPathRoot;
-            return root.Length > 0 ? root + "\\" + folder : "";
+            return root.Length > 0 ? Path.Combine(root, folder) : "";
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace Verifier.Tests
             }
             ((Button)open.Controls.Find("buttonOK", true)[0]).PerformClick();
             Assert.Equal(DialogResult.OK, open.DialogResult);
-            Assert.Equal(new[] { root + "\\run1.tws" }, open.SelectedFiles);
+            Assert.Equal(Native(root + "\\run1.tws"), Native(open.SelectedFiles[0]));
 
             FileDialogSelf save = new FileDialogSelf(2);
             save.FileFilter = "Symbolresult|*.TWS";
@@ -118,7 +118,7 @@ namespace Verifier.Tests
             save.Show();
             ((Button)save.Controls.Find("buttonOK", true)[0]).PerformClick();
             Assert.Equal(DialogResult.OK, save.DialogResult);
-            Assert.Equal(root + "\\reports\\run2.tws", save.FileNameForFileSaving);
+            Assert.Equal(Native(root + "\\reports\\run2.tws"), Native(save.FileNameForFileSaving));
             Assert.Contains("Create new directory", LoggedActions());
         }
 

@@ -69,7 +69,7 @@ namespace Verifier.Tests
                 DocumentManager manager = form.DocumentManager;
                 using (OpenFileDialog dialog = manager.CreateOpenFileDialog())
                 {
-                    Assert.Equal("Symbolresult (*.tws)|*.tws|Generic Xml-DataFormat (*.xml)|*.xml", dialog.Filter);
+                    Assert.Equal("Symbolresult (*.tws)|*.tws|Generic Xml-DataFormat (*.xml)|*.xml|ScanCheck2 result (*.twr)|*.twr", dialog.Filter);
                 }
 
                 IDocument active = manager.ActiveDocument;

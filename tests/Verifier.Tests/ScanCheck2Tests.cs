@@ -20,11 +20,21 @@ namespace Verifier.Tests
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private const byte STX = 2, ETX = 3, ESC = 27;
 
-        // Sends the bytes down a pty pair (socat) to the device and returns the document it raises.
-        // Mono's SerialPort cannot open a pty (it sets DTR through an ioctl a pty lacks) and never
-        // raises DataReceived on Linux, so the port is handed the pty's descriptor and the device's
-        // DataReceived handler is called as the port would call it.
+        // Returns the document a ScanCheck2 raises for the printout.
         private static XmlDocument Print(byte[] printout)
+        {
+            ScanCheck2Device device = new ScanCheck2Device("SC2", "0030.107.000-00000-7", DeviceTypes.DevSC2, DeviceStates.Unknown, "1");
+            List<XmlDocument> received = new List<XmlDocument>();
+            device.Received += (s, e) => received.Add((XmlDocument)e.Tag);
+            Feed(device, printout);
+            return received.Single();
+        }
+
+        // Sends the bytes down a pty pair (socat) to the device. Mono's SerialPort cannot open a pty
+        // (it sets DTR through an ioctl a pty lacks) and never raises DataReceived on Linux, so the
+        // port is handed the pty's descriptor and the device's DataReceived handler is called as
+        // the port would call it.
+        internal static void Feed(ScanCheck2Device device, byte[] printout)
         {
             string folder = Path.Combine(Path.GetTempPath(), "ScanCheck2Tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -36,10 +46,6 @@ namespace Verifier.Tests
                 {
                     for (int i = 0; i < 100 && !(File.Exists(line) && File.Exists(peer)); i++)
                         Thread.Sleep(50);
-                    ScanCheck2Device device = new ScanCheck2Device("SC2", "0030.107.000-00000-7", DeviceTypes.DevSC2, DeviceStates.Unknown, "1");
-                    List<XmlDocument> received = new List<XmlDocument>();
-                    device.Received += (s, e) => received.Add((XmlDocument)e.Tag);
-
                     using (FileStream tty = new FileStream(line, FileMode.Open, FileAccess.ReadWrite))
                     using (FileStream sender = new FileStream(peer, FileMode.Open, FileAccess.ReadWrite))
                     {
@@ -57,7 +63,6 @@ namespace Verifier.Tests
                         typeof(ScanCheck2Device).GetMethod("serialPort_DataReceived", Private).Invoke(device, new object[] { port, null });
                         typeof(SerialPort).GetField("is_open", Private).SetValue(port, false);
                     }
-                    return received.Single();
                 }
                 finally
                 {
@@ -66,7 +71,7 @@ namespace Verifier.Tests
             }
         }
 
-        private static byte[] Bytes(params object[] parts)
+        internal static byte[] Bytes(params object[] parts)
         {
             List<byte> bytes = new List<byte>();
             foreach (object part in parts)

@@ -212,5 +212,7 @@ namespace Verifier.Device
         Received_Command_eCmd_RequestConfig_System = 318,
         Send_Config_System = 319,
         Received_Command_eCmd_ConfigSystem = 320,
+        TWIN_LOG_ERR_COUNTER_AFTER_ACHIEVE_MAX = 321,
+        TWIN_LOG_ERR_COUNTER_AFTER_ACHIEVE_MAX_DECRYPT = 322,
     }
 }

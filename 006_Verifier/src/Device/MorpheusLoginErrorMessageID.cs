@@ -22,8 +22,9 @@ namespace Verifier.Device
         OnlyOneMorpheus = 14,
         CannotHandleTwoMorpheus = 15,
         NoConnectionToMorpheus = 16,
+        WrongDeviceID = 17,
         /// <summary>
-        /// 0xFF is 255; 17 to 254 are unassigned.
+        /// 0xFF is 255; 18 to 254 are unassigned.
         /// </summary>
         Unknown = 0xff
     }

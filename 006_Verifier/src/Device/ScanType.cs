@@ -11,12 +11,14 @@ namespace Verifier.Device
         /// </summary>
         Profile = 10,
         LiveProfile = 11,
+        SCANTYPE_MXH = 12,
         Image = 20,
         LiveImage = 21,
         Binarize = 22,
         Contour = 23,
         Grid = 24,
         CalibratedResult = 25,
-        DPMImage = 26
+        DPMImage = 26,
+        SCANTYPE_MXH_2D = 27
     }
 }

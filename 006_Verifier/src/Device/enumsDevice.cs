@@ -3,7 +3,7 @@ using System;
 namespace Verifier.Device
 {
 	/// <summary>
-	/// Values run consecutively from 0 to 103; Unknown, zero, is the default.
+	/// Values run consecutively from 0 to 124; Unknown, zero, is the default.
 	/// </summary>
 	public enum DeviceTypes : uint
 	{
@@ -128,6 +128,10 @@ namespace Verifier.Device
         CUBE_E95            = 118,
         CUBE_E65_STIL       = 119,
         CUBE_E75_STIL       = 120,
+        AlpmWlan0           = 121,
+        AlpmWlan1           = 122,
+        AlpmLan0            = 123,
+        AlpmLan1            = 124,
 
 	}
 	/// <summary>
@@ -152,12 +156,13 @@ namespace Verifier.Device
         AuditTrail              = 4096,
         ScanlinkProfil          = 8192,
         MULTIPLE_MIXED_BARCODES = 16384,
+        SCDataTransferForOpratorOutDateInform = 32768,
         /// <summary>
         /// Every feature above at once, so Contains only holds when each single one is licensed.
         /// </summary>
         ALLLICENCESOPTIONS      = Compare | FullCodes | Database | Film | TransWin32 | DemoMode | ScanLink |
                                   CodeAnalysis | AlternativeLED | DPM | Online | NEWISO15416 | AuditTrail |
-                                  ScanlinkProfil | MULTIPLE_MIXED_BARCODES,
+                                  ScanlinkProfil | MULTIPLE_MIXED_BARCODES | SCDataTransferForOpratorOutDateInform,
 	}
 
     /// <summary>

@@ -1,0 +1,126 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Ixberel.IO.Localization;
+using Verifier.Device;
+
+namespace Verifier.Controls
+{
+    /// <summary>
+    /// Modeless window shown while the PC waits for the device to finish an action (MessageString
+    /// tells which). The document closes it when the device answers or its timer runs out; while
+    /// CanBeClosed is false the user cannot close it.
+    /// </summary>
+    public class ActionWaitingWithTimeOutDialog : System.Windows.Forms.Form
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label labelMessage;
+        private System.Windows.Forms.ProgressBar progressBar;
+        private System.Windows.Forms.Button buttonClose;
+        private MorpheusDevice _device;
+        private bool _canBeClosed = true;
+
+        public ActionWaitingWithTimeOutDialog(MorpheusDevice device)
+        {
+            _device = device;
+            InitializeComponent();
+            Localizator.Translate(this);
+            if (_device != null && !string.IsNullOrEmpty(_device.Name))
+            {
+                this.Text = this.Text + " - " + _device.Name;
+            }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string MessageString
+        {
+            get { return labelMessage.Text; }
+            set { labelMessage.Text = value; }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool CanBeClosed
+        {
+            get { return _canBeClosed; }
+            set
+            {
+                _canBeClosed = value;
+                buttonClose.Enabled = value;
+                this.ControlBox = value;
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!_canBeClosed && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
+            base.OnFormClosing(e);
+        }
+
+        private void buttonClose_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.labelMessage = new System.Windows.Forms.Label();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.buttonClose = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // labelMessage
+            // 
+            this.labelMessage.Location = new System.Drawing.Point(12, 9);
+            this.labelMessage.Name = "labelMessage";
+            this.labelMessage.Size = new System.Drawing.Size(330, 48);
+            this.labelMessage.TabIndex = 0;
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new System.Drawing.Point(12, 62);
+            this.progressBar.MarqueeAnimationSpeed = 50;
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(249, 23);
+            this.progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            this.progressBar.TabIndex = 1;
+            // 
+            // buttonClose
+            // 
+            this.buttonClose.Location = new System.Drawing.Point(267, 62);
+            this.buttonClose.Name = "buttonClose";
+            this.buttonClose.Size = new System.Drawing.Size(75, 23);
+            this.buttonClose.TabIndex = 2;
+            this.buttonClose.Text = "Close";
+            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
+            // 
+            // ActionWaitingWithTimeOutDialog
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(354, 97);
+            this.Controls.Add(this.buttonClose);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.labelMessage);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "ActionWaitingWithTimeOutDialog";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Please wait";
+            this.ResumeLayout(false);
+        }
+    }
+}
