@@ -614,6 +614,10 @@ namespace Verifier.Controls
 
 		private void labelImage_Resize(object sender, EventArgs e)
 		{
+			if (_canvas == null)
+			{
+				return;
+			}
 			Bitmap image = _canvas.ImageScan;
 			if (image != null && this.labelImage.Width > 0 && this.labelImage.Height > 0)
 			{
