@@ -237,8 +237,8 @@ namespace Verifier
 
         #region Device documents
 
-        // The device documents are MorpheusDeviceDocument (014): until that part is in the build,
-        // a device that has no document open yet gets the code's message instead of one.
+        // The network devices get a MorpheusDeviceDocument (014), the serial printers a
+        // ScanCheck2DeviceDocument (015); both below the department.
 
         public IDocumentDevice CreateDeviceDocument(XmlNode devicNode, bool connect, IDocument document)
         {
@@ -247,15 +247,17 @@ namespace Verifier
             {
                 return CreateScanCheck2DeviceDocument(new ScanCheck2Device(devicNode), connect);
             }
-            string serialnumber = "";
+            INetworkDevice device;
             try
             {
-                serialnumber = devicNode.Attributes["SERIALNO"].Value;
+                device = new NetworkClient(devicNode);
             }
-            catch
+            catch (Exception ex)
             {
+                ShowErrorMessage(null, ex.Message, MessageTypes.Error, true);
+                return null;
             }
-            return FindOrRefuseDeviceDocument(serialnumber);
+            return CreateMorpheusDeviceDocument(device, connect);
         }
 
         public IDocumentDevice CreateDeviceDocument(IDevice device, bool connect, IDocument document)
@@ -264,12 +266,12 @@ namespace Verifier
             {
                 return CreateScanCheck2DeviceDocument(new ScanCheck2Device((SerialClient)device), connect);
             }
-            return FindOrRefuseDeviceDocument(device == null ? "" : device.SerialNumber);
+            return CreateMorpheusDeviceDocument(device as INetworkDevice, connect);
         }
 
         public IDocumentDevice CreateDeviceDocumentFromNetworkDevice(INetworkDevice templatedevice, List<IDevice> reachabledevices, bool connectdesired, IDocument document)
         {
-            return FindOrRefuseDeviceDocument(templatedevice == null ? "" : templatedevice.SerialNumber);
+            return CreateMorpheusDeviceDocument(templatedevice, connectdesired);
         }
 
         /// <summary>
@@ -306,19 +308,30 @@ namespace Verifier
             }
         }
 
-        private IDocumentDevice FindOrRefuseDeviceDocument(string serialnumber)
+        /// <summary>
+        /// One MorpheusDeviceDocument per serial number: an open one is shown again, else a new one
+        /// is made (and connected when asked); a failure shows the document's message.
+        /// </summary>
+        private IDocumentDevice CreateMorpheusDeviceDocument(INetworkDevice device, bool connect)
         {
-            for (int i = 0; i < _documents.Count; i++)
+            for (int i = 0; device != null && i < _documents.Count; i++)
             {
-                IDocumentDevice devicedocument = _documents[i] as IDocumentDevice;
-                if (devicedocument != null && devicedocument.Device != null
-                    && serialnumber.Length > 0 && devicedocument.Device.SerialNumber == serialnumber)
+                MorpheusDeviceDocument open = _documents[i] as MorpheusDeviceDocument;
+                if (open != null && device.SerialNumber.Length > 0 && open.Device.SerialNumber == device.SerialNumber)
                 {
-                    return devicedocument;
+                    Activate(open, false);
+                    return open;
                 }
             }
-            ShowErrorMessage(null, "Cannot create MorpheusDeviceDocument for an unknown reason", MessageTypes.Error, true);
-            return null;
+            try
+            {
+                return MorpheusDeviceDocument.CreateDocument(device, connect, this, _department);
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(device, ex.Message, MessageTypes.Error, true);
+                return null;
+            }
         }
 
         #endregion

@@ -35,6 +35,7 @@ namespace Verifier
         private ToolStripMenuItem menuExtras;
         private ToolStripMenuItem menuExtrasOptions;
         private ToolStripMenuItem menuExtrasServiceControler;
+        private ToolStripMenuItem menuExtrasAuditTrail;
         private ToolStrip toolstripMain;
         private ToolStripButton toolFileOpen;
         private ToolStripButton toolFileSave;
@@ -182,6 +183,23 @@ namespace Verifier
         }
 
         /// <summary>
+        /// Shows the audit trail for the logged-in user and the device assigned to the system.
+        /// The viewer ends with Abort when it was closed while still collecting; the program
+        /// closes then, as the viewer told the user.
+        /// </summary>
+        private void menuExtrasAuditTrail_Click(object sender, EventArgs e)
+        {
+            using (Audit_Trail_Viewer.FormAuditTrailViewer viewer = new Audit_Trail_Viewer.FormAuditTrailViewer())
+            {
+                viewer.InitSystemInfo(_documentmanager.ActiveUser ?? new User(), VrfDataServerDllClient.AssignedDevice_Name, VrfDataServerDllClient.AssignedDevice_SerialNumber);
+                if (viewer.ShowDialog(this) == DialogResult.Abort)
+                {
+                    Close();
+                }
+            }
+        }
+
+        /// <summary>
         /// One entry for each device of the application's DEVICES node; its Tag is that node.
         /// </summary>
         private void RefreshDevicesMenu()
@@ -191,7 +209,7 @@ namespace Verifier
             {
                 foreach (XmlNode node in Configuration.Application.Xml["DEVICES"].SelectNodes("DEVICE"))
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem(new DeviceBase(node).Name);
+                    ToolStripMenuItem item = new ToolStripMenuItem(new DeviceBase(node).Name, null, menuDevice_Click);
                     item.Tag = node;
                     menuDevices.DropDownItems.Add(item);
                 }
@@ -199,6 +217,55 @@ namespace Verifier
             catch
             {
             }
+        }
+
+        /// <summary>
+        /// A device entry is connected; a search entry (Broadcast, BRARIVODiscovery) opens the
+        /// device search, and the devices picked there are connected.
+        /// </summary>
+        private void menuDevice_Click(object sender, EventArgs e)
+        {
+            XmlNode node = (XmlNode)((ToolStripItem)sender).Tag;
+            DeviceTypes type = new DeviceBase(node).Type;
+            if (type != DeviceTypes.Broadcast && type != DeviceTypes.BRARIVODiscovery)
+            {
+                ConnectDevice(() => _documentmanager.CreateDeviceDocument(node, true, _documentmanager.ActiveDocument));
+                return;
+            }
+            using (BrowseDeviceDialog dialog = new BrowseDeviceDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                foreach (IDevice device in dialog.Selected)
+                {
+                    ConnectDevice(() => _documentmanager.CreateDeviceDocument(device, true, _documentmanager.ActiveDocument));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A device document that is new and open logs in to its device as the program's user; the
+        /// device's answer (or the timeout) decides the rest.
+        /// </summary>
+        private void ConnectDevice(Func<IDocumentDevice> create)
+        {
+            int count = _documentmanager.Documents.Count;
+            IDocumentDevice document = create();
+            if (document == null || !document.Opened || _documentmanager.Documents.Count == count)
+            {
+                return;
+            }
+            string username = "";
+            try
+            {
+                username = Configuration.User.GetUserReadableName();
+            }
+            catch
+            {
+            }
+            document.RequestLogin(username, DeviceTypes.TransWin32, "", false);
         }
 
         protected override void Dispose(bool disposing)
@@ -228,6 +295,7 @@ namespace Verifier
             this.menuExtras = new System.Windows.Forms.ToolStripMenuItem();
             this.menuExtrasOptions = new System.Windows.Forms.ToolStripMenuItem();
             this.menuExtrasServiceControler = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExtrasAuditTrail = new System.Windows.Forms.ToolStripMenuItem();
             this.toolstripMain = new System.Windows.Forms.ToolStrip();
             this.toolFileOpen = new System.Windows.Forms.ToolStripButton();
             this.toolFileSave = new System.Windows.Forms.ToolStripButton();
@@ -287,7 +355,7 @@ namespace Verifier
             // 
             // menuExtras
             // 
-            this.menuExtras.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuExtrasOptions, this.menuExtrasServiceControler });
+            this.menuExtras.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuExtrasOptions, this.menuExtrasServiceControler, this.menuExtrasAuditTrail });
             this.menuExtras.Name = "menuExtras";
             this.menuExtras.Text = "E&xtras";
             this.menuExtrasOptions.Name = "menuExtrasOptions";
@@ -296,6 +364,9 @@ namespace Verifier
             this.menuExtrasServiceControler.Name = "menuExtrasServiceControler";
             this.menuExtrasServiceControler.Text = "&Service Controler...";
             this.menuExtrasServiceControler.Click += new System.EventHandler(this.menuExtrasServiceControler_Click);
+            this.menuExtrasAuditTrail.Name = "menuExtrasAuditTrail";
+            this.menuExtrasAuditTrail.Text = "&Audit Trail...";
+            this.menuExtrasAuditTrail.Click += new System.EventHandler(this.menuExtrasAuditTrail_Click);
             // 
             // toolstripMain
             // 

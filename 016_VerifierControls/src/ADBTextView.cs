@@ -1116,8 +1116,8 @@ namespace Verifier.Controls
                                             _scanresult.FormatGrade(_scanresult.ADBResult.Grade.ToString()),
                                             false, _scanresult.ADBResult.Result == ParameterADB.ADBResult.NotFound, _scanresult.ADBResult.ResultStati, _scanresult.ADBResult.Grade == 0));
 
-            // The value row is shown only when all three of the flags NotChecked, Failed and
-            // NotAvailable are set in ValueStatus.
+            // The value row is shown only when the flags IsParam and Calculate are set in
+            // ValueStatus (None adds no bit).
             if ((_scanresult.ADBResult.ValueStatus & (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate)) == (ResultStatus.None | ResultStatus.IsParam | ResultStatus.Calculate))
             {
                 strBuilder.Append(FormatOneRow("Value", "SymbolResult.Text.ADB.Value", "", " ",
@@ -1197,7 +1197,7 @@ namespace Verifier.Controls
             strReturn += Verifier.SymbolResult.Functions.FormatString(paratolerance, _column_4_Length, 1); 
 
             strReturn += "\t";
-            // The grade is blank unless the status is exactly Checked or has the NotInspected flag
+            // The grade is blank unless the status is exactly Result_On or has the Grade flag
             // set.
             if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
             {

@@ -1177,7 +1177,7 @@ namespace Verifier.Controls
 
                   resultPosition = Math.Max(resultPosition, truePosition);
 
-                  // Red marks a failure that counts toward the result (the Use flag). Brown marks
+                  // Red marks a failure that counts toward the result (the Grade flag). Brown marks
                   // a failure that is only reported.
                   bool isError = (result.Status & ResultStatus.Grade) != 0;
                   if (result.Result != ScanLinkResultType.Pass)

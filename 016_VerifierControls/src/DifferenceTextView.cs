@@ -1388,13 +1388,13 @@ namespace Verifier.Controls
             text += ":";
             text = SymbolResult.Functions.FormatString(text, _column_1_Length, -1);
             text += "\t";
-            // Any status other than SUCCESSFULLY_APPLIED is marked red.
+            // Any status other than Good is marked red.
             if (_scanresult.StatusLight != ResultLights.Good)
             {
                 text += SpecialSymbols.RedSymbol;
             }
-            // Only NONE, SUCCESSFULLY_APPLIED and BELOW_QUALIFICATION_LOW get their own translated
-            // text; every other status uses the "Fail" translation. "ERROR" is kept only if no
+            // Only Fail, Good and Warning get their own translated
+            // text; every other status uses the "Fail" translation. "NoDecode" is kept only if no
             // translation is found.
             string valStatus = ResultLights.NoDecode.ToString();
             if (_scanresult.StatusLight == ResultLights.Fail || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
@@ -2043,7 +2043,7 @@ namespace Verifier.Controls
             result += SymbolResult.Functions.FormatString(paratolerance, _column_4_Length, 1);
             result += "\t";
 
-            // A non-OK status without the ShowParameter flag hides the grade with a blank cell.
+            // A non-Result_On status without the Grade flag hides the grade with a blank cell.
             if (paraStatus != ResultStatus.Result_On && (paraStatus & ResultStatus.Grade) == 0)
                 result += SymbolResult.Functions.FormatString(" ", _column_5_Length, 1);
             else

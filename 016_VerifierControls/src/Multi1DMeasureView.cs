@@ -1111,7 +1111,7 @@ namespace Verifier.Controls
 
 			if(this._scanresult != null) {
 				string selectedGradeStr = "";
-				// Every light other than Passed, Aborted included, shows the symbol in red.
+				// Every light other than Good, Fail included, shows the symbol in red.
 				if(_scanresult.StatusLight != ResultLights.Good) {
 					this.textSymbol.ForeColor = Color.White;
 					this.textSymbol.BackColor = Color.Red;

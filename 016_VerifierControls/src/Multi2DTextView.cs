@@ -811,7 +811,7 @@ namespace Verifier.Controls
       if (_scanresult.HumanRead != null && _scanresult.HumanRead.Length > 0)
       {
         int tableWidth = (int)((_column_2_Length + _column_3_Length + 20) * _printFont.Size / _displayFactor);
-        // Human-readable content turns red when the status light is Illegal.
+        // Human-readable content turns red when the status light is Fail.
         string markSymbol = (_scanresult.StatusLight == ResultLights.Fail) ? SpecialSymbols.RedSymbol : "";
         strFormat = Functions.PrintStringWithManyRowsInSecondColumn(Localizator.Translate("SymbolResult.Text.CodeContentHR", "Code Content (HR)") + ":",
           _scanresult.HumanRead, SpecialSymbols.LargeSymbol, markSymbol,
@@ -1313,7 +1313,7 @@ namespace Verifier.Controls
       }
 
       string lightState = ResultLights.NoDecode.ToString();
-      // Only Illegal, Good and Warning have their own translation keys. All other states are shown
+      // Only Fail, Good and Warning have their own translation keys. All other states are shown
       // as Fail.
       if (_scanresult.StatusLight == ResultLights.Fail || _scanresult.StatusLight == ResultLights.Good || _scanresult.StatusLight == ResultLights.Warning)
       {
@@ -1325,7 +1325,7 @@ namespace Verifier.Controls
       }
 
       strFormat = strFormat + lightState + " ";
-      // No grade is shown for Illegal. The line ends with "/aperture" and "/light" when present.
+      // No grade is shown for Fail. The line ends with "/aperture" and "/light" when present.
       if (_scanresult.StatusLight != ResultLights.Fail)
       {
         if (this._scanresult.IsDPM)

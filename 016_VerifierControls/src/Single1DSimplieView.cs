@@ -2264,8 +2264,8 @@ namespace Verifier.Controls
                 {
                     this.srpgradingCtrl.Light = this._scanresult.StatusLight;
                     str2 = "";
-                    // Any light other than FAIL, PASS or PASS_WARNING is labelled with the Fail
-                    // translation, with FAULT as the fallback text.
+                    // Any light other than Fail, Good or Warning is labelled with the Fail
+                    // translation, with NoDecode as the fallback text.
                     string result = ResultLights.NoDecode.ToString();
                     if (((this._scanresult.StatusLight == ResultLights.Fail) || (this._scanresult.StatusLight == ResultLights.Good)) || (this._scanresult.StatusLight == ResultLights.Warning))
                     {

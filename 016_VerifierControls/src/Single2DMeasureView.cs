@@ -1428,7 +1428,7 @@ namespace Verifier.Controls
                             listViewItem.SubItems.Add(CreateTolerance(
                                 _scanresult.FormatInformation.MinToleranceStr, _scanresult.FormatInformation.MaxToleranceStr, "")
                                 );
-                            // In these rows a grade is shown only when the Invalid flag is set;
+                            // In these rows a grade is shown only when the Grade flag is set;
                             // without it the grade cell is a single space and an error or warning
                             // shows as brown instead of red.
                             if ((_scanresult.FormatInformation.ResultStati &
@@ -1597,7 +1597,7 @@ namespace Verifier.Controls
                                     listViewItem.ForeColor = isError? System.Drawing.Color.Brown : System.Drawing.Color.Blue;
                                 }
                                 // A not-available value always forces the row to be added; a value
-                                // row is added only when the Invalid flag is set.
+                                // row is added only when the Grade flag is set.
                                 isErrValue = true;
                                 listViewItem.SubItems.Add(SpecialValues.NotAvailableString);
                             }

@@ -1110,7 +1110,7 @@ namespace Verifier.Controls
                 try {
                     this.srpgradingCtrl.Light = _scanresult.StatusLight;
                     mstr = "";
-                    // For a NotOk light, mstr starts empty and only the light key is translated.
+                    // For a Fail light, mstr starts empty and only the light key is translated.
                     // If no translation exists the text may stay empty, and no grade class is
                     // added.
                     if (_scanresult.StatusLight == ResultLights.Fail) {
@@ -1121,8 +1121,8 @@ namespace Verifier.Controls
                         }
                     } else {
                         string stInt = ResultLights.NoDecode.ToString();
-                        // NotOk was already handled by the outer branch, so that test here is
-                        // never true. Passed and Warning use their own translation key, and every
+                        // Fail was already handled by the outer branch, so that test here is
+                        // never true. Good and Warning use their own translation key, and every
                         // other light uses the Fail key. Ok.ToString() is only the untranslated
                         // default.
                         if (_scanresult.StatusLight == ResultLights.Fail

@@ -1027,7 +1027,7 @@ namespace Verifier.Controls {
 				returnString.Append("\t");
 
 				// A value grade of exactly 0 is the only failing value. The grade number is
-				// appended only when the GRADED bit is set.
+				// appended only when the Grade bit is set.
 				if (this._scanresult.ADBResult.ValueGrade == 0f) {
 					help = Localizator.Translate("SymbolResult.Text.Light.Fail", "Fail");
 					if (((int)this._scanresult.ADBResult.ValueStatus & (int)ResultStatus.Grade) != 0) {
@@ -1709,7 +1709,7 @@ namespace Verifier.Controls {
 						// title, so a longer profile name pushes it further right.
 						int x_pos_des_next_string = System.Windows.Forms.TextRenderer.MeasureText(laGraf, info_text, frontFont).Width + 30;
 
-						// The GRADED bit decides the colour of a failure: red when graded, brown
+						// The Grade bit decides the colour of a failure: red when graded, brown
 						// when not. The same flag picks the colour of the error message.
 						bool isError = ((result.Status & ResultStatus.Grade) == 0) ? false : true;
 						if (result.Result != ScanLinkResultType.Pass) {

@@ -23,7 +23,7 @@ namespace MorpheusDeviceStub
         public string Name = "Morpheus stand-in";
         public string SerialNumber = "0030.002.000-00001-0";
         public string Mac = "00:00:00:00:00:01";
-        public string Version = "1.0.20.0";
+        public string Version = "1.0.25.0";
         public string DevicePassword = "";
         public string ResultFile;
         public string StoreDir;

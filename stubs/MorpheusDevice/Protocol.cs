@@ -14,6 +14,7 @@ namespace MorpheusDeviceStub
         public const uint Ping = 0x00F00001, PingAck = 0x00F00002;
         public const uint RequestBrowseDevice = 0x10, BrowseDeviceInfo = 0x11;
         public const uint RequestStatus = 0x203, Status = 0x204, Version = 0x206, DeviceInfo = 0x207, RequestDeviceInfo = 0x208;
+        public const uint DeviceBusy = 0x20E, DeviceReady = 0x20F;
         public const uint Reset = 0x901, ResetAck = 0x90A, Logout = 0x902, LogoutAck = 0x903;
         public const uint ShutDown = 0x904, Terminating = 0x905, Login = 0x907, LoginAck = 0x908;
         public const uint RequestUserLogin = 0xA00, RequestUserLoginAck = 0xA01, RequestUserLogout = 0xA02, RequestUserLogoutAck = 0xA03;

@@ -150,6 +150,9 @@ namespace MorpheusDeviceStub
                         if (ok)
                             _state.ActiveUser = user;
                         Send(Cmd.RequestUserLoginAck, UserAck("CONNECTUSERACK", ok ? 0 : 1));
+                        // With a user logged in the device is ready for work.
+                        if (ok)
+                            Send(Cmd.DeviceReady);
                     }
                     break;
                 case Cmd.RequestUserLogout:
@@ -335,6 +338,9 @@ namespace MorpheusDeviceStub
             SetUserAdmin(users);
             AppendDeviceInfo(doc);
             Send(Cmd.LoginAck, doc);
+            // Without user management the device is ready now; with it, once a user logs in.
+            if (!_state.UserAdminActive || _state.UserListDeactivated)
+                Send(Cmd.DeviceReady);
         }
 
         private void AppendDeviceInfo(XmlDocument doc)

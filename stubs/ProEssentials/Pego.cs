@@ -125,10 +125,10 @@ namespace Gigasoft.ProEssentials
             return PeData.X.IsSet(subset, point) ? PeData.X[subset, point] : point;
         }
 
-        /// <summary>X spans 0 to the points (or the largest X given); Y is the manual range or that of the values.</summary>
+        /// <summary>X spans 0 to the largest X given (to the points when no X is given); Y is the manual range or that of the values.</summary>
         private void GetRanges(out double minX, out double maxX, out double minY, out double maxY)
         {
-            minX = 0; maxX = Math.Max(1, PeData.Points);
+            minX = 0; maxX = PeData.X.IsSet(0, 0) ? 0 : Math.Max(1, PeData.Points);
             minY = double.MaxValue; maxY = double.MinValue;
             for (int s = 0; s < PeData.Subsets; s++)
                 for (int p = 0; p < PeData.Points; p++)
@@ -150,6 +150,7 @@ namespace Gigasoft.ProEssentials
                 minY = PeGrid.Configure.ManualMinY;
                 maxY = PeGrid.Configure.ManualMaxY;
             }
+            if (maxX <= minX) maxX = minX + 1;
             if (minY > maxY) { minY = 0; maxY = 1; }
             if (maxY - minY < 1e-9) { minY -= 1; maxY += 1; }
         }

@@ -164,7 +164,8 @@ namespace VrfDataServer
             entry.AppendChild(log.CreateElement("date")).InnerText = date.ToString(DateFormat, System.Globalization.CultureInfo.InvariantCulture);
             entry.AppendChild(log.CreateElement("msg")).InnerXml = message.DocumentElement.OuterXml;
             log.DocumentElement.AppendChild(entry);
-            log.Save(file);
+            // UTF-8 without a byte order mark, as the log is read from a backup as plain text.
+            File.WriteAllText(file, log.OuterXml);
             return revision;
         }
 

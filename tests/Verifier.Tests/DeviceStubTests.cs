@@ -16,21 +16,21 @@ namespace Verifier.Tests
     public class DeviceStubTests
     {
         // A program built beside this one: <root>/<project>/bin/<configuration>/net48/<exe>.
-        private static string Built(string project, string exe)
+        internal static string Built(string project, string exe)
         {
             DirectoryInfo net48 = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
             string root = net48.Parent.Parent.Parent.Parent.Parent.FullName;
             return Path.Combine(root, project, "bin", net48.Parent.Name, "net48", exe);
         }
 
-        private static Process Mono(string exe, string arguments)
+        internal static Process Mono(string exe, string arguments)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments) { UseShellExecute = false };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(info);
         }
 
-        private static bool Listening(int port)
+        internal static bool Listening(int port)
         {
             try
             {
@@ -43,7 +43,7 @@ namespace Verifier.Tests
             }
         }
 
-        private static bool WaitFor(Func<bool> condition, int milliseconds)
+        internal static bool WaitFor(Func<bool> condition, int milliseconds)
         {
             for (int waited = 0; !condition(); waited += 200)
             {

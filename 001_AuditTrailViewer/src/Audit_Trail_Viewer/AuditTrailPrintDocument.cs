@@ -139,10 +139,8 @@ namespace Audit_Trail_Viewer
         {
             //Default Arial 10 font
             DefaultPageSettings.Landscape = true;   // show in landscape mode
-            DefaultPageSettings.Margins.Top = 39;
-            DefaultPageSettings.Margins.Left = 39;
-            DefaultPageSettings.Margins.Right = 39;
-            DefaultPageSettings.Margins.Bottom = 39;
+            // Set as a whole: under Mono reading Margins throws while no printer is installed.
+            DefaultPageSettings.Margins = new Margins(39, 39, 39, 39);
 
             // Both Log and Header are on by default, so the column headings and the entries are
             // printed unless DisplayMode is changed.
@@ -169,7 +167,8 @@ namespace Audit_Trail_Viewer
 
         protected override void OnBeginPrint(PrintEventArgs e)
         {            
-            this._printAction = e.PrintAction;
+            // Mono does not fill in PrintAction; a preview is known by its controller then.
+            this._printAction = PrintController.IsPreview ? PrintAction.PrintToPreview : e.PrintAction;
             // With OriginAtMargins the graphics origin starts at the margin corner. OnPrintPage
             // moves it back so drawing can use page coordinates.
             this.OriginAtMargins = true;
@@ -227,6 +226,9 @@ namespace Audit_Trail_Viewer
             // PrintableArea is given in portrait orientation. In landscape, X/Y and Width/Height
             // are swapped so it matches MarginBounds.
             pageBoundsScaled = e.PageSettings.PrintableArea;
+            // Mono leaves PrintableArea empty; the whole sheet, in portrait, is taken then.
+            if (pageBoundsScaled.IsEmpty)
+                pageBoundsScaled = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
             RectangleF adjustPageBounds = new RectangleF(e.PageSettings.Landscape ? pageBoundsScaled.Y : pageBoundsScaled.X,
                                                          e.PageSettings.Landscape ? pageBoundsScaled.X : pageBoundsScaled.Y,
                                                          e.PageSettings.Landscape ? pageBoundsScaled.Height : pageBoundsScaled.Width,
