@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using Ixberel.IO.Localization;
 using Verifier.Controls;
 
 namespace Verifier.Device
@@ -35,10 +34,7 @@ namespace Verifier.Device
 
         private void ConfigDeviceMLVControl_Load(object sender, EventArgs e)
         {
-            string name = "Device type";
-            if (_device != null)
-                Localizator.Translate("DeviceTypes." + _device.Type, ref name);
-            groupDev.Text = name;
+            groupDev.Text = DeviceTypeText();
         }
 
         #region Component Designer generated code

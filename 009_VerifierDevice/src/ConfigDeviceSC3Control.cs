@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Ixberel.IO.Localization;
 
 namespace Verifier.Device
 {
@@ -32,36 +31,12 @@ namespace Verifier.Device
             }
         }
 
-        /// <summary>
-        /// Apertures separated by semicolons, e.g. "4;6;8;"; empty entries are skipped and an
-        /// empty list gives the standard apertures.
-        /// </summary>
+        /// <summary> Apertures separated by semicolons; see FillApertures. </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ApertureList
         {
-            set
-            {
-                comboBoxAperture.Items.Clear();
-                if (!string.IsNullOrEmpty(value))
-                {
-                    string[] apertures = value.Split(';');
-                    for (int i = 0; i < apertures.Length; i++)
-                    {
-                        if (apertures[i].Length > 0)
-                            comboBoxAperture.Items.Add(apertures[i]);
-                    }
-                }
-                if (comboBoxAperture.Items.Count == 0)
-                {
-                    comboBoxAperture.Items.Add("4");
-                    comboBoxAperture.Items.Add("6");
-                    comboBoxAperture.Items.Add("8");
-                    comboBoxAperture.Items.Add("10");
-                    comboBoxAperture.Items.Add("15");
-                    comboBoxAperture.Items.Add("20");
-                }
-            }
+            set { FillApertures(comboBoxAperture, value); }
         }
 
         public ConfigDeviceSC3Control()
@@ -71,10 +46,7 @@ namespace Verifier.Device
 
         private void ConfigDeviceSC3Control_Load(object sender, EventArgs e)
         {
-            string name = "Device type";
-            if (_device != null)
-                Localizator.Translate("DeviceTypes." + _device.Type, ref name);
-            groupDev.Text = name;
+            groupDev.Text = DeviceTypeText();
         }
 
         #region Component Designer generated code

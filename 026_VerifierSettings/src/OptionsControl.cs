@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Windows.Forms;
+using Ixberel.IO.Localization;
 
 namespace Verifier.Settings
 {
@@ -9,8 +11,69 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsControl : UserControl
     {
+        /// <summary>
+        /// Values of the date and time format settings, parallel to the items of their combo
+        /// boxes: the language's format, the system's, or ISO dates.
+        /// </summary>
+        protected static readonly string[] DateTimeFormats = new string[] { "LANG", "SYSTEM", "ISO" };
+
         public OptionsControl()
         {
+        }
+
+        /// <summary> Fills a language box with the languages' own names. </summary>
+        protected static void FillLanguages(ComboBox comboLanguage, CultureInfo[] languages)
+        {
+            comboLanguage.Items.Clear();
+            for (int i = 0; i < languages.Length; i++)
+            {
+                comboLanguage.Items.Add(languages[i].NativeName);
+            }
+        }
+
+        /// <summary>
+        /// Fills a format box with the date and time formats, translated under
+        /// textID + "." + the format's value.
+        /// </summary>
+        protected static void FillDateTimeFormats(ComboBox comboDateTimeFormat, string textID)
+        {
+            for (int i = 0; i < DateTimeFormats.Length; i++)
+            {
+                comboDateTimeFormat.Items.Add(Localizator.Translate(textID + "." + DateTimeFormats[i], DateTimeFormats[i]));
+            }
+        }
+
+        /// <summary>
+        /// The language chosen in the box out of languages; kept while none is chosen.
+        /// </summary>
+        protected static CultureInfo SelectedLanguage(ComboBox comboLanguage, CultureInfo[] languages, CultureInfo kept)
+        {
+            if (comboLanguage.SelectedIndex >= 0)
+                return languages[comboLanguage.SelectedIndex];
+            return kept;
+        }
+
+        /// <summary>
+        /// Chooses the language of the same LCID in the box; none where languages do not hold it.
+        /// </summary>
+        protected static void SelectLanguage(ComboBox comboLanguage, CultureInfo[] languages, CultureInfo language)
+        {
+            comboLanguage.SelectedIndex = -1;
+            for (int i = 0; i < languages.Length; i++)
+            {
+                if (languages[i].LCID == language.LCID)
+                    comboLanguage.SelectedIndex = i;
+            }
+        }
+
+        /// <summary>
+        /// The format chosen in the box (LANG, SYSTEM or ISO); kept while none is chosen.
+        /// </summary>
+        protected static string SelectedDateTimeFormat(ComboBox comboDateTimeFormat, string kept)
+        {
+            if (comboDateTimeFormat.SelectedIndex >= 0)
+                return DateTimeFormats[comboDateTimeFormat.SelectedIndex];
+            return kept;
         }
     }
 }

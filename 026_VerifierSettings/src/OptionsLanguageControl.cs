@@ -12,11 +12,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsLanguageControl : OptionsControl
     {
-        /// <summary>
-        /// Values of CULTURE/DATETIMEFORMAT, parallel to the items of the combo box: the
-        /// language's format, the system's, or ISO dates.
-        /// </summary>
-        private static readonly string[] DateTimeFormats = new string[] { "LANG", "SYSTEM", "ISO" };
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelLanguage;
         private System.Windows.Forms.ComboBox comboLanguage;
@@ -50,11 +45,7 @@ namespace Verifier.Settings
                 catch
                 {
                 }
-                comboLanguage.Items.Clear();
-                for (int i = 0; i < _languages.Length; i++)
-                {
-                    comboLanguage.Items.Add(_languages[i].NativeName);
-                }
+                FillLanguages(comboLanguage, _languages);
                 Language = language;
             }
         }
@@ -66,37 +57,22 @@ namespace Verifier.Settings
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public CultureInfo Language
         {
-            get
-            {
-                if (comboLanguage.SelectedIndex >= 0)
-                    return _languages[comboLanguage.SelectedIndex];
-                return _language;
-            }
+            get { return SelectedLanguage(comboLanguage, _languages, _language); }
             set
             {
                 _language = value;
-                comboLanguage.SelectedIndex = -1;
-                for (int i = 0; i < _languages.Length; i++)
-                {
-                    if (_languages[i].LCID == value.LCID)
-                        comboLanguage.SelectedIndex = i;
-                }
+                SelectLanguage(comboLanguage, _languages, value);
             }
         }
 
         /// <summary>
-        /// LANG, SYSTEM or ISO; another stored value is kept as it is.
+        /// CULTURE/DATETIMEFORMAT: LANG, SYSTEM or ISO; another stored value is kept as it is.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string DateTimeFormatString
         {
-            get
-            {
-                if (comboDateTimeFormat.SelectedIndex >= 0)
-                    return DateTimeFormats[comboDateTimeFormat.SelectedIndex];
-                return _dateTimeFormatString;
-            }
+            get { return SelectedDateTimeFormat(comboDateTimeFormat, _dateTimeFormatString); }
             set
             {
                 _dateTimeFormatString = value;
@@ -107,10 +83,7 @@ namespace Verifier.Settings
         public OptionsLanguageControl()
         {
             InitializeComponent();
-            for (int i = 0; i < DateTimeFormats.Length; i++)
-            {
-                comboDateTimeFormat.Items.Add(Localizator.Translate("OptionsLanguageControl.DateTimeFormat." + DateTimeFormats[i], DateTimeFormats[i]));
-            }
+            FillDateTimeFormats(comboDateTimeFormat, "OptionsLanguageControl.DateTimeFormat");
         }
 
         private void comboLanguage_SelectedIndexChanged(object sender, EventArgs e)

@@ -12,11 +12,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsPrintControl : OptionsControl
     {
-        /// <summary>
-        /// Values of CULTURE/PRINT_DATETIMEFORMAT, parallel to the items of the combo box: the
-        /// application language's format, the system's, or ISO dates.
-        /// </summary>
-        private static readonly string[] DateTimeFormats = new string[] { "LANG", "SYSTEM", "ISO" };
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.CheckBox checkAutoprint;
         private System.Windows.Forms.CheckBox checkConfirmToPrint;
@@ -233,37 +228,23 @@ namespace Verifier.Settings
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public CultureInfo Language
         {
-            get
-            {
-                if (comboPrintLanguage.SelectedIndex >= 0)
-                    return _languages[comboPrintLanguage.SelectedIndex];
-                return _language;
-            }
+            get { return SelectedLanguage(comboPrintLanguage, _languages, _language); }
             set
             {
                 _language = value;
-                comboPrintLanguage.SelectedIndex = -1;
-                for (int i = 0; i < _languages.Length; i++)
-                {
-                    if (_languages[i].LCID == value.LCID)
-                        comboPrintLanguage.SelectedIndex = i;
-                }
+                SelectLanguage(comboPrintLanguage, _languages, value);
             }
         }
 
         /// <summary>
-        /// LANG, SYSTEM or ISO; another stored value is kept as it is.
+        /// CULTURE/PRINT_DATETIMEFORMAT: LANG, SYSTEM or ISO; another stored value is kept as it
+        /// is.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string PrintDateTimeFormat
         {
-            get
-            {
-                if (comboPrintDateTimeFormat.SelectedIndex >= 0)
-                    return DateTimeFormats[comboPrintDateTimeFormat.SelectedIndex];
-                return _printDateTimeFormat;
-            }
+            get { return SelectedDateTimeFormat(comboPrintDateTimeFormat, _printDateTimeFormat); }
             set
             {
                 _printDateTimeFormat = value;
@@ -283,14 +264,8 @@ namespace Verifier.Settings
             catch
             {
             }
-            for (int i = 0; i < _languages.Length; i++)
-            {
-                comboPrintLanguage.Items.Add(_languages[i].NativeName);
-            }
-            for (int i = 0; i < DateTimeFormats.Length; i++)
-            {
-                comboPrintDateTimeFormat.Items.Add(Localizator.Translate("OptionsPrintControl.DateTimeFormat." + DateTimeFormats[i], DateTimeFormats[i]));
-            }
+            FillLanguages(comboPrintLanguage, _languages);
+            FillDateTimeFormats(comboPrintDateTimeFormat, "OptionsPrintControl.DateTimeFormat");
             EnableLanguage();
         }
 
