@@ -137,6 +137,11 @@ namespace Verifier
                 return;
             }
             _activedocument = document;
+            if (document is IndividualScanDocument)
+            {
+                // A scan of a multi result gets its view once it is shown.
+                IndividualScanDocument.ChangeToDefaultView((IndividualScanDocument)document);
+            }
             if (DocumentActivate != null)
             {
                 DocumentActivate(this, new DocumentChangeEventArgs(document));
@@ -421,9 +426,8 @@ namespace Verifier
         }
 
         /// <summary>
-        /// Opens the file as the document its extension names, below the department. Measurement
-        /// files (.tws, .xml: ScanDocument, 016) open once their part is in the build; until then
-        /// they get the code's message. ScanCheck2 results (.twr, 015) open as ScanCheck2Document.
+        /// Opens the file as the document its extension names, below the department: ScanCheck2
+        /// results (.twr, 015) as ScanCheck2Document, measurement files (.tws, .xml) as ScanDocument.
         /// </summary>
         public bool OpenDocument(string filename)
         {
@@ -440,10 +444,16 @@ namespace Verifier
                     return false;
                 }
             }
-            string msg = "Initialization for the document failed by an unknown reason!";
-            Localizator.Translate("ScanDocument.ErrorMsg.InitFailedUnknown", ref msg);
-            ShowErrorMessage(null, msg + "\n" + filename, MessageTypes.Error, true);
-            return false;
+            try
+            {
+                ScanDocument.CreateDocument(filename, this, _department);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(null, ex.Message + "\n" + filename, MessageTypes.Error, true);
+                return false;
+            }
         }
 
         public bool SaveDocument(IDocument document)

@@ -63,8 +63,9 @@ namespace Verifier
             WorktoolCanvas documentcanvas = WorktoolCanvas.CreateWorktoolCanvas(canvasnode, null, _worktoolmanager, splitDocument.Panel1);
             WorktoolCanvas outputcanvas = WorktoolCanvas.CreateWorktoolCanvas(canvasnode, null, _worktoolmanager, splitDocument.Panel2);
 
-            DocumentExplorer.CreateDocumentExplorer(Localizator.Translate("TransWin32Form.DocumentExplorer", "Documents"), _documentmanager, null, _worktoolmanager, explorercanvas);
-            DocumentCanvas.CreateDocumentCanvas(_documentmanager, null, _worktoolmanager, documentcanvas);
+            ContextMenuStrip documentmenu = CreateDocumentMenu();
+            DocumentExplorer.CreateDocumentExplorer(Localizator.Translate("TransWin32Form.DocumentExplorer", "Documents"), _documentmanager, documentmenu, _worktoolmanager, explorercanvas);
+            DocumentCanvas.CreateDocumentCanvas(_documentmanager, documentmenu, _worktoolmanager, documentcanvas);
             OutputView.CreateOutputView(Localizator.Translate("TransWin32Form.OutputView", "Output"), null, _worktoolmanager, outputcanvas);
             RefreshDevicesMenu();
         }
@@ -200,6 +201,88 @@ namespace Verifier
         }
 
         /// <summary>
+        /// The context menu of the explorer and of the views: the jobs on the active document that
+        /// the File menu does not hold.
+        /// </summary>
+        private ContextMenuStrip CreateDocumentMenu()
+        {
+            ContextMenuStrip menu = new ContextMenuStrip(this.components);
+            menu.Name = "contextDocument";
+            menu.Items.Add("&Rename", null, (s, e) => _documentmanager.RenameDocument(_documentmanager.ActiveDocument)).Name = "menuDocumentRename";
+            menu.Items.Add("&Delete", null, (s, e) => _documentmanager.DeleteDocument(_documentmanager.ActiveDocument)).Name = "menuDocumentDelete";
+            menu.Items.Add("Co&mment...", null, menuDocumentComment_Click).Name = "menuDocumentComment";
+            menu.Items.Add("Export &CSV", null, menuDocumentExportCSV_Click).Name = "menuDocumentExportCSV";
+            menu.Items.Add("&Export...", null, menuDocumentExport_Click).Name = "menuDocumentExport";
+            ToolStripMenuItem view = new ToolStripMenuItem("&View");
+            view.Name = "menuDocumentView";
+            foreach (ViewTypes type in new ViewTypes[] { ViewTypes.Graphic, ViewTypes.Text, ViewTypes.SimpleGraphic, ViewTypes.GS1, ViewTypes.Difference, ViewTypes.ADB })
+            {
+                ViewTypes viewtype = type;
+                view.DropDownItems.Add(type.ToString(), null, (s, e) => ChangeView(viewtype)).Name = "menuDocumentView" + type;
+            }
+            menu.Items.Add(view);
+            return menu;
+        }
+
+        private void ChangeView(ViewTypes viewtype)
+        {
+            if (_documentmanager.ActiveDocument == null)
+            {
+                return;
+            }
+            try
+            {
+                _documentmanager.ActiveDocument.ChangeView(viewtype);
+            }
+            catch (Exception ex)
+            {
+                _documentmanager.ShowErrorMessage(null, ex.Message, MessageTypes.Error, true);
+            }
+        }
+
+        private void menuDocumentComment_Click(object sender, EventArgs e)
+        {
+            if (_documentmanager.ActiveDocument is IDocumentScan)
+            {
+                (_documentmanager.ActiveDocument as IDocumentScan).ConfigComment();
+            }
+            else if (_documentmanager.ActiveDocument is IDocumentScanCheck2Result)
+            {
+                (_documentmanager.ActiveDocument as IDocumentScanCheck2Result).ConfigComment();
+            }
+        }
+
+        /// <summary>
+        /// CSV export into the folder and file that the user's CSVEXPORT settings name.
+        /// </summary>
+        private void menuDocumentExportCSV_Click(object sender, EventArgs e)
+        {
+            IDocumentExport document = _documentmanager.ActiveDocument as IDocumentExport;
+            if (document != null)
+            {
+                document.Export(ExportFormatTypes.CSV);
+            }
+        }
+
+        private void menuDocumentExport_Click(object sender, EventArgs e)
+        {
+            IDocumentExport document = _documentmanager.ActiveDocument as IDocumentExport;
+            if (document == null)
+            {
+                return;
+            }
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "CSV (*.csv)|*.csv|Text (*.txt)|*.txt";
+                dialog.FileName = _documentmanager.ActiveDocument.Title;
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    document.Export(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
         /// One entry for each device of the application's DEVICES node; its Tag is that node.
         /// </summary>
         private void RefreshDevicesMenu()
@@ -246,8 +329,8 @@ namespace Verifier
         }
 
         /// <summary>
-        /// A device document that is new and open logs in to its device as the program's user; the
-        /// device's answer (or the timeout) decides the rest.
+        /// A device document that is new and open logs in to its device as the program's user,
+        /// without a device password; the device's answer (or the timeout) decides the rest.
         /// </summary>
         private void ConnectDevice(Func<IDocumentDevice> create)
         {
@@ -265,7 +348,7 @@ namespace Verifier
             catch
             {
             }
-            document.RequestLogin(username, DeviceTypes.TransWin32, "", false);
+            document.RequestLogin(username, DeviceType.Parse(document.Device.SerialNumber), "", false);
         }
 
         protected override void Dispose(bool disposing)

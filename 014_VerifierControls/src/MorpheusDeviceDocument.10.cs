@@ -585,9 +585,9 @@ namespace Verifier.Controls
         /// </summary>
         private void ProcessConfigControl()
         {
-            if (_pendingCommands.Contains(CommandType.ConfigControl) && _pendingCommands.Contains(CommandType.ConfigControl))
+            if (_pendingCommands.Contains(CommandType.RequestConfigControl) && _pendingCommands.Contains(CommandType.ConfigControl))
             {
-                _pendingCommands.Remove(CommandType.ConfigControl);
+                _pendingCommands.Remove(CommandType.RequestConfigControl);
                 ConfigControlDialog configcontroldlg = new ConfigControlDialog();
                 configcontroldlg.Config = new XmlDocument();
                 configcontroldlg.Config.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");

@@ -83,11 +83,6 @@ namespace Verifier.Controls
 						this._single2DTextView = new Single2DTextView();
 						_single2DTextView.OwnerDocument = (IDocument) this;
 						_single2DTextView.Reload();
-						// The preview is shown once here and again after switching to the text
-						// view. The user sees the dialog twice on the first print of a 2D
-						// document.
-						_single2DTextView.ShowPrintPreviewDialog();
-					
 						ViewTypes oldViewType = this.View.ViewType;
 						ChangeView(ViewTypes.Text);
 						_single2DTextView.ShowPrintPreviewDialog();

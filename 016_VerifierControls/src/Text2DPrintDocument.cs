@@ -462,6 +462,8 @@ namespace Verifier.Controls
 
             // 获取可打印区域
             RectangleF srcRect = e.PageSettings.PrintableArea;
+            // Mono reports no printable area; the whole paper is then printable.
+            if (srcRect.IsEmpty) srcRect = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
 
             // PrintableArea is given in portrait terms. In landscape, X with Y and width with
             // height are swapped, so the area matches the turned page.

@@ -329,6 +329,8 @@ namespace Verifier.Controls
 
 
             RectangleF printableArea = e.PageSettings.PrintableArea;
+            // Mono reports no printable area; the whole paper is then printable.
+            if (printableArea.IsEmpty) printableArea = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
             // PrintableArea is given in portrait orientation, so X/Y and Width/Height are swapped
             // for landscape to match MarginBounds.
             var printableRect = new RectangleF(e.PageSettings.Landscape ? printableArea.Y : printableArea.X,

@@ -370,6 +370,8 @@ namespace Verifier.Controls
             RectangleF physicalPrintableArea;
             {
                 RectangleF physicalPrintableArea1 = e.PageSettings.PrintableArea;
+                // Mono reports no printable area; the whole paper is then printable.
+                if (physicalPrintableArea1.IsEmpty) physicalPrintableArea1 = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
 
                 // PrintableArea is reported in portrait orientation, so in landscape X/Y and
                 // Width/Height are swapped to match the rotated page.

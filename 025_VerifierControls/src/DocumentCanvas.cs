@@ -378,6 +378,12 @@ namespace Verifier.Controls
 
                     if (page != null && page.Tag == document)
                     {
+                        // Under Mono the tab control fails when the removed page holds the active control.
+                        ContainerControl container = _tabControl.GetContainerControl() as ContainerControl;
+                        if (container != null && page.Contains(container.ActiveControl))
+                        {
+                            container.ActiveControl = _tabControl;
+                        }
                         _tabControl.TabPages.Remove(page);
 
                         for (int j = 0; j < page.Controls.Count; j++)

@@ -14,7 +14,7 @@ namespace MorpheusDeviceStub
         public const uint Ping = 0x00F00001, PingAck = 0x00F00002;
         public const uint RequestBrowseDevice = 0x10, BrowseDeviceInfo = 0x11;
         public const uint RequestStatus = 0x203, Status = 0x204, Version = 0x206, DeviceInfo = 0x207, RequestDeviceInfo = 0x208;
-        public const uint DeviceBusy = 0x20E, DeviceReady = 0x20F;
+        public const uint DeviceBusy = 0x20E, DeviceReady = 0x20F, RequestHardWareInfo = 0x800, HardWareInfo = 0x801;
         public const uint Reset = 0x901, ResetAck = 0x90A, Logout = 0x902, LogoutAck = 0x903;
         public const uint ShutDown = 0x904, Terminating = 0x905, Login = 0x907, LoginAck = 0x908;
         public const uint RequestUserLogin = 0xA00, RequestUserLoginAck = 0xA01, RequestUserLogout = 0xA02, RequestUserLogoutAck = 0xA03;
@@ -30,7 +30,7 @@ namespace MorpheusDeviceStub
         public const uint RequestStoredFiles = 0x1504, RequestStoredFilesAck = 0x1505, DeleteStoredFiles = 0x1506, DeleteStoredFilesAck = 0x1507;
         public const uint RequestDocumentList = 0x11571, DocumentList = 0x11573, RequestDocuments = 0x11574, RequestDocumentsAck = 0x11575;
         public const uint DeleteDocuments = 0x11587, DeleteDocumentsAck = 0x11588, Document = 0x11685, DocumentAck = 0x11686;
-        public const uint DoJob = 0x1601, DoJobAck = 0x1602, JobResult = 0x1606;
+        public const uint MeasureResult = 0x1321, DoJob = 0x1601, DoJobAck = 0x1602, JobResult = 0x1606;
 
         /// <summary>
         /// Configuration groups: request, configuration and acknowledge are three consecutive

@@ -81,6 +81,9 @@ namespace MorpheusDeviceStub
                     XmlDocument doc = NewDocument();
                     doc.DocumentElement.AppendChild(doc.ImportNode(_state.Configs[node], true));
                     Send(request + 1, doc);
+                    // Profile management waits for the profiles and the current configuration.
+                    if (node == "CONFIGPROFILES")
+                        Handle(new Message { Command = Cmd.ConfigGroups[0].Request });
                     return;
                 }
                 if (m.Command == request + 1)
@@ -118,6 +121,13 @@ namespace MorpheusDeviceStub
                         XmlDocument doc = NewDocument();
                         AppendDeviceInfo(doc);
                         Send(Cmd.DeviceInfo, doc);
+                    }
+                    break;
+                case Cmd.RequestHardWareInfo:
+                    {
+                        XmlDocument doc = NewDocument();
+                        AppendDeviceInfo(doc);
+                        Send(Cmd.HardWareInfo, doc);
                     }
                     break;
                 case Cmd.RequestStatus:
@@ -246,16 +256,16 @@ namespace MorpheusDeviceStub
                     }
                     break;
                 case Cmd.SingleMeasure:
-                    Measure(Cmd.SingleMeasureAck);
+                    Measure(Cmd.SingleMeasureAck, Cmd.MeasureResult);
                     break;
                 case Cmd.StartMeasure:
-                    Measure(Cmd.StartMeasureAck);
+                    Measure(Cmd.StartMeasureAck, Cmd.MeasureResult);
                     break;
                 case Cmd.NextMeasure:
-                    Measure(Cmd.NextMeasureAck);
+                    Measure(Cmd.NextMeasureAck, Cmd.MeasureResult);
                     break;
                 case Cmd.DoJob:
-                    Measure(Cmd.DoJobAck);
+                    Measure(Cmd.DoJobAck, Cmd.JobResult);
                     break;
                 case Cmd.StopMeasure:
                     Send(Cmd.StopMeasureAck);
@@ -274,7 +284,6 @@ namespace MorpheusDeviceStub
                     break;
 
                 case Cmd.RequestStoredFileList:
-                    Send(Cmd.RequestStoredFileListAck);
                     {
                         XmlDocument doc = NewDocument();
                         doc.DocumentElement.AppendChild(FileList(doc, _state.StoredFiles()));
@@ -395,8 +404,8 @@ namespace MorpheusDeviceStub
             return doc;
         }
 
-        /// <summary>A measure answers with its acknowledge and then the result file as JOBRESULT.</summary>
-        private void Measure(uint ack)
+        /// <summary>A measure answers with its acknowledge and then the result file as MEASURERESULT, a job as JOBRESULT.</summary>
+        private void Measure(uint ack, uint result)
         {
             Send(ack);
             if (_state.ResultFile == null || !File.Exists(_state.ResultFile))
@@ -404,7 +413,7 @@ namespace MorpheusDeviceStub
                 Console.WriteLine("No SYMBOLRESULT file (--result) to answer the measure with");
                 return;
             }
-            Send(Cmd.JobResult, _state.LoadResult(_state.ResultFile));
+            Send(result, _state.LoadResult(_state.ResultFile));
         }
 
         private void LiveLoop()

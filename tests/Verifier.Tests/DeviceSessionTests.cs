@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -17,12 +20,22 @@ namespace Verifier.Tests
     [Collection("Statics")]
     public class DeviceSessionTests : IDisposable
     {
-        private const int Port = 10191;
+        private readonly int Port = FreePort();
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process _stub;
         private TransWin32Form _form;
 
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        // The main program's configuration with one device entry that points at the stand-in.
         public DeviceSessionTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
@@ -63,9 +76,9 @@ namespace Verifier.Tests
             "<CONFIGPRINTER><PRINTCONFIG><SINGLESCAN ISO='1' OPTIONAL='0' TABLE='0' GRAPHICS='0'/></PRINTCONFIG></CONFIGPRINTER>" +
             "<CONFIGSYSTEM/><CONFIGPROFILES><PROFILES ACTIVE='' ENCODE='Utf8'/></CONFIGPROFILES></VERIFIER>";
 
-        private void StartDevice(string arguments)
+        private void StartDevice(string arguments, string result = Result)
         {
-            File.WriteAllText(Path.Combine(_appData, "result.xml"), Result);
+            File.WriteAllText(Path.Combine(_appData, "result.xml"), result);
             File.WriteAllText(Path.Combine(_appData, "device.xml"), DeviceConfig);
             arguments += " --config \"" + Path.Combine(_appData, "device.xml") + "\"";
             _stub = DeviceStubTests.Mono(DeviceStubTests.Built("stubs/MorpheusDevice", "MorpheusDeviceStub.exe"),
@@ -102,68 +115,317 @@ namespace Verifier.Tests
         }
 
         // Opens the main window and connects the device from the Devices menu.
-        private MorpheusDeviceDocument Connect()
+        private MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0")
         {
+            Configuration.Config["DEVICES"]["DEVICE"].Attributes["SERIALNO"].Value = serial;
             _form = new TransWin32Form();
             _form.Show();
             DeviceEntry(_form, "Line 1").PerformClick();
             return _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().SingleOrDefault();
         }
 
-        [Fact]
-        public void MenuConnectsLogsInAndShowsTheSession()
+        private Exception _failure;
+
+        // Runs act once on the first visible form of type T (Form: a message box), from whatever
+        // message loop runs then (a modal dialog's own); a failure is kept and closes the form.
+        private void When<T>(Action<T> act) where T : Form
         {
-            StartDevice("");
-            MorpheusDeviceDocument session = Connect();
-            Assert.NotNull(session);
-            Assert.True(Until(() => session.IsDeviceBusy == 0 && (session.Device.State & DeviceStates.Connected) != 0));
-            Until(() => false, 3000);
-            Console.WriteLine("STATE " + session.Device.State + " busy " + session.IsDeviceBusy + " opened " + session.Opened);
-            MorpheusDeviceView view = (MorpheusDeviceView)session.View;
-            DeviceInfoControl info = (DeviceInfoControl)view.Controls.Find("deviceInfoControl", true).Single();
-            Console.WriteLine("VIEW visible " + view.Visible + " parent " + view.Parent + " info " + info.SerialNumber + "|" + info.VersionInfo + "|" + info.DeviceType + "|" + info.IPAddress + "|" + info.IPPort + "|" + info.Responsible + "|" + info.DeviceState);
-            Console.WriteLine("TITLE " + session.Title + " active " + (_form.DocumentManager.ActiveDocument == session));
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeof(T) != typeof(Form) || f.GetType() == typeof(Form)));
+                if (form == null)
+                    return;
+                timer.Dispose();
+                try
+                {
+                    act(form);
+                }
+                catch (Exception ex)
+                {
+                    _failure = _failure ?? ex;
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        private void Check()
+        {
+            if (_failure != null)
+                throw new Exception("While a dialog was open", _failure);
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private DocumentCanvas Canvas()
+        {
+            return All(_form).OfType<DocumentCanvas>().Single();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private static void Click(Control parent, string button)
+        {
+            Find<Button>(parent, button).PerformClick();
         }
 
         [Fact]
-        public void ExploreDialogs()
+        public void UserLogsInManagesTheUsersAndLogsOut()
+        {
+            File.WriteAllText(Path.Combine(_appData, "users.xml"), "<USERLIST DEACTIVATED='0'><USER NAME='anna' PASSWORD='1234' TYPE='2'/></USERLIST>");
+            StartDevice("--users \"" + Path.Combine(_appData, "users.xml") + "\"");
+            MorpheusDeviceDocument session = Connect();
+            MorpheusDeviceView view = (MorpheusDeviceView)session.View;
+            Panel login = Find<Panel>(view, "panelLogin");
+            // The device manages users: the session asks who logs in.
+            Assert.True(Until(() => login.Visible));
+            ComboBox names = Find<ComboBox>(view, "comboBoxUserName");
+            Assert.Equal(new[] { "anna" }, names.Items.Cast<string>());
+            names.SelectedItem = "anna";
+            Find<TextBox>(view, "textBoxPassword").Text = "1234";
+            Click(view, "buttonLoginInPanel");
+            Assert.True(Until(() => !login.Visible && session.IsDeviceBusy == 0 && session.IsUserManageActive));
+            Assert.Equal("anna", MorpheusDeviceDocument.GetUserName(session));
+
+            // The administrator lists the users and adds one; the list comes back with him.
+            string[] shown = null;
+            When<ConfigPassWordDialog>(d =>
+            {
+                Find<RadioButton>(d, "radioExportUserList").Checked = true;
+                Click(d, "buttonOK");
+            });
+            When<ManageUserDialog>(d =>
+            {
+                Click(d, "buttonAddUser");
+                Find<TextBox>(d, "textBoxNewUserName").Text = "carl";
+                Find<TextBox>(d, "textBoxNewPassword").Text = "5678";
+                Find<TextBox>(d, "textBoxRepeatNewPassWord").Text = "5678";
+                Click(d, "buttonOK");
+                When<ManageUserDialog>(again =>
+                {
+                    shown = Find<ListView>(again, "listViewUsers").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    again.Close();
+                });
+            });
+            session.RequestConfigPassWord();
+            Assert.True(Until(() => shown != null));
+            Check();
+            Assert.Contains("carl", shown);
+
+            Click(view, "buttonLogout");
+            Assert.True(Until(() => login.Visible && MorpheusDeviceDocument.GetUserName(session) == "?"));
+        }
+
+        [Fact]
+        public void DeviceInfoIsShownAndAChangedConfigurationIsKeptByTheDevice()
         {
             StartDevice("");
             MorpheusDeviceDocument session = Connect();
-            Assert.True(Until(() => session.IsDeviceBusy == 0 && (session.Device.State & DeviceStates.Connected) != 0));
-            Until(() => false, 1000);
-            var actions = new (string, Action)[] {
-                ("RequestConfigDevice", session.RequestConfigDevice), ("RequestConfigDecoding", session.RequestConfigDecoding),
-                ("RequestConfigSymbologies", session.RequestConfigSymbologies), ("RequestConfigEvaluation", session.RequestConfigEvaluation),
-                ("RequestConfigControl", session.RequestConfigControl), ("RequestConfigPrinter", session.RequestConfigPrinter),
-                ("RequestConfigSystem", session.RequestConfigSystem), ("RequestConfigOrdernumber", () => session.RequestConfigOrdernumber(false)),
-                ("RequestConfigDefaultComment", session.RequestConfigDefaultComment), ("RequestConfigCompanyInfo", session.RequestConfigCompanyInfo),
-                ("GetLicenceInfo", session.GetLicenceInfo), ("RequestManageProfiles", session.RequestManageProfiles),
-                ("RequestActiveProfile", session.RequestActiveProfile), ("RequestConfigPassWord", session.RequestConfigPassWord),
-                ("RequestConfigJobs", session.RequestConfigJobs), ("RequestCalibrateDevice", session.RequestCalibrateDevice),
-                ("RequestCalibrationLog", session.RequestCalibrationLog), ("RequestStoredFileList", session.RequestStoredFileList),
-                ("RequestDocumentList", session.RequestDocumentList), ("ProcessConfigCalibrateSettings", session.ProcessConfigCalibrateSettings),
-            };
-            foreach (var (name, act) in actions)
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            MorpheusDeviceView view = (MorpheusDeviceView)session.View;
+            Assert.Same(session, Canvas().Selected);
+            Assert.True(view.Visible);
+            DeviceInfoControl info = Find<DeviceInfoControl>(view, "deviceInfoControl");
+            Assert.True(Until(() => info.SerialNumber == "0030.002.000-00001-0"));
+            Assert.True(info.Visible);
+            Assert.Equal(new[] { "1.0.25.0/0", "127.0.0.1", Port.ToString() }, new[] { info.VersionInfo, info.IPAddress, info.IPPort });
+
+            // The measure control: its value goes to the device, which gives it back next time.
+            decimal shown = 0;
+            bool sent = false;
+            When<ConfigControlDialog>(d =>
             {
-                string seen = "";
-                Timer t = new Timer { Interval = 200 };
-                t.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Visible).ToList())
-                    {
-                        string text = f.GetType() == typeof(Form) ? string.Join("|", f.Controls.OfType<RichTextBox>().Select(r => r.Text)) : f.Text;
-                        seen += f.GetType().Name + "[" + text + "];";
-                        f.DialogResult = DialogResult.Cancel;
-                        f.Close();
-                    }
-                };
-                t.Start();
-                try { act(); } catch (Exception ex) { seen += "EX " + ex.GetType().Name + ":" + ex.Message; }
-                Until(() => false, 2500);
-                t.Stop();
-                Console.WriteLine("ACTION " + name + " => " + seen);
+                Find<NumericUpDown>(d, "numericUpDownMultiResultSize").Value = 5;
+                Click(d, "buttonOK");
+                sent = true;
+            });
+            session.RequestConfigControl();
+            Assert.True(Until(() => sent));
+            When<ConfigControlDialog>(d =>
+            {
+                shown = Find<NumericUpDown>(d, "numericUpDownMultiResultSize").Value;
+                d.Close();
+            });
+            session.RequestConfigControl();
+            Assert.True(Until(() => shown != 0));
+            Check();
+            Assert.Equal(5, shown);
+        }
+
+        [Fact]
+        public void AMeasureBecomesAScanDocumentInTheCanvas()
+        {
+            StartDevice("");
+            MorpheusDeviceDocument session = Connect();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+
+            session.SingleMeasure();
+            Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
+            ScanDocument measured = session.Documents.OfType<ScanDocument>().Single();
+            Assert.Same(measured, _form.DocumentManager.ActiveDocument);
+            Assert.Same(measured, Canvas().Selected);
+            Assert.Equal("1234567890128", measured.ScanResultMapping.HumanRead);
+        }
+
+        private const string Serial2D = "0030.025.000-00001-0";
+
+        [Fact]
+        public void LiveImageAndScanShowOnA2DDevice()
+        {
+            StartDevice("--serial " + Serial2D, "<VERIFIER><SYMBOLRESULT><STATUS TYPE='256'/><SCAN><HEADER SERIALNO='" + Serial2D + "'/>" +
+                "<DATA TYPE='Image' BITPERVALUE='8' WIDTH='2' HEIGHT='2'>AAAA/w==</DATA></SCAN></SYMBOLRESULT></VERIFIER>");
+            MorpheusDeviceDocument session = Connect(Serial2D);
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            MorpheusDeviceView view = (MorpheusDeviceView)session.View;
+            DeviceLiveImageControl live = Find<DeviceLiveImageControl>(view, "deviceLiveImageControl");
+            Assert.True(live.Visible);
+            Assert.Equal(MLVProcessStatus.ReadyForLiveScan, live.ProcessStati);
+
+            // Live: a frame is shown, then the live image stops and it is ready again.
+            Click(live, "buttonLive");
+            Assert.True(Until(() => live.XmlScan != null));
+            Assert.Equal(PictureType.Livebild, live.PictureType);
+            Assert.True(Until(() => live.ProcessStati == MLVProcessStatus.ReadyForLiveScan));
+
+            Click(live, "buttonScan");
+            Assert.True(Until(() => live.PictureType == PictureType.Scan));
+            Assert.Equal("2", live.XmlScan["DATA"].Attributes["WIDTH"].Value);
+        }
+
+        [Fact]
+        public void StoredFilesAreListedFetchedAndDeleted()
+        {
+            string store = Path.Combine(_appData, "store");
+            Directory.CreateDirectory(store);
+            File.WriteAllText(Path.Combine(store, "lot1.xml"), Result);
+            File.WriteAllText(Path.Combine(store, "lot2.xml"), Result);
+            StartDevice("--store \"" + store + "\"");
+            MorpheusDeviceDocument session = Connect();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+
+            string[] listed = null;
+            When<StoredFilesDialog>(d =>
+            {
+                ListView files = Find<ListView>(d, "listFiles");
+                listed = files.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                files.Items[0].Checked = true;
+                Click(d, "buttonRequest");
+            });
+            session.RequestStoredFileList();
+            Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
+            Assert.Equal(new[] { "lot1.xml", "lot2.xml" }, listed);
+            Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
+
+            When<StoredFilesDialog>(d =>
+            {
+                Find<ListView>(d, "listFiles").Items[1].Checked = true;
+                When<Form>(box => box.DialogResult = DialogResult.Yes);
+                Click(d, "buttonDelete");
+            });
+            session.RequestStoredFileList();
+            Assert.True(Until(() => !File.Exists(Path.Combine(store, "lot2.xml"))));
+            Check();
+            Assert.True(File.Exists(Path.Combine(store, "lot1.xml")));
+        }
+
+        [Fact]
+        public void AJobChosenInTheJobDialogIsExecuted()
+        {
+            string jobs = Path.Combine(_appData, "Jobs");
+            Directory.CreateDirectory(jobs);
+            File.WriteAllText(Path.Combine(jobs, "A.twj"), "<VERIFIER><JOB ID='1'><SCAN/></JOB></VERIFIER>");
+            Configuration.User.UserJobPath = jobs;
+            StartDevice("");
+            MorpheusDeviceDocument session = Connect();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+
+            When<ConfigJobDialog>(d =>
+            {
+                Find<TreeView>(d, "treeJobExplorer").Nodes[0].Checked = true;
+                Click(d, "buttonExecute");
+            });
+            session.RequestConfigJobs();
+            Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
+            Check();
+            Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
+        }
+
+        private static string[] Messages()
+        {
+            FieldInfo text = typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance);
+            return Application.OpenForms.OfType<MessageBoxWithTimer>().Select(m => (string)text.GetValue(m)).ToArray();
+        }
+
+        [Fact]
+        public void ARefusedLoginALostConnectionAndATimeoutEndInTheCodesMessages()
+        {
+            // The device asks for a password that the program's login does not give.
+            StartDevice("--password secret");
+            MorpheusDeviceDocument session = Connect();
+            Assert.True(Until(() => Messages().Length > 0 && !session.Opened));
+            Assert.Equal(new[] { "Authentification failed because of Error 'MorpheusLoginErrorMessageID.InvalidPassword'   [0x00000008]" }, Messages());
+            _form.DocumentManager.CloseDocument(session, RequireSaveTypes.Ignore, true, true);
+
+            // The device goes away during the session.
+            _stub.Kill();
+            _stub.WaitForExit();
+            StartDevice("");
+            List<string> status = new List<string>();
+            _form.DocumentManager.StatusReceived += e => status.Add(e.Text);
+            DeviceEntry(_form, "Line 1").PerformClick();
+            session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            _stub.Kill();
+            Assert.True(Until(() => status.Contains("ConnectionControlMessages.ConnectionReset")));
+            Assert.False(session.Opened);
+            _form.DocumentManager.CloseDocument(session, RequireSaveTypes.Ignore, true, true);
+
+            // A device that takes the connection and never answers the login.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, Port);
+            silent.Start();
+            try
+            {
+                status.Clear();
+                DeviceEntry(_form, "Line 1").PerformClick();
+                session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
+                Assert.True(Until(() => !session.Opened, 15000));
+                Assert.Contains("MorpheusLoginErrorMessageID.Timeout", status);
             }
+            finally
+            {
+                silent.Stop();
+            }
+        }
+
+        [Fact]
+        public void ADevicePickedInTheSearchIsConnected()
+        {
+            // A search entry opens the device search; it lists the configured devices and those
+            // that answer the broadcast (Mono lacks the adapter query the broadcast needs).
+            XmlNode search = SettingFile.AddNode(Configuration.Config.Document, Configuration.Config["DEVICES"], "DEVICE");
+            Configuration.Config.KeyNode = search;
+            Configuration.Config.EditAttribute("NAME", "Search");
+            Configuration.Config.EditAttribute("TYPE", "Broadcast");
+            StartDevice("");
+            _form = new TransWin32Form();
+            _form.Show();
+
+            When<BrowseDeviceDialog>(d =>
+            {
+                Find<ListView>(d, "listDevices").Items.Cast<ListViewItem>().Single(i => i.Text == "Line 1").Selected = true;
+                Click(d, "buttonOK");
+            });
+            DeviceEntry(_form, "Search").PerformClick();
+            Check();
+            MorpheusDeviceDocument session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
         }
     }
 }

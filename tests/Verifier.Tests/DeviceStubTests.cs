@@ -167,7 +167,7 @@ namespace Verifier.Tests
                     config = session.Ask(CommandType.RequestConfigDevice, null, CommandType.ConfigDevice);
                     Assert.Equal("Line 3", config.DocumentElement["CONFIGDEVICE"]["DEVICES"].Attributes["ACTIVE"].Value);
 
-                    XmlDocument measured = session.Ask(CommandType.SingleMeasure, null, CommandType.JobResult);
+                    XmlDocument measured = session.Ask(CommandType.SingleMeasure, null, CommandType.MeasureResult);
                     Assert.Equal(SymbolResultOf(result), measured.DocumentElement["SYMBOLRESULT"].OuterXml);
                 }
             }

@@ -1,0 +1,305 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Ixberel.IO.Configuration;
+using Verifier.Controls;
+using Verifier.Device;
+using Xunit;
+
+namespace Verifier.Tests
+{
+    [Collection("Statics")]
+    public class ScanDocumentTests : IDisposable
+    {
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "ScanDocumentTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly TransWin32Form _form;
+        private readonly DocumentManager _manager;
+
+        // The main window as the program starts it, on a configuration and a document folder of
+        // its own.
+        public ScanDocumentTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+            Configuration.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml"), "/CONFIG/VERIFIER/TRANSWIN32", true, false);
+            Directory.CreateDirectory(Path.Combine(_appData, "out"));
+            Directory.CreateDirectory(Path.Combine(_appData, "docs"));
+            User("DOCUMENTS").SetAttribute("PATH", Path.Combine(_appData, "docs"));
+            _form = new TransWin32Form();
+            _form.Show();
+            _manager = _form.DocumentManager;
+        }
+
+        public void Dispose()
+        {
+            foreach (Form open in Application.OpenForms.OfType<MessageBoxWithTimer>().ToList())
+                open.Close();
+            bool abort = false;
+            _manager.CloseAllChildDocuments((IDocument)_manager.GetDepartmentDocument(), RequireSaveTypes.Ignore, ref abort);
+            _form.Close();
+            _form.Dispose();
+            Configuration.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            Directory.Delete(_appData, true);
+        }
+
+        private static XmlElement User(string name)
+        {
+            return (XmlElement)Configuration.User.Xml[name];
+        }
+
+        // A copy of a data file; edit changes the copy's SYMBOLRESULT.
+        private string Copy(string name, Action<XmlElement> edit = null)
+        {
+            XmlDocument xml = new XmlDocument();
+            xml.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name));
+            if (edit != null)
+                edit(xml.DocumentElement["DOCUMENT"]["SYMBOLRESULT"]);
+            string path = Path.Combine(_appData, name);
+            xml.Save(path);
+            return path;
+        }
+
+        private ScanDocument Open(string name, Action<XmlElement> edit = null)
+        {
+            Assert.True(_manager.OpenDocument(Copy(name, edit)));
+            Application.DoEvents();
+            return (ScanDocument)_manager.ActiveDocument;
+        }
+
+        private ToolStripItem MenuItem(string name)
+        {
+            ContextMenuStrip menu = Find<DocumentExplorer>(_form).ContextMenuStrip;
+            return menu.Items[name] ?? ((ToolStripMenuItem)menu.Items["menuDocumentView"]).DropDownItems[name];
+        }
+
+        private static string Message()
+        {
+            MessageBoxWithTimer box = Application.OpenForms.OfType<MessageBoxWithTimer>().Single();
+            return (string)typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+        }
+
+        // Runs the action while a timer closes the first dialog of type T once it shows.
+        private static void WithDialog<T>(Action<T> onShown, Action action) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 300;
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    onShown(dialog);
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void OpenedResultsShowInExplorerAndCanvasInEachView()
+        {
+            DocumentExplorer explorer = Find<DocumentExplorer>(_form);
+            DocumentCanvas canvas = Find<DocumentCanvas>(_form);
+            foreach (string name in new[] { "Single1D.tws", "Single2D.tws" })
+            {
+                ScanDocument document = Open(name);
+                Assert.Equal(Path.GetFileNameWithoutExtension(name), document.Title);
+                Assert.Same(_manager.GetDepartmentDocument(), explorer.Find(document).Parent.Tag);
+                Assert.Same(document, canvas.Selected);
+                Assert.Equal(ViewTypes.SimpleGraphic, document.View.ViewType);
+                foreach (ViewTypes type in new[] { ViewTypes.Graphic, ViewTypes.Text, ViewTypes.ADB, ViewTypes.SimpleGraphic })
+                {
+                    MenuItem("menuDocumentView" + type).PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(type, document.View.ViewType);
+                    Assert.Same(document, canvas.Selected);
+                }
+            }
+            // EAN-13 is a GS1 code and has its own view; a 2D result without GS1 data keeps the graphic.
+            MenuItem("menuDocumentViewGS1").PerformClick();
+            Assert.Equal(ViewTypes.Graphic, _manager.ActiveDocument.View.ViewType);
+            _manager.ActiveDocument = _manager.Documents.OfType<ScanDocument>().First();
+            MenuItem("menuDocumentViewGS1").PerformClick();
+            Assert.Equal("SingleGS1View", _manager.ActiveDocument.View.GetType().Name);
+        }
+
+        [Fact]
+        public void MultiResultOpensItsScansAsIndividualDocuments()
+        {
+            ScanDocument multi = Open("Single1D.tws", result =>
+            {
+                for (int no = 1; no <= 2; no++)
+                {
+                    XmlElement scan = (XmlElement)result.AppendChild(result.CloneNode(true));
+                    scan.SetAttribute("ID", Guid.NewGuid().ToString());
+                    scan["STATUS"].SetAttribute("NO", no.ToString());
+                }
+                result["STATUS"].SetAttribute("TYPE", "8");
+                result["STATUS"].SetAttribute("NO", "2");
+                result["STATUS"].SetAttribute("SIZE", "2");
+                result.ParentNode.Attributes["TYPE"].Value = "Multi";
+            });
+
+            Assert.Equal(new[] { "Single1D #1", "Single1D #2" }, multi.Documents.Select(d => d.Title));
+            IDocument scan2 = multi.Documents[1];
+            Assert.IsType<IndividualScanDocument>(scan2);
+            Assert.Same(multi, Find<DocumentExplorer>(_form).Find(scan2).Parent.Tag);
+            // A scan gets its view once the user selects it.
+            _manager.ActiveDocument = scan2;
+            Application.DoEvents();
+            Assert.Equal(ViewTypes.SimpleGraphic, scan2.View.ViewType);
+            Assert.Same(scan2, Find<DocumentCanvas>(_form).Selected);
+        }
+
+        [Fact]
+        public void SavedRenamedAndDeletedResultReopensTheSame()
+        {
+            ScanDocument document = Open("Single1D.tws");
+            string saved = Path.Combine(_appData, "out", "lot7.tws");
+            Assert.True(_manager.SaveDocumentAs(document, saved));
+            Assert.Equal("lot7", document.Title);
+            Assert.True(_manager.SaveDocument(document));
+
+            _manager.RenameDocument(document, "lot8");
+            string renamed = Path.Combine(_appData, "out", "lot8.tws");
+            Assert.Equal("lot8", document.Title);
+            Assert.False(File.Exists(saved));
+            _manager.CloseDocument(document, RequireSaveTypes.Ask, true, true);
+            Assert.DoesNotContain(document, _manager.Documents);
+
+            Assert.True(_manager.OpenDocument(renamed));
+            ScanDocument reopened = (ScanDocument)_manager.ActiveDocument;
+            Assert.NotSame(document, reopened);
+            Assert.Equal("1234567890128", reopened.ScanResultMapping.HumanRead);
+            Assert.Equal(3.0f, reopened.ScanResultMapping.ScanReflectanceProfileClassNumber);
+            Assert.Equal("Lot 7", reopened.Comment.User);
+            MenuItem("menuDocumentDelete").PerformClick();
+            Assert.DoesNotContain(reopened, _manager.Documents);
+            Assert.False(File.Exists(renamed));
+
+            // A new measurement is saved under the automatic name when AUTOSAVE is on.
+            User("DOCUMENTS").SetAttribute("AUTOSAVE", "True");
+            XmlDocument measurement = new XmlDocument();
+            measurement.Load(Copy("Single1D.tws"));
+            measurement.DocumentElement.ReplaceChild(measurement.DocumentElement["DOCUMENT"]["SYMBOLRESULT"], measurement.DocumentElement["DOCUMENT"]);
+            ScanDocument created = ScanDocument.CreateDocument(measurement, _manager, (IDocument)_manager.GetDepartmentDocument());
+            Assert.StartsWith("2006-05-09_#", created.Title);
+            Assert.Equal(Path.Combine(_appData, "docs", created.Title + ".tws"), created.FileName.Replace('\\', '/'));
+            Assert.False(created.Modified);
+            _manager.CloseDocument(created, RequireSaveTypes.Ask, true, true);
+            Assert.True(_manager.OpenDocument(created.FileName));
+            Assert.Equal("1234567890128", ((ScanDocument)_manager.ActiveDocument).ScanResultMapping.HumanRead);
+        }
+
+        [Fact]
+        public void CsvAppendsUnderAMatchingHeaderAndTxtHoldsTheReport()
+        {
+            XmlElement csv = User("CSVEXPORT");
+            csv.SetAttribute("SEPARATOR", ",");
+            csv.AppendChild(csv.OwnerDocument.CreateElement("COLUMNS")).Attributes.Append(csv.OwnerDocument.CreateAttribute("DEFINE")).Value = "Symbology, Decode";
+            csv["AUTOMATIC"].SetAttribute("USERDIR", Path.Combine(_appData, "out"));
+            csv["AUTOMATIC"].SetAttribute("ENABLEUSERFILE", "True");
+            Open("Single1D.tws");
+            MenuItem("menuDocumentExportCSV").PerformClick();
+            Open("Single2D.tws");
+            MenuItem("menuDocumentExportCSV").PerformClick();
+            Assert.Equal(new[] { "Symbology,Decode", "\"Code_EAN13\",\"4\"", "\"Code_Datamatrix_ECC200\",\"4\"" },
+                File.ReadAllLines(Path.Combine(_appData, "out", "export.csv")));
+
+            string txt = Path.Combine(_appData, "out", "report.txt");
+            Assert.True(_manager.Documents.OfType<ScanDocument>().First().Export(txt));
+            string report = File.ReadAllText(txt);
+            Assert.Contains("1234567890128", report);
+            Assert.Contains("ISO/IEC 15416", report);
+        }
+
+        [Fact]
+        public void ShortAndLongReportsArePreviewedAndPrintedToFile()
+        {
+            PrinterSettings before = PrinterSettingHelper.MyPrinterSetting;
+            try
+            {
+                PreviewAndPrintToFile();
+            }
+            finally
+            {
+                PrinterSettingHelper.MyPrinterSetting = before;
+            }
+            Assert.Empty(Application.OpenForms.OfType<MessageBoxWithTimer>());
+        }
+
+        private void PreviewAndPrintToFile()
+        {
+            foreach (string name in new[] { "Single1D.tws", "Single2D.tws" })
+            {
+                ScanDocument document = Open(name);
+                foreach (string longformat in new[] { "False", "True" })
+                {
+                    User("PRINT").SetAttribute("LONGFORMAT", longformat);
+                    PrinterSettingHelper.MyPrinterSetting = new PrinterSettings();
+                    string previewed = null;
+                    WithDialog<PrintPreviewDialog>(dialog => { previewed = dialog.Document.GetType().Name; dialog.Close(); }, document.ShowPrintPreviewDialog);
+
+                    string output = Path.Combine(_appData, "out", name + longformat + ".ps");
+                    PrinterSettingHelper.MyPrinterSetting.PrintToFile = true;
+                    PrinterSettingHelper.MyPrinterSetting.PrintFileName = output;
+                    document.Print();
+
+                    string expected = longformat == "False" ? "Text2DShortPrintDocument" : name == "Single1D.tws" ? "TextPrintDocument" : "Text2DPrintDocument";
+                    Assert.Equal(expected, previewed);
+                    Assert.StartsWith("%!PS", File.ReadAllText(output));
+                }
+            }
+        }
+
+        [Fact]
+        public void CommentDialogEditsTheComment()
+        {
+            ScanDocument document = Open("Single1D.tws");
+            WithDialog<ConfigCommentDialog>(dialog =>
+            {
+                dialog.Controls.Find("textBoxUserComment", true).Single().Text = "Lot 9";
+                dialog.AcceptButton.PerformClick();
+            }, () => MenuItem("menuDocumentComment").PerformClick());
+            Assert.Equal("Lot 9", document.Comment.User);
+            Assert.True(document.Modified);
+            Assert.Equal("Lot 9", document.XmlResult.SelectSingleNode("VERIFIER/DOCUMENT/COMMENT/@VALUE").Value);
+        }
+
+        [Fact]
+        public void NewerResultWithoutLicenceAndDamagedFileAreRefused()
+        {
+            string newer = Copy("Single1D.tws", result => result["VERSIONINFO"].SetAttribute("BUILD", "1"));
+            Assert.False(_manager.OpenDocument(newer));
+            Assert.Equal("Measuring report for manufacturer purposes\nPlease enable TransWin32 license on your verifier.\n" + newer, Message());
+            Application.OpenForms.OfType<MessageBoxWithTimer>().Single().Close();
+
+            // The same result from a device with the licence opens.
+            Open("Single1D.tws", result => { result["VERSIONINFO"].SetAttribute("BUILD", "1"); result["STATUS"].SetAttribute("OPTIONS", "16"); });
+
+            string damaged = Path.Combine(_appData, "damaged.tws");
+            File.WriteAllText(damaged, File.ReadAllText(newer).Substring(0, 300));
+            Assert.False(_manager.OpenDocument(damaged));
+            Assert.StartsWith("Initialization of the document was failed\n", Message());
+            Assert.Single(_manager.Documents.OfType<ScanDocument>());
+        }
+    }
+}
