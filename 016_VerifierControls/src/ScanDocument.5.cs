@@ -429,10 +429,12 @@ namespace Verifier.Controls
         /// <returns>True, if the export successfull. Otherwise false.</returns>
         public bool Export(ExportFormatTypes format)
         {
-            // CSV is the only supported format. Every other value returns false.
+            // CSV, asked for by the menu or by the automatic export, is the only supported
+            // format. Every other value returns false.
             switch (format)
             {
                 case ExportFormatTypes.CSV:
+                case ExportFormatTypes.CSV_DefaultFormat:
                     return this.ExportCSV();
             }
 

@@ -109,6 +109,7 @@ namespace MorpheusDeviceStub
         public void Keep(XmlElement node)
         {
             Configs[node.Name] = (XmlElement)_holder.ImportNode(node, true);
+            Console.WriteLine("Kept " + node.Name);
         }
 
         public bool UserAdminActive

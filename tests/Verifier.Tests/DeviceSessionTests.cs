@@ -24,6 +24,8 @@ namespace Verifier.Tests
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process _stub;
+        // What the device stand-in reports: "Kept CONFIG..." for each configuration it receives.
+        private readonly System.Collections.Concurrent.ConcurrentQueue<string> _kept = new System.Collections.Concurrent.ConcurrentQueue<string>();
         private TransWin32Form _form;
 
         private static int FreePort()
@@ -82,7 +84,8 @@ namespace Verifier.Tests
             File.WriteAllText(Path.Combine(_appData, "device.xml"), DeviceConfig);
             arguments += " --config \"" + Path.Combine(_appData, "device.xml") + "\"";
             _stub = DeviceStubTests.Mono(DeviceStubTests.Built("stubs/MorpheusDevice", "MorpheusDeviceStub.exe"),
-                "--port " + Port + " --udp 0 --result \"" + Path.Combine(_appData, "result.xml") + "\" " + arguments);
+                "--port " + Port + " --udp 0 --result \"" + Path.Combine(_appData, "result.xml") + "\" " + arguments,
+                (s, e) => _kept.Enqueue(e.Data));
             Assert.True(DeviceStubTests.WaitFor(() => DeviceStubTests.Listening(Port), 20000));
         }
 
@@ -191,8 +194,8 @@ namespace Verifier.Tests
             names.SelectedItem = "anna";
             Find<TextBox>(view, "textBoxPassword").Text = "1234";
             Click(view, "buttonLoginInPanel");
-            Assert.True(Until(() => !login.Visible && session.IsDeviceBusy == 0 && session.IsUserManageActive));
-            Assert.Equal("anna", MorpheusDeviceDocument.GetUserName(session));
+            // The device names the active user in its reply to the login.
+            Assert.True(Until(() => !login.Visible && session.IsDeviceBusy == 0 && MorpheusDeviceDocument.GetUserName(session) == "anna"));
 
             // The administrator lists the users and adds one; the list comes back with him.
             string[] shown = null;
@@ -259,6 +262,8 @@ namespace Verifier.Tests
             Assert.Equal(5, shown);
         }
 
+        private const string Serial2D = "0030.025.000-00001-0";
+
         [Fact]
         public void AMeasureBecomesAScanDocumentInTheCanvas()
         {
@@ -274,7 +279,33 @@ namespace Verifier.Tests
             Assert.Equal("1234567890128", measured.ScanResultMapping.HumanRead);
         }
 
-        private const string Serial2D = "0030.025.000-00001-0";
+        // A measure on a 2D device, with the automatic CSV export and its image saving on.
+        [Fact]
+        public void AMeasuredImageIsSavedAsPngWithTheAutomaticCsvExport()
+        {
+            string export = Path.Combine(_appData, "export");
+            XmlElement csv = (XmlElement)Configuration.User.Xml["CSVEXPORT"];
+            csv["AUTOMATIC"].SetAttribute("ENABLE", "True");
+            csv["AUTOMATIC"].SetAttribute("USERDIR", export);
+            csv["AUTOMATIC"].SetAttribute("ENABLEUSERFILE", "True");
+            csv["SAVEIMAGES"].SetAttribute("ENABLE", "True");
+            csv["SAVEIMAGES"].SetAttribute("DIRECTORY", export);
+            StartDevice("--serial " + Serial2D, "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><VERSIONINFO BASE='1' SUB='0' RELEASE='7' BUILD='0'/><STATUS TYPE='256' LIGHT='1' OPTIONS='0'/>" +
+                "<SCAN><HEADER SERIALNO='" + Serial2D + "' DATE='09-05-06' TIME='08-46-46' NUMBER='0'/><DATA TYPE='Image' BITPERVALUE='8' WIDTH='2' HEIGHT='2'>AAAA/w==</DATA></SCAN>" +
+                "<DECODE STATUS='127' GRADE='40'><ID>501</ID><HUMANREAD>ABC123</HUMANREAD><SYMBOLCHARACTERISTICS MATRIXSIZE='12x12' ROWS='12'/></DECODE>" +
+                "<GRADE NOMINAL='30' ACTUAL='35' ACTUALSTRING='3.5' NORMSTRING='ISO/IEC 15415'/><SC STATUS='127' VAL='160' GRADE='40' MIN='20' MAX='180'/></SYMBOLRESULT></VERIFIER>");
+            MorpheusDeviceDocument session = Connect(Serial2D);
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+
+            session.SingleMeasure();
+            Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
+            Assert.Equal("ABC123", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
+            Assert.True(Until(() => File.Exists(Path.Combine(export, "export.csv"))));
+            string png = Directory.GetFiles(export, Serial2D + "_*.png").Single();
+            Assert.Contains(Path.GetFileName(png), File.ReadAllText(Path.Combine(export, "export.csv")));
+            using (System.Drawing.Image image = System.Drawing.Image.FromFile(png))
+                Assert.Equal(2, image.Width);
+        }
 
         [Fact]
         public void LiveImageAndScanShowOnA2DDevice()
@@ -426,6 +457,33 @@ namespace Verifier.Tests
             Check();
             MorpheusDeviceDocument session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+        }
+
+        // Each configuration dialog of the session: its OK sends the group it edits to the device.
+        [Fact]
+        public void EachConfigurationDialogOfTheSessionSendsItsSettingsToTheDevice()
+        {
+            StartDevice("");
+            MorpheusDeviceDocument session = Connect();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            Sends<ConfigDeviceDialog>(session.RequestConfigDevice, "CONFIGDEVICE");
+            Sends<ConfigDecodingDialog>(session.RequestConfigDecoding, "CONFIGDECODE");
+            Sends<ConfigSymbologiesDialog>(session.RequestConfigSymbologies, "CONFIGDECODE");
+            Sends<ConfigEvaluationDialog>(session.RequestConfigEvaluation, "CONFIGVERIFY");
+            Sends<ConfigDevicePrinterDialog>(session.RequestConfigPrinter, "CONFIGPRINTER");
+            Sends<ConfigDeviceSystemDialog>(session.RequestConfigSystem, "CONFIGSYSTEM");
+            Sends<ConfigCommentDialog>(session.RequestConfigDefaultComment, "CONFIGCOCOON");
+            Sends<ConfigLocationDialog>(session.RequestConfigCompanyInfo, "CONFIGCOCOON");
+            Sends<ConfigOrdernumberDialog>(() => session.RequestConfigOrdernumber(false), "CONFIGCOCOON");
+            Check();
+        }
+
+        private void Sends<T>(Action request, string group) where T : Form
+        {
+            while (_kept.TryDequeue(out string _)) { }
+            When<T>(d => Click(d, "buttonOK"));
+            request();
+            Assert.True(Until(() => _kept.Contains("Kept " + group)), typeof(T).Name);
         }
     }
 }

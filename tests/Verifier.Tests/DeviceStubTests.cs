@@ -23,11 +23,17 @@ namespace Verifier.Tests
             return Path.Combine(root, project, "bin", net48.Parent.Name, "net48", exe);
         }
 
-        internal static Process Mono(string exe, string arguments)
+        internal static Process Mono(string exe, string arguments, System.Diagnostics.DataReceivedEventHandler output = null)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments) { UseShellExecute = false };
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments) { UseShellExecute = false, RedirectStandardOutput = output != null };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            return Process.Start(info);
+            Process process = Process.Start(info);
+            if (output != null)
+            {
+                process.OutputDataReceived += output;
+                process.BeginOutputReadLine();
+            }
+            return process;
         }
 
         internal static bool Listening(int port)
