@@ -221,7 +221,47 @@ namespace Verifier
                 view.DropDownItems.Add(type.ToString(), null, (s, e) => ChangeView(viewtype)).Name = "menuDocumentView" + type;
             }
             menu.Items.Add(view);
+            menu.Items.Add(CreateDeviceMenu());
             return menu;
+        }
+
+        /// <summary>
+        /// The commands of a device session (MorpheusDeviceDocument) that its view does not hold:
+        /// measure, the device's stored files and jobs, its users and password, and its
+        /// configuration dialogs. Log in and out and the live image stay in the view.
+        /// </summary>
+        private ToolStripMenuItem CreateDeviceMenu()
+        {
+            ToolStripMenuItem device = new ToolStripMenuItem("De&vice");
+            device.Name = "menuDocumentDevice";
+            AddDeviceCommand(device, "&Measure", "Measure", d => d.SingleMeasure());
+            AddDeviceCommand(device, "&Stored Files...", "StoredFiles", d => d.RequestStoredFileList());
+            AddDeviceCommand(device, "&Jobs...", "Jobs", d => d.RequestConfigJobs());
+            AddDeviceCommand(device, "&Users and Password...", "PassWord", d => d.RequestConfigPassWord());
+            device.DropDownItems.Add(new ToolStripSeparator());
+            AddDeviceCommand(device, "&Device...", "ConfigDevice", d => d.RequestConfigDevice());
+            AddDeviceCommand(device, "D&ecoding...", "ConfigDecoding", d => d.RequestConfigDecoding());
+            AddDeviceCommand(device, "S&ymbologies...", "ConfigSymbologies", d => d.RequestConfigSymbologies());
+            AddDeviceCommand(device, "E&valuation...", "ConfigEvaluation", d => d.RequestConfigEvaluation());
+            AddDeviceCommand(device, "&Control...", "ConfigControl", d => d.RequestConfigControl());
+            AddDeviceCommand(device, "&Printer...", "ConfigPrinter", d => d.RequestConfigPrinter());
+            AddDeviceCommand(device, "Sys&tem...", "ConfigSystem", d => d.RequestConfigSystem());
+            AddDeviceCommand(device, "Default C&omment...", "ConfigDefaultComment", d => d.RequestConfigDefaultComment());
+            AddDeviceCommand(device, "Company &Info...", "ConfigCompanyInfo", d => d.RequestConfigCompanyInfo());
+            AddDeviceCommand(device, "&Order Number...", "ConfigOrdernumber", d => d.RequestConfigOrdernumber(false));
+            return device;
+        }
+
+        private void AddDeviceCommand(ToolStripMenuItem menu, string text, string name, Action<MorpheusDeviceDocument> command)
+        {
+            menu.DropDownItems.Add(text, null, (s, e) =>
+            {
+                MorpheusDeviceDocument document = _documentmanager.ActiveDocument as MorpheusDeviceDocument;
+                if (document != null && document.Opened)
+                {
+                    command(document);
+                }
+            }).Name = "menuDevice" + name;
         }
 
         private void ChangeView(ViewTypes viewtype)

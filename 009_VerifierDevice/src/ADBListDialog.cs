@@ -13,9 +13,8 @@ namespace Verifier.Device
     /// boxes. XmlSelectedDatasets is the answer the document sends back: an ADBSELECTION element
     /// holding the checked datasets as the device sent them, empty unless closed with OK.
     /// </summary>
-    public class ADBListDialog : System.Windows.Forms.Form
+    public class ADBListDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelDatasets;
         private System.Windows.Forms.CheckedListBox listDatasets;
         private System.Windows.Forms.Button buttonOK;
@@ -72,14 +71,12 @@ namespace Verifier.Device
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
+            CloseWith(DialogResult.Cancel);
         }
 
         /// <summary>
@@ -113,15 +110,6 @@ namespace Verifier.Device
             }
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
             this.labelDatasets = new System.Windows.Forms.Label();
@@ -149,26 +137,9 @@ namespace Verifier.Device
             this.listDatasets.Name = "listDatasets";
             this.listDatasets.Size = new System.Drawing.Size(370, 250);
             this.listDatasets.TabIndex = 1;
-            // 
-            // buttonOK
-            // 
             this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonOK.Location = new System.Drawing.Point(226, 290);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 2;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
             this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonCancel.Location = new System.Drawing.Point(307, 290);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 3;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 226, 290, 2, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ADBListDialog
             // 

@@ -12,9 +12,8 @@ namespace Verifier.Device
     /// (0: no error), shown in red when set; once IsResult is set the step has ended and the
     /// window may be closed. The document reads CalibrationStep and IsError when it closes.
     /// </summary>
-    public class CalibrateProgressDialog : System.Windows.Forms.Form
+    public class CalibrateProgressDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelStep;
         private System.Windows.Forms.TextBox textMessages;
         private System.Windows.Forms.ProgressBar progressBar;
@@ -97,17 +96,7 @@ namespace Verifier.Device
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.OK);
         }
 
         private void InitializeComponent()

@@ -13,9 +13,8 @@ namespace Verifier.Device
     /// OK writes the edited comment back into Xml, in the encoding it was read with; a comment
     /// left empty removes the COMMENT element. IsModified tells whether any text changed.
     /// </summary>
-    public class ConfigCommentDialog : System.Windows.Forms.Form
+    public class ConfigCommentDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private Verifier.Controls.UserComment userComment;
         private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.Button buttonCancel;
@@ -102,8 +101,7 @@ namespace Verifier.Device
         {
             if (_xml == null || _xml.DocumentElement == null)
             {
-                this.DialogResult = DialogResult.Cancel;
-                this.Close();
+                CloseWith(DialogResult.Cancel);
                 return;
             }
             string user = userComment.UserCommentString.Replace("\r\n", "\n");
@@ -126,23 +124,12 @@ namespace Verifier.Device
                 _comment.GS1Educational = educational;
                 _comment.ExportNode(node);
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -161,27 +148,10 @@ namespace Verifier.Device
             this.userComment.Name = "userComment";
             this.userComment.Size = new System.Drawing.Size(370, 400);
             this.userComment.TabIndex = 0;
-            // 
-            // buttonOK
-            // 
             this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonOK.Location = new System.Drawing.Point(226, 422);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 1;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
             this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 226, 422, 1, this.buttonOK_Click, this.buttonCancel_Click);
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(307, 422);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 2;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // ConfigCommentDialog
             // 

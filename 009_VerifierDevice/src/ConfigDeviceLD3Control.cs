@@ -9,12 +9,8 @@ namespace Verifier.Device
     /// (interval in months and in scans, the last inspection, and whether one was done now), the
     /// diagnostic mode, and a button that asks for a laser head exchange.
     /// </summary>
-    internal class ConfigDeviceLD3Control : ConfigDeviceControl
+    internal class ConfigDeviceLD3Control : ConfigDeviceApertureControl
     {
-        private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.GroupBox groupDev;
-        private System.Windows.Forms.Label labelAperture;
-        private System.Windows.Forms.ComboBox comboBoxAperture;
         private System.Windows.Forms.GroupBox groupInspection;
         private System.Windows.Forms.CheckBox checkInspection;
         private System.Windows.Forms.Label labelInspectionMonths;
@@ -31,31 +27,6 @@ namespace Verifier.Device
 
         /// <summary> Raised when the user asks for a laser head exchange. </summary>
         public event DeviceEventHandler ExchangeLaserhead;
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
-        public string Aperture
-        {
-            get
-            {
-                if (comboBoxAperture.Text != string.Empty)
-                    return comboBoxAperture.Text;
-                return "4";
-            }
-            set
-            {
-                // Only items already in the list can be selected, so ApertureList must be set
-                // before Aperture.
-                comboBoxAperture.SelectedItem = value;
-            }
-        }
-
-        /// <summary> Apertures separated by semicolons; see FillApertures. </summary>
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string ApertureList
-        {
-            set { FillApertures(comboBoxAperture, value); }
-        }
 
         /// <summary> Whether the device asks for periodic inspections. </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -117,13 +88,13 @@ namespace Verifier.Device
         }
 
         public ConfigDeviceLD3Control()
+            : base("4")
         {
             InitializeComponent();
         }
 
         private void ConfigDeviceLD3Control_Load(object sender, EventArgs e)
         {
-            groupDev.Text = DeviceTypeText();
             checkInspection_CheckedChanged(this, EventArgs.Empty);
         }
 
@@ -149,20 +120,8 @@ namespace Verifier.Device
 
         #region Component Designer generated code
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
-            this.groupDev = new System.Windows.Forms.GroupBox();
-            this.labelAperture = new System.Windows.Forms.Label();
-            this.comboBoxAperture = new System.Windows.Forms.ComboBox();
             this.groupInspection = new System.Windows.Forms.GroupBox();
             this.checkInspection = new System.Windows.Forms.CheckBox();
             this.labelInspectionMonths = new System.Windows.Forms.Label();
@@ -182,40 +141,18 @@ namespace Verifier.Device
             // 
             // groupDev
             // 
-            this.groupDev.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.groupDev.Controls.Add(this.buttonExchangeLaserhead);
             this.groupDev.Controls.Add(this.checkDiagnosticMode);
             this.groupDev.Controls.Add(this.groupInspection);
-            this.groupDev.Controls.Add(this.comboBoxAperture);
-            this.groupDev.Controls.Add(this.labelAperture);
-            this.groupDev.Location = new System.Drawing.Point(0, 0);
-            this.groupDev.Name = "groupDev";
             this.groupDev.Size = new System.Drawing.Size(300, 290);
-            this.groupDev.TabIndex = 0;
-            this.groupDev.TabStop = false;
             this.groupDev.Text = "Devicetype LD3";
-            // 
-            // labelAperture
-            // 
-            this.labelAperture.AutoSize = true;
-            this.labelAperture.Location = new System.Drawing.Point(6, 22);
-            this.labelAperture.Margin = new System.Windows.Forms.Padding(3);
-            this.labelAperture.Name = "labelAperture";
-            this.labelAperture.Size = new System.Drawing.Size(50, 13);
-            this.labelAperture.TabIndex = 0;
-            this.labelAperture.Text = "Aperture:";
+            this.groupDev.Controls.SetChildIndex(this.groupInspection, 0);
+            this.groupDev.Controls.SetChildIndex(this.checkDiagnosticMode, 0);
+            this.groupDev.Controls.SetChildIndex(this.buttonExchangeLaserhead, 0);
             // 
             // comboBoxAperture
             // 
-            this.comboBoxAperture.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxAperture.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxAperture.FormattingEnabled = true;
             this.comboBoxAperture.Location = new System.Drawing.Point(212, 19);
-            this.comboBoxAperture.Name = "comboBoxAperture";
-            this.comboBoxAperture.Size = new System.Drawing.Size(82, 21);
-            this.comboBoxAperture.TabIndex = 1;
             // 
             // groupInspection
             // 
@@ -340,7 +277,6 @@ namespace Verifier.Device
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.groupDev);
             this.Name = "ConfigDeviceLD3Control";
             this.Size = new System.Drawing.Size(300, 290);
             this.Load += new System.EventHandler(this.ConfigDeviceLD3Control_Load);

@@ -1,6 +1,4 @@
-using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using System.Xml;
 using Verifier.Controls;
 
@@ -10,10 +8,8 @@ namespace Verifier.Device
     /// Settings panel for the MLV device types: the light source of the active device, edited in
     /// a LightSourceControlMLVCube on the whole configuration document.
     /// </summary>
-    internal class ConfigDeviceMLVControl : ConfigDeviceControl
+    internal class ConfigDeviceMLVControl : ConfigDeviceGroupControl
     {
-        private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.GroupBox groupDev;
         private Verifier.Controls.LightSourceControlMLVCube lightSourceControl;
 
         /// <summary>
@@ -32,40 +28,18 @@ namespace Verifier.Device
             InitializeComponent();
         }
 
-        private void ConfigDeviceMLVControl_Load(object sender, EventArgs e)
-        {
-            groupDev.Text = DeviceTypeText();
-        }
-
         #region Component Designer generated code
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
-            this.groupDev = new System.Windows.Forms.GroupBox();
             this.lightSourceControl = new Verifier.Controls.LightSourceControlMLVCube();
             this.groupDev.SuspendLayout();
             this.SuspendLayout();
             // 
             // groupDev
             // 
-            this.groupDev.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.groupDev.Controls.Add(this.lightSourceControl);
-            this.groupDev.Location = new System.Drawing.Point(0, 0);
-            this.groupDev.Name = "groupDev";
             this.groupDev.Size = new System.Drawing.Size(452, 312);
-            this.groupDev.TabIndex = 0;
-            this.groupDev.TabStop = false;
             this.groupDev.Text = "Devicetype MLV";
             // 
             // lightSourceControl
@@ -82,10 +56,8 @@ namespace Verifier.Device
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.groupDev);
             this.Name = "ConfigDeviceMLVControl";
             this.Size = new System.Drawing.Size(452, 312);
-            this.Load += new System.EventHandler(this.ConfigDeviceMLVControl_Load);
             this.groupDev.ResumeLayout(false);
             this.ResumeLayout(false);
         }

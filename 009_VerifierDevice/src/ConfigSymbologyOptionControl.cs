@@ -9,7 +9,6 @@ namespace Verifier.Device
     /// </summary>
     internal class ConfigSymbologyOptionControl : ConfigSymbologyDefaultCodeControl
     {
-        private System.ComponentModel.IContainer components = null;
         protected System.Windows.Forms.CheckBox checkOption;
         private readonly string _optionTextID;
         private readonly string _optionText;
@@ -48,15 +47,6 @@ namespace Verifier.Device
         }
 
         #region Component Designer generated code
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

@@ -81,7 +81,7 @@ namespace Verifier.Device
 			this.groupType.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
-		private GroupBox groupType;
-		private CheckBox checkGS1DataBarTruncated;
+		protected GroupBox groupType;
+		protected CheckBox checkGS1DataBarTruncated;
 	}
 }

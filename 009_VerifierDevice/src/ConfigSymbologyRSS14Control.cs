@@ -26,7 +26,7 @@ namespace Verifier.Device
 		/// <summary>
 		/// On Load the localized caption replaces the designer text, which serves as the fallback.
 		/// </summary>
-		private void ConfigSymbologyRSS14Control_Load(object sender, EventArgs e) {
+		protected void ConfigSymbologyRSS14Control_Load(object sender, EventArgs e) {
 			checkGS1DataBarTruncated.Text=Localizator.Translate("SymbolResult.Text.DataBarTruncatedVersion","Verify as GS1 Databar Truncated");
 		}
 		public override void Synchronize(ConfigSymbologyControl control) {

@@ -7,12 +7,11 @@ namespace Verifier.Device
 {
     /// <summary>
     /// GS1 DataBar Stacked page: the GS1 module size settings and whether the symbol is verified
-    /// as the omnidirectional version.
+    /// as the omnidirectional version. It is laid out as the GS1 DataBar page, whose check box
+    /// serves here as checkGS1DataBarOmni.
     /// </summary>
-    internal class ConfigSymbologyRSS14StackedControl : ConfigSymbologyGS1ModuleSizeControl
+    internal class ConfigSymbologyRSS14StackedControl : ConfigSymbologyRSS14Control
     {
-        private System.ComponentModel.IContainer components = null;
-        private GroupBox groupType;
         private CheckBox checkGS1DataBarOmni;
 
         #region Properties
@@ -34,79 +33,23 @@ namespace Verifier.Device
         private void ConfigSymbologyRSS14StackedControl_Load(object sender, EventArgs e) {
             checkGS1DataBarOmni.Text=Localizator.Translate("SymbolResult.Text.DataBarOmniVersion","Verify as GS1 Databar Stacked Omnidirectional");
         }
-        public override void Synchronize(ConfigSymbologyControl control) {
-            base.Synchronize(control);
-        }
         #endregion Methods
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null){
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
-            this.groupType = new System.Windows.Forms.GroupBox();
-            this.checkGS1DataBarOmni = new System.Windows.Forms.CheckBox();
-            this.tabControlAll.SuspendLayout();
-            this.tabPageGeneral.SuspendLayout();
-            this.groupType.SuspendLayout();
+            this.checkGS1DataBarOmni = this.checkGS1DataBarTruncated;
             this.SuspendLayout();
-            // 
-            // tabControlAll
-            // 
-            this.tabControlAll.Size = new System.Drawing.Size(405, 665);
-            // 
-            // tabPageGeneral
-            // 
-            this.tabPageGeneral.Controls.Add(this.groupType);
-            this.tabPageGeneral.Size = new System.Drawing.Size(397, 636);
-            this.tabPageGeneral.Controls.SetChildIndex(this.labelNoProperties, 0);
-            this.tabPageGeneral.Controls.SetChildIndex(this.groupType, 0);
-            // 
-            // labelNoProperties
-            // 
-            this.labelNoProperties.Size = new System.Drawing.Size(365, 21);
-            this.labelNoProperties.Visible = false;
-            // 
-            // labelCaption
-            // 
-            this.labelCaption.Size = new System.Drawing.Size(405, 24);
-            // 
-            // groupType
-            // 
-            this.groupType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupType.Controls.Add(this.checkGS1DataBarOmni);
-            this.groupType.Location = new System.Drawing.Point(6, 15);
-            this.groupType.Name = "groupType";
-            this.groupType.Size = new System.Drawing.Size(385, 74);
-            this.groupType.TabIndex = 54;
-            this.groupType.TabStop = false;
             // 
             // checkGS1DataBarOmni
             // 
-            this.checkGS1DataBarOmni.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.checkGS1DataBarOmni.Location = new System.Drawing.Point(0, 21);
             this.checkGS1DataBarOmni.Name = "checkGS1DataBarOmni";
-            this.checkGS1DataBarOmni.Size = new System.Drawing.Size(379, 23);
-            this.checkGS1DataBarOmni.TabIndex = 53;
             this.checkGS1DataBarOmni.Text = "Verify as GS1 Databar Stacked Omnidirectional";
-            this.checkGS1DataBarOmni.UseVisualStyleBackColor = true;
             // 
             // ConfigSymbologyRSS14StackedControl
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = "ConfigSymbologyRSS14StackedControl";
+            this.Load -= new System.EventHandler(this.ConfigSymbologyRSS14Control_Load);
             this.Load += new System.EventHandler(this.ConfigSymbologyRSS14StackedControl_Load);
-            this.tabControlAll.ResumeLayout(false);
-            this.tabPageGeneral.ResumeLayout(false);
-            this.groupType.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -13,9 +13,8 @@ namespace Verifier.Device
     /// (UserRoleType). SelectedGroups comes in checked and, after OK, holds the checked groups.
     /// The static members read the current Windows user and search the Windows groups.
     /// </summary>
-    public class InputSelectedGroupDialog : System.Windows.Forms.Form
+    public class InputSelectedGroupDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelGroups;
         private System.Windows.Forms.CheckedListBox listGroups;
         private System.Windows.Forms.Button buttonOK;
@@ -192,14 +191,12 @@ namespace Verifier.Device
             foreach (object item in listGroups.CheckedItems)
                 selected.Add(new WinGroupInfo(((GroupItem)item).Group));
             _selectedGroups = selected;
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
+            CloseWith(DialogResult.Cancel);
         }
         #endregion
 
@@ -217,15 +214,6 @@ namespace Verifier.Device
             {
                 return Group.DisplayName.Length > 0 ? Group.DisplayName + " (" + Group.Name + ")" : Group.Name;
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -254,26 +242,9 @@ namespace Verifier.Device
             this.listGroups.Name = "listGroups";
             this.listGroups.Size = new System.Drawing.Size(360, 274);
             this.listGroups.TabIndex = 1;
-            // 
-            // buttonOK
-            // 
             this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonOK.Location = new System.Drawing.Point(216, 312);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 2;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
             this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonCancel.Location = new System.Drawing.Point(297, 312);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 3;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 216, 312, 2, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // InputSelectedGroupDialog
             // 

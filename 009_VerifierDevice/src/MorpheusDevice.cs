@@ -417,8 +417,10 @@ namespace Verifier.Device
                     {
                         if (_tcpClient.Client.Poll(0, SelectMode.SelectRead))
                         {
-                            byte[] check = new byte[] { (byte)0 };
-                            if (_tcpClient.Client.Receive(check, SocketFlags.Peek) == 0)
+                            // Readable with nothing to read means the device closed the connection.
+                            // No blocking peek: the pending read of the receiving side may take the
+                            // bytes that made the socket readable, so it is asked twice.
+                            if (_tcpClient.Client.Available == 0 && _tcpClient.Client.Poll(0, SelectMode.SelectRead) && _tcpClient.Client.Available == 0)
                             {
                                 // Client disconneted
                                 Debugging.DebugTranswin32("Morpheus Opened Status Failed: " + System.DateTime.Now.ToString());

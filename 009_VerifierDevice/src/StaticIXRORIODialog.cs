@@ -10,9 +10,8 @@ namespace Verifier.Device
     /// Stop closes it with Cancel, which the document answers by detaching the device; a stop
     /// from the device closes it with OK.
     /// </summary>
-    public class StaticIXRORIODialog : System.Windows.Forms.Form
+    public class StaticIXRORIODialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelValueCaption;
         private System.Windows.Forms.Label labelValue;
         private System.Windows.Forms.Button buttonStop;
@@ -38,17 +37,7 @@ namespace Verifier.Device
 
         private void buttonStop_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()

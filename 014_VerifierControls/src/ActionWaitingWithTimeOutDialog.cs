@@ -11,9 +11,8 @@ namespace Verifier.Controls
     /// tells which). The document closes it when the device answers or its timer runs out; while
     /// CanBeClosed is false the user cannot close it.
     /// </summary>
-    public class ActionWaitingWithTimeOutDialog : System.Windows.Forms.Form
+    public class ActionWaitingWithTimeOutDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelMessage;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button buttonClose;
@@ -62,15 +61,6 @@ namespace Verifier.Controls
         private void buttonClose_Click(object sender, EventArgs e)
         {
             this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Localization;
-using Ixberel.VrfDataServerClient;
 using Verifier.Device;
 
 namespace Verifier.Controls
@@ -16,9 +15,8 @@ namespace Verifier.Controls
     /// Save writes the text to a file; an existing file is overwritten only with
     /// HasRightsToDeleteFile.
     /// </summary>
-    public class CalibrationLog : System.Windows.Forms.Form
+    public class CalibrationLog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TextBox textLog;
         private System.Windows.Forms.Button buttonSave;
         private System.Windows.Forms.Button buttonClose;
@@ -117,7 +115,7 @@ namespace Verifier.Controls
                 if (File.Exists(dialog.FileName) && !_hasRightsToDeleteFile)
                 {
                     string message = Localizator.TranslateWithMessageID("CalibrationLog.ErrorMsg.NoRightToOverwrite", "You have no right to overwrite the file.", "");
-                    FlexibleMessagingBox.Show(message + "\n" + dialog.FileName, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ShowError(message + "\n" + dialog.FileName);
                     return;
                 }
                 try
@@ -126,7 +124,7 @@ namespace Verifier.Controls
                 }
                 catch (Exception ex)
                 {
-                    FlexibleMessagingBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ShowError(ex.Message);
                 }
             }
         }
@@ -134,15 +132,6 @@ namespace Verifier.Controls
         private void buttonClose_Click(object sender, EventArgs e)
         {
             this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

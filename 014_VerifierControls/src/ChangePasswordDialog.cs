@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using Ixberel.VrfDataServerClient;
 using Verifier.Device;
 
 namespace Verifier.Controls
@@ -13,9 +12,8 @@ namespace Verifier.Controls
     /// first set (IsActivatePassword) there is no old one to give. The device checks the old
     /// password when it receives the change.
     /// </summary>
-    public class ChangePasswordDialog : System.Windows.Forms.Form
+    public class ChangePasswordDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelUserName;
         private System.Windows.Forms.Label textUserName;
         private System.Windows.Forms.Label labelOldPassword;
@@ -81,53 +79,38 @@ namespace Verifier.Controls
             textOldPassword.Enabled = !_isActivatePassword;
         }
 
+        /// <summary>
+        /// Why a new password typed twice cannot be taken: it is empty, or the two differ; null
+        /// when it can. The IDs of the messages begin with dialogName.
+        /// </summary>
+        internal static string NewPasswordError(string dialogName, string newPassword, string confirmPassword)
+        {
+            if (newPassword.Length == 0)
+            {
+                return Localizator.TranslateWithMessageID(dialogName + ".ErrorMsg.EmptyPassword", "The new password must not be empty.", "");
+            }
+            if (newPassword != confirmPassword)
+            {
+                return Localizator.TranslateWithMessageID(dialogName + ".ErrorMsg.PasswordsDiffer", "The new password and its confirmation differ.", "");
+            }
+            return null;
+        }
+
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            string message = null;
-            if (textNewPassword.Text.Length == 0)
-            {
-                message = Localizator.TranslateWithMessageID("ChangePasswordDialog.ErrorMsg.EmptyPassword", "The new password must not be empty.", "");
-            }
-            else if (textNewPassword.Text != textConfirmPassword.Text)
-            {
-                message = Localizator.TranslateWithMessageID("ChangePasswordDialog.ErrorMsg.PasswordsDiffer", "The new password and its confirmation differ.", "");
-            }
+            string message = NewPasswordError("ChangePasswordDialog", textNewPassword.Text, textConfirmPassword.Text);
             if (message != null)
             {
-                FlexibleMessagingBox.Show(message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ShowError(message);
                 textNewPassword.Focus();
                 return;
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private static void Place(Label label, Control box, string name, string text, int top, int tab)
-        {
-            label.Location = new System.Drawing.Point(12, top + 3);
-            label.Name = "label" + name;
-            label.Size = new System.Drawing.Size(110, 18);
-            label.TabIndex = tab;
-            label.Text = text;
-            box.Location = new System.Drawing.Point(128, top);
-            box.Name = "text" + name;
-            box.Size = new System.Drawing.Size(184, 20);
-            box.TabIndex = tab + 1;
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -143,31 +126,14 @@ namespace Verifier.Controls
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
-            Place(this.labelUserName, this.textUserName, "UserName", "User:", 12, 0);
-            Place(this.labelOldPassword, this.textOldPassword, "OldPassword", "Old password:", 38, 2);
-            Place(this.labelNewPassword, this.textNewPassword, "NewPassword", "New password:", 64, 4);
-            Place(this.labelConfirmPassword, this.textConfirmPassword, "ConfirmPassword", "Confirm password:", 90, 6);
+            PlaceField(this.labelUserName, this.textUserName, "UserName", "User:", 12, 0, 110, 184);
+            PlaceField(this.labelOldPassword, this.textOldPassword, "OldPassword", "Old password:", 38, 2, 110, 184);
+            PlaceField(this.labelNewPassword, this.textNewPassword, "NewPassword", "New password:", 64, 4, 110, 184);
+            PlaceField(this.labelConfirmPassword, this.textConfirmPassword, "ConfirmPassword", "Confirm password:", 90, 6, 110, 184);
             this.textOldPassword.PasswordChar = '*';
             this.textNewPassword.PasswordChar = '*';
             this.textConfirmPassword.PasswordChar = '*';
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(156, 124);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 8;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(237, 124);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 9;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 156, 124, 8, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ChangePasswordDialog
             // 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
+using Verifier.Device;
 
 namespace Verifier.Controls
 {
@@ -14,9 +15,8 @@ namespace Verifier.Controls
     /// settings (the attributes of NETWORK, as the device sends them). Only the parts checked for
     /// change are written back on OK; ChangeDeviceDateTime set to false locks the clock.
     /// </summary>
-    public class ConfigDeviceSystemDialog : System.Windows.Forms.Form
+    public class ConfigDeviceSystemDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.CheckBox checkDateTime;
         private System.Windows.Forms.DateTimePicker pickerDateTime;
         private System.Windows.Forms.Button buttonPCTime;
@@ -153,23 +153,12 @@ namespace Verifier.Controls
                     }
                 }
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -245,24 +234,7 @@ namespace Verifier.Controls
             // 
             this.columnValue.HeaderText = "Value";
             this.columnValue.Name = "columnValue";
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(226, 256);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 5;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(307, 256);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 6;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 226, 256, 5, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ConfigDeviceSystemDialog
             // 

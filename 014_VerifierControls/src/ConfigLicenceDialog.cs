@@ -18,9 +18,8 @@ namespace Verifier.Controls
     /// licence to TheMorpheusDevice and asks it for its licences again; the dialog closes once the
     /// document reports the audit trail option (IsAuditTrailOptionActive).
     /// </summary>
-    public class ConfigLicenceDialog : System.Windows.Forms.Form
+    public class ConfigLicenceDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelInfo;
         private System.Windows.Forms.Label labelCustomerNumber;
         private System.Windows.Forms.TextBox textCustomerNumber;
@@ -69,8 +68,7 @@ namespace Verifier.Controls
                     {
                         if (!this.IsDisposed && this.Visible)
                         {
-                            this.DialogResult = DialogResult.OK;
-                            this.Close();
+                            CloseWith(DialogResult.OK);
                         }
                     }));
                 }
@@ -119,8 +117,7 @@ namespace Verifier.Controls
 
             if (!_isAuditTrailBlockingInputMode)
             {
-                this.DialogResult = DialogResult.OK;
-                this.Close();
+                CloseWith(DialogResult.OK);
                 return;
             }
             if (_morpheusDevice != null)
@@ -148,23 +145,12 @@ namespace Verifier.Controls
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
+            CloseWith(DialogResult.Cancel);
         }
 
         private void buttonCloseApplication_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Abort;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Abort);
         }
 
         private void InitializeComponent()
@@ -188,54 +174,9 @@ namespace Verifier.Controls
             this.labelInfo.Size = new System.Drawing.Size(360, 32);
             this.labelInfo.TabIndex = 0;
             this.labelInfo.Text = "Enter the activation code of the licence.";
-            // 
-            // labelCustomerNumber
-            // 
-            this.labelCustomerNumber.Location = new System.Drawing.Point(12, 50);
-            this.labelCustomerNumber.Name = "labelCustomerNumber";
-            this.labelCustomerNumber.Size = new System.Drawing.Size(120, 18);
-            this.labelCustomerNumber.TabIndex = 1;
-            this.labelCustomerNumber.Text = "Customer number:";
-            // 
-            // textCustomerNumber
-            // 
-            this.textCustomerNumber.Location = new System.Drawing.Point(138, 47);
-            this.textCustomerNumber.Name = "textCustomerNumber";
-            this.textCustomerNumber.Size = new System.Drawing.Size(234, 20);
-            this.textCustomerNumber.TabIndex = 2;
-            // 
-            // labelActivationCode
-            // 
-            this.labelActivationCode.Location = new System.Drawing.Point(12, 76);
-            this.labelActivationCode.Name = "labelActivationCode";
-            this.labelActivationCode.Size = new System.Drawing.Size(120, 18);
-            this.labelActivationCode.TabIndex = 3;
-            this.labelActivationCode.Text = "Activation code:";
-            // 
-            // textActivationCode
-            // 
-            this.textActivationCode.Location = new System.Drawing.Point(138, 73);
-            this.textActivationCode.Name = "textActivationCode";
-            this.textActivationCode.Size = new System.Drawing.Size(234, 20);
-            this.textActivationCode.TabIndex = 4;
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(216, 106);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 5;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(297, 106);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 6;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceField(this.labelCustomerNumber, this.textCustomerNumber, "CustomerNumber", "Customer number:", 47, 1, 120, 234);
+            PlaceField(this.labelActivationCode, this.textActivationCode, "ActivationCode", "Activation code:", 73, 3, 120, 234);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 216, 106, 5, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // buttonCloseApplication
             // 

@@ -12,9 +12,8 @@ namespace Verifier.Controls
     /// of Xml (company, department, contact, street, city, country, note). OK writes it back in
     /// the encoding it was read with; a location left empty removes the element.
     /// </summary>
-    public class ConfigLocationDialog : System.Windows.Forms.Form
+    public class ConfigLocationDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelCompany;
         private System.Windows.Forms.TextBox textCompany;
         private System.Windows.Forms.Label labelDepartment;
@@ -91,36 +90,12 @@ namespace Verifier.Controls
                     _location.ExportNode(node);
                 }
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private static void Place(Label label, TextBox box, string name, string text, int top, int tab)
-        {
-            label.Location = new System.Drawing.Point(12, top + 3);
-            label.Name = "label" + name;
-            label.Size = new System.Drawing.Size(90, 18);
-            label.TabIndex = tab;
-            label.Text = text;
-            box.Location = new System.Drawing.Point(108, top);
-            box.Name = "text" + name;
-            box.Size = new System.Drawing.Size(274, 20);
-            box.TabIndex = tab + 1;
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -142,34 +117,17 @@ namespace Verifier.Controls
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
-            Place(this.labelCompany, this.textCompany, "Company", "Company:", 12, 0);
-            Place(this.labelDepartment, this.textDepartment, "Department", "Department:", 38, 2);
-            Place(this.labelContact, this.textContact, "Contact", "Contact:", 64, 4);
-            Place(this.labelStreet, this.textStreet, "Street", "Street:", 90, 6);
-            Place(this.labelCity, this.textCity, "City", "City:", 116, 8);
-            Place(this.labelCountry, this.textCountry, "Country", "Country:", 142, 10);
-            Place(this.labelNote, this.textNote, "Note", "Note:", 168, 12);
+            PlaceField(this.labelCompany, this.textCompany, "Company", "Company:", 12, 0, 90, 274);
+            PlaceField(this.labelDepartment, this.textDepartment, "Department", "Department:", 38, 2, 90, 274);
+            PlaceField(this.labelContact, this.textContact, "Contact", "Contact:", 64, 4, 90, 274);
+            PlaceField(this.labelStreet, this.textStreet, "Street", "Street:", 90, 6, 90, 274);
+            PlaceField(this.labelCity, this.textCity, "City", "City:", 116, 8, 90, 274);
+            PlaceField(this.labelCountry, this.textCountry, "Country", "Country:", 142, 10, 90, 274);
+            PlaceField(this.labelNote, this.textNote, "Note", "Note:", 168, 12, 90, 274);
             this.textNote.Multiline = true;
             this.textNote.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.textNote.Size = new System.Drawing.Size(274, 60);
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(226, 238);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 14;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(307, 238);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 15;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 226, 238, 14, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ConfigLocationDialog
             // 

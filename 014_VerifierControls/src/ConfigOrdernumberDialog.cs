@@ -16,9 +16,8 @@ namespace Verifier.Controls
     /// asked for, a MorpheusUserConfig.AutoEditOrdernumberCommands value. OK writes the values
     /// back into Xml; the document reads them when the dialog closes.
     /// </summary>
-    public class ConfigOrdernumberDialog : System.Windows.Forms.Form
+    public class ConfigOrdernumberDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelOrdernumber;
         private System.Windows.Forms.TextBox textOrdernumber;
         private System.Windows.Forms.Label labelAutoOrdernumber;
@@ -129,23 +128,12 @@ namespace Verifier.Controls
                     SettingFile.EditAttribute(_xml, control, "TARGETTRIGGER", radioSingleMeasure.Checked ? "0" : "1");
                 }
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -220,24 +208,7 @@ namespace Verifier.Controls
             this.radioMultiMeasure.Size = new System.Drawing.Size(280, 20);
             this.radioMultiMeasure.TabIndex = 1;
             this.radioMultiMeasure.Text = "Multi measurement";
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(156, 192);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 5;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(237, 192);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 6;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 156, 192, 5, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ConfigOrdernumberDialog
             // 

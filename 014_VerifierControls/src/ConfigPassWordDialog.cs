@@ -19,9 +19,8 @@ namespace Verifier.Controls
     /// sends it. An admin right is needed to change or remove the protection; with the device
     /// disconnected only logging out and closing the application are offered.
     /// </summary>
-    public class ConfigPassWordDialog : System.Windows.Forms.Form
+    public class ConfigPassWordDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelInfo;
         private System.Windows.Forms.GroupBox groupActions;
         private System.Windows.Forms.RadioButton radioChangePassword;
@@ -212,9 +211,9 @@ namespace Verifier.Controls
             EnableFields();
         }
 
-        private bool Refuse(string id, string text)
+        private bool Refuse(string message)
         {
-            FlexibleMessagingBox.Show(Localizator.TranslateWithMessageID(id, text, ""), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            ShowError(message);
             return false;
         }
 
@@ -226,20 +225,18 @@ namespace Verifier.Controls
         {
             if (textNewPassword.Enabled)
             {
-                if (textNewPassword.Text.Length == 0)
-                    return Refuse("ConfigPassWordDialog.ErrorMsg.EmptyPassword", "The new password must not be empty.");
-                if (textNewPassword.Text != textConfirmPassword.Text)
-                    return Refuse("ConfigPassWordDialog.ErrorMsg.PasswordsDiffer", "The new password and its confirmation differ.");
+                string message = ChangePasswordDialog.NewPasswordError("ConfigPassWordDialog", textNewPassword.Text, textConfirmPassword.Text);
+                if (message != null)
+                    return Refuse(message);
             }
             if (textUserName.Enabled && textUserName.Text.Trim().Length == 0)
             {
-                return Refuse("ConfigPassWordDialog.ErrorMsg.EmptyUserName", "The user name must not be empty.");
+                return Refuse(Localizator.TranslateWithMessageID("ConfigPassWordDialog.ErrorMsg.EmptyUserName", "The user name must not be empty.", ""));
             }
             if (action == ConfigPasswordDialogAction.ChangePassword || (action == ConfigPasswordDialogAction.DeletePassword && !_isUserManagerPossible))
             {
-                string expected = _oldPasswordOnDevice.Length > 0 ? _oldPasswordOnDevice : _defaultPassword;
-                if (textOldPassword.Text != expected)
-                    return Refuse("ConfigPassWordDialog.ErrorMsg.WrongPassword", "The password is wrong.");
+                if (!PasswordDialog.IsDevicePassword(textOldPassword.Text, _oldPasswordOnDevice, _defaultPassword))
+                    return Refuse(Localizator.TranslateWithMessageID("ConfigPassWordDialog.ErrorMsg.WrongPassword", "The password is wrong.", ""));
             }
             return true;
         }
@@ -270,24 +267,13 @@ namespace Verifier.Controls
                     break;
             }
             _dlgAction = action;
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             _dlgAction = ConfigPasswordDialogAction.None;
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void PlaceRadio(RadioButton radio, string name, string text, int index)
@@ -299,19 +285,6 @@ namespace Verifier.Controls
             radio.Text = text;
             radio.CheckedChanged += new System.EventHandler(this.radio_CheckedChanged);
             this.groupActions.Controls.Add(radio);
-        }
-
-        private static void PlaceField(Label label, TextBox box, string name, string text, int top, int tab)
-        {
-            label.Location = new System.Drawing.Point(12, top + 3);
-            label.Name = "label" + name;
-            label.Size = new System.Drawing.Size(120, 18);
-            label.TabIndex = tab;
-            label.Text = text;
-            box.Location = new System.Drawing.Point(138, top);
-            box.Name = "text" + name;
-            box.Size = new System.Drawing.Size(214, 20);
-            box.TabIndex = tab + 1;
         }
 
         private void InitializeComponent()
@@ -362,31 +335,14 @@ namespace Verifier.Controls
             PlaceRadio(this.radioExportUserList, "ExportUserList", "Export the user list", 5);
             PlaceRadio(this.radioLogoutUser, "LogoutUser", "Log out", 6);
             PlaceRadio(this.radioCloseApplication, "CloseApplication", "Close the application", 7);
-            PlaceField(this.labelUserName, this.textUserName, "UserName", "Administrator:", 240, 2);
-            PlaceField(this.labelOldPassword, this.textOldPassword, "OldPassword", "Password:", 266, 4);
-            PlaceField(this.labelNewPassword, this.textNewPassword, "NewPassword", "New password:", 292, 6);
-            PlaceField(this.labelConfirmPassword, this.textConfirmPassword, "ConfirmPassword", "Confirm password:", 318, 8);
+            PlaceField(this.labelUserName, this.textUserName, "UserName", "Administrator:", 240, 2, 120, 214);
+            PlaceField(this.labelOldPassword, this.textOldPassword, "OldPassword", "Password:", 266, 4, 120, 214);
+            PlaceField(this.labelNewPassword, this.textNewPassword, "NewPassword", "New password:", 292, 6, 120, 214);
+            PlaceField(this.labelConfirmPassword, this.textConfirmPassword, "ConfirmPassword", "Confirm password:", 318, 8, 120, 214);
             this.textOldPassword.PasswordChar = '*';
             this.textNewPassword.PasswordChar = '*';
             this.textConfirmPassword.PasswordChar = '*';
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(196, 352);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 10;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(277, 352);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 11;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 196, 352, 10, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // ConfigPassWordDialog
             // 

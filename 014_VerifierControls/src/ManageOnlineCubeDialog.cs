@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Localization;
+using Verifier.Device;
 using Verifier.Network.Morpheus;
 
 namespace Verifier.Controls
@@ -14,9 +15,8 @@ namespace Verifier.Controls
     /// result (one CSV line) the device reports, and shows the device manager settings held in
     /// XmlDoc and the folder the results are stored in.
     /// </summary>
-    public class ManageOnlineCubeDialog : System.Windows.Forms.Form
+    public class ManageOnlineCubeDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TreeView treeConfigure;
         private System.Windows.Forms.Label labelWorkingDirectory;
         private System.Windows.Forms.Label labelState;
@@ -188,15 +188,6 @@ namespace Verifier.Controls
         private void buttonClose_Click(object sender, EventArgs e)
         {
             this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

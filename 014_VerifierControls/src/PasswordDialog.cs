@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using Ixberel.VrfDataServerClient;
+using Verifier.Device;
 
 namespace Verifier.Controls
 {
@@ -11,9 +11,8 @@ namespace Verifier.Controls
     /// (ActivePassWord) or off. The password typed must be the device's password (Password), or
     /// its default password when the device has none saved; only then does OK close the dialog.
     /// </summary>
-    public class PasswordDialog : System.Windows.Forms.Form
+    public class PasswordDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelInfo;
         private System.Windows.Forms.Label labelDeviceName;
         private System.Windows.Forms.Label textDeviceName;
@@ -81,34 +80,30 @@ namespace Verifier.Controls
             textPassword.Focus();
         }
 
+        /// <summary>
+        /// Whether typed is the device's password: the one saved on the device, or its default
+        /// password while it has none saved.
+        /// </summary>
+        internal static bool IsDevicePassword(string typed, string password, string defaultPassword)
+        {
+            return typed == (password.Length > 0 ? password : defaultPassword);
+        }
+
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            string expected = _password.Length > 0 ? _password : _defaultPassword;
-            if (textPassword.Text != expected)
+            if (!IsDevicePassword(textPassword.Text, _password, _defaultPassword))
             {
-                string message = Localizator.TranslateWithMessageID("PasswordDialog.ErrorMsg.WrongPassword", "The password is wrong.", "");
-                FlexibleMessagingBox.Show(message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ShowError(Localizator.TranslateWithMessageID("PasswordDialog.ErrorMsg.WrongPassword", "The password is wrong.", ""));
                 textPassword.SelectAll();
                 textPassword.Focus();
                 return;
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()
@@ -160,40 +155,9 @@ namespace Verifier.Controls
             this.textUserName.Name = "textUserName";
             this.textUserName.Size = new System.Drawing.Size(214, 18);
             this.textUserName.TabIndex = 4;
-            // 
-            // labelPassword
-            // 
-            this.labelPassword.Location = new System.Drawing.Point(12, 98);
-            this.labelPassword.Name = "labelPassword";
-            this.labelPassword.Size = new System.Drawing.Size(80, 18);
-            this.labelPassword.TabIndex = 5;
-            this.labelPassword.Text = "Password:";
-            // 
-            // textPassword
-            // 
-            this.textPassword.Location = new System.Drawing.Point(98, 95);
-            this.textPassword.Name = "textPassword";
+            PlaceField(this.labelPassword, this.textPassword, "Password", "Password:", 95, 5, 80, 214);
             this.textPassword.PasswordChar = '*';
-            this.textPassword.Size = new System.Drawing.Size(214, 20);
-            this.textPassword.TabIndex = 6;
-            // 
-            // buttonOK
-            // 
-            this.buttonOK.Location = new System.Drawing.Point(156, 128);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 7;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.Location = new System.Drawing.Point(237, 128);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 8;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 156, 128, 7, this.buttonOK_Click, this.buttonCancel_Click);
             // 
             // PasswordDialog
             // 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using Ixberel.VrfDataServerClient;
 
 namespace Verifier.Settings
 {
@@ -10,7 +9,7 @@ namespace Verifier.Settings
     /// Asks for the application identifier (AI) or data identifier (DI) that replaces the "xx" of
     /// a file name macro such as "%#AIxx%".
     /// </summary>
-    public class InputAIDIDialog : Form
+    public class InputAIDIDialog : InputDialog
     {
         private System.ComponentModel.IContainer components = null;
         private Label labelAI;
@@ -60,15 +59,10 @@ namespace Verifier.Settings
         private void buttonOK_Click(object sender, EventArgs e)
         {
             // An empty identifier would leave an empty macro; the dialog stays open.
+            string msg = "";
             if (InputValue.Length == 0)
-            {
-                string msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.InvalidInput_FieldIsEmpty", "Invalid input. No input in the field.", "");
-                FlexibleMessagingBox.Show(msg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                textInput.Focus();
-                return;
-            }
-            DialogResult = DialogResult.OK;
-            Close();
+                msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.InvalidInput_FieldIsEmpty", "Invalid input. No input in the field.", "");
+            AcceptInput(msg, textInput);
         }
 
         protected override void Dispose(bool disposing)
@@ -113,44 +107,23 @@ namespace Verifier.Settings
             this.textInput.Size = new System.Drawing.Size(100, 20);
             this.textInput.TabIndex = 2;
             // 
-            // buttonOK
+            // buttonOK, buttonCancel
             // 
-            this.buttonOK.Location = new System.Drawing.Point(60, 48);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(100, 26);
-            this.buttonOK.TabIndex = 3;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.UseVisualStyleBackColor = true;
+            InitializeButtonsOKCancel(this.buttonOK, this.buttonCancel, 60, 48, 100, 3);
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(168, 48);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(100, 26);
-            this.buttonCancel.TabIndex = 4;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.UseVisualStyleBackColor = true;
             // 
             // InputAIDIDialog
             // 
-            this.AcceptButton = this.buttonOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(284, 86);
             this.Controls.Add(this.labelAI);
             this.Controls.Add(this.labelDI);
             this.Controls.Add(this.textInput);
             this.Controls.Add(this.buttonOK);
             this.Controls.Add(this.buttonCancel);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            InitializeFixedDialog(this.buttonOK, this.buttonCancel);
             this.Name = "InputAIDIDialog";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
             this.Text = "File Name";
             this.Load += new System.EventHandler(this.InputAIDIDialog_Load);
             this.ResumeLayout(false);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
-using Ixberel.VrfDataServerClient;
 using Verifier.Device;
 
 namespace Verifier.Settings
@@ -12,7 +11,7 @@ namespace Verifier.Settings
     /// Asks for the name and the type of a new device. OK is taken only for a name that is not
     /// empty and not used by another device.
     /// </summary>
-    public class NewDeviceDialog : Form
+    public class NewDeviceDialog : InputDialog
     {
         private System.ComponentModel.IContainer components = null;
         private Label labelDeviceName;
@@ -105,14 +104,7 @@ namespace Verifier.Settings
                     }
                 }
             }
-            if (msg.Length > 0)
-            {
-                FlexibleMessagingBox.Show(msg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                textDeviceName.Focus();
-                return;
-            }
-            DialogResult = DialogResult.OK;
-            Close();
+            AcceptInput(msg, textDeviceName);
         }
 
         protected override void Dispose(bool disposing)
@@ -165,32 +157,15 @@ namespace Verifier.Settings
             this.comboDeviceType.Size = new System.Drawing.Size(220, 21);
             this.comboDeviceType.TabIndex = 3;
             // 
-            // buttonOK
+            // buttonOK, buttonCancel
             // 
-            this.buttonOK.Location = new System.Drawing.Point(118, 78);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(106, 26);
-            this.buttonOK.TabIndex = 4;
-            this.buttonOK.Text = "OK";
-            this.buttonOK.UseVisualStyleBackColor = true;
+            InitializeButtonsOKCancel(this.buttonOK, this.buttonCancel, 118, 78, 106, 4);
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-            // 
-            // buttonCancel
-            // 
-            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(232, 78);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(106, 26);
-            this.buttonCancel.TabIndex = 5;
-            this.buttonCancel.Text = "Cancel";
-            this.buttonCancel.UseVisualStyleBackColor = true;
             // 
             // NewDeviceDialog
             // 
-            this.AcceptButton = this.buttonOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(350, 116);
             this.Controls.Add(this.labelDeviceName);
             this.Controls.Add(this.textDeviceName);
@@ -198,12 +173,8 @@ namespace Verifier.Settings
             this.Controls.Add(this.comboDeviceType);
             this.Controls.Add(this.buttonOK);
             this.Controls.Add(this.buttonCancel);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            InitializeFixedDialog(this.buttonOK, this.buttonCancel);
             this.Name = "NewDeviceDialog";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "New Device";
             this.Load += new System.EventHandler(this.NewDeviceDialog_Load);

@@ -75,5 +75,24 @@ namespace Verifier.Settings
                 return DateTimeFormats[comboDateTimeFormat.SelectedIndex];
             return kept;
         }
+
+        /// <summary>
+        /// Sets up one row of a label and a drop-down list: the label at (left, top + 3),
+        /// labelWidth wide, the list 8 pixels right of it, comboWidth wide; tab indices tabIndex
+        /// and tabIndex + 1.
+        /// </summary>
+        protected static void InitializeComboRow(Label label, string labelName, string labelText, ComboBox combo, string comboName, int left, int top, int labelWidth, int comboWidth, int tabIndex)
+        {
+            label.Location = new System.Drawing.Point(left, top + 3);
+            label.Name = labelName;
+            label.Size = new System.Drawing.Size(labelWidth, 16);
+            label.TabIndex = tabIndex;
+            label.Text = labelText;
+            combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            combo.Location = new System.Drawing.Point(left + labelWidth + 8, top);
+            combo.Name = comboName;
+            combo.Size = new System.Drawing.Size(comboWidth, 21);
+            combo.TabIndex = tabIndex + 1;
+        }
     }
 }

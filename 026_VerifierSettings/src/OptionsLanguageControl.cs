@@ -131,38 +131,14 @@ namespace Verifier.Settings
             this.textDateTimeExample = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
-            // labelLanguage
+            // labelLanguage, comboLanguage
             // 
-            this.labelLanguage.Location = new System.Drawing.Point(12, 15);
-            this.labelLanguage.Name = "labelLanguage";
-            this.labelLanguage.Size = new System.Drawing.Size(150, 16);
-            this.labelLanguage.TabIndex = 0;
-            this.labelLanguage.Text = "Language:";
-            // 
-            // comboLanguage
-            // 
-            this.comboLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboLanguage.Location = new System.Drawing.Point(170, 12);
-            this.comboLanguage.Name = "comboLanguage";
-            this.comboLanguage.Size = new System.Drawing.Size(260, 21);
-            this.comboLanguage.TabIndex = 1;
+            InitializeComboRow(this.labelLanguage, "labelLanguage", "Language:", this.comboLanguage, "comboLanguage", 12, 12, 150, 260, 0);
             this.comboLanguage.SelectedIndexChanged += new System.EventHandler(this.comboLanguage_SelectedIndexChanged);
             // 
-            // labelDateTimeFormat
+            // labelDateTimeFormat, comboDateTimeFormat
             // 
-            this.labelDateTimeFormat.Location = new System.Drawing.Point(12, 45);
-            this.labelDateTimeFormat.Name = "labelDateTimeFormat";
-            this.labelDateTimeFormat.Size = new System.Drawing.Size(150, 16);
-            this.labelDateTimeFormat.TabIndex = 2;
-            this.labelDateTimeFormat.Text = "Date and time:";
-            // 
-            // comboDateTimeFormat
-            // 
-            this.comboDateTimeFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboDateTimeFormat.Location = new System.Drawing.Point(170, 42);
-            this.comboDateTimeFormat.Name = "comboDateTimeFormat";
-            this.comboDateTimeFormat.Size = new System.Drawing.Size(260, 21);
-            this.comboDateTimeFormat.TabIndex = 3;
+            InitializeComboRow(this.labelDateTimeFormat, "labelDateTimeFormat", "Date and time:", this.comboDateTimeFormat, "comboDateTimeFormat", 12, 42, 150, 260, 2);
             this.comboDateTimeFormat.SelectedIndexChanged += new System.EventHandler(this.comboDateTimeFormat_SelectedIndexChanged);
             // 
             // labelDateTimeExample

@@ -622,37 +622,13 @@ namespace Verifier.Settings
             this.checkPrintLangIndividual.UseVisualStyleBackColor = true;
             this.checkPrintLangIndividual.CheckedChanged += new System.EventHandler(this.checkPrintLangIndividual_CheckedChanged);
             // 
-            // labelPrintLanguage
+            // labelPrintLanguage, comboPrintLanguage
             // 
-            this.labelPrintLanguage.Location = new System.Drawing.Point(12, 50);
-            this.labelPrintLanguage.Name = "labelPrintLanguage";
-            this.labelPrintLanguage.Size = new System.Drawing.Size(120, 16);
-            this.labelPrintLanguage.TabIndex = 1;
-            this.labelPrintLanguage.Text = "Language:";
+            InitializeComboRow(this.labelPrintLanguage, "labelPrintLanguage", "Language:", this.comboPrintLanguage, "comboPrintLanguage", 12, 47, 120, 200, 1);
             // 
-            // comboPrintLanguage
+            // labelPrintDateTimeFormat, comboPrintDateTimeFormat
             // 
-            this.comboPrintLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboPrintLanguage.Location = new System.Drawing.Point(140, 47);
-            this.comboPrintLanguage.Name = "comboPrintLanguage";
-            this.comboPrintLanguage.Size = new System.Drawing.Size(200, 21);
-            this.comboPrintLanguage.TabIndex = 2;
-            // 
-            // labelPrintDateTimeFormat
-            // 
-            this.labelPrintDateTimeFormat.Location = new System.Drawing.Point(12, 78);
-            this.labelPrintDateTimeFormat.Name = "labelPrintDateTimeFormat";
-            this.labelPrintDateTimeFormat.Size = new System.Drawing.Size(120, 16);
-            this.labelPrintDateTimeFormat.TabIndex = 3;
-            this.labelPrintDateTimeFormat.Text = "Date and time:";
-            // 
-            // comboPrintDateTimeFormat
-            // 
-            this.comboPrintDateTimeFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboPrintDateTimeFormat.Location = new System.Drawing.Point(140, 75);
-            this.comboPrintDateTimeFormat.Name = "comboPrintDateTimeFormat";
-            this.comboPrintDateTimeFormat.Size = new System.Drawing.Size(200, 21);
-            this.comboPrintDateTimeFormat.TabIndex = 4;
+            InitializeComboRow(this.labelPrintDateTimeFormat, "labelPrintDateTimeFormat", "Date and time:", this.comboPrintDateTimeFormat, "comboPrintDateTimeFormat", 12, 75, 120, 200, 3);
             // 
             // groupPrintLanguage
             // 

@@ -174,6 +174,14 @@ namespace Verifier.Tests
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
+        // The user selects the device in the explorer and picks a command of its Device menu.
+        private void Command(MorpheusDeviceDocument session, string name)
+        {
+            _form.DocumentManager.ActiveDocument = session;
+            ContextMenuStrip menu = All(_form).OfType<DocumentExplorer>().Single().ContextMenuStrip;
+            ((ToolStripMenuItem)menu.Items["menuDocumentDevice"]).DropDownItems["menuDevice" + name].PerformClick();
+        }
+
         private static void Click(Control parent, string button)
         {
             Find<Button>(parent, button).PerformClick();
@@ -217,7 +225,7 @@ namespace Verifier.Tests
                     again.Close();
                 });
             });
-            session.RequestConfigPassWord();
+            Command(session, "PassWord");
             Assert.True(Until(() => shown != null));
             Check();
             Assert.Contains("carl", shown);
@@ -249,14 +257,14 @@ namespace Verifier.Tests
                 Click(d, "buttonOK");
                 sent = true;
             });
-            session.RequestConfigControl();
+            Command(session, "ConfigControl");
             Assert.True(Until(() => sent));
             When<ConfigControlDialog>(d =>
             {
                 shown = Find<NumericUpDown>(d, "numericUpDownMultiResultSize").Value;
                 d.Close();
             });
-            session.RequestConfigControl();
+            Command(session, "ConfigControl");
             Assert.True(Until(() => shown != 0));
             Check();
             Assert.Equal(5, shown);
@@ -271,7 +279,7 @@ namespace Verifier.Tests
             MorpheusDeviceDocument session = Connect();
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
 
-            session.SingleMeasure();
+            Command(session, "Measure");
             Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
             ScanDocument measured = session.Documents.OfType<ScanDocument>().Single();
             Assert.Same(measured, _form.DocumentManager.ActiveDocument);
@@ -297,7 +305,7 @@ namespace Verifier.Tests
             MorpheusDeviceDocument session = Connect(Serial2D);
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
 
-            session.SingleMeasure();
+            Command(session, "Measure");
             Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
             Assert.Equal("ABC123", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
             Assert.True(Until(() => File.Exists(Path.Combine(export, "export.csv"))));
@@ -349,7 +357,7 @@ namespace Verifier.Tests
                 files.Items[0].Checked = true;
                 Click(d, "buttonRequest");
             });
-            session.RequestStoredFileList();
+            Command(session, "StoredFiles");
             Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
             Assert.Equal(new[] { "lot1.xml", "lot2.xml" }, listed);
             Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
@@ -360,7 +368,7 @@ namespace Verifier.Tests
                 When<Form>(box => box.DialogResult = DialogResult.Yes);
                 Click(d, "buttonDelete");
             });
-            session.RequestStoredFileList();
+            Command(session, "StoredFiles");
             Assert.True(Until(() => !File.Exists(Path.Combine(store, "lot2.xml"))));
             Check();
             Assert.True(File.Exists(Path.Combine(store, "lot1.xml")));
@@ -382,7 +390,7 @@ namespace Verifier.Tests
                 Find<TreeView>(d, "treeJobExplorer").Nodes[0].Checked = true;
                 Click(d, "buttonExecute");
             });
-            session.RequestConfigJobs();
+            Command(session, "Jobs");
             Assert.True(Until(() => session.Documents.OfType<ScanDocument>().Any()));
             Check();
             Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
@@ -466,23 +474,23 @@ namespace Verifier.Tests
             StartDevice("");
             MorpheusDeviceDocument session = Connect();
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
-            Sends<ConfigDeviceDialog>(session.RequestConfigDevice, "CONFIGDEVICE");
-            Sends<ConfigDecodingDialog>(session.RequestConfigDecoding, "CONFIGDECODE");
-            Sends<ConfigSymbologiesDialog>(session.RequestConfigSymbologies, "CONFIGDECODE");
-            Sends<ConfigEvaluationDialog>(session.RequestConfigEvaluation, "CONFIGVERIFY");
-            Sends<ConfigDevicePrinterDialog>(session.RequestConfigPrinter, "CONFIGPRINTER");
-            Sends<ConfigDeviceSystemDialog>(session.RequestConfigSystem, "CONFIGSYSTEM");
-            Sends<ConfigCommentDialog>(session.RequestConfigDefaultComment, "CONFIGCOCOON");
-            Sends<ConfigLocationDialog>(session.RequestConfigCompanyInfo, "CONFIGCOCOON");
-            Sends<ConfigOrdernumberDialog>(() => session.RequestConfigOrdernumber(false), "CONFIGCOCOON");
+            Sends<ConfigDeviceDialog>(session, "ConfigDevice", "CONFIGDEVICE");
+            Sends<ConfigDecodingDialog>(session, "ConfigDecoding", "CONFIGDECODE");
+            Sends<ConfigSymbologiesDialog>(session, "ConfigSymbologies", "CONFIGDECODE");
+            Sends<ConfigEvaluationDialog>(session, "ConfigEvaluation", "CONFIGVERIFY");
+            Sends<ConfigDevicePrinterDialog>(session, "ConfigPrinter", "CONFIGPRINTER");
+            Sends<ConfigDeviceSystemDialog>(session, "ConfigSystem", "CONFIGSYSTEM");
+            Sends<ConfigCommentDialog>(session, "ConfigDefaultComment", "CONFIGCOCOON");
+            Sends<ConfigLocationDialog>(session, "ConfigCompanyInfo", "CONFIGCOCOON");
+            Sends<ConfigOrdernumberDialog>(session, "ConfigOrdernumber", "CONFIGCOCOON");
             Check();
         }
 
-        private void Sends<T>(Action request, string group) where T : Form
+        private void Sends<T>(MorpheusDeviceDocument session, string command, string group) where T : Form
         {
             while (_kept.TryDequeue(out string _)) { }
             When<T>(d => Click(d, "buttonOK"));
-            request();
+            Command(session, command);
             Assert.True(Until(() => _kept.Contains("Kept " + group)), typeof(T).Name);
         }
     }
