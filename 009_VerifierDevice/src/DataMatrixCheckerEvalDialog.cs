@@ -11,7 +11,7 @@ namespace Verifier.Device
     /// serial port: title, subtitle, byte count, the content with its control characters named
     /// (e.g. &lt;GS&gt;, &lt;RS&gt;, &lt;EOT&gt;) and the bytes in hex. It is busy while shown.
     /// </summary>
-    public class DataMatrixCheckerEvalDialog : System.Windows.Forms.Form
+    public class DataMatrixCheckerEvalDialog : DialogForm
     {
         private static readonly string[] ControlNames = new string[]
         {
@@ -19,7 +19,6 @@ namespace Verifier.Device
             "DLE", "DC1", "DC2", "DC3", "DC4", "NAK", "SYN", "ETB", "CAN", "EM", "SUB", "ESC", "FS", "GS", "RS", "US"
         };
 
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelTitle;
         private System.Windows.Forms.Label labelSubTitle;
         private System.Windows.Forms.Label labelCount;
@@ -95,15 +94,6 @@ namespace Verifier.Device
                 this.Hide();
             }
             base.OnFormClosing(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

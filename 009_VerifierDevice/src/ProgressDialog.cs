@@ -10,9 +10,8 @@ namespace Verifier.Device
     /// current item, a progress bar and an Abort button. Setting Progress lets the window handle
     /// pending input, so a click on Abort sets Aborted for the loop to see.
     /// </summary>
-    public class ProgressDialog : System.Windows.Forms.Form
+    public class ProgressDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelDescription;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button buttonAbort;
@@ -71,15 +70,6 @@ namespace Verifier.Device
         {
             _aborted = true;
             buttonAbort.Enabled = false;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

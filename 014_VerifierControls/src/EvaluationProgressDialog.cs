@@ -10,9 +10,8 @@ namespace Verifier.Controls
     /// progress (step ITER of MAX and its message), StopEvaluation that the evaluation is being
     /// stopped. The document closes it when the evaluation has ended.
     /// </summary>
-    public class EvaluationProgressDialog : System.Windows.Forms.Form
+    public class EvaluationProgressDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelMessage;
         private System.Windows.Forms.ProgressBar progressBar;
 
@@ -40,15 +39,6 @@ namespace Verifier.Controls
         {
             progressBar.Style = ProgressBarStyle.Marquee;
             labelMessage.Text = Localizator.Translate("EvaluationProgressDialog.Text.Stopping", "The evaluation is being stopped ...");
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
+using Verifier.Device;
 
 namespace Verifier.Controls
 {
@@ -13,7 +14,7 @@ namespace Verifier.Controls
     /// chosen, SelectedFiles holds the checked files as a VERIFIER/FILELIST document. Deleting and
     /// "copy and hide" need CanManage.
     /// </summary>
-    public class StoredFilesDialog : System.Windows.Forms.Form
+    public class StoredFilesDialog : DialogForm
     {
         public enum DialogActions
         {
@@ -23,7 +24,6 @@ namespace Verifier.Controls
             Print
         }
 
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ListView listFiles;
         private System.Windows.Forms.ColumnHeader columnFile;
         private System.Windows.Forms.CheckBox checkCopyAndHide;
@@ -115,8 +115,7 @@ namespace Verifier.Controls
                 return;
             }
             _action = action;
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            CloseWith(DialogResult.OK);
         }
 
         private void buttonRequest_Click(object sender, EventArgs e)
@@ -143,17 +142,7 @@ namespace Verifier.Controls
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             _action = DialogActions.None;
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            CloseWith(DialogResult.Cancel);
         }
 
         private void InitializeComponent()

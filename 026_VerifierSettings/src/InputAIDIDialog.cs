@@ -11,7 +11,6 @@ namespace Verifier.Settings
     /// </summary>
     public class InputAIDIDialog : InputDialog
     {
-        private System.ComponentModel.IContainer components = null;
         private Label labelAI;
         private Label labelDI;
         private TextBox textInput;
@@ -63,15 +62,6 @@ namespace Verifier.Settings
             if (InputValue.Length == 0)
                 msg = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.InvalidInput_FieldIsEmpty", "Invalid input. No input in the field.", "");
             AcceptInput(msg, textInput);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

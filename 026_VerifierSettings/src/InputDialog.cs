@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Ixberel.VrfDataServerClient;
+using Verifier.Device;
 
 namespace Verifier.Settings
 {
@@ -7,7 +8,7 @@ namespace Verifier.Settings
     /// Base of the small dialogs of the settings that ask for an input: a fixed dialog whose OK
     /// closes it only for an input that is taken, and whose Cancel closes it.
     /// </summary>
-    public class InputDialog : Form
+    public class InputDialog : DialogForm
     {
         /// <summary>
         /// Closes the dialog with OK while msg is empty. Otherwise msg tells why the input is not
@@ -21,8 +22,7 @@ namespace Verifier.Settings
                 field.Focus();
                 return;
             }
-            DialogResult = DialogResult.OK;
-            Close();
+            CloseWith(DialogResult.OK);
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ namespace Verifier.Settings
     /// </summary>
     public class NewDeviceDialog : InputDialog
     {
-        private System.ComponentModel.IContainer components = null;
         private Label labelDeviceName;
         private TextBox textDeviceName;
         private Label labelDeviceType;
@@ -105,15 +104,6 @@ namespace Verifier.Settings
                 }
             }
             AcceptInput(msg, textDeviceName);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

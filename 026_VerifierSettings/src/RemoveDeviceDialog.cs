@@ -2,15 +2,15 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixberel.IO.Localization;
+using Verifier.Device;
 
 namespace Verifier.Settings
 {
     /// <summary>
     /// Asks before a device is taken out of the device list. Yes removes it, No keeps it.
     /// </summary>
-    public class RemoveDeviceDialog : Form
+    public class RemoveDeviceDialog : DialogForm
     {
-        private System.ComponentModel.IContainer components = null;
         private Label labelQuestion;
         private Label labelDevice;
         private Button buttonYes;
@@ -35,15 +35,6 @@ namespace Verifier.Settings
         private void RemoveDeviceDialog_Load(object sender, EventArgs e)
         {
             Localizator.Translate(this);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
