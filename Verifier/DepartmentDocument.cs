@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using Ixberel.IO.Localization;
 using Verifier.Controls;
 
@@ -14,11 +13,6 @@ namespace Verifier
         private string _username;
 
         public DepartmentDocument() : base()
-        {
-            _username = "";
-        }
-
-        public DepartmentDocument(IContainer container) : base(container)
         {
             _username = "";
         }

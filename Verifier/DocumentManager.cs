@@ -37,18 +37,25 @@ namespace Verifier
             _messageboxes = new List<MessageBoxWithTimer>();
             BasicFunctions.MessageBoxDialogClosed += new DeviceEventHandler(BasicFunctions_MessageBoxDialogClosed);
 
-            string username = "";
+            _department = new DepartmentDocument();
+            _department.DocumentManager = this;
+            _department.UpdateTitle(GetUserReadableName());
+            Add(_department, false);
+        }
+
+        /// <summary>
+        /// The readable name of the configuration's user, "" when it can not be read.
+        /// </summary>
+        internal static string GetUserReadableName()
+        {
             try
             {
-                username = Configuration.User.GetUserReadableName();
+                return Configuration.User.GetUserReadableName();
             }
             catch
             {
+                return "";
             }
-            _department = new DepartmentDocument();
-            _department.DocumentManager = this;
-            _department.UpdateTitle(username);
-            Add(_department, false);
         }
 
         #region Properties
@@ -431,22 +438,17 @@ namespace Verifier
         /// </summary>
         public bool OpenDocument(string filename)
         {
-            if (Path.GetExtension(filename).ToLower() == "." + ScanCheck2Document.DefaultFileExtension)
-            {
-                try
-                {
-                    ScanCheck2Document.CreateDocument(filename, this, _department);
-                    return true;
-                }
-                catch (Exception ex)
-                {
-                    ShowErrorMessage(null, ex.Message + "\n" + filename, MessageTypes.Error, true);
-                    return false;
-                }
-            }
+            bool isScanCheck2Result = Path.GetExtension(filename).ToLower() == "." + ScanCheck2Document.DefaultFileExtension;
             try
             {
-                ScanDocument.CreateDocument(filename, this, _department);
+                if (isScanCheck2Result)
+                {
+                    ScanCheck2Document.CreateDocument(filename, this, _department);
+                }
+                else
+                {
+                    ScanDocument.CreateDocument(filename, this, _department);
+                }
                 return true;
             }
             catch (Exception ex)

@@ -380,15 +380,7 @@ namespace Verifier
             {
                 return;
             }
-            string username = "";
-            try
-            {
-                username = Configuration.User.GetUserReadableName();
-            }
-            catch
-            {
-            }
-            document.RequestLogin(username, DeviceType.Parse(document.Device.SerialNumber), "", false);
+            document.RequestLogin(DocumentManager.GetUserReadableName(), DeviceType.Parse(document.Device.SerialNumber), "", false);
         }
 
         protected override void Dispose(bool disposing)

@@ -467,7 +467,7 @@ namespace Verifier.Device
 						}
 					}
 					// Fallback-Lösung
-					if ( type == DeviceTypes.DevSC3 || type == DeviceTypes.DevSC || type == DeviceTypes.DevSC3Plus || type == DeviceTypes.DevSC) {
+					if ( type == DeviceTypes.DevSC3 || type == DeviceTypes.DevSC || type == DeviceTypes.DevSC3Plus) {
 						control = new ConfigDeviceSC3Control();
 						ConfigDeviceSC3Control SC3Control = control as ConfigDeviceSC3Control;
 						SC3Control.Device = new DeviceBase(name,"",type);

@@ -13,7 +13,6 @@ namespace Verifier.Device
     /// </summary>
     internal class ConfigScanLinkControl : ConfigEvaluationControl
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelScanLinkAction;
         private System.Windows.Forms.ComboBox comboBoxScanLinkAction;
         private System.Windows.Forms.CheckBox checkMultipleMixedCodes;
@@ -76,15 +75,6 @@ namespace Verifier.Device
             catch (Exception)
             {
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

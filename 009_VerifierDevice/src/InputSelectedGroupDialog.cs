@@ -25,7 +25,6 @@ namespace Verifier.Device
         private string _userSID = "";
         private int _userRoleType;
 
-        private static List<WinGroupInfo> _foundGroups = new List<WinGroupInfo>();
         private static List<WinGroupInfo> _foundAdminGroups = new List<WinGroupInfo>();
 
         #region Properties
@@ -129,7 +128,6 @@ namespace Verifier.Device
         /// </summary>
         public static string searchWinGroups()
         {
-            _foundGroups.Clear();
             _foundAdminGroups.Clear();
             string error = "";
             foreach (ContextType contextType in new ContextType[] { ContextType.Machine, ContextType.Domain })
@@ -142,7 +140,6 @@ namespace Verifier.Device
                         foreach (Principal group in searcher.FindAll())
                         {
                             WinGroupInfo info = new WinGroupInfo(group.SamAccountName ?? group.Name, group.DisplayName, (int)contextType);
-                            _foundGroups.Add(info);
                             if (group.Sid != null && (group.Sid.IsWellKnown(WellKnownSidType.BuiltinAdministratorsSid)
                                 || group.Sid.Value.EndsWith("-512")))
                             {

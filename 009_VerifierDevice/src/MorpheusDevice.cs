@@ -376,7 +376,6 @@ namespace Verifier.Device
                 if ( value == DeviceStates.Available || 
                      value == DeviceStates.Unconnected ||
                      value == DeviceStates.Unreachable  ||
-                     value == DeviceStates.Unconnected  ||
                      value == DeviceStates.Connected   ||
                      value == DeviceStates.BIT_OPENING  ||
                      value == DeviceStates.BIT_STARTING ||

@@ -35,11 +35,6 @@ namespace Verifier.Controls
             _uniqueid = Guid.NewGuid();
         }
 
-        public DocumentBase(IContainer container) : this()
-        {
-            container.Add(this);
-        }
-
         [Browsable(false)]
         public virtual string Title
         {

@@ -16,17 +16,15 @@ namespace Verifier.Controls
         private System.Windows.Forms.Label labelMessage;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button buttonClose;
-        private MorpheusDevice _device;
         private bool _canBeClosed = true;
 
         public ActionWaitingWithTimeOutDialog(MorpheusDevice device)
         {
-            _device = device;
             InitializeComponent();
             Localizator.Translate(this);
-            if (_device != null && !string.IsNullOrEmpty(_device.Name))
+            if (device != null && !string.IsNullOrEmpty(device.Name))
             {
-                this.Text = this.Text + " - " + _device.Name;
+                this.Text = this.Text + " - " + device.Name;
             }
         }
 

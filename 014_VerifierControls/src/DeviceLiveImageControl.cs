@@ -260,11 +260,11 @@ namespace Verifier.Controls
 			_imageRotation = imageRotation;
 			if (scanMode)
 			{
-				SetRoiMode(OverlayROIControl.cNOROI);
+				SetROIType(OverlayROIControl.cNOROI);
 			}
 			else if (_usedRoiType == OverlayROIControl.cNOROI)
 			{
-				SetRoiMode(OverlayROIControl.cFULLROI);
+				SetROIType(OverlayROIControl.cFULLROI);
 			}
 		}
 
@@ -303,11 +303,6 @@ namespace Verifier.Controls
 				this.labelImage.Focus();
 			}
 			this.labelImage.Invalidate(true);
-		}
-
-		public void SetROIType(int roitype)
-		{
-			SetRoiMode(roitype);
 		}
 
 		public bool IsLiveImagePossible()
@@ -476,7 +471,7 @@ namespace Verifier.Controls
 			this.labelImage.Invalidate(true);
 		}
 
-		private void SetRoiMode(int roitype)
+		public void SetROIType(int roitype)
 		{
 			if (roitype != OverlayROIControl.cNOROI && roitype != cMANUALROI && roitype != OverlayROIControl.cFULLROI)
 			{
@@ -597,7 +592,7 @@ namespace Verifier.Controls
 			{
 				return;
 			}
-			SetRoiMode(this.comboBoxRoi.SelectedIndex);
+			SetROIType(this.comboBoxRoi.SelectedIndex);
 			if (LiveModeChange != null)
 				LiveModeChange(this, e);
 		}

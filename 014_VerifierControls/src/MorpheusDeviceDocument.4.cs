@@ -201,7 +201,7 @@ namespace Verifier.Controls
 						// The state is set before the clock sync and device info requests are
 						// sent, so listeners see the device as logged in when those answers
 						// arrive.
-						morpheusDevice.State = DeviceStates.Connected | DeviceStates.Connected | DeviceStates.Connected;
+						morpheusDevice.State = DeviceStates.Connected;
 
                         Console.WriteLine("Login/out: Login and Authentification gracefully succeeeded");
 

@@ -707,7 +707,7 @@ namespace Verifier.Controls
                 }
                 // Assigning this replaces the whole state with exactly Connected and
                 // BaseConfigUploaded, even when OPTIONS was missing.
-                this.Device.State = Verifier.Device.DeviceStates.Connected | Verifier.Device.DeviceStates.Connected;
+                this.Device.State = Verifier.Device.DeviceStates.Connected;
                 OnDeviceInfoChanged(new DeviceEventArgs(morpheusDevice));
 
                 if (loadedBaseConfig)

@@ -254,17 +254,13 @@ namespace Verifier.Controls
 		{
 			if (this.DeviceKillPCMorpheus != null) this.DeviceKillPCMorpheus(this, e);
 		}
-		protected void OnViewActionEvent(DeviceEventArgs e)
-		{
-			if (this.ViewActionEvent != null) this.ViewActionEvent(this, e);
-		}
 
 		/// <summary>
 		/// Lets a view raise ViewActionEvent through the document.
 		/// </summary>
 		public void FireViewActionEvent(DeviceEventArgs e)
 		{
-			OnViewActionEvent(e);
+			if (this.ViewActionEvent != null) this.ViewActionEvent(this, e);
 		}
 
 		/// <summary>

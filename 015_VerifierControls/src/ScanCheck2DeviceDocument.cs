@@ -20,7 +20,6 @@ namespace Verifier.Controls
     public class ScanCheck2DeviceDocument : DocumentBase, IDocument, IDocumentDevice
     {
         private ScanCheck2Device _scancheck2;
-        private System.ComponentModel.IContainer components;
 
         public event ConnectionControlEventHandler DeviceConnectionControl;
         public event DeviceEventHandler DeviceLoginAck;
@@ -53,7 +52,6 @@ namespace Verifier.Controls
             {
                 throw new NullReferenceException("The ScanCheck2 device cannot be null");
             }
-            this.components = new System.ComponentModel.Container();
             _scancheck2 = scancheck2;
             _scancheck2.Received += new DataReceivedEventHandler(ScanCheck2_Received);
             _scancheck2.ConnectionControl += new ConnectionControlEventHandler(ScanCheck2_ConnectionControl);
@@ -181,7 +179,7 @@ namespace Verifier.Controls
         /// <summary>
         /// Makes the .twr document of one printout below this document.
         /// </summary>
-        public ScanCheck2Document ProcessPrintout(XmlDocument printout)
+        private void ProcessPrintout(XmlDocument printout)
         {
             try
             {
@@ -190,7 +188,6 @@ namespace Verifier.Controls
                 {
                     ScanResultReceived(this, new DeviceEventArgs(_scancheck2, document));
                 }
-                return document;
             }
             catch (Exception ex)
             {
@@ -199,7 +196,6 @@ namespace Verifier.Controls
                     DocumentManager.ShowErrorMessage(_scancheck2, ex.Message, MessageTypes.Error, true);
                 }
             }
-            return null;
         }
 
         private void ScanCheck2_ConnectionControl(object sender, ConnectionControlEventArgs e)
@@ -290,10 +286,6 @@ namespace Verifier.Controls
                 _scancheck2.ConnectionControl -= new ConnectionControlEventHandler(ScanCheck2_ConnectionControl);
                 _scancheck2.StateChanged -= new DeviceEventHandler(ScanCheck2_StateChanged);
                 _scancheck2.Opened = false;
-                if (components != null)
-                {
-                    components.Dispose();
-                }
             }
             base.Dispose(disposing);
         }

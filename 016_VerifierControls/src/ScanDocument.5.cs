@@ -682,7 +682,7 @@ namespace Verifier.Controls
             CommentData commentData = this.Comment;
 
 
-            if (this.ScanResultMapping.MeasureType == MeasureTypes.Single2D || this.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
+            if (this.ScanResultMapping.MeasureType == MeasureTypes.Single2D)
             {
                 CreateCSVString(ref csvHeaderRow, ref csvDataRows, this.ScanResultMapping, administrativeData, commentData, exportTWSToCSV, csvHeaders);
             }

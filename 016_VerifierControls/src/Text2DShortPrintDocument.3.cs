@@ -114,8 +114,7 @@ namespace Verifier.Controls
                         // Average and composite-component parents number their children by
                         // ScanNumber and TotalResults, while Series parents use ST_Index and
                         // ST_Total instead.
-                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage
-                            || scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
+                        if (scanResult.ParentNode.MeasureType == MeasureTypes.Multiaverage)
                         {
                             measurementOf = measurementOf + scanResult.ScanNumber.ToString() + ". ";
                             measurementOf += Localizator.Translate("SymbolResult.Text.MeasurementOf", "Measurement of");
@@ -151,8 +150,7 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (scanResult.MeasureType == MeasureTypes.Multiaverage
-                    || scanResult.MeasureType == MeasureTypes.Multiaverage)
+                else if (scanResult.MeasureType == MeasureTypes.Multiaverage)
                 {
                     measurementOf = "";
                     measurementOf = measurementOf + "<" + Localizator.Translate("SymbolResult.Text.MultipleAverage", "Multiple Average") + ">   ";

@@ -19,7 +19,6 @@ namespace Verifier.SymbolResult
 		public override void MapResult(XmlNode xmlresult)
 		{
 			int val;
-			float floatTemp;
 			XmlNode nodeTemp;
 			XmlNode nodeData;
 

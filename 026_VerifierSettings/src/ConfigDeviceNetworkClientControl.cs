@@ -11,7 +11,6 @@ namespace Verifier.Settings
     /// </summary>
     public class ConfigDeviceNetworkClientControl : ConfigDeviceControl
     {
-        private System.ComponentModel.IContainer components = null;
         private GroupBox groupDev;
         private Label labelHostName;
         private TextBox textHostName;
@@ -71,15 +70,6 @@ namespace Verifier.Settings
         public ConfigDeviceNetworkClientControl()
         {
             InitializeComponent();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -16,7 +16,6 @@ namespace Verifier.Settings
         private TextBox textInput;
         private Button buttonOK;
         private Button buttonCancel;
-        private bool _isAI = true;
 
         /// <summary>
         /// True asks for an AI, false for a DI.
@@ -25,10 +24,8 @@ namespace Verifier.Settings
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool IsAI
         {
-            get { return _isAI; }
             set
             {
-                _isAI = value;
                 labelAI.Visible = value;
                 labelDI.Visible = !value;
             }

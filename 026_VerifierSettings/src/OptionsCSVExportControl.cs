@@ -17,7 +17,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsCSVExportControl : OptionsControl
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox groupColumns;
         private System.Windows.Forms.RadioButton radioColumnsDefault;
         private System.Windows.Forms.RadioButton radioColumnsManually;
@@ -433,17 +432,6 @@ namespace Verifier.Settings
             }
         }
 
-        private static string BrowseFolder(string path)
-        {
-            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
-            {
-                dlg.SelectedPath = path;
-                if (dlg.ShowDialog() == DialogResult.OK)
-                    return dlg.SelectedPath;
-            }
-            return path;
-        }
-
         private void buttonBrowseUserDir_Click(object sender, EventArgs e)
         {
             AutomaticCSVExportUserDir = BrowseFolder(AutomaticCSVExportUserDir);
@@ -452,15 +440,6 @@ namespace Verifier.Settings
         private void buttonBrowseImageDir_Click(object sender, EventArgs e)
         {
             DirectoryForImages = BrowseFolder(DirectoryForImages);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

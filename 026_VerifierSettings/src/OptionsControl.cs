@@ -77,6 +77,21 @@ namespace Verifier.Settings
         }
 
         /// <summary>
+        /// Lets the user choose a folder, starting at path; path again where the choice is
+        /// cancelled.
+        /// </summary>
+        protected static string BrowseFolder(string path)
+        {
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.SelectedPath = path;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                    return dlg.SelectedPath;
+            }
+            return path;
+        }
+
+        /// <summary>
         /// Sets up one row of a label and a drop-down list: the label at (left, top + 3),
         /// labelWidth wide, the list 8 pixels right of it, comboWidth wide; tab indices tabIndex
         /// and tabIndex + 1.

@@ -12,7 +12,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsLanguageControl : OptionsControl
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelLanguage;
         private System.Windows.Forms.ComboBox comboLanguage;
         private System.Windows.Forms.Label labelDateTimeFormat;
@@ -110,15 +109,6 @@ namespace Verifier.Settings
                 textDateTimeExample.Text = now.ToString(CultureInfo.CurrentCulture);
             else
                 textDateTimeExample.Text = now.ToString("yyyy-MM-dd HH':'mm':'ss", CultureInfo.InvariantCulture);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace Verifier.Settings
 {
@@ -10,7 +9,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsPermissionControl : OptionsControl
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelJobPath;
         private System.Windows.Forms.TextBox textJobPath;
         private System.Windows.Forms.Button buttonBrowseJobPath;
@@ -103,23 +101,7 @@ namespace Verifier.Settings
 
         private void buttonBrowseJobPath_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
-            {
-                dlg.SelectedPath = JobPath;
-                if (dlg.ShowDialog() == DialogResult.OK)
-                {
-                    JobPath = dlg.SelectedPath;
-                }
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            JobPath = BrowseFolder(JobPath);
         }
 
         private void InitializeComponent()

@@ -12,7 +12,6 @@ namespace Verifier.Settings
     /// </summary>
     public class OptionsPrintControl : OptionsControl
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.CheckBox checkAutoprint;
         private System.Windows.Forms.CheckBox checkConfirmToPrint;
         private System.Windows.Forms.CheckBox checkShowCompany;
@@ -289,15 +288,6 @@ namespace Verifier.Settings
         private void checkPrintLangIndividual_CheckedChanged(object sender, EventArgs e)
         {
             EnableLanguage();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

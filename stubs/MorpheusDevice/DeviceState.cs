@@ -57,18 +57,13 @@ namespace MorpheusDeviceStub
                 {
                     case "--port": s.Port = int.Parse(next()); break;
                     case "--udp": s.UdpPort = int.Parse(next()); break;
-                    case "--name": s.Name = next(); break;
                     case "--serial": s.SerialNumber = next(); break;
-                    case "--mac": s.Mac = next(); break;
                     case "--password": s.DevicePassword = next(); break;
                     case "--result": s.ResultFile = next(); break;
                     case "--store": s.StoreDir = next(); break;
                     case "--config": configFile = next(); break;
                     case "--users": usersFile = next(); break;
                     default:
-                        int port;
-                        if (int.TryParse(a, out port))
-                            s.Port = port;
                         // Other driver arguments (-SHOWERROR:..., -LangID:...) are the host's and pass unread.
                         break;
                 }

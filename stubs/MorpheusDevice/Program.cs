@@ -5,10 +5,9 @@
 //
 //   mono MorpheusDeviceStub.exe [--port 10051] [--udp 10049|0] [--result symbolresult.xml]
 //        [--config config.xml] [--users users.xml] [--password PWD] [--store DIR]
-//        [--name NAME] [--serial SERIALNO] [--mac MAC]
+//        [--serial SERIALNO]
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;

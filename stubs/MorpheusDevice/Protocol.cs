@@ -13,10 +13,10 @@ namespace MorpheusDeviceStub
     {
         public const uint Ping = 0x00F00001, PingAck = 0x00F00002;
         public const uint RequestBrowseDevice = 0x10, BrowseDeviceInfo = 0x11;
-        public const uint RequestStatus = 0x203, Status = 0x204, Version = 0x206, DeviceInfo = 0x207, RequestDeviceInfo = 0x208;
-        public const uint DeviceBusy = 0x20E, DeviceReady = 0x20F, RequestHardWareInfo = 0x800, HardWareInfo = 0x801;
+        public const uint RequestStatus = 0x203, Status = 0x204, DeviceInfo = 0x207, RequestDeviceInfo = 0x208;
+        public const uint DeviceReady = 0x20F, RequestHardWareInfo = 0x800, HardWareInfo = 0x801;
         public const uint Reset = 0x901, ResetAck = 0x90A, Logout = 0x902, LogoutAck = 0x903;
-        public const uint ShutDown = 0x904, Terminating = 0x905, Login = 0x907, LoginAck = 0x908;
+        public const uint Login = 0x907, LoginAck = 0x908;
         public const uint RequestUserLogin = 0xA00, RequestUserLoginAck = 0xA01, RequestUserLogout = 0xA02, RequestUserLogoutAck = 0xA03;
         public const uint RequestUserList = 0xA04, UserList = 0xA05, UserNew = 0xA06, UserChange = 0xA07, UserRemove = 0xA08;
         public const uint RequestActiveUser = 0xA09, ActiveUser = 0xA0A, UserNewAck = 0xA0B, UserChangeAck = 0xA0C, UserRemoveAck = 0xA0D;
@@ -26,7 +26,7 @@ namespace MorpheusDeviceStub
         public const uint StartLiveScan = 0x1230, StartLiveScanAck = 0x1231, StopLiveScan = 0x1232, StopLiveScanAck = 0x1233, LiveScan = 0x1234;
         public const uint SingleMeasure = 0x1301, SingleMeasureAck = 0x1302, NextMeasure = 0x1303, NextMeasureAck = 0x1304;
         public const uint StartMeasure = 0x1305, StartMeasureAck = 0x1306, StopMeasure = 0x1307, StopMeasureAck = 0x1308;
-        public const uint RequestStoredFileList = 0x1501, RequestStoredFileListAck = 0x1502, StoredFileList = 0x1503;
+        public const uint RequestStoredFileList = 0x1501, StoredFileList = 0x1503;
         public const uint RequestStoredFiles = 0x1504, RequestStoredFilesAck = 0x1505, DeleteStoredFiles = 0x1506, DeleteStoredFilesAck = 0x1507;
         public const uint RequestDocumentList = 0x11571, DocumentList = 0x11573, RequestDocuments = 0x11574, RequestDocumentsAck = 0x11575;
         public const uint DeleteDocuments = 0x11587, DeleteDocumentsAck = 0x11588, Document = 0x11685, DocumentAck = 0x11686;
@@ -38,15 +38,13 @@ namespace MorpheusDeviceStub
         /// </summary>
         public static readonly (uint Request, string Node)[] ConfigGroups =
         {
-            (0x1701, "CONFIG"), (0x1711, "CONFIGDEVICE"), (0x1715, "CONFIGBRARIVO"), (0x1719, "CONFIGUSER"),
-            (0x1731, "CONFIGCODESPEC"), (0x1735, "CONFIGDECODE"), (0x1739, "CONFIGEDGEDETECTOR"),
+            (0x1701, "CONFIG"), (0x1711, "CONFIGDEVICE"), (0x1731, "CONFIGCODESPEC"), (0x1735, "CONFIGDECODE"),
             (0x1741, "CONFIGVERIFY"), (0x1745, "CONFIGCONTROL"), (0x1749, "CONFIGPRINTER"),
-            (0x1751, "CONFIGSCANENGINE"), (0x1760, "CONFIGLICENCE"), (0x1770, "CONFIGCOCOON"),
-            (0x1773, "CONFIGPREFERENCES"), (0x1780, "CONFIGSYSTEM"), (0x1790, "CONFIGINLINE"),
-            (0x17A0, "CONFIGPROFILES"),
+            (0x1760, "CONFIGLICENCE"), (0x1770, "CONFIGCOCOON"), (0x1773, "CONFIGPREFERENCES"),
+            (0x1780, "CONFIGSYSTEM"), (0x17A0, "CONFIGPROFILES"),
         };
 
-        public const uint DataXml = 0x20000000, DataBinary = 0x10000000, DataMask = 0xF0000000;
+        public const uint DataXml = 0x20000000, DataMask = 0xF0000000;
     }
 
     internal sealed class Message

@@ -103,11 +103,7 @@ namespace MorpheusDeviceStub
             switch (m.Command)
             {
                 case Cmd.Ping:
-                    lock (_sendLock)
-                    {
-                        byte[] bytes = Message.Encode(Cmd.PingAck, null);
-                        _stream.Write(bytes, 0, bytes.Length);
-                    }
+                    Send(Cmd.PingAck);
                     break;
                 case Cmd.Login:
                     Login(root);
@@ -117,17 +113,11 @@ namespace MorpheusDeviceStub
                     Send(Cmd.LogoutAck, Doc("DISCONNECTACK", "RESULT", "0"));
                     break;
                 case Cmd.RequestDeviceInfo:
-                    {
-                        XmlDocument doc = NewDocument();
-                        AppendDeviceInfo(doc);
-                        Send(Cmd.DeviceInfo, doc);
-                    }
-                    break;
                 case Cmd.RequestHardWareInfo:
                     {
                         XmlDocument doc = NewDocument();
                         AppendDeviceInfo(doc);
-                        Send(Cmd.HardWareInfo, doc);
+                        Send(m.Command == Cmd.RequestDeviceInfo ? Cmd.DeviceInfo : Cmd.HardWareInfo, doc);
                     }
                     break;
                 case Cmd.RequestStatus:
@@ -135,9 +125,6 @@ namespace MorpheusDeviceStub
                     break;
                 case Cmd.Reset:
                     Send(Cmd.ResetAck);
-                    break;
-                case Cmd.ShutDown:
-                    Send(Cmd.Terminating);
                     break;
 
                 case Cmd.RequestUserList:

@@ -16,10 +16,7 @@ namespace BrightIdeasSoftware
     {
         public enum ColumnSelectBehaviour
         {
-            None,
-            InlineMenu,
-            Submenu,
-            ModelDialog
+            None
         }
 
         private const int WM_CONTEXTMENU = 0x007B;

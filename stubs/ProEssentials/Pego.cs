@@ -79,7 +79,7 @@ namespace Gigasoft.ProEssentials
                 Func<double, float> px = x => (float)(plot.Left + (x - minX) / (maxX - minX) * plot.Width);
                 Func<double, float> py = y => (float)(plot.Bottom - (y - minY) / (maxY - minY) * plot.Height);
 
-                // Axes, the Y values and (unless hidden) the X values.
+                // Axes with the Y and the X values.
                 g.DrawRectangle(axisPen, plot);
                 for (int i = 0; i <= 4; i++)
                 {
@@ -88,12 +88,9 @@ namespace Gigasoft.ProEssentials
                     string label = y.ToString("0.##");
                     SizeF size = g.MeasureString(label, font);
                     g.DrawString(label, font, textBrush, plot.Left - 4 - size.Width, py(y) - size.Height / 2);
-                    if (PeGrid.Option.ShowXAxis == ShowAxis.AxisShowValues)
-                    {
-                        double x = minX + (maxX - minX) * i / 4;
-                        g.DrawLine(axisPen, px(x), plot.Bottom, px(x), plot.Bottom + 3);
-                        g.DrawString(x.ToString("0.##"), font, textBrush, new RectangleF(px(x) - 30, plot.Bottom + 3, 60, lineHeight), center);
-                    }
+                    double x = minX + (maxX - minX) * i / 4;
+                    g.DrawLine(axisPen, px(x), plot.Bottom, px(x), plot.Bottom + 3);
+                    g.DrawString(x.ToString("0.##"), font, textBrush, new RectangleF(px(x) - 30, plot.Bottom + 3, 60, lineHeight), center);
                 }
                 if (!string.IsNullOrEmpty(PeString.XAxisLabel))
                     g.DrawString(PeString.XAxisLabel, font, textBrush, new RectangleF(plot.Left, bounds.Bottom - 4 - lineHeight, plot.Width, lineHeight), center);

@@ -15,7 +15,6 @@ namespace Audit_Trail_Viewer
         private System.Windows.Forms.Label labelVersion;
         private System.Windows.Forms.Label labelCopyright;
         private System.Windows.Forms.Button buttonOK;
-        private string _applicationName = "";
 
         public AboutDialog()
         {
@@ -27,12 +26,7 @@ namespace Audit_Trail_Viewer
         /// </summary>
         public string ApplicationName
         {
-            get { return _applicationName; }
-            set
-            {
-                _applicationName = value;
-                this.Text = Localizator.Translate("AboutDialog.Text", "About") + " " + value;
-            }
+            set { this.Text = Localizator.Translate("AboutDialog.Text", "About") + " " + value; }
         }
 
         public string ProductDescription

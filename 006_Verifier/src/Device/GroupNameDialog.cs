@@ -9,7 +9,7 @@ namespace Verifier.Device
 	/// empty, holds no character invalid in a file name and is not among ExistsDirs; otherwise the
 	/// reason is shown in the dialog. The caller reads the trimmed name from GroupName.
 	/// </summary>
-	public class GroupNameDialog : System.Windows.Forms.Form
+	public class GroupNameDialog : DialogForm
 	{
 		private static readonly char[] InvalidChars = "\\/:*?\"<>|".ToCharArray();
 
@@ -35,10 +35,6 @@ namespace Verifier.Device
 			get
 			{
 				return textBoxName.Text.Trim();
-			}
-			set
-			{
-				textBoxName.Text = value;
 			}
 		}
 
@@ -83,8 +79,7 @@ namespace Verifier.Device
 			labelError.Text = error;
 			if (error.Length == 0)
 			{
-				DialogResult = DialogResult.OK;
-				Close();
+				CloseWith(DialogResult.OK);
 			}
 		}
 

@@ -33,11 +33,6 @@ namespace Verifier.Network.GarlaZaDiscovery
 			get { return (DeviceMembership)BitConverter.ToUInt32(_bytes, Header.Size); }
 		}
 
-		public uint IP
-		{
-			get { return BitConverter.ToUInt32(_bytes, Header.Size + 4); }
-		}
-
 		public int Port
 		{
 			get { return BitConverter.ToInt32(_bytes, Header.Size + 8); }
