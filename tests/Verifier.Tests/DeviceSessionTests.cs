@@ -447,23 +447,28 @@ namespace Verifier.Tests
         public void ADevicePickedInTheSearchIsConnected()
         {
             // A search entry opens the device search; it lists the configured devices and those
-            // that answer the broadcast (Mono lacks the adapter query the broadcast needs).
+            // that answer the broadcast: here the stand-in, on the entry's port.
+            int udp = FreePort();
             XmlNode search = SettingFile.AddNode(Configuration.Config.Document, Configuration.Config["DEVICES"], "DEVICE");
             Configuration.Config.KeyNode = search;
             Configuration.Config.EditAttribute("NAME", "Search");
             Configuration.Config.EditAttribute("TYPE", "Broadcast");
-            StartDevice("");
+            Configuration.Config.EditAttribute("IPPORT", udp.ToString());
+            StartDevice("--udp " + udp + " --serial 0030.002.000-00015-0");
             _form = new TransWin32Form();
             _form.Show();
 
             When<BrowseDeviceDialog>(d =>
             {
-                Find<ListView>(d, "listDevices").Items.Cast<ListViewItem>().Single(i => i.Text == "Line 1").Selected = true;
+                ListView list = Find<ListView>(d, "listDevices");
+                Assert.True(Until(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "Morpheus stand-in")));
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == "Morpheus stand-in").Selected = true;
                 Click(d, "buttonOK");
             });
             DeviceEntry(_form, "Search").PerformClick();
             Check();
             MorpheusDeviceDocument session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
+            Assert.Equal("0030.002.000-00015-0", session.Device.SerialNumber);
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
         }
 
