@@ -26,25 +26,26 @@ namespace System.Management
 
         public ManagementObjectCollection GetInstances()
         {
+            bool configuration = string.Equals(_className, "Win32_NetworkAdapterConfiguration", StringComparison.OrdinalIgnoreCase);
+            if (!configuration && !string.Equals(_className, "Win32_NetworkAdapter", StringComparison.OrdinalIgnoreCase))
+            {
+                throw new NotSupportedException("Invalid class " + _className);
+            }
             List<ManagementObject> instances = new List<ManagementObject>();
             foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
             {
                 ManagementObject instance = new ManagementObject();
-                if (string.Equals(_className, "Win32_NetworkAdapterConfiguration", StringComparison.OrdinalIgnoreCase))
+                if (configuration)
                 {
                     UnicastIPAddressInformation[] ipv4 = adapter.GetIPProperties().UnicastAddresses
                         .Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork).ToArray();
                     instance.Properties.Add("IPAddress", ipv4.Length == 0 ? null : ipv4.Select(a => a.Address.ToString()).ToArray());
                     instance.Properties.Add("IPSubnet", ipv4.Length == 0 ? null : ipv4.Select(a => a.IPv4Mask.ToString()).ToArray());
                 }
-                else if (string.Equals(_className, "Win32_NetworkAdapter", StringComparison.OrdinalIgnoreCase))
+                else
                 {
                     instance.Properties.Add("Name", adapter.Description);
                     instance.Properties.Add("NetEnabled", adapter.OperationalStatus == OperationalStatus.Up);
-                }
-                else
-                {
-                    throw new NotSupportedException("Invalid class " + _className);
                 }
                 instances.Add(instance);
             }
