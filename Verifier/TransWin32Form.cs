@@ -249,7 +249,28 @@ namespace Verifier
             AddDeviceCommand(device, "Default C&omment...", "ConfigDefaultComment", d => d.RequestConfigDefaultComment());
             AddDeviceCommand(device, "Company &Info...", "ConfigCompanyInfo", d => d.RequestConfigCompanyInfo());
             AddDeviceCommand(device, "&Order Number...", "ConfigOrdernumber", d => d.RequestConfigOrdernumber(false));
+            device.DropDownItems.Add(new ToolStripSeparator());
+            AddDeviceCommand(device, "C&alibrate...", "Calibrate", CalibrateDevice);
+            AddDeviceCommand(device, "Calibration Se&ttings...", "CalibrateSettings", d => d.RequestConfigCalibrateSettings());
+            AddDeviceCommand(device, "Calibration &Log...", "CalibrationLog", d => d.RequestCalibrationLog());
+            AddDeviceCommand(device, "&Reference Card...", "ReferenceCard", d => d.GenerateReferenceCard());
+            AddDeviceCommand(device, "&IXRORIO Measure...", "IXRORIOMeasure", d => d.RequestIXRORIOMeasure());
             return device;
+        }
+
+        /// <summary>
+        /// The calibration wizard, for a user with the right to calibrate the device.
+        /// </summary>
+        private void CalibrateDevice(MorpheusDeviceDocument document)
+        {
+            if (document.HasRightToCalibrateDevice())
+            {
+                document.RequestCalibrateDevice();
+            }
+            else
+            {
+                _documentmanager.ShowErrorMessage(null, Localizator.TranslateWithMessageID("MorpheusErrorMessageID.VRF1DSE_NeedSpecialRights", "You need a special user status to do this", ""), MessageTypes.Error, true);
+            }
         }
 
         private void AddDeviceCommand(ToolStripMenuItem menu, string text, string name, Action<MorpheusDeviceDocument> command)

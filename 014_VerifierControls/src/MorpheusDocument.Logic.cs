@@ -448,6 +448,17 @@ namespace Verifier.Controls
         }
       
         /// <summary>
+        /// Asks the device for its control configuration; the calibration settings open when it
+        /// arrives (ProcessConfigCalibrateSettings).
+        /// </summary>
+        public void RequestConfigCalibrateSettings()
+        {
+            morpheusDevice.Send(CommandType.RequestConfigControl);
+            _pendingCommands.Add(CommandType.RequestConfigControl);
+            _pendingCommands.Add(PendingCommandTypes.RequestCalibrateSetting);
+        }
+
+        /// <summary>
         /// Runs only when both the local request and the device's settings reply are pending; both
         /// are then consumed so the dialog opens once.
         /// </summary>

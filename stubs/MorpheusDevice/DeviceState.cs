@@ -16,7 +16,7 @@ namespace MorpheusDeviceStub
         public int Type;
     }
 
-    internal sealed class DeviceState
+    internal sealed partial class DeviceState
     {
         public int Port = 10051;
         public int UdpPort = 10049;

@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace MorpheusDeviceStub
 {
-    internal static class Cmd
+    internal static partial class Cmd
     {
         public const uint Ping = 0x00F00001, PingAck = 0x00F00002;
         public const uint RequestBrowseDevice = 0x10, BrowseDeviceInfo = 0x11;

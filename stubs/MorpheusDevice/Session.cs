@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace MorpheusDeviceStub
 {
-    internal sealed class Session
+    internal sealed partial class Session
     {
         private readonly DeviceState _state;
         private readonly TcpClient _client;
@@ -297,6 +297,25 @@ namespace MorpheusDeviceStub
                     DeleteFiles(root, Cmd.DeleteDocumentsAck, "DELETEDOCUMENTSACK");
                     break;
                 case Cmd.DocumentAck:
+                    break;
+                case Cmd.Calibrate:
+                    Calibrate(root);
+                    break;
+                case Cmd.CancelAdjust:
+                    CancelAdjust();
+                    break;
+                case Cmd.RequestCalibLog:
+                    SendCalibLog();
+                    break;
+                case Cmd.GenerateCalibrationReference:
+                case Cmd.GenerateMLVCalibrationReference:
+                    MeasureReference();
+                    break;
+                case Cmd.StartStaticIXRORIO:
+                    StartStaticIXRORIO();
+                    break;
+                case Cmd.StopStaticIXRORIO:
+                    Send(Cmd.StopStaticIXRORIOAck);
                     break;
 
                 default:

@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Verifier.Controls;
+using Verifier.Device;
+using Xunit;
+using static Verifier.Tests.DeviceSessionTests;
+
+namespace Verifier.Tests
+{
+    // Calibration, its settings and log, the reference card and the IXRORIO measure, from the
+    // Device menu of a device session on the device stand-in (DeviceSessionTests' fixture).
+    [Collection("Statics")]
+    public class CalibrationTests : IDisposable
+    {
+        private readonly DeviceSessionTests _session = new DeviceSessionTests();
+
+        public void Dispose()
+        {
+            _session.Dispose();
+        }
+
+        private MorpheusDeviceDocument Connect(string arguments, string serial, string result = Result, string config = DeviceConfig)
+        {
+            _session.StartDevice(arguments + " --serial " + serial, result, config);
+            MorpheusDeviceDocument session = _session.Connect(serial);
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            while (_session._kept.TryDequeue(out string _)) { }
+            return session;
+        }
+
+        // An LD4 calibrates white and black, then the edge factor; a cancelled wizard sends the
+        // cancel. The device's log lists both calibrations with the values sent and the cancel.
+        [Fact]
+        public void TheCalibrationWizardRunsToItsEndAndTheDeviceLogsItsCalibrationsAndACancel()
+        {
+            const string LD4 = "0030.202.000-00001-0";
+            MorpheusDeviceDocument session = Connect("", LD4, Result, DeviceConfig.Replace("TYPE='DevLD3'", "TYPE='DevLD4'"));
+            _session.When<CalibrateDeviceDialog>(white =>
+            {
+                Find<NumericUpDown>(white, "numericUpDownWhiteCalib").Value = 85;
+                Click(white, "buttonOK");
+                _session.When<CalibrateDeviceDialog>(edge =>
+                {
+                    Assert.True(Find<TabControl>(edge, "tabControlCalibration").SelectedTab.Name == "tabPageEdgeFactorCalib");
+                    Find<NumericUpDown>(edge, "numericUpDownBWCValue").Value = 5;
+                    Click(edge, "buttonOK");
+                });
+            });
+            _session.Command(session, "Calibrate");
+            Func<CalibrateProgressDialog> progress = () => Application.OpenForms.OfType<CalibrateProgressDialog>().FirstOrDefault(d => d.Visible);
+            Assert.True(Until(() => progress()?.CalibrationStep == "TEF" && progress().IsResult));
+            _session.Check();
+            Assert.Equal(0, progress().IsError);
+            Assert.Contains("Edge factor Calibration", Find<TextBox>(progress(), "textMessages").Text);
+
+            _session.When<CalibrateDeviceDialog>(d => Click(d, "buttonCancel"));
+            _session.Command(session, "Calibrate");
+            Assert.True(Until(() => _session._kept.Contains("Calibration cancelled")));
+
+            string log = null;
+            _session.When<CalibrationLog>(d =>
+            {
+                log = Find<TextBox>(d, "textLog").Text;
+                d.Close();
+            });
+            _session.Command(session, "CalibrationLog");
+            Assert.True(Until(() => log != null));
+            _session.Check();
+            string[] entries = log.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray();
+            Assert.Equal(3, entries.Length);
+            Assert.Contains("WHITECALIB: 85", entries[0]);
+            Assert.Contains("TYPE: White", entries[0]);
+            Assert.Contains("MEANVALUE: 5", entries[1]);
+            Assert.Contains("TYPE: TEF", entries[1]);
+            Assert.StartsWith("  CANCELADJUST", entries[2]);
+        }
+
+        // Whether normal users may calibrate is the device's control configuration: the device
+        // holds the changed setting and shows it the next time.
+        [Fact]
+        public void AChangedCalibrationSettingIsHeldByTheDevice()
+        {
+            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0");
+            _session.When<ConfigCalibrateSettingsDialog>(d =>
+            {
+                Assert.Equal(0, d.NormalUserShouldNotCalibrate);
+                Find<RadioButton>(d, "radioNotCalibrate").Checked = true;
+                Click(d, "buttonOK");
+            });
+            _session.Command(session, "CalibrateSettings");
+            Assert.True(Until(() => _session._kept.Contains("Kept CONFIGCONTROL")));
+            int shown = -1;
+            _session.When<ConfigCalibrateSettingsDialog>(d =>
+            {
+                shown = d.NormalUserShouldNotCalibrate;
+                d.Close();
+            });
+            _session.Command(session, "CalibrateSettings");
+            Assert.True(Until(() => shown != -1));
+            _session.Check();
+            Assert.Equal(1, shown);
+        }
+
+        // The device measures the reference symbol; its result fills the 1D report template.
+        [Fact]
+        public void AReferenceCardIsGeneratedFromTheMeasuredReferenceSymbol()
+        {
+            string report = BasicFunctions.GetTempPath_TW32Working() + "refsymbol1d.docx";
+            File.Delete(report);
+            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0",
+                "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><STATUS TYPE='1'/>" +
+                "<DECODE STATUS='127' GRADE='40'><ID>110</ID><HUMANREAD>4008654123454</HUMANREAD></DECODE><GRADE NOMINAL='15' ACTUAL='40' ACTUALSTRING='4.0'/>" +
+                "<SC STATUS='127' VAL='150' VALUEBASE='2' GRADE='40' MIN='10' MAX='160'/><ZMODULE STATUS='19' VAL='330000' VALUEBASE='1000'/></SYMBOLRESULT></VERIFIER>");
+            bool answered = false;
+            _session.When<GenerateCalibReferenceDialog>(d =>
+            {
+                Click(d, "buttonNext");
+                Find<TextBox>(d, "textBoxSerialNumber").Text = "C-17";
+                Click(d, "buttonGenerate");
+                // The report goes on to a PDF through LibreOffice, which this machine lacks.
+                _session.When<Form>(box =>
+                {
+                    box.DialogResult = DialogResult.OK;
+                    answered = true;
+                });
+            });
+            _session.Command(session, "ReferenceCard");
+            Assert.True(Until(() => answered));
+            _session.Check();
+            string text;
+            using (Ionic.Zip.ZipFile docx = Ionic.Zip.ZipFile.Read(report))
+            using (StreamReader reader = new StreamReader(docx["word/document.xml"].OpenReader()))
+                text = reader.ReadToEnd();
+            Assert.Contains("Serial number: C-17", text);
+            Assert.Contains("SC: 75 (67 - 83)", text);
+        }
+
+        // The static IXRORIO measure shows the value the device measures.
+        [Fact]
+        public void TheIXRORIOMeasureShowsTheDevicesValue()
+        {
+            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0", Result.Replace("</SYMBOLRESULT>", "<IXRORIO_SC VAL='85'/></SYMBOLRESULT>"));
+            _session.Command(session, "IXRORIOMeasure");
+            Func<StaticIXRORIODialog> dialog = () => Application.OpenForms.OfType<StaticIXRORIODialog>().FirstOrDefault(d => d.Visible);
+            Assert.True(Until(() => dialog() != null && dialog().IXRORIOValue == 85));
+            Assert.Equal("85", Find<Label>(dialog(), "labelValue").Text);
+        }
+    }
+}
