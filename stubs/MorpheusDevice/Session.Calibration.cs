@@ -36,7 +36,8 @@ namespace MorpheusDeviceStub
     {
         /// <summary>
         /// A calibration (CALIBRATE TYPE: White, TEF, Level, ...): the acknowledge, then the
-        /// finished result of that type. The CALIBRATE values of the active head are kept and logged.
+        /// finished result of that type. The configuration with the active head's CALIBRATE values
+        /// is kept, and the run is logged with those values.
         /// </summary>
         private void Calibrate(XmlElement root)
         {
@@ -47,12 +48,11 @@ namespace MorpheusDeviceStub
             if (head != null)
                 _state.Keep(root["CONFIGDEVICE"]);
 
-            XmlElement entry = _state.AddCalibLogEntry("CALIBRATE");
-            if (head?["CALIBRATE"] != null)
-                foreach (XmlAttribute value in head["CALIBRATE"].Attributes)
-                    entry.SetAttribute(value.Name, value.Value);
+            XmlElement entry = _state.AddCalibLogEntry("CALIBRATION");
             entry.SetAttribute("TYPE", type);
             entry.SetAttribute("RESULT", "0");
+            if (head?["CALIBRATE"] != null)
+                entry.AppendChild(entry.OwnerDocument.ImportNode(head["CALIBRATE"], true));
 
             XmlDocument doc = Doc("CALIBRATERESULT", "STATUS", "Finished", "RESULT", "0");
             if (type.Length > 0)

@@ -21,9 +21,9 @@ namespace Verifier.Tests
             _session.Dispose();
         }
 
-        private MorpheusDeviceDocument Connect(string arguments, string serial, string result = Result, string config = DeviceConfig)
+        private MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0", string result = Result, string config = DeviceConfig)
         {
-            _session.StartDevice(arguments + " --serial " + serial, result, config);
+            _session.StartDevice("--serial " + serial, result, config);
             MorpheusDeviceDocument session = _session.Connect(serial);
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
             while (_session._kept.TryDequeue(out string _)) { }
@@ -36,14 +36,14 @@ namespace Verifier.Tests
         public void TheCalibrationWizardRunsToItsEndAndTheDeviceLogsItsCalibrationsAndACancel()
         {
             const string LD4 = "0030.202.000-00001-0";
-            MorpheusDeviceDocument session = Connect("", LD4, Result, DeviceConfig.Replace("TYPE='DevLD3'", "TYPE='DevLD4'"));
+            MorpheusDeviceDocument session = Connect(LD4, Result, DeviceConfig.Replace("TYPE='DevLD3'", "TYPE='DevLD4'"));
             _session.When<CalibrateDeviceDialog>(white =>
             {
                 Find<NumericUpDown>(white, "numericUpDownWhiteCalib").Value = 85;
                 Click(white, "buttonOK");
                 _session.When<CalibrateDeviceDialog>(edge =>
                 {
-                    Assert.True(Find<TabControl>(edge, "tabControlCalibration").SelectedTab.Name == "tabPageEdgeFactorCalib");
+                    Assert.Equal("tabPageEdgeFactorCalib", Find<TabControl>(edge, "tabControlCalibration").SelectedTab.Name);
                     Find<NumericUpDown>(edge, "numericUpDownBWCValue").Value = 5;
                     Click(edge, "buttonOK");
                 });
@@ -68,13 +68,13 @@ namespace Verifier.Tests
             _session.Command(session, "CalibrationLog");
             Assert.True(Until(() => log != null));
             _session.Check();
-            string[] entries = log.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray();
-            Assert.Equal(3, entries.Length);
-            Assert.Contains("WHITECALIB: 85", entries[0]);
-            Assert.Contains("TYPE: White", entries[0]);
-            Assert.Contains("MEANVALUE: 5", entries[1]);
-            Assert.Contains("TYPE: TEF", entries[1]);
-            Assert.StartsWith("  CANCELADJUST", entries[2]);
+            string[] lines = log.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(6, lines.Length);
+            Assert.Contains("TYPE: White  RESULT: 0", lines[1]);
+            Assert.Contains("WHITECALIB: 85", lines[2]);
+            Assert.Contains("TYPE: TEF  RESULT: 0", lines[3]);
+            Assert.Contains("MEANVALUE: 5", lines[4]);
+            Assert.StartsWith("  CANCELADJUST", lines[5]);
         }
 
         // Whether normal users may calibrate is the device's control configuration: the device
@@ -82,7 +82,7 @@ namespace Verifier.Tests
         [Fact]
         public void AChangedCalibrationSettingIsHeldByTheDevice()
         {
-            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0");
+            MorpheusDeviceDocument session = Connect();
             _session.When<ConfigCalibrateSettingsDialog>(d =>
             {
                 Assert.Equal(0, d.NormalUserShouldNotCalibrate);
@@ -109,7 +109,7 @@ namespace Verifier.Tests
         {
             string report = BasicFunctions.GetTempPath_TW32Working() + "refsymbol1d.docx";
             File.Delete(report);
-            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0",
+            MorpheusDeviceDocument session = Connect(result:
                 "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><STATUS TYPE='1'/>" +
                 "<DECODE STATUS='127' GRADE='40'><ID>110</ID><HUMANREAD>4008654123454</HUMANREAD></DECODE><GRADE NOMINAL='15' ACTUAL='40' ACTUALSTRING='4.0'/>" +
                 "<SC STATUS='127' VAL='150' VALUEBASE='2' GRADE='40' MIN='10' MAX='160'/><ZMODULE STATUS='19' VAL='330000' VALUEBASE='1000'/></SYMBOLRESULT></VERIFIER>");
@@ -141,7 +141,7 @@ namespace Verifier.Tests
         [Fact]
         public void TheIXRORIOMeasureShowsTheDevicesValue()
         {
-            MorpheusDeviceDocument session = Connect("", "0030.002.000-00001-0", Result.Replace("</SYMBOLRESULT>", "<IXRORIO_SC VAL='85'/></SYMBOLRESULT>"));
+            MorpheusDeviceDocument session = Connect(result: Result.Replace("</SYMBOLRESULT>", "<IXRORIO_SC VAL='85'/></SYMBOLRESULT>"));
             _session.Command(session, "IXRORIOMeasure");
             Func<StaticIXRORIODialog> dialog = () => Application.OpenForms.OfType<StaticIXRORIODialog>().FirstOrDefault(d => d.Visible);
             Assert.True(Until(() => dialog() != null && dialog().IXRORIOValue == 85));

@@ -21,12 +21,12 @@ namespace Verifier.Tests
     public class DeviceSessionTests : IDisposable
     {
         private readonly int Port = FreePort();
-        internal readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process _stub;
         // What the device stand-in reports: "Kept CONFIG..." for each configuration it receives.
         internal readonly System.Collections.Concurrent.ConcurrentQueue<string> _kept = new System.Collections.Concurrent.ConcurrentQueue<string>();
-        internal TransWin32Form _form;
+        private TransWin32Form _form;
 
         private static int FreePort()
         {
@@ -396,7 +396,7 @@ namespace Verifier.Tests
             Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
         }
 
-        internal static string[] Messages()
+        private static string[] Messages()
         {
             FieldInfo text = typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance);
             return Application.OpenForms.OfType<MessageBoxWithTimer>().Select(m => (string)text.GetValue(m)).ToArray();
