@@ -253,6 +253,8 @@ namespace Verifier.Controls
         {
             TextPrintDocument textPrintDocument = new TextPrintDocument();
 
+            // A ScanCheck2 printout has no header; TextPrintDocument reads one for the first page.
+            textPrintDocument.HeaderString = "";
             textPrintDocument.PrintString = _commentString + _textString;
 
                 if (_reflectanceImage != null)
@@ -292,9 +294,9 @@ namespace Verifier.Controls
             {
                 //带对话筐打印
                 System.Windows.Forms.PrintDialog printDialog = new System.Windows.Forms.PrintDialog();
-                printDialog.Document = this.CreatePrintDocument();
+                PrintDocument document = this.CreatePrintDocument();
                 PrinterSettingHelper.ReadSetting();
-                printDialog.Document.PrinterSettings = PrinterSettingHelper.MyPrinterSetting;
+                document.PrinterSettings = PrinterSettingHelper.MyPrinterSetting;
                 printDialog.PrinterSettings = PrinterSettingHelper.MyPrinterSetting;
 
                 // The chosen settings are stored and saved before printing. A failed save only
@@ -316,8 +318,8 @@ namespace Verifier.Controls
                     this.Refresh();
                     // Reassigned after saving so the document prints with the settings chosen in
                     // the dialog.
-                    printDialog.Document.PrinterSettings = PrinterSettingHelper.MyPrinterSetting;
-                    printDialog.Document.Print();
+                    document.PrinterSettings = PrinterSettingHelper.MyPrinterSetting;
+                    document.Print();
                 }
             }
             catch (Exception ex)

@@ -755,6 +755,9 @@ namespace Verifier.Controls
             }
 
 
+            // Under Mono the tab control does not show a page whose index is already the selected one.
+            if (Type.GetType("Mono.Runtime") != null && !page.Visible)
+                _tabControl.SelectedIndex = -1;
             _tabControl.SelectedTab = page;
 
             return true;

@@ -428,5 +428,29 @@ namespace Verifier.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void AddListNamesTheDeviceTypesFromTheLanguageFile()
+        {
+            ScanDocumentTests.LoadLanguage();
+            using (TransWin32Form form = new TransWin32Form())
+            {
+                form.Show();
+                object[] types = null;
+                Options(form, dialog =>
+                {
+                    DevicesPage(dialog);
+                    When(f => f is NewDeviceDialog, f =>
+                    {
+                        types = Get<ComboBox>(f, "comboDeviceType").Items.Cast<object>().ToArray();
+                        Click(f, "buttonCancel");
+                    });
+                    Click(dialog, "buttonAddDevice");
+                    Click(dialog, "buttonCancel");
+                });
+                Assert.Equal(new object[] { "Broadcast", "DevCK4", "LD3", "DevLD4", "MLV", "SC3", "DevMLVCube" }, types);
+                form.Close();
+            }
+        }
     }
 }

@@ -1,11 +1,13 @@
 using System;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Configuration;
+using Ixberel.IO.Localization;
 using Verifier.Controls;
 using Verifier.Device;
 using Xunit;
@@ -79,18 +81,22 @@ namespace Verifier.Tests
 
         private static string Message()
         {
-            MessageBoxWithTimer box = Application.OpenForms.OfType<MessageBoxWithTimer>().Single();
+            return Message(Application.OpenForms.OfType<MessageBoxWithTimer>().Single());
+        }
+
+        private static string Message(MessageBoxWithTimer box)
+        {
             return (string)typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
         }
 
         // Runs the action while a timer closes the first dialog of type T once it shows.
-        private static void WithDialog<T>(Action<T> onShown, Action action) where T : Form
+        private static void WithDialog<T>(Action<T> onShown, Action action, Func<T, bool> match = null) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 300;
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
                 if (dialog != null)
                 {
                     timer.Stop();
@@ -300,6 +306,76 @@ namespace Verifier.Tests
             Assert.False(_manager.OpenDocument(damaged));
             Assert.StartsWith("Initialization of the document was failed\n", Message());
             Assert.Single(_manager.Documents.OfType<ScanDocument>());
+        }
+
+        // The shipped language file, as the program's start loads it.
+        internal static void LoadLanguage()
+        {
+            Localizator.LanguageIndexFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language", "index.xml");
+            Localizator.Dictionary.CurrentLanguage = new CultureInfo(1033);
+        }
+
+        [Fact]
+        public void PassingResultIsLabelledPassInTheSimpleView()
+        {
+            LoadLanguage();
+            ScanDocument document = Open("Single1D.tws");
+            Assert.Equal(ViewTypes.SimpleGraphic, document.View.ViewType);
+            Assert.Equal("Pass 3", Find<SRPGradeControl>((Control)document.View).Content);
+        }
+
+        [Fact]
+        public void Gs1ViewWritesItsPageFromTheShippedTemplate()
+        {
+            // The view copies the template into its working folder where that has none.
+            string work = Path.Combine(BasicFunctions.GetTempPath_TW32Working(), "HTML");
+            if (Directory.Exists(work))
+                Directory.Delete(work, true);
+            Open("Single1D.tws");
+            MenuItem("menuDocumentViewGS1").PerformClick();
+            string page = File.ReadAllText(Path.Combine(work, "temp_index.htm"));
+            Assert.Contains(">1234567890128<", page);
+            Assert.Contains("Lot 7", page);
+            Assert.DoesNotContain("&lt;", page);
+        }
+
+        [Fact]
+        public void EachOfTwoOpenDocumentsShowsInTheCanvas()
+        {
+            ScanDocument first = Open("Single1D.tws");
+            ScanDocument second = Open("Single2D.tws");
+            foreach (ScanDocument document in new[] { second, first, second })
+            {
+                _manager.ActiveDocument = document;
+                Application.DoEvents();
+                Assert.True(((Control)document.View).Visible);
+            }
+        }
+
+        [Fact]
+        public void TwrOpenedFromFileIsPrintedFromTheFileMenu()
+        {
+            XmlDocument entry = new XmlDocument();
+            entry.LoadXml("<DEVICE NAME=\"SC2\" TYPE=\"DevSC2\" SERIALNO=\"0030.107.000-00000-7\" COMPORT=\"1\"/>");
+            ScanCheck2DeviceDocument device = (ScanCheck2DeviceDocument)_manager.CreateDeviceDocument(entry.DocumentElement, false, null);
+            ScanCheck2Tests.Feed(device.ScanCheck2, ScanCheck2Tests.Bytes((byte)2, "LOT 42", (byte)3));
+            string file = Path.Combine(_appData, "lot42.twr");
+            Assert.True(_manager.SaveDocumentAs(device.Documents.OfType<ScanCheck2Document>().Single(), file));
+            Assert.True(_manager.OpenDocument(file));
+
+            PrinterSettings before = PrinterSettingHelper.MyPrinterSetting;
+            try
+            {
+                // The print dialog is answered with its OK button.
+                WithDialog<Form>(dialog => dialog.AcceptButton.PerformClick(), () =>
+                    ((ToolStripMenuItem)_form.MainMenuStrip.Items["menuFile"]).DropDownItems["menuFilePrint"].PerformClick(), f => f.Text == "Print");
+                Assert.Equal("Virtual", PrinterSettingHelper.MyPrinterSetting.PrinterName);
+            }
+            finally
+            {
+                PrinterSettingHelper.MyPrinterSetting = before;
+            }
+            Assert.DoesNotContain(Application.OpenForms.OfType<MessageBoxWithTimer>(), box => Message(box).StartsWith("Print error!"));
         }
     }
 }
