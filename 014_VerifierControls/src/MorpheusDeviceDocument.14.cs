@@ -86,13 +86,13 @@ namespace Verifier.Controls {
 
 							//commit profile list
 							if(isPanelCommitted &&
-								SettingFile.ReplaceNode(CommandType.Config.ToString().ToUpper(), dlg.Config.DocumentElement, this._config.DocumentElement))
+								SettingFile.ReplaceNode(CommandType.ConfigProfiles.ToString().ToUpper(), dlg.Config.DocumentElement, this._config.DocumentElement))
 							{
 								// Only the set-profile-list node is wrapped in a fresh VERIFIER
 								// root for sending, so no other configuration goes to the device.
 								XmlDocument doc = new XmlDocument();
 								doc.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?><VERIFIER/>");
-								if(SettingFile.ReplaceNode((CommandType.Config).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement))
+								if(SettingFile.ReplaceNode((CommandType.ConfigProfiles).ToString().ToUpper(), this._config.DocumentElement, doc.DocumentElement))
 								{
 									Application.UseWaitCursor = true;
 
@@ -101,10 +101,10 @@ namespace Verifier.Controls {
 									this.timer.Interval = _TIMERSTATUSLONG;
 									this.timer.Enabled = true;
 
-									this.morpheusDevice.Send(CommandType.Config, doc);
+									this.morpheusDevice.Send(CommandType.ConfigProfiles, doc);
 									// Both entries are added so that the upload status reply can
 									// be matched to this set-profiles request.
-									_pendingCommands.Add(CommandType.ConfigAck);
+									_pendingCommands.Add(CommandType.ConfigProfilesAck);
 									_pendingCommands.Add(PendingCommandTypes.RequestSetProfiles);
 								}
 							}

@@ -70,6 +70,10 @@ namespace MorpheusDeviceStub
             }
             foreach ((uint _, string node) in Cmd.ConfigGroups)
                 s.Configs[node] = s._holder.CreateElement(node);
+            XmlDocument defaults = new XmlDocument();
+            defaults.LoadXml(DefaultConfig.Xml);
+            foreach (XmlElement e in defaults.DocumentElement.ChildNodes.OfType<XmlElement>())
+                s.Keep(e);
             if (configFile != null)
             {
                 XmlDocument doc = Load(configFile);
@@ -100,11 +104,44 @@ namespace MorpheusDeviceStub
             return doc;
         }
 
-        /// <summary>Keeps a configuration node that was sent to the device.</summary>
+        /// <summary>
+        /// Keeps a configuration node that was sent to the device: each part it holds (a child
+        /// node or an attribute) replaces the same part of the group, the parts it is not sent
+        /// stay. A CONFIG, the full configuration, is kept group by group.
+        /// </summary>
         public void Keep(XmlElement node)
         {
-            Configs[node.Name] = (XmlElement)_holder.ImportNode(node, true);
+            if (node.Name == "CONFIG")
+            {
+                foreach (XmlElement group in node.ChildNodes.OfType<XmlElement>().ToList())
+                    Keep(group);
+                return;
+            }
+            XmlElement kept;
+            if (!Configs.TryGetValue(node.Name, out kept))
+                kept = Configs[node.Name] = _holder.CreateElement(node.Name);
+            foreach (XmlAttribute a in node.Attributes)
+                kept.SetAttribute(a.Name, a.Value);
+            foreach (XmlElement part in node.ChildNodes.OfType<XmlElement>())
+            {
+                XmlNode copy = _holder.ImportNode(part, true);
+                if (kept[part.Name] != null)
+                    kept.ReplaceChild(copy, kept[part.Name]);
+                else
+                    kept.AppendChild(copy);
+            }
             Console.WriteLine("Kept " + node.Name);
+            Console.WriteLine(kept.OuterXml);
+        }
+
+        /// <summary>A configuration group as the device sends it; CONFIG holds the settings groups (not the profiles or the licence).</summary>
+        public XmlElement Group(string name, XmlDocument into)
+        {
+            XmlElement group = (XmlElement)into.ImportNode(Configs[name], true);
+            if (name == "CONFIG")
+                foreach (XmlElement kept in Configs.Values.Where(g => g.Name != "CONFIG" && g.Name != "CONFIGPROFILES" && g.Name != "CONFIGLICENCE"))
+                    group.AppendChild(into.ImportNode(kept, true));
+            return group;
         }
 
         public bool UserAdminActive

@@ -79,7 +79,7 @@ namespace MorpheusDeviceStub
                 if (m.Command == request)
                 {
                     XmlDocument doc = NewDocument();
-                    doc.DocumentElement.AppendChild(doc.ImportNode(_state.Configs[node], true));
+                    doc.DocumentElement.AppendChild(_state.Group(node, doc));
                     Send(request + 1, doc);
                     // Profile management waits for the profiles and the current configuration.
                     if (node == "CONFIGPROFILES")
