@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Verifier.Controls;
+using Verifier.Device;
 using Xunit;
 
 namespace Verifier.Tests
@@ -23,6 +25,7 @@ namespace Verifier.Tests
             _t.StartDevice("", config: config);
             MorpheusDeviceDocument session = _t.Connect();
             Assert.True(DeviceSessionTests.Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            while (_t._kept.TryDequeue(out string _)) { }
             return session;
         }
 
@@ -52,6 +55,76 @@ namespace Verifier.Tests
                 Console.WriteLine(entry.Name + " -> " + opened.GetType().Name);
                 Assert.False(opened.GetType() == typeof(Form) || opened is Verifier.Device.MessageBoxWithTimer, entry.Name);
             }
+        }
+
+        // The user opens the profiles by a click on the view's profile box.
+        private void ManageProfiles(MorpheusDeviceDocument session)
+        {
+            TextBox profile = DeviceSessionTests.Find<TextBox>((Control)session.View, "textBoxProfile");
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(profile, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
+        private static string[] Listed(ManageProfilesDialog d)
+        {
+            return DeviceSessionTests.Find<ListView>(d, "listProfiles").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        [Fact]
+        public void AProfileSavedInTheDialogIsKeptByTheDeviceAndListedAgain()
+        {
+            MorpheusDeviceDocument session = Connect(null);
+            _t.When<ManageProfilesDialog>(d =>
+            {
+                DeviceSessionTests.Click(d, "buttonSaveActualAs");
+                DeviceSessionTests.Find<TextBox>(d, "textBoxNewProfileName").Text = "Night93";
+                DeviceSessionTests.Click(d, "buttonSave");
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            ManageProfiles(session);
+            Assert.True(DeviceSessionTests.Until(() => _t._kept.Contains("Kept CONFIGPROFILES")));
+
+            string[] listed = null;
+            _t.When<ManageProfilesDialog>(d =>
+            {
+                listed = Listed(d);
+                d.Close();
+            });
+            ManageProfiles(session);
+            Assert.True(DeviceSessionTests.Until(() => listed != null));
+            _t.Check();
+            Assert.Equal(new[] { "Night93" }, listed);
+        }
+
+        // The program sends only the changed part of CONFIGCOCOON: the device keeps the others.
+        [Fact]
+        public void ADefaultCommentStaysWhenTheCompanyInfoIsSentNext()
+        {
+            MorpheusDeviceDocument session = Connect(null);
+            _t.When<ConfigCommentDialog>(d =>
+            {
+                DeviceSessionTests.Find<TextBox>(d, "textBoxUserComment").Text = "Line 3";
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _t.Command(session, "ConfigDefaultComment");
+            Assert.True(DeviceSessionTests.Until(() => _t._kept.TryDequeue(out string kept) && kept == "Kept CONFIGCOCOON"));
+            _t.When<ConfigLocationDialog>(d =>
+            {
+                DeviceSessionTests.Find<TextBox>(d, "textCompany").Text = "ACME";
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _t.Command(session, "ConfigCompanyInfo");
+            Assert.True(DeviceSessionTests.Until(() => _t._kept.Contains("Kept CONFIGCOCOON")));
+
+            string shown = null;
+            _t.When<ConfigCommentDialog>(d =>
+            {
+                shown = DeviceSessionTests.Find<TextBox>(d, "textBoxUserComment").Text;
+                d.Close();
+            });
+            _t.Command(session, "ConfigDefaultComment");
+            Assert.True(DeviceSessionTests.Until(() => shown != null));
+            _t.Check();
+            Assert.Equal("Line 3", shown);
         }
     }
 }
