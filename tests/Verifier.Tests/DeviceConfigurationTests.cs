@@ -14,6 +14,8 @@ namespace Verifier.Tests
     public class DeviceConfigurationTests : IDisposable
     {
         private readonly DeviceSessionTests _t = new DeviceSessionTests();
+        // The stand-in's output up to the connection: each group it holds at its start.
+        private string[] _started;
 
         public void Dispose()
         {
@@ -25,6 +27,7 @@ namespace Verifier.Tests
             _t.StartDevice("", config: config);
             MorpheusDeviceDocument session = _t.Connect();
             Assert.True(DeviceSessionTests.Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            _started = _t._kept.ToArray();
             while (_t._kept.TryDequeue(out string _)) { }
             return session;
         }
@@ -52,8 +55,7 @@ namespace Verifier.Tests
                 timer.Start();
                 _t.Command(session, entry.Name.Substring("menuDevice".Length));
                 Assert.True(DeviceSessionTests.Until(() => opened != null && session.IsDeviceBusy == 0), entry.Name);
-                Console.WriteLine(entry.Name + " -> " + opened.GetType().Name);
-                Assert.False(opened.GetType() == typeof(Form) || opened is Verifier.Device.MessageBoxWithTimer, entry.Name);
+                Assert.False(opened.GetType() == typeof(Form) || opened is MessageBoxWithTimer, entry.Name);
             }
         }
 
@@ -125,6 +127,35 @@ namespace Verifier.Tests
             Assert.True(DeviceSessionTests.Until(() => shown != null));
             _t.Check();
             Assert.Equal("Line 3", shown);
+        }
+
+        // A check digit changed in the symbologies, after a look at the EAN-13 page: the device
+        // holds that change and no other.
+        [Fact]
+        public void ASymbologyChangeIsAllTheDeviceKeeps()
+        {
+            MorpheusDeviceDocument session = Connect(null);
+            _t.When<ConfigSymbologiesDialog>(d =>
+            {
+                TreeView tree = DeviceSessionTests.Find<TreeView>(d, "treeViewAvailableSymbologies");
+                foreach (string code in new[] { "Code_EAN13", "Code_2of5_INT" })
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).Single(n => n.Name == code);
+                DeviceSessionTests.Find<RadioButton>(d, "radioCheckDigitModulo10").Checked = true;
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _t.Command(session, "ConfigSymbologies");
+            Assert.True(DeviceSessionTests.Until(() => Held("CONFIGVERIFY", _t._kept) != null));
+            _t.Check();
+            Assert.Equal(Held("CONFIGDECODE", _started), Held("CONFIGDECODE", _t._kept));
+            Assert.Equal(Held("CONFIGVERIFY", _started).Replace("<CODE2OF5INT CHECKDIGIT=\"0\"", "<CODE2OF5INT CHECKDIGIT=\"10\""), Held("CONFIGVERIFY", _t._kept));
+        }
+
+        // The group the stand-in holds: the line after its last "Kept GROUP" in its output.
+        private static string Held(string group, System.Collections.Generic.IEnumerable<string> output)
+        {
+            string[] lines = output.ToArray();
+            int kept = Array.LastIndexOf(lines, "Kept " + group);
+            return kept >= 0 && kept + 1 < lines.Length ? lines[kept + 1] : null;
         }
     }
 }
