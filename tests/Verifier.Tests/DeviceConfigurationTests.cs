@@ -43,10 +43,11 @@ namespace Verifier.Tests
             foreach (ToolStripItem entry in items.Cast<ToolStripItem>().SkipWhile(i => !(i is ToolStripSeparator)).Skip(1))
             {
                 Form opened = null;
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
                 Timer timer = new Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
                 {
-                    opened = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != _t._form);
+                    opened = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !before.Contains(f));
                     if (opened == null)
                         return;
                     timer.Dispose();
