@@ -26,7 +26,7 @@ namespace Verifier.Tests
         private Process _stub;
         // What the device stand-in reports: "Kept CONFIG..." for each configuration it receives.
         internal readonly System.Collections.Concurrent.ConcurrentQueue<string> _kept = new System.Collections.Concurrent.ConcurrentQueue<string>();
-        private TransWin32Form _form;
+        internal TransWin32Form _form;
 
         private static int FreePort()
         {
@@ -82,7 +82,8 @@ namespace Verifier.Tests
         {
             File.WriteAllText(Path.Combine(_appData, "result.xml"), result);
             File.WriteAllText(Path.Combine(_appData, "device.xml"), config);
-            arguments += " --config \"" + Path.Combine(_appData, "device.xml") + "\"";
+            if (config != null)
+                arguments += " --config \"" + Path.Combine(_appData, "device.xml") + "\"";
             _stub = DeviceStubTests.Mono(DeviceStubTests.Built("stubs/MorpheusDevice", "MorpheusDeviceStub.exe"),
                 "--port " + Port + " --udp 0 --result \"" + Path.Combine(_appData, "result.xml") + "\" " + arguments,
                 (s, e) => _kept.Enqueue(e.Data));
@@ -169,7 +170,7 @@ namespace Verifier.Tests
             return All(_form).OfType<DocumentCanvas>().Single();
         }
 
-        private static IEnumerable<Control> All(Control parent)
+        internal static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
