@@ -535,26 +535,15 @@ namespace Verifier
         }
 
         /// <summary>
-        /// A saved file gets the new title as its name, in its folder; the old file is removed
-        /// once the document is saved under the new one.
+        /// The explorer passes on only device documents (it refuses to edit a file's name): the
+        /// device session checks the user's rights and the name and sends it to the device.
         /// </summary>
         public void RenameDocument(IDocument document, string newtitle)
         {
-            IDocumentFile file = document as IDocumentFile;
-            if (file == null || !file.SavedInFile || string.IsNullOrEmpty(newtitle))
+            MorpheusDeviceDocument device = document as MorpheusDeviceDocument;
+            if (device != null && !string.IsNullOrEmpty(newtitle))
             {
-                return;
-            }
-            string oldname = file.FileName;
-            string newname = Path.Combine(Path.GetDirectoryName(oldname), newtitle + Path.GetExtension(oldname));
-            if (string.Compare(oldname, newname, true) == 0)
-            {
-                return;
-            }
-            if (file.SaveAs(newname) && File.Exists(newname))
-            {
-                File.Delete(oldname);
-                document.GenerateTitle();
+                device.RequestSetName(newtitle);
             }
         }
 

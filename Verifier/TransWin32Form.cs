@@ -239,6 +239,23 @@ namespace Verifier
             AddDeviceCommand(device, "&Jobs...", "Jobs", d => d.RequestConfigJobs());
             AddDeviceCommand(device, "&Users and Password...", "PassWord", d => d.RequestConfigPassWord());
             device.DropDownItems.Add(new ToolStripSeparator());
+            AddDeviceCommand(device, "Start Sca&nning", "StartScanning", d => d.StartScanning());
+            AddDeviceCommand(device, "Stop Scanning", "StopScanning", d => d.StopScanning());
+            AddDeviceCommand(device, "Start Measuring", "StartMeasuring", d => d.StartMeasuring());
+            AddDeviceCommand(device, "Stop Measuring", "StopMeasuring", d => d.StopMeasuring());
+            AddDeviceCommand(device, "&Recent Scan", "RecentScan", d => d.RecentScan());
+            AddDeviceCommand(device, "Recent Measurement", "RecentMeasurement", d => d.RecentMeasurement());
+            AddDeviceCommand(device, "Print on Device...", "PrintDocToDevice", d => d.PrintDocToDevice(true));
+            AddDeviceCommand(device, "Open Scan &Image...", "Open2DImage", d => d.Open2DImage());
+            AddDeviceCommand(device, "Save Scan Ima&ge...", "Save2DImage", d => d.Save2DImage());
+            AddDeviceCommand(device, "&Aperture...", "Aperture", d => SendValue("Aperture", 1, 20, 0, 6, v => d.RequestSendAperture(v.ToString("0"))));
+            AddDeviceCommand(device, "Selected &Grade...", "SelectedGrade", d => SendValue("Selected grade", 0.1m, 4, 1, 1.5m, v => d.RequestSendSelectedGrade((float)v)));
+            AddDeviceCommand(device, "Individual Scans...", "IndividualScans", d => SendValue("Number of individual scans", 1, 10, 0, 10, v => d.RequestSendNumberIndividualScans((int)v)));
+            AddDeviceCommand(device, "2D Measurements...", "2DMeasurements", d => SendValue("Number of 2D measurements", 1, 5, 0, 1, v => d.RequestSendNumber2DMeasurements((int)v)));
+            AddDeviceCommand(device, "Active Pro&file", "ActiveProfile", d => d.RequestActiveProfile());
+            AddDeviceCommand(device, "&Licence...", "Licence", d => d.SetLicenceInfo());
+            AddDeviceCommand(device, "C&hange My Password...", "ChangePassword", d => d.RequestUserList(2));
+            device.DropDownItems.Add(new ToolStripSeparator());
             AddDeviceCommand(device, "&Device...", "ConfigDevice", d => d.RequestConfigDevice());
             AddDeviceCommand(device, "D&ecoding...", "ConfigDecoding", d => d.RequestConfigDecoding());
             AddDeviceCommand(device, "S&ymbologies...", "ConfigSymbologies", d => d.RequestConfigSymbologies());
@@ -262,6 +279,29 @@ namespace Verifier
                     command(document);
                 }
             }).Name = "menuDevice" + name;
+        }
+
+        /// <summary>
+        /// Asks the value of a device setting (ValueDialog) and sends it; the session sends it in
+        /// the configuration group it holds, and tells what fails.
+        /// </summary>
+        private void SendValue(string text, decimal minimum, decimal maximum, int decimals, decimal value, Action<decimal> send)
+        {
+            using (ValueDialog dialog = new ValueDialog(Localizator.Translate("TransWin32Form.Device." + text.Replace(" ", ""), text), text + ":", minimum, maximum, decimals, value))
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                try
+                {
+                    send(dialog.Value);
+                }
+                catch (Exception ex)
+                {
+                    _documentmanager.ShowErrorMessage(null, ex.Message, MessageTypes.Error, true);
+                }
+            }
         }
 
         private void ChangeView(ViewTypes viewtype)
@@ -370,9 +410,11 @@ namespace Verifier
 
         /// <summary>
         /// A device document that is new and open logs in to its device as the program's user,
-        /// without a device password; the device's answer (or the timeout) decides the rest.
+        /// with the device password given (none at first); the device's answer (or the timeout)
+        /// decides the rest. A login the device refuses for its password leaves the session
+        /// requiring one: the user is asked for it, and the device is connected again with it.
         /// </summary>
-        private void ConnectDevice(Func<IDocumentDevice> create)
+        private void ConnectDevice(Func<IDocumentDevice> create, string password = "")
         {
             int count = _documentmanager.Documents.Count;
             IDocumentDevice document = create();
@@ -380,7 +422,32 @@ namespace Verifier
             {
                 return;
             }
-            document.RequestLogin(DocumentManager.GetUserReadableName(), DeviceType.Parse(document.Device.SerialNumber), "", false);
+            bool answered = false;
+            document.DeviceLoginAck += (s, e) => answered = true;
+            document.ErrorReceived += e =>
+            {
+                if (!answered && document.PassWordRequired)
+                {
+                    answered = true;
+                    BeginInvoke(new Action(() => AskDevicePassword(document, create)));
+                }
+            };
+            document.RequestLogin(DocumentManager.GetUserReadableName(), DeviceType.Parse(document.Device.SerialNumber), password, false);
+        }
+
+        private void AskDevicePassword(IDocumentDevice document, Func<IDocumentDevice> create)
+        {
+            using (PasswordDialog dialog = new PasswordDialog())
+            {
+                dialog.DeviceName = document.Device.Name;
+                dialog.UserName = DocumentManager.GetUserReadableName();
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                _documentmanager.CloseDocument((IDocument)document, RequireSaveTypes.Ignore, true, true);
+                ConnectDevice(create, dialog.TypedPassword);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -47,13 +47,18 @@ namespace Verifier.Controls
             }
         }
 
-        protected override void OnFormClosing(FormClosingEventArgs e)
+        /// <summary>
+        /// The user closes a window by the system command SC_CLOSE (its close box, Alt+F4), which
+        /// is refused while CanBeClosed is false; the document's Close() is not one and closes it.
+        /// </summary>
+        protected override void WndProc(ref Message m)
         {
-            if (!_canBeClosed && e.CloseReason == CloseReason.UserClosing)
+            const int WM_SYSCOMMAND = 0x0112, SC_CLOSE = 0xF060;
+            if (!_canBeClosed && m.Msg == WM_SYSCOMMAND && ((int)m.WParam & 0xFFF0) == SC_CLOSE)
             {
-                e.Cancel = true;
+                return;
             }
-            base.OnFormClosing(e);
+            base.WndProc(ref m);
         }
 
         private void buttonClose_Click(object sender, EventArgs e)

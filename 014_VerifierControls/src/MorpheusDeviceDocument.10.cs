@@ -310,6 +310,8 @@ namespace Verifier.Controls
                 _isUserManageActive = false;
             }
 
+            // The user logged in on the device is the program's active user; none after a logout.
+            DocumentManager.ActiveUser = _activeUser.UserType == UserType.None ? null : new User(_activeUser);
             if (_activeUser != null)
             {
                 User activeuser = new User(_activeUser);

@@ -353,6 +353,8 @@ namespace Verifier.Controls
 
 						if (messageID == MorpheusLoginErrorMessageID.InvalidPassword)
 						{
+							// The device asks for its password: the login needs one.
+							_passWordRequired = true;
 							// show message
 							OnErrorReceived(em);
 							// while autoconnection, don't show error message

@@ -10,6 +10,8 @@ namespace Verifier.Controls
     /// Asks for the device password before the password protection of the device is switched on
     /// (ActivePassWord) or off. The password typed must be the device's password (Password), or
     /// its default password when the device has none saved; only then does OK close the dialog.
+    /// Before a login neither is known: the password typed (TypedPassword) goes to the device,
+    /// which checks it.
     /// </summary>
     public class PasswordDialog : DialogForm
     {
@@ -65,6 +67,17 @@ namespace Verifier.Controls
             set { _activePassWord = value; }
         }
 
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string TypedPassword
+        {
+            get { return textPassword.Text; }
+        }
+
+        private bool IsLogin
+        {
+            get { return _password.Length == 0 && _defaultPassword.Length == 0; }
+        }
+
         public PasswordDialog()
         {
             InitializeComponent();
@@ -73,7 +86,9 @@ namespace Verifier.Controls
 
         private void PasswordDialog_Load(object sender, EventArgs e)
         {
-            labelInfo.Text = _activePassWord
+            labelInfo.Text = IsLogin
+                ? Localizator.Translate("PasswordDialog.Text.Login", "Enter the device password to connect the device.")
+                : _activePassWord
                 ? Localizator.Translate("PasswordDialog.Text.Activate", "Enter the device password to switch the password protection on.")
                 : Localizator.Translate("PasswordDialog.Text.Deactivate", "Enter the device password to switch the password protection off.");
             textPassword.Clear();
@@ -91,7 +106,7 @@ namespace Verifier.Controls
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            if (!IsDevicePassword(textPassword.Text, _password, _defaultPassword))
+            if (!IsLogin && !IsDevicePassword(textPassword.Text, _password, _defaultPassword))
             {
                 ShowError(Localizator.TranslateWithMessageID("PasswordDialog.ErrorMsg.WrongPassword", "The password is wrong.", ""));
                 textPassword.SelectAll();

@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace MorpheusDeviceStub
 {
-    internal sealed class Session
+    internal sealed partial class Session
     {
         private readonly DeviceState _state;
         private readonly TcpClient _client;
@@ -297,6 +297,27 @@ namespace MorpheusDeviceStub
                     DeleteFiles(root, Cmd.DeleteDocumentsAck, "DELETEDOCUMENTSACK");
                     break;
                 case Cmd.DocumentAck:
+                    break;
+                case StartScan:
+                    StartScanning();
+                    break;
+                case StopScan:
+                    StopScanning();
+                    break;
+                case RequestRecent:
+                    Recent();
+                    break;
+                case PrintSymbolresult:
+                    Print(root, PrintSymbolresultAck, "PRINTSYMBOLRESULTACK");
+                    break;
+                case PrintDocument:
+                    Print(root, PrintDocumentAck, "PRINTDOCUMENTACK");
+                    break;
+                case SetDeviceName:
+                    SetName(root);
+                    break;
+                case TargetGUI:
+                    TargetGui(root);
                     break;
 
                 default:

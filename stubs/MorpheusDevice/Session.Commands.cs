@@ -1,0 +1,99 @@
+// Stand-in for a Morpheus verifier device: the commands of the Device menu that are not
+// configuration groups. Continuous scanning, the recent result, printing a result on the device's
+// printer, the device's name, and the actions for its own screen (TARGETGUI).
+using System;
+using System.Linq;
+using System.Xml;
+
+namespace MorpheusDeviceStub
+{
+    internal sealed partial class Session
+    {
+        private const uint StartScan = 0x1205, StartScanAck = 0x1206, StopScan = 0x1207, StopScanAck = 0x1208;
+        private const uint RequestRecent = 0x1421, RequestRecentAck = 0x1422;
+        private const uint PrintSymbolresult = 0x1510, PrintSymbolresultAck = 0x1511, PrintDocument = 0x157C, PrintDocumentAck = 0x157D;
+        private const uint SetDeviceName = 0x3024, SetDeviceNameOk = 0x3025;
+        private const uint TargetGUI = 0x10021, TargetGUIAck = 0x10022;
+
+        private bool _scanning;
+
+        /// <summary>An acknowledge node; with an error (ID) when the request can't be done.</summary>
+        private static XmlDocument Ack(string node, int error)
+        {
+            XmlDocument doc = Doc(node, "RESULT", error.ToString());
+            if (error != 0)
+                ((XmlElement)doc.DocumentElement[node].AppendChild(doc.CreateElement("ERRMSG"))).SetAttribute("ID", error.ToString());
+            return doc;
+        }
+
+        /// <summary>Scanning starts and the scan the device holds goes out; a second start is refused.</summary>
+        private void StartScanning()
+        {
+            Send(StartScanAck, Ack("STARTSCANACK", _scanning ? 1 : 0));
+            if (_scanning)
+                return;
+            _scanning = true;
+            Console.WriteLine("Scanning started");
+            XmlDocument doc = Doc("SCANRESULT");
+            XmlNode scan = _state.Scan(doc);
+            if (scan != null)
+                doc.DocumentElement["SCANRESULT"].AppendChild(scan);
+            Send(Cmd.ScanResult, doc);
+        }
+
+        private void StopScanning()
+        {
+            Send(StopScanAck, Ack("STOPSCANACK", _scanning ? 0 : 1));
+            if (_scanning)
+                Console.WriteLine("Scanning stopped");
+            _scanning = false;
+        }
+
+        /// <summary>The recent result is the one the device holds (its SYMBOLRESULT file).</summary>
+        private void Recent()
+        {
+            bool held = _state.ResultFile != null && System.IO.File.Exists(_state.ResultFile);
+            Send(RequestRecentAck, Ack("REQUESTRECENTACK", held ? 0 : 1));
+            if (!held)
+                return;
+            Console.WriteLine("Recent result sent");
+            Send(Cmd.MeasureResult, _state.LoadResult(_state.ResultFile));
+        }
+
+        /// <summary>Prints each SYMBOLRESULT sent (its decoded text) in the language it names.</summary>
+        private void Print(XmlElement root, uint ack, string ackNode)
+        {
+            XmlNode[] results = root == null ? new XmlNode[0] : root.SelectNodes("//SYMBOLRESULT").Cast<XmlNode>().ToArray();
+            foreach (XmlNode result in results)
+                Console.WriteLine("Printed {0} (LANG {1}, LANGUAGE {2})", result.SelectSingleNode("DECODE/HUMANREAD")?.InnerText,
+                    root["PRINTING"]?.GetAttribute("LANG"), root["LANGUAGE"]?.GetAttribute("ID"));
+            Send(ack, Ack(ackNode, results.Length > 0 ? 0 : 1));
+        }
+
+        /// <summary>The device takes the name it is sent and tells it in its device info.</summary>
+        private void SetName(XmlElement root)
+        {
+            XmlElement node = root?["SETDEVICENAME"];
+            string name = node == null ? "" : DeviceState.ReadText(node, "NAME");
+            if (name.Length > 0)
+            {
+                _state.Name = name;
+                Console.WriteLine("Name set to " + name);
+            }
+            Send(SetDeviceNameOk, Ack("SETDEVICENAMEOK", name.Length > 0 ? 0 : 1));
+            XmlDocument info = NewDocument();
+            AppendDeviceInfo(info);
+            Send(Cmd.DeviceInfo, info);
+        }
+
+        /// <summary>An action for the device's own screen: done, and acknowledged with its name.</summary>
+        private void TargetGui(XmlElement root)
+        {
+            string action = root?["TARGETGUI"]?.GetAttribute("ACTION") ?? "";
+            Console.WriteLine("TargetGUI " + action);
+            XmlDocument ack = Ack("TARGETGUIACK", action.Length > 0 ? 0 : 1);
+            ack.DocumentElement["TARGETGUIACK"].SetAttribute("ACTION", action);
+            Send(TargetGUIAck, ack);
+        }
+    }
+}
