@@ -17,19 +17,19 @@ namespace MorpheusDeviceStub
 
         private bool _scanning;
 
-        /// <summary>An acknowledge node; with an error (ID) when the request can't be done.</summary>
-        private static XmlDocument Ack(string node, int error)
+        /// <summary>An acknowledge node; with an error ("1;why", read as code;description) when the request can't be done.</summary>
+        private static XmlDocument Ack(string node, bool done, string why)
         {
-            XmlDocument doc = Doc(node, "RESULT", error.ToString());
-            if (error != 0)
-                ((XmlElement)doc.DocumentElement[node].AppendChild(doc.CreateElement("ERRMSG"))).SetAttribute("ID", error.ToString());
+            XmlDocument doc = Doc(node, "RESULT", done ? "0" : "1");
+            if (!done)
+                doc.DocumentElement[node].AppendChild(doc.CreateElement("ERRMSG")).InnerText = "1;" + why;
             return doc;
         }
 
         /// <summary>Scanning starts and the scan the device holds goes out; a second start is refused.</summary>
         private void StartScanning()
         {
-            Send(StartScanAck, Ack("STARTSCANACK", _scanning ? 1 : 0));
+            Send(StartScanAck, Ack("STARTSCANACK", !_scanning, "Scanning already"));
             if (_scanning)
                 return;
             _scanning = true;
@@ -43,7 +43,7 @@ namespace MorpheusDeviceStub
 
         private void StopScanning()
         {
-            Send(StopScanAck, Ack("STOPSCANACK", _scanning ? 0 : 1));
+            Send(StopScanAck, Ack("STOPSCANACK", _scanning, "Not scanning"));
             if (_scanning)
                 Console.WriteLine("Scanning stopped");
             _scanning = false;
@@ -53,7 +53,7 @@ namespace MorpheusDeviceStub
         private void Recent()
         {
             bool held = _state.ResultFile != null && System.IO.File.Exists(_state.ResultFile);
-            Send(RequestRecentAck, Ack("REQUESTRECENTACK", held ? 0 : 1));
+            Send(RequestRecentAck, Ack("REQUESTRECENTACK", held, "No recent result"));
             if (!held)
                 return;
             Console.WriteLine("Recent result sent");
@@ -67,7 +67,7 @@ namespace MorpheusDeviceStub
             foreach (XmlNode result in results)
                 Console.WriteLine("Printed {0} (LANG {1}, LANGUAGE {2})", result.SelectSingleNode("DECODE/HUMANREAD")?.InnerText,
                     root["PRINTING"]?.GetAttribute("LANG"), root["LANGUAGE"]?.GetAttribute("ID"));
-            Send(ack, Ack(ackNode, results.Length > 0 ? 0 : 1));
+            Send(ack, Ack(ackNode, results.Length > 0, "No SYMBOLRESULT"));
         }
 
         /// <summary>The device takes the name it is sent and tells it in its device info.</summary>
@@ -80,7 +80,7 @@ namespace MorpheusDeviceStub
                 _state.Name = name;
                 Console.WriteLine("Name set to " + name);
             }
-            Send(SetDeviceNameOk, Ack("SETDEVICENAMEOK", name.Length > 0 ? 0 : 1));
+            Send(SetDeviceNameOk, Ack("SETDEVICENAMEOK", name.Length > 0, "No name"));
             XmlDocument info = NewDocument();
             AppendDeviceInfo(info);
             Send(Cmd.DeviceInfo, info);
@@ -91,7 +91,7 @@ namespace MorpheusDeviceStub
         {
             string action = root?["TARGETGUI"]?.GetAttribute("ACTION") ?? "";
             Console.WriteLine("TargetGUI " + action);
-            XmlDocument ack = Ack("TARGETGUIACK", action.Length > 0 ? 0 : 1);
+            XmlDocument ack = Ack("TARGETGUIACK", action.Length > 0, "No action");
             ack.DocumentElement["TARGETGUIACK"].SetAttribute("ACTION", action);
             Send(TargetGUIAck, ack);
         }

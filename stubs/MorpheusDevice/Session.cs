@@ -94,7 +94,7 @@ namespace MorpheusDeviceStub
                     if (sent != null && node != "CONFIGLICENCE")
                         _state.Keep(sent);
                     else
-                        ack.DocumentElement[node + "ACK"].AppendChild(ack.CreateElement("ERRMSG")).Attributes.Append(ack.CreateAttribute("ID")).Value = "1";
+                        ack.DocumentElement[node + "ACK"].AppendChild(ack.CreateElement("ERRMSG")).InnerText = "1;" + (sent == null ? "Nothing sent" : "Refused");
                     Send(request + 2, ack);
                     return;
                 }

@@ -20,13 +20,13 @@ namespace Verifier.Tests
     [Collection("Statics")]
     public class DeviceSessionTests : IDisposable
     {
-        private readonly int Port = FreePort();
-        private readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
+        internal readonly int Port = FreePort();
+        internal readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process _stub;
         // What the device stand-in reports: "Kept CONFIG..." for each configuration it receives.
-        private readonly System.Collections.Concurrent.ConcurrentQueue<string> _kept = new System.Collections.Concurrent.ConcurrentQueue<string>();
-        private TransWin32Form _form;
+        internal readonly System.Collections.Concurrent.ConcurrentQueue<string> _kept = new System.Collections.Concurrent.ConcurrentQueue<string>();
+        internal TransWin32Form _form;
 
         private static int FreePort()
         {
@@ -78,7 +78,7 @@ namespace Verifier.Tests
             "<CONFIGPRINTER><PRINTCONFIG><SINGLESCAN ISO='1' OPTIONAL='0' TABLE='0' GRAPHICS='0'/></PRINTCONFIG></CONFIGPRINTER>" +
             "<CONFIGSYSTEM/><CONFIGPROFILES><PROFILES ACTIVE='' ENCODE='Utf8'/></CONFIGPROFILES></VERIFIER>";
 
-        private void StartDevice(string arguments, string result = Result)
+        internal void StartDevice(string arguments, string result = Result)
         {
             File.WriteAllText(Path.Combine(_appData, "result.xml"), result);
             File.WriteAllText(Path.Combine(_appData, "device.xml"), DeviceConfig);
@@ -89,7 +89,7 @@ namespace Verifier.Tests
             Assert.True(DeviceStubTests.WaitFor(() => DeviceStubTests.Listening(Port), 20000));
         }
 
-        private const string Result =
+        internal const string Result =
             "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><STATUS TYPE='1' LIGHT='1'/>" +
             "<SCAN><HEADER APERTURE='6' WAVELENGTH='670' DATE='09-05-06' TIME='08-46-46' NUMBER='0' SERIALNO='0030.002.000-00001-0'/>" +
             "<CALIB FACTOR='8000'/><DATA TYPE='Profile' BITPERVALUE='8' SIZE='4'>ChRkyA==</DATA></SCAN>" +
@@ -98,7 +98,7 @@ namespace Verifier.Tests
             "<SC STATUS='127' VAL='150' VALUEBASE='2' GRADE='30' MIN='10' MAX='160' XMIN='12' XMAX='30'/></SYMBOLRESULT></VERIFIER>";
 
         // Keeps the message loop running until the condition holds.
-        private static bool Until(Func<bool> condition, int milliseconds = 15000)
+        internal static bool Until(Func<bool> condition, int milliseconds = 15000)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
@@ -118,7 +118,7 @@ namespace Verifier.Tests
         }
 
         // Opens the main window and connects the device from the Devices menu.
-        private MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0")
+        internal MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0")
         {
             Configuration.Config["DEVICES"]["DEVICE"].Attributes["SERIALNO"].Value = serial;
             _form = new TransWin32Form();
@@ -131,7 +131,7 @@ namespace Verifier.Tests
 
         // Runs act once on the first visible form of type T (Form: a message box), from whatever
         // message loop runs then (a modal dialog's own); a failure is kept and closes the form.
-        private void When<T>(Action<T> act) where T : Form
+        internal void When<T>(Action<T> act) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -153,13 +153,13 @@ namespace Verifier.Tests
             timer.Start();
         }
 
-        private void Check()
+        internal void Check()
         {
             if (_failure != null)
                 throw new Exception("While a dialog was open", _failure);
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
         }
@@ -169,20 +169,20 @@ namespace Verifier.Tests
             return All(_form).OfType<DocumentCanvas>().Single();
         }
 
-        private static IEnumerable<Control> All(Control parent)
+        internal static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         // The user selects the device in the explorer and picks a command of its Device menu.
-        private void Command(MorpheusDeviceDocument session, string name)
+        internal void Command(MorpheusDeviceDocument session, string name)
         {
             _form.DocumentManager.ActiveDocument = session;
             ContextMenuStrip menu = All(_form).OfType<DocumentExplorer>().Single().ContextMenuStrip;
             ((ToolStripMenuItem)menu.Items["menuDocumentDevice"]).DropDownItems["menuDevice" + name].PerformClick();
         }
 
-        private static void Click(Control parent, string button)
+        internal static void Click(Control parent, string button)
         {
             Find<Button>(parent, button).PerformClick();
         }
@@ -270,7 +270,7 @@ namespace Verifier.Tests
             Assert.Equal(5, shown);
         }
 
-        private const string Serial2D = "0030.025.000-00001-0";
+        internal const string Serial2D = "0030.025.000-00001-0";
 
         [Fact]
         public void AMeasureBecomesAScanDocumentInTheCanvas()
@@ -396,7 +396,7 @@ namespace Verifier.Tests
             Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
         }
 
-        private static string[] Messages()
+        internal static string[] Messages()
         {
             FieldInfo text = typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance);
             return Application.OpenForms.OfType<MessageBoxWithTimer>().Select(m => (string)text.GetValue(m)).ToArray();
@@ -405,7 +405,9 @@ namespace Verifier.Tests
         [Fact]
         public void ARefusedLoginALostConnectionAndATimeoutEndInTheCodesMessages()
         {
-            // The device asks for a password that the program's login does not give.
+            // The device asks for a password that the program's login does not give; the user
+            // cancels the password asked for.
+            When<PasswordDialog>(d => d.Close());
             StartDevice("--password secret");
             MorpheusDeviceDocument session = Connect();
             Assert.True(Until(() => Messages().Length > 0 && !session.Opened));

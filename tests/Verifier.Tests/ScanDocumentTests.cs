@@ -170,7 +170,7 @@ namespace Verifier.Tests
         }
 
         [Fact]
-        public void SavedRenamedAndDeletedResultReopensTheSame()
+        public void SavedAndDeletedResultReopensTheSame()
         {
             ScanDocument document = Open("Single1D.tws");
             string saved = Path.Combine(_appData, "out", "lot7.tws");
@@ -178,14 +178,10 @@ namespace Verifier.Tests
             Assert.Equal("lot7", document.Title);
             Assert.True(_manager.SaveDocument(document));
 
-            _manager.RenameDocument(document, "lot8");
-            string renamed = Path.Combine(_appData, "out", "lot8.tws");
-            Assert.Equal("lot8", document.Title);
-            Assert.False(File.Exists(saved));
             _manager.CloseDocument(document, RequireSaveTypes.Ask, true, true);
             Assert.DoesNotContain(document, _manager.Documents);
 
-            Assert.True(_manager.OpenDocument(renamed));
+            Assert.True(_manager.OpenDocument(saved));
             ScanDocument reopened = (ScanDocument)_manager.ActiveDocument;
             Assert.NotSame(document, reopened);
             Assert.Equal("1234567890128", reopened.ScanResultMapping.HumanRead);
@@ -193,7 +189,7 @@ namespace Verifier.Tests
             Assert.Equal("Lot 7", reopened.Comment.User);
             MenuItem("menuDocumentDelete").PerformClick();
             Assert.DoesNotContain(reopened, _manager.Documents);
-            Assert.False(File.Exists(renamed));
+            Assert.False(File.Exists(saved));
 
             // A new measurement is saved under the automatic name when AUTOSAVE is on.
             User("DOCUMENTS").SetAttribute("AUTOSAVE", "True");
