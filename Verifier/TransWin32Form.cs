@@ -8,6 +8,7 @@ using Ixberel.IO.Localization;
 using Ixberel.VrfDataServerClient;
 using Verifier.Controls;
 using Verifier.Device;
+using Verifier.Network.Morpheus;
 using Verifier.Settings;
 
 namespace Verifier
@@ -248,10 +249,10 @@ namespace Verifier
             AddDeviceCommand(device, "Print on Device...", "PrintDocToDevice", d => d.PrintDocToDevice(true));
             AddDeviceCommand(device, "Open Scan &Image...", "Open2DImage", d => d.Open2DImage());
             AddDeviceCommand(device, "Save Scan Ima&ge...", "Save2DImage", d => d.Save2DImage());
-            AddDeviceCommand(device, "&Aperture...", "Aperture", d => SendValue("Aperture", 1, 20, 0, 6, v => d.RequestSendAperture(v.ToString("0"))));
-            AddDeviceCommand(device, "Selected &Grade...", "SelectedGrade", d => SendValue("Selected grade", 0.1m, 4, 1, 1.5m, v => d.RequestSendSelectedGrade((float)v)));
-            AddDeviceCommand(device, "Individual Scans...", "IndividualScans", d => SendValue("Number of individual scans", 1, 10, 0, 10, v => d.RequestSendNumberIndividualScans((int)v)));
-            AddDeviceCommand(device, "2D Measurements...", "2DMeasurements", d => SendValue("Number of 2D measurements", 1, 5, 0, 1, v => d.RequestSendNumber2DMeasurements((int)v)));
+            AddDeviceCommand(device, "&Aperture...", "Aperture", d => SendValue(d, CommandType.RequestConfigDevice, "Aperture", 1, 20, 0, 6, v => d.RequestSendAperture(v.ToString("0"))));
+            AddDeviceCommand(device, "Selected &Grade...", "SelectedGrade", d => SendValue(d, CommandType.RequestConfigCodeSpec, "Selected grade", 0.1m, 4, 1, 1.5m, v => d.RequestSendSelectedGrade((float)v)));
+            AddDeviceCommand(device, "Individual Scans...", "IndividualScans", d => SendValue(d, CommandType.RequestConfigControl, "Number of individual scans", 1, 10, 0, 10, v => d.RequestSendNumberIndividualScans((int)v)));
+            AddDeviceCommand(device, "2D Measurements...", "2DMeasurements", d => SendValue(d, CommandType.RequestConfigControl, "Number of 2D measurements", 1, 5, 0, 1, v => d.RequestSendNumber2DMeasurements((int)v)));
             AddDeviceCommand(device, "Active Pro&file", "ActiveProfile", d => d.RequestActiveProfile());
             AddDeviceCommand(device, "&Licence...", "Licence", d => d.SetLicenceInfo());
             AddDeviceCommand(device, "C&hange My Password...", "ChangePassword", d => d.RequestUserList(2));
@@ -282,11 +283,13 @@ namespace Verifier
         }
 
         /// <summary>
-        /// Asks the value of a device setting (ValueDialog) and sends it; the session sends it in
-        /// the configuration group it holds, and tells what fails.
+        /// Asks the value of a device setting (ValueDialog) and sends it. The session sends it in
+        /// the configuration group it holds, which the device sends (request) while the value is
+        /// asked; what fails is told.
         /// </summary>
-        private void SendValue(string text, decimal minimum, decimal maximum, int decimals, decimal value, Action<decimal> send)
+        private void SendValue(MorpheusDeviceDocument document, CommandType request, string text, decimal minimum, decimal maximum, int decimals, decimal value, Action<decimal> send)
         {
+            document.SendCommand(request);
             using (ValueDialog dialog = new ValueDialog(Localizator.Translate("TransWin32Form.Device." + text.Replace(" ", ""), text), text + ":", minimum, maximum, decimals, value))
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)

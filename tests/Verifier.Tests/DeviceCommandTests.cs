@@ -54,10 +54,6 @@ namespace Verifier.Tests
         public void SettingValuesAreAskedAndKeptByTheDevice()
         {
             MorpheusDeviceDocument session = Connected();
-            // The session holds the groups once their dialogs have read them.
-            Opens<ConfigEvaluationDialog>(session, "ConfigEvaluation");
-            Opens<ConfigDeviceDialog>(session, "ConfigDevice");
-
             SendsValue(session, "Aperture", 10, "CONFIGDEVICE");
             SendsValue(session, "SelectedGrade", 2.5m, "CONFIGCODESPEC");
             SendsValue(session, "IndividualScans", 5, "CONFIGCONTROL");
@@ -73,24 +69,14 @@ namespace Verifier.Tests
             Assert.Equal(5, shown);
         }
 
-        private void Opens<T>(MorpheusDeviceDocument session, string command) where T : Form
-        {
-            bool closed = false;
-            _s.When<T>(d =>
-            {
-                d.Close();
-                closed = true;
-            });
-            _s.Command(session, command);
-            Assert.True(DeviceSessionTests.Until(() => closed), command);
-        }
-
         private void SendsValue(MorpheusDeviceDocument session, string command, decimal value, string group)
         {
             while (_s._kept.TryDequeue(out string _)) { }
             _s.When<ValueDialog>(d =>
             {
                 DeviceSessionTests.Find<NumericUpDown>(d, "textValue").Value = value;
+                // The group the value goes in comes while the value is asked.
+                DeviceSessionTests.Until(() => false, 1000);
                 DeviceSessionTests.Click(d, "buttonOK");
             });
             _s.Command(session, command);
@@ -123,14 +109,16 @@ namespace Verifier.Tests
             _s.Check();
         }
 
-        // The user types the file's path into the open or save dialog and takes it.
+        // The user types the file's path into the open or save dialog, once it shows its folder,
+        // and takes it.
         private void FileDialog(string file)
         {
-            Timer timer = new Timer { Interval = 200 };
+            Timer timer = new Timer { Interval = 300 };
+            int seen = 0;
             timer.Tick += (s, e) =>
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
-                if (form == null)
+                if (form == null || ++seen < 2)
                     return;
                 timer.Dispose();
                 Control[] controls = DeviceSessionTests.All(form).ToArray();
