@@ -94,7 +94,7 @@ namespace MorpheusDeviceStub
                     if (sent != null && node != "CONFIGLICENCE")
                         _state.Keep(sent);
                     else
-                        ack.DocumentElement[node + "ACK"].AppendChild(ack.CreateElement("ERRMSG")).Attributes.Append(ack.CreateAttribute("ID")).Value = "1";
+                        ack.DocumentElement[node + "ACK"].AppendChild(ack.CreateElement("ERRMSG")).InnerText = "1;" + (sent == null ? "Nothing sent" : "Refused");
                     Send(request + 2, ack);
                     return;
                 }
@@ -316,6 +316,27 @@ namespace MorpheusDeviceStub
                     break;
                 case Cmd.StopStaticIXRORIO:
                     Send(Cmd.StopStaticIXRORIOAck);
+                    break;
+                case Cmd.StartScan:
+                    StartScanning();
+                    break;
+                case Cmd.StopScan:
+                    StopScanning();
+                    break;
+                case Cmd.RequestRecent:
+                    Recent();
+                    break;
+                case Cmd.PrintSymbolresult:
+                    Print(root, Cmd.PrintSymbolresultAck, "PRINTSYMBOLRESULTACK");
+                    break;
+                case Cmd.PrintDocument:
+                    Print(root, Cmd.PrintDocumentAck, "PRINTDOCUMENTACK");
+                    break;
+                case Cmd.SetDeviceName:
+                    SetName(root);
+                    break;
+                case Cmd.TargetGUI:
+                    TargetGui(root);
                     break;
 
                 default:

@@ -40,7 +40,7 @@ namespace Verifier.Tests
             MorpheusDeviceDocument session = Connect(null);
             ContextMenuStrip menu = DeviceSessionTests.All(_t._form).OfType<DocumentExplorer>().Single().ContextMenuStrip;
             ToolStripItemCollection items = ((ToolStripMenuItem)menu.Items["menuDocumentDevice"]).DropDownItems;
-            foreach (ToolStripItem entry in items.Cast<ToolStripItem>().SkipWhile(i => !(i is ToolStripSeparator)).Skip(1).TakeWhile(i => !(i is ToolStripSeparator)))
+            foreach (ToolStripItem entry in items.Cast<ToolStripItem>().Where(i => i.Name.StartsWith("menuDeviceConfig")))
             {
                 Form opened = null;
                 Form[] before = Application.OpenForms.Cast<Form>().ToArray();

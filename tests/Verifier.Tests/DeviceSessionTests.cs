@@ -20,8 +20,8 @@ namespace Verifier.Tests
     [Collection("Statics")]
     public class DeviceSessionTests : IDisposable
     {
-        private readonly int Port = FreePort();
-        private readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
+        internal readonly int Port = FreePort();
+        internal readonly string _appData = Path.Combine(Path.GetTempPath(), "DeviceSessionTests" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process _stub;
         // What the device stand-in reports: "Kept CONFIG..." for each configuration it receives.
@@ -271,7 +271,7 @@ namespace Verifier.Tests
             Assert.Equal(5, shown);
         }
 
-        private const string Serial2D = "0030.025.000-00001-0";
+        internal const string Serial2D = "0030.025.000-00001-0";
 
         [Fact]
         public void AMeasureBecomesAScanDocumentInTheCanvas()
@@ -397,7 +397,7 @@ namespace Verifier.Tests
             Assert.Equal("1234567890128", session.Documents.OfType<ScanDocument>().Single().ScanResultMapping.HumanRead);
         }
 
-        private static string[] Messages()
+        internal static string[] Messages()
         {
             FieldInfo text = typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance);
             return Application.OpenForms.OfType<MessageBoxWithTimer>().Select(m => (string)text.GetValue(m)).ToArray();
@@ -406,7 +406,9 @@ namespace Verifier.Tests
         [Fact]
         public void ARefusedLoginALostConnectionAndATimeoutEndInTheCodesMessages()
         {
-            // The device asks for a password that the program's login does not give.
+            // The device asks for a password that the program's login does not give; the user
+            // cancels the password asked for.
+            When<PasswordDialog>(d => d.Close());
             StartDevice("--password secret");
             MorpheusDeviceDocument session = Connect();
             Assert.True(Until(() => Messages().Length > 0 && !session.Opened));
