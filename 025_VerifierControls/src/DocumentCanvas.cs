@@ -437,8 +437,8 @@ namespace Verifier.Controls
             }
 
             // The empty tab control is disposed and the field cleared, so InsertPage builds a
-            // fresh one for the next document. Hidden pages are not counted here.
-            if (_tabControl != null && _tabControl.Controls.Count == 0)
+            // fresh one for the next document. It stays while pages ActivateControl hid are left.
+            if (_tabControl != null && _tabControl.Controls.Count == 0 && docTabPageHashes.Count == 0)
             {
                 // Clear the field before disposing so nothing reaches a disposed control through
                 // it.
@@ -755,8 +755,9 @@ namespace Verifier.Controls
             }
 
 
-            // Under Mono the tab control does not show a page whose index is already the selected one.
-            if (Type.GetType("Mono.Runtime") != null && !page.Visible)
+            // Under Mono the tab control does not show a page whose index is already the selected one;
+            // a change of tab shows the new page and hides the old one.
+            if (Type.GetType("Mono.Runtime") != null && !page.Visible && _tabControl.SelectedTab == page)
                 _tabControl.SelectedIndex = -1;
             _tabControl.SelectedTab = page;
 

@@ -79,6 +79,16 @@ namespace Verifier.Tests
             return menu.Items[name] ?? ((ToolStripMenuItem)menu.Items["menuDocumentView"]).DropDownItems[name];
         }
 
+        // A left click on the document's node in the explorer.
+        private void Pick(IDocument document)
+        {
+            TreeNode node = Find<DocumentExplorer>(_form).Find(document);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(node.TreeView, new object[] { click });
+            Application.DoEvents();
+        }
+
         private static string Message()
         {
             return Message(Application.OpenForms.OfType<MessageBoxWithTimer>().Single());
@@ -168,11 +178,12 @@ namespace Verifier.Tests
             IDocument scan2 = multi.Documents[1];
             Assert.IsType<IndividualScanDocument>(scan2);
             Assert.Same(multi, Find<DocumentExplorer>(_form).Find(scan2).Parent.Tag);
-            // A scan gets its view once the user selects it.
-            _manager.ActiveDocument = scan2;
-            Application.DoEvents();
+            // A scan gets its view once the user picks it in the explorer; its page shows over the parent's.
+            Pick(scan2);
             Assert.Equal(ViewTypes.SimpleGraphic, scan2.View.ViewType);
             Assert.Same(scan2, Find<DocumentCanvas>(_form).Selected);
+            Assert.True(((Control)scan2.View).Visible);
+            Assert.False(((Control)multi.View).Visible);
         }
 
         [Fact]
@@ -346,6 +357,17 @@ namespace Verifier.Tests
                 Application.DoEvents();
                 Assert.True(((Control)document.View).Visible);
             }
+        }
+
+        [Fact]
+        public void AfterClosingTheShownDocumentTheOtherShowsWhenPicked()
+        {
+            ScanDocument first = Open("Single1D.tws");
+            Open("Single2D.tws");
+            ((ToolStripMenuItem)_form.MainMenuStrip.Items["menuFile"]).DropDownItems["menuFileClose"].PerformClick();
+            Pick(first);
+            Assert.Same(first, Find<DocumentCanvas>(_form).Selected);
+            Assert.True(((Control)first.View).Visible);
         }
 
         [Fact]
