@@ -1009,8 +1009,7 @@ namespace Verifier.Controls
                 {
                     if (this._overlayScan == null)
                     {
-                        this._overlayScan = new OverlayImage(value);
-                        this._overlayScan.IsDisplayImageMirrored = IsMirrorImage;
+                        this._overlayScan = new OverlayImage(null) { IsDisplayImageMirrored = IsMirrorImage, Image = value };
                         this._overlayDynamic.Add(this._overlayScan);
                         this._overlayScan.Visible = true;
                         // The first image sets the zoom so the whole image fits the control.

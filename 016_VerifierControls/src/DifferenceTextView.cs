@@ -2507,6 +2507,8 @@ namespace Verifier.Controls
         public override void Reload()
         {
             Hide();
+            if (OwnerDocument is ScanDocument)
+                _scanresult = ((ScanDocument)OwnerDocument).ScanResultMapping as Verifier.SymbolResult.ScanResult;
             ReloadAdministrativeData();
             ReloadComment();
             _headerString = CreateHeader();
@@ -2568,7 +2570,7 @@ namespace Verifier.Controls
             {
                 UserComment userComment = new UserComment();
                 userComment.Comment = OwnerDocument.Comment;
-                // Needs _scanresult; with a comment present and no scan result this throws.
+                // _scanresult is taken from the owner document by Reload and the Load handler.
                 userComment.IsGS1Code = SymbolResult.Functions.IsGS1Code(_scanresult.Symbology);
                 userComment.Reload();
                 // The comment is wrapped to the width of the five left columns, about 374 px with

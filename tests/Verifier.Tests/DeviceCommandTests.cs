@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Verifier.Controls;
@@ -147,17 +148,26 @@ namespace Verifier.Tests
             Assert.True(DeviceSessionTests.Until(() => session.Device.Name == "Line 2"));
         }
 
-        // A single scan on a 2D device; its image is saved and opened again from the Device menu.
+        // Two single scans of one image (bottom row dark, light) on a 2D device show it the same
+        // way round; the image is saved and opened again from the Device menu.
         [Fact]
         public void ASingleScanClosesItsWaitingWindowAndItsImageIsSavedAndOpened()
         {
             MorpheusDeviceDocument session = Connected(DeviceSessionTests.Serial2D, "<VERIFIER><SYMBOLRESULT><STATUS TYPE='256'/><SCAN><HEADER SERIALNO='" + DeviceSessionTests.Serial2D + "'/>" +
                 "<DATA TYPE='Image' BITPERVALUE='8' WIDTH='2' HEIGHT='2'>AAAA/w==</DATA></SCAN></SYMBOLRESULT></VERIFIER>");
             DeviceLiveImageControl live = DeviceSessionTests.Find<DeviceLiveImageControl>((Control)session.View, "deviceLiveImageControl");
-            DeviceSessionTests.Click(live, "buttonScan");
-            Assert.True(Reported("TargetGUI DoScan"));
-            Assert.True(DeviceSessionTests.Until(() => live.PictureType == PictureType.Scan));
-            Assert.True(DeviceSessionTests.Until(() => !Application.OpenForms.OfType<ActionWaitingWithTimeOutDialog>().Any(), 3000));
+            OverlayLiveImageCanvas canvas = (OverlayLiveImageCanvas)typeof(DeviceLiveImageControl).GetField("_canvas", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(live);
+            int[] bottomLeft = new int[2];
+            for (int scan = 0; scan < 2; scan++)
+            {
+                System.Drawing.Bitmap before = canvas.ImageScan;
+                DeviceSessionTests.Click(live, "buttonScan");
+                Assert.True(Reported("TargetGUI DoScan"));
+                Assert.True(DeviceSessionTests.Until(() => live.PictureType == PictureType.Scan && canvas.ImageScan != null && canvas.ImageScan != before));
+                Assert.True(DeviceSessionTests.Until(() => !Application.OpenForms.OfType<ActionWaitingWithTimeOutDialog>().Any(), 3000));
+                bottomLeft[scan] = canvas.ImageScan.GetPixel(0, 1).R;
+            }
+            Assert.Equal(bottomLeft[0], bottomLeft[1]);
 
             string file = Path.Combine(_s._appData, "scan.xml");
             FileDialog(file);

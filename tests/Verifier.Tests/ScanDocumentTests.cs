@@ -176,6 +176,25 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void DifferenceResultWithCommentOpensInItsView()
+        {
+            ScanDocument document = Open("Single1D.tws", result =>
+            {
+                // Each parameter the view compares, in the result, its reference and its difference.
+                string values = " STATUS='127' VAL='50' MIN='5' MAX='60' GRADE='40'";
+                foreach (string name in "MOD RMIN DEFECT DECODABILITY PRINTGROWTH IXRORIO_SC IXRORIO_EC SPACE EVALUE PVALUE MEAN SIZE MAGFAC RATIO CPI".Split(' '))
+                    result.InnerXml += "<" + name + values + "><RS" + values + "/><RB" + values + "/></" + name + ">";
+                result["BAR"].SetAttribute("GRADE", "40");
+                foreach (string name in new[] { "REFERENCE", "DIFFERENCE" })
+                    result.ParentNode.AppendChild(result.OwnerDocument.CreateElement(name)).AppendChild(result.CloneNode(true));
+            });
+            Assert.Equal("DifferenceTextView", document.View.GetType().Name);
+            Assert.True(((Control)document.View).Visible);
+            Assert.Contains("Lot 7", ((IViewPrint)document.View).ToText());
+            Assert.Empty(Application.OpenForms.OfType<MessageBoxWithTimer>());
+        }
+
+        [Fact]
         public void SavedAndDeletedResultReopensTheSame()
         {
             ScanDocument document = Open("Single1D.tws");
