@@ -47,6 +47,12 @@ namespace Verifier.Device
             }
             try
             {
+                // "0": the scan key starts a single scan, any other value multiple scans.
+                ScanKeyOnTarget = controlNode.Attributes["TARGETTRIGGER"].Value == "0" ? 1 : 2;
+            }
+            catch (Exception) { }
+            try
+            {
                 checkSendRawScanWithResult.Checked = controlNode.Attributes["SENDSCANRAWWITHRESULT"].Value != "0";
             }
             catch (Exception) { }
@@ -74,6 +80,7 @@ namespace Verifier.Device
             }
             catch (Exception) { }
             SettingFile.EditAttribute(_config, controlNode, "COUNTUNDECODED", checkCountUndecoded.Checked ? "1" : "0");
+            SettingFile.EditAttribute(_config, controlNode, "TARGETTRIGGER", ScanKeyOnTarget == 1 ? "0" : "1");
             SettingFile.EditAttribute(_config, controlNode, "SENDSCANRAWWITHRESULT", checkSendRawScanWithResult.Checked ? "1" : "0");
             SettingFile.EditAttribute(_config, controlNode, "SENDCONFIGWITHRESULT", checkSendConfigWithResult.Checked ? "1" : "0");
             // These three are always written as "0" and have no control on this dialog.

@@ -1,6 +1,6 @@
 // Stand-in for a Morpheus verifier device: the commands of the Device menu that are not
 // configuration groups. Continuous scanning, the recent result, printing a result on the device's
-// printer, the device's name, and the actions for its own screen (TARGETGUI).
+// printer, the device's name, the actions for its own screen (TARGETGUI) and the active profile.
 using System;
 using System.Linq;
 using System.Xml;
@@ -13,6 +13,7 @@ namespace MorpheusDeviceStub
         public const uint RequestRecent = 0x1421, RequestRecentAck = 0x1422;
         public const uint PrintSymbolresult = 0x1510, PrintSymbolresultAck = 0x1511, PrintDocument = 0x157C, PrintDocumentAck = 0x157D;
         public const uint SetDeviceName = 0x3024, SetDeviceNameOk = 0x3025;
+        public const uint TemplateMeasure = 0x301B, TemplateMultiMeasure = 0x301C;
         public const uint TargetGUI = 0x10021, TargetGUIAck = 0x10022;
     }
 
@@ -98,6 +99,21 @@ namespace MorpheusDeviceStub
             XmlDocument ack = Ack("TARGETGUIACK", action.Length > 0, "No action");
             ack.DocumentElement["TARGETGUIACK"].SetAttribute("ACTION", action);
             Send(Cmd.TargetGUIAck, ack);
+        }
+
+        /// <summary>
+        /// The active profile as the session reads it: a CONFIG answer holding CONFIGPROFILEACTIVE
+        /// with the PROFILE that the kept PROFILES/@ACTIVE names (none while no profile is active).
+        /// </summary>
+        private void SendActiveProfile()
+        {
+            XmlElement profiles = _state.Configs["CONFIGPROFILES"]["PROFILES"];
+            string active = profiles?.GetAttribute("ACTIVE") ?? "";
+            XmlElement profile = active.Length == 0 ? null : profiles.SelectNodes("PROFILE").OfType<XmlElement>().FirstOrDefault(p => p.GetAttribute("NAME") == active);
+            XmlDocument doc = Doc("CONFIGPROFILEACTIVE");
+            if (profile != null)
+                doc.DocumentElement["CONFIGPROFILEACTIVE"].AppendChild(doc.ImportNode(profile, false));
+            Send(Cmd.ConfigGroups[0].Request + 1, doc);
         }
     }
 }

@@ -78,6 +78,11 @@ namespace MorpheusDeviceStub
             {
                 if (m.Command == request)
                 {
+                    if (node == "CONFIGPROFILES" && root?["REQUESTPROFILES"]?.GetAttribute("REQUEST") == "Active")
+                    {
+                        SendActiveProfile();
+                        return;
+                    }
                     XmlDocument doc = NewDocument();
                     doc.DocumentElement.AppendChild(_state.Group(node, doc));
                     Send(request + 1, doc);
@@ -96,6 +101,9 @@ namespace MorpheusDeviceStub
                     else
                         ack.DocumentElement[node + "ACK"].AppendChild(ack.CreateElement("ERRMSG")).InnerText = "1;" + (sent == null ? "Nothing sent" : "Refused");
                     Send(request + 2, ack);
+                    // An accepted profile list names the active profile, which the device tells.
+                    if (node == "CONFIGPROFILES" && sent != null)
+                        SendActiveProfile();
                     return;
                 }
             }
@@ -253,6 +261,11 @@ namespace MorpheusDeviceStub
                     break;
                 case Cmd.DoJob:
                     Measure(Cmd.DoJobAck, Cmd.JobResult);
+                    break;
+                case Cmd.TemplateMeasure:
+                case Cmd.TemplateMultiMeasure:
+                    // The measure the device's template starts (after the order number): no acknowledge.
+                    Measure(null, Cmd.MeasureResult);
                     break;
                 case Cmd.StopMeasure:
                     Send(Cmd.StopMeasureAck);
@@ -431,10 +444,11 @@ namespace MorpheusDeviceStub
             return doc;
         }
 
-        /// <summary>A measure answers with its acknowledge and then the result file as MEASURERESULT, a job as JOBRESULT.</summary>
-        private void Measure(uint ack, uint result)
+        /// <summary>A measure answers with its acknowledge (if it has one) and then the result file as MEASURERESULT, a job as JOBRESULT.</summary>
+        private void Measure(uint? ack, uint result)
         {
-            Send(ack);
+            if (ack != null)
+                Send(ack.Value);
             if (_state.ResultFile == null || !File.Exists(_state.ResultFile))
             {
                 Console.WriteLine("No SYMBOLRESULT file (--result) to answer the measure with");

@@ -83,6 +83,30 @@ namespace Verifier.Tests
             Assert.True(Reported("Kept " + group), command);
         }
 
+        // With the order number asked before each measurement, Measure asks it first and the
+        // device then measures with its template.
+        [Fact]
+        public void AMeasureAfterTheOrderNumberAskedBecomesAScanDocument()
+        {
+            MorpheusDeviceDocument session = Connected();
+            while (_s._kept.TryDequeue(out string _)) { }
+            _s.When<ConfigOrdernumberDialog>(d =>
+            {
+                DeviceSessionTests.Find<ComboBox>(d, "comboAutoOrdernumber").SelectedIndex = 2;
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _s.Command(session, "ConfigOrdernumber");
+            Assert.True(Reported("Kept CONFIGCOCOON"));
+            _s.When<ConfigOrdernumberDialog>(d =>
+            {
+                DeviceSessionTests.Find<TextBox>(d, "textOrdernumber").Text = "PO-7";
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _s.Command(session, "Measure");
+            Assert.True(DeviceSessionTests.Until(() => session.Documents.OfType<ScanDocument>().Any()), string.Join("|", _s._kept));
+            _s.Check();
+        }
+
         [Fact]
         public void ALicenceActivationIsRefusedByTheDevice()
         {

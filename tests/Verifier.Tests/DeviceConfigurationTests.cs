@@ -98,6 +98,56 @@ namespace Verifier.Tests
             Assert.Equal(new[] { "Night93" }, listed);
         }
 
+        // The active profile shows in the view: the one the device holds, asked with Active
+        // Profile, then one saved as active in the profiles dialog.
+        [Fact]
+        public void TheActiveProfileShowsInTheView()
+        {
+            MorpheusDeviceDocument session = Connect("<VERIFIER><CONFIGPROFILES><PROFILES ACTIVE='RGF5' ENCODE='Utf8'><PROFILE ENCODE='Utf8' NAME='RGF5'/></PROFILES></CONFIGPROFILES></VERIFIER>");
+            TextBox profile = DeviceSessionTests.Find<TextBox>((Control)session.View, "textBoxProfile");
+            _t.Command(session, "ActiveProfile");
+            Assert.True(DeviceSessionTests.Until(() => profile.Text == "Day"));
+
+            _t.When<ManageProfilesDialog>(d =>
+            {
+                DeviceSessionTests.Click(d, "buttonSaveActualAs");
+                DeviceSessionTests.Find<TextBox>(d, "textBoxNewProfileName").Text = "Night93";
+                DeviceSessionTests.Find<CheckBox>(d, "checkBoxSetAsActiveProfileToo").Checked = true;
+                DeviceSessionTests.Click(d, "buttonSave");
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            ManageProfiles(session);
+            Assert.True(DeviceSessionTests.Until(() => profile.Text == "Night93"));
+            _t.Check();
+        }
+
+        // The control dialog shows the scan key the device holds; the one picked is kept.
+        [Fact]
+        public void TheScanKeyPickedInTheControlDialogIsKeptByTheDevice()
+        {
+            MorpheusDeviceDocument session = Connect(null);
+            bool? single = null, multiple = null;
+            _t.When<ConfigControlDialog>(d =>
+            {
+                single = DeviceSessionTests.Find<RadioButton>(d, "radioSingleScan").Checked;
+                DeviceSessionTests.Find<RadioButton>(d, "radioMultiScan").Checked = true;
+                DeviceSessionTests.Click(d, "buttonOK");
+            });
+            _t.Command(session, "ConfigControl");
+            Assert.True(DeviceSessionTests.Until(() => Held("CONFIGCONTROL", _t._kept) != null));
+            _t.When<ConfigControlDialog>(d =>
+            {
+                multiple = DeviceSessionTests.Find<RadioButton>(d, "radioMultiScan").Checked;
+                d.Close();
+            });
+            _t.Command(session, "ConfigControl");
+            Assert.True(DeviceSessionTests.Until(() => multiple != null));
+            _t.Check();
+            Assert.True(single);
+            Assert.True(multiple);
+            Assert.Contains("TARGETTRIGGER=\"1\"", Held("CONFIGCONTROL", _t._kept));
+        }
+
         // The program sends only the changed part of CONFIGCOCOON: the device keeps the others.
         [Fact]
         public void ADefaultCommentStaysWhenTheCompanyInfoIsSentNext()
