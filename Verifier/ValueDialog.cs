@@ -43,11 +43,11 @@ namespace Verifier
             this.buttonCancel = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.textValue)).BeginInit();
             this.SuspendLayout();
-            PlaceField(this.labelValue, this.textValue, "Value", "", 12, 0, 150, 80);
-            PlaceOKCancel(this.buttonOK, this.buttonCancel, 98, 44, 2, (s, e) => CloseWith(DialogResult.OK), (s, e) => CloseWith(DialogResult.Cancel));
+            PlaceField(this.labelValue, this.textValue, "Value", "", 12, 0, 190, 80);
+            PlaceOKCancel(this.buttonOK, this.buttonCancel, 138, 44, 2, (s, e) => CloseWith(DialogResult.OK), (s, e) => CloseWith(DialogResult.Cancel));
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
-            this.ClientSize = new System.Drawing.Size(272, 79);
+            this.ClientSize = new System.Drawing.Size(312, 79);
             this.Controls.Add(this.labelValue);
             this.Controls.Add(this.textValue);
             this.Controls.Add(this.buttonOK);

@@ -21,7 +21,7 @@ namespace MorpheusDeviceStub
         public int Port = 10051;
         public int UdpPort = 10049;
         public string Name = "Morpheus stand-in";
-        public string SerialNumber = "0030.002.000-00001-0";
+        public string SerialNumber = "0030.102.000-00001-0";
         public string Mac = "00:00:00:00:00:01";
         public string Version = "1.0.25.0";
         public string DevicePassword = "";

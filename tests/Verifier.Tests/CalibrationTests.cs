@@ -21,7 +21,7 @@ namespace Verifier.Tests
             _session.Dispose();
         }
 
-        private MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0", string result = Result, string config = DeviceConfig)
+        private MorpheusDeviceDocument Connect(string serial = "0030.102.000-00001-0", string result = Result, string config = DeviceConfig)
         {
             _session.StartDevice("--serial " + serial, result, config);
             MorpheusDeviceDocument session = _session.Connect(serial);
@@ -75,6 +75,26 @@ namespace Verifier.Tests
             Assert.Contains("TYPE: TEF  RESULT: 0", lines[3]);
             Assert.Contains("MEANVALUE: 5", lines[4]);
             Assert.StartsWith("  CANCELADJUST", lines[5]);
+        }
+
+        // The stand-in as it starts by default (its own serial and configuration): the wizard's
+        // white and black calibration is its only step, and the wizard ends after it.
+        [Fact]
+        public void TheCalibrationWizardEndsOnTheDefaultDevice()
+        {
+            _session.StartDevice("", Result, null);
+            MorpheusDeviceDocument session = _session.Connect();
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            _session.When<CalibrateDeviceDialog>(d =>
+            {
+                Find<NumericUpDown>(d, "numericUpDownWhiteCalib").Value = 85;
+                _session.When<Form>(box => box.DialogResult = DialogResult.Yes);
+                Click(d, "buttonOK");
+            });
+            _session.Command(session, "Calibrate");
+            Assert.True(Until(() => Application.OpenForms.OfType<CalibrateProgressDialog>().Any(d => d.Visible && d.IsResult)));
+            Assert.False(Until(() => Application.OpenForms.OfType<CalibrateDeviceDialog>().Any(d => d.Visible), 2000));
+            _session.Check();
         }
 
         // Whether normal users may calibrate is the device's control configuration: the device

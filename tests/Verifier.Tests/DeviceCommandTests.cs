@@ -21,7 +21,7 @@ namespace Verifier.Tests
             _s.Dispose();
         }
 
-        private MorpheusDeviceDocument Connected(string serial = "0030.002.000-00001-0", string result = DeviceSessionTests.Result)
+        private MorpheusDeviceDocument Connected(string serial = "0030.102.000-00001-0", string result = DeviceSessionTests.Result)
         {
             _s.StartDevice("--serial " + serial, result);
             MorpheusDeviceDocument session = _s.Connect(serial);

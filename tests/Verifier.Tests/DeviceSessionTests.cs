@@ -47,7 +47,7 @@ namespace Verifier.Tests
             Configuration.Config.KeyNode = device;
             Configuration.Config.EditAttribute("NAME", "Line 1");
             Configuration.Config.EditAttribute("TYPE", "Morpheus");
-            Configuration.Config.EditAttribute("SERIALNO", "0030.002.000-00001-0");
+            Configuration.Config.EditAttribute("SERIALNO", "0030.102.000-00001-0");
             Configuration.Config.EditAttribute("HOSTNAME", "127.0.0.1");
             Configuration.Config.EditAttribute("IPPORT", Port.ToString());
         }
@@ -92,7 +92,7 @@ namespace Verifier.Tests
 
         internal const string Result =
             "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><STATUS TYPE='1' LIGHT='1'/>" +
-            "<SCAN><HEADER APERTURE='6' WAVELENGTH='670' DATE='09-05-06' TIME='08-46-46' NUMBER='0' SERIALNO='0030.002.000-00001-0'/>" +
+            "<SCAN><HEADER APERTURE='6' WAVELENGTH='670' DATE='09-05-06' TIME='08-46-46' NUMBER='0' SERIALNO='0030.102.000-00001-0'/>" +
             "<CALIB FACTOR='8000'/><DATA TYPE='Profile' BITPERVALUE='8' SIZE='4'>ChRkyA==</DATA></SCAN>" +
             "<DECODE STATUS='127' GRADE='40'><ID>101</ID><HUMANREAD>1234567890128</HUMANREAD></DECODE>" +
             "<GRADE NOMINAL='15' ACTUAL='30' ACTUALSTRING='3' NORMSTRING='ISO/IEC 15416'/>" +
@@ -119,7 +119,7 @@ namespace Verifier.Tests
         }
 
         // Opens the main window and connects the device from the Devices menu.
-        internal MorpheusDeviceDocument Connect(string serial = "0030.002.000-00001-0")
+        internal MorpheusDeviceDocument Connect(string serial = "0030.102.000-00001-0")
         {
             Configuration.Config["DEVICES"]["DEVICE"].Attributes["SERIALNO"].Value = serial;
             _form = new TransWin32Form();
@@ -245,7 +245,7 @@ namespace Verifier.Tests
             Assert.Same(session, Canvas().Selected);
             Assert.True(view.Visible);
             DeviceInfoControl info = Find<DeviceInfoControl>(view, "deviceInfoControl");
-            Assert.True(Until(() => info.SerialNumber == "0030.002.000-00001-0"));
+            Assert.True(Until(() => info.SerialNumber == "0030.102.000-00001-0"));
             Assert.True(info.Visible);
             Assert.Equal(new[] { "1.0.25.0/0", "127.0.0.1", Port.ToString() }, new[] { info.VersionInfo, info.IPAddress, info.IPPort });
 
@@ -457,7 +457,7 @@ namespace Verifier.Tests
             Configuration.Config.EditAttribute("NAME", "Search");
             Configuration.Config.EditAttribute("TYPE", "Broadcast");
             Configuration.Config.EditAttribute("IPPORT", udp.ToString());
-            StartDevice("--udp " + udp + " --serial 0030.002.000-00015-0");
+            StartDevice("--udp " + udp + " --serial 0030.102.000-00015-0");
             _form = new TransWin32Form();
             _form.Show();
 
@@ -471,7 +471,7 @@ namespace Verifier.Tests
             DeviceEntry(_form, "Search").PerformClick();
             Check();
             MorpheusDeviceDocument session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
-            Assert.Equal("0030.002.000-00015-0", session.Device.SerialNumber);
+            Assert.Equal("0030.102.000-00015-0", session.Device.SerialNumber);
             Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
         }
 
