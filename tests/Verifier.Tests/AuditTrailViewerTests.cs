@@ -65,21 +65,15 @@ namespace Verifier.Tests
         /// </summary>
         private static void Filter(Form form, Action<FilterDialog> edit)
         {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += (s, e) =>
+            Exception failure = null;
+            Timer timer = DeviceSessionTests.Answer<FilterDialog>(d => true, d =>
             {
-                FilterDialog dialog = Application.OpenForms.OfType<FilterDialog>().FirstOrDefault();
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    edit(dialog);
-                    Find<Button>(dialog, "buttonOK").PerformClick();
-                }
-            };
-            timer.Start();
+                edit(d);
+                DeviceSessionTests.Click(d, "buttonOK");
+            }, ex => failure = ex);
             Find<Button>(form, "buttonFilter").PerformClick();
             timer.Dispose();
+            Assert.Null(failure);
         }
 
         [Fact]

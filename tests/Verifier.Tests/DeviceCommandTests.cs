@@ -115,19 +115,13 @@ namespace Verifier.Tests
         {
             // Mono's dialog refuses to save while the folder it starts in (the Desktop) is missing.
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetDirectoryName(file));
-            Timer timer = new Timer { Interval = 300 };
             int seen = 0;
-            timer.Tick += (s, e) =>
+            _s.When<Form>(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm" && ++seen > 3, form =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
-                if (form == null || ++seen < 2)
-                    return;
-                timer.Dispose();
                 Control[] controls = DeviceSessionTests.All(form).ToArray();
                 controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                controls.OfType<Button>().Single(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-            };
-            timer.Start();
+                DeviceSessionTests.Press(controls.OfType<Button>().Single(b => b.Text == "Open" || b.Text == "Save"));
+            });
         }
 
         // The explorer hands the edited name of the device on to the session, which sends it.

@@ -44,16 +44,11 @@ namespace Verifier.Tests
             {
                 Form opened = null;
                 Form[] before = Application.OpenForms.Cast<Form>().ToArray();
-                Timer timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
+                _t.When<Form>(f => !before.Contains(f), f =>
                 {
-                    opened = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !before.Contains(f));
-                    if (opened == null)
-                        return;
-                    timer.Dispose();
-                    opened.Close();
-                };
-                timer.Start();
+                    opened = f;
+                    f.Close();
+                });
                 _t.Command(session, entry.Name.Substring("menuDevice".Length));
                 Assert.True(DeviceSessionTests.Until(() => opened != null && session.IsDeviceBusy == 0), entry.Name);
                 Assert.False(opened.GetType() == typeof(Form) || opened is MessageBoxWithTimer, entry.Name);

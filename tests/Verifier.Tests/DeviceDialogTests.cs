@@ -68,7 +68,7 @@ namespace Verifier.Tests
             Timer driver = new Timer { Interval = 100 };
             driver.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && answered.Add(f)).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => DeviceSessionTests.Shown(f) && answered.Add(f)).ToList())
                 {
                     if (box.GetType() == typeof(Form))
                     {
@@ -78,7 +78,7 @@ namespace Verifier.Tests
                     else if (box.GetType().Name == "DialogForm")
                     {
                         All(box).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                        All(box).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        DeviceSessionTests.Press(All(box).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open"));
                     }
                     else
                         answered.Remove(box);

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Configuration;
@@ -54,6 +55,8 @@ namespace Verifier.Tests
 
         public void Dispose()
         {
+            foreach (Timer answer in _answers)
+                answer.Dispose();
             if (_form != null)
                 _form.Dispose();
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
@@ -129,29 +132,102 @@ namespace Verifier.Tests
         }
 
         private Exception _failure;
+        // The answers this test set up: stopped with it.
+        private readonly List<Timer> _answers = new List<Timer>();
 
-        // Runs act once on the first visible form of type T (Form: a message box), from whatever
-        // message loop runs then (a modal dialog's own); a failure is kept and closes the form.
+        // Answers the first visible form of type T (Form: a message box) with act.
         internal void When<T>(Action<T> act) where T : Form
         {
+            When<T>(f => typeof(T) != typeof(Form) || f.GetType() == typeof(Form), act);
+        }
+
+        internal void When<T>(Func<T, bool> match, Action<T> act) where T : Form
+        {
+            _answers.Add(Answer(match, act, ex => _failure = _failure ?? ex));
+        }
+
+        private static readonly FieldInfo ShownRaised = typeof(Form).GetField("shown_raised", BindingFlags.NonPublic | BindingFlags.Instance);
+        // Set by a When called from the act that runs: it takes over the form of that act.
+        private static StrongBox<bool> _handedOn;
+
+        // Whether the form is shown and takes a click: Mono sets Visible, and runs its timers,
+        // before the window is mapped and Shown raised.
+        internal static bool Shown(Form form)
+        {
+            return form.Visible && form.Enabled && form.IsHandleCreated && !form.IsDisposed && !form.InvokeRequired
+                && (ShownRaised == null || (bool)ShownRaised.GetValue(form));
+        }
+
+        // Runs act on the first visible form of type T that match takes, once it is shown, from
+        // whatever message loop runs then (a modal dialog's own), and again while that form stays
+        // open a second after it (unless act set up a When of its own). A failure, or the form
+        // still open after the time limit, goes to failed and closes the form and those above it.
+        internal static Timer Answer<T>(Func<T, bool> match, Action<T> act, Action<Exception> failed, int limit = 30000) where T : Form
+        {
             Timer timer = new Timer { Interval = 100 };
+            StrongBox<bool> handedOn = new StrongBox<bool>();
+            if (_handedOn != null)
+                _handedOn.Value = true;
+            T form = null;
+            bool running = false;
+            Stopwatch open = null, acted = null;
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeof(T) != typeof(Form) || f.GetType() == typeof(Form)));
-                if (form == null)
+                if (running)
                     return;
-                timer.Dispose();
+                if (form != null && (form.IsDisposed || !form.Visible || handedOn.Value))
+                {
+                    timer.Dispose();
+                    return;
+                }
+                T candidate = form ?? Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired && match(f));
+                if (candidate == null)
+                    return;
+                open = open ?? Stopwatch.StartNew();
+                if (open.ElapsedMilliseconds > limit)
+                {
+                    timer.Dispose();
+                    failed(new TimeoutException(candidate.GetType().Name + " stayed open"));
+                    Dismiss(candidate);
+                    return;
+                }
+                if (!Shown(candidate) || (acted != null && acted.ElapsedMilliseconds < 1000))
+                    return;
+                form = candidate;
+                StrongBox<bool> outer = _handedOn;
+                _handedOn = handedOn;
+                running = true;
                 try
                 {
                     act(form);
                 }
                 catch (Exception ex)
                 {
-                    _failure = _failure ?? ex;
-                    form.Close();
+                    timer.Dispose();
+                    failed(ex);
+                    Dismiss(form);
+                }
+                finally
+                {
+                    _handedOn = outer;
+                    running = false;
+                    acted = Stopwatch.StartNew();
                 }
             };
             timer.Start();
+            return timer;
+        }
+
+        // Closes the form and the forms opened above it.
+        private static void Dismiss(Form form)
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().SkipWhile(f => f != form).Where(f => !f.InvokeRequired).Reverse().ToList())
+            {
+                if (open.Modal)
+                    open.DialogResult = DialogResult.Cancel;
+                else
+                    open.Close();
+            }
         }
 
         internal void Check()
@@ -185,7 +261,16 @@ namespace Verifier.Tests
 
         internal static void Click(Control parent, string button)
         {
-            Find<Button>(parent, button).PerformClick();
+            Press(Find<Button>(parent, button));
+        }
+
+        // Mono's PerformClick drops the click while the button can't be selected.
+        internal static void Press(IButtonControl button)
+        {
+            Control control = (Control)button;
+            if (!Until(() => control.CanSelect, 5000))
+                throw new InvalidOperationException(control.Name + " takes no click");
+            button.PerformClick();
         }
 
         [Fact]

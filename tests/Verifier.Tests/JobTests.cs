@@ -98,7 +98,7 @@ namespace Verifier.Tests
                 Timer driver = new Timer { Interval = 200 };
                 driver.Tick += (s, e) =>
                 {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != dialog && !f.InvokeRequired).ToList())
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != dialog && DeviceSessionTests.Shown(f)).ToList())
                     {
                         if (open.Name != "ConvertTWSToTWJDialog")
                             open.Close();   // the converter's summary

@@ -60,30 +60,12 @@ namespace Verifier.Tests
         }
 
         /// <summary>
-        /// Runs act once on the first shown form that matches, from the message loop of whatever
-        /// modal dialog is open then; a failure is kept for Check.
+        /// Answers the first shown form that matches with act (DeviceSessionTests.Answer); a
+        /// failure is kept for Check.
         /// </summary>
         private void When(Func<Form, bool> match, Action<Form> act)
         {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form == null)
-                    return;
-                timer.Stop();
-                try
-                {
-                    act(form);
-                }
-                catch (Exception ex)
-                {
-                    _failure = _failure ?? ex;
-                    form.Close();
-                }
-            };
-            timer.Start();
+            DeviceSessionTests.Answer(match, act, ex => _failure = _failure ?? ex);
         }
 
         /// <summary>
@@ -94,7 +76,7 @@ namespace Verifier.Tests
             When(f => f.GetType() == typeof(Form) && f.Controls.OfType<RichTextBox>().Any(), f =>
             {
                 text(f.Controls.OfType<RichTextBox>().Single().Text);
-                f.AcceptButton.PerformClick();
+                DeviceSessionTests.Press(f.AcceptButton);
             });
         }
 
@@ -140,7 +122,7 @@ namespace Verifier.Tests
 
         private static void Click(Control parent, string button)
         {
-            Get<Button>(parent, button).PerformClick();
+            DeviceSessionTests.Click(parent, button);
         }
 
         [Fact]

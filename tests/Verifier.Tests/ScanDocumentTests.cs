@@ -89,23 +89,14 @@ namespace Verifier.Tests
             return (string)typeof(MessageBoxWithTimer).GetField("_lastMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
         }
 
-        // Runs the action while a timer closes the first dialog of type T once it shows.
+        // Runs the action while the first dialog of type T is answered once it shows (DeviceSessionTests.Answer).
         private static void WithDialog<T>(Action<T> onShown, Action action, Func<T, bool> match = null) where T : Form
         {
-            Timer timer = new Timer();
-            timer.Interval = 300;
-            timer.Tick += (s, e) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    onShown(dialog);
-                }
-            };
-            timer.Start();
+            Exception failure = null;
+            Timer timer = DeviceSessionTests.Answer(match ?? (f => true), onShown, ex => failure = ex);
             action();
-            timer.Stop();
+            timer.Dispose();
+            Assert.Null(failure);
         }
 
         private static T Find<T>(Control parent) where T : Control
@@ -279,7 +270,7 @@ namespace Verifier.Tests
             WithDialog<ConfigCommentDialog>(dialog =>
             {
                 dialog.Controls.Find("textBoxUserComment", true).Single().Text = "Lot 9";
-                dialog.AcceptButton.PerformClick();
+                DeviceSessionTests.Press(dialog.AcceptButton);
             }, () => MenuItem("menuDocumentComment").PerformClick());
             Assert.Equal("Lot 9", document.Comment.User);
             Assert.True(document.Modified);
@@ -363,7 +354,7 @@ namespace Verifier.Tests
             try
             {
                 // The print dialog is answered with its OK button.
-                WithDialog<Form>(dialog => dialog.AcceptButton.PerformClick(), () =>
+                WithDialog<Form>(dialog => DeviceSessionTests.Press(dialog.AcceptButton), () =>
                     ((ToolStripMenuItem)_form.MainMenuStrip.Items["menuFile"]).DropDownItems["menuFilePrint"].PerformClick(), f => f.Text == "Print");
                 Assert.Equal("Virtual", PrinterSettingHelper.MyPrinterSetting.PrinterName);
             }
