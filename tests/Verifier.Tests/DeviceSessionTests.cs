@@ -523,7 +523,7 @@ namespace Verifier.Tests
                 DeviceEntry(_form, "Line 1").PerformClick();
                 session = _form.DocumentManager.Documents.OfType<MorpheusDeviceDocument>().Single();
                 Assert.True(Until(() => !session.Opened, 15000));
-                Assert.Contains("MorpheusLoginErrorMessageID.Timeout", status);
+                Assert.Contains("The device did not answer the login in time.", status);
             }
             finally
             {
