@@ -632,8 +632,8 @@ namespace Audit_Trail_Viewer
                 }
             }
            
-            // Overrides any value set above. More pages follow exactly when entries remain.
-            e.HasMorePages = _entryNumber < _logentries.Count;
+            // Overrides any value set above. More pages follow exactly when entries are printed and some remain.
+            e.HasMorePages = _renderer.HasDisplayMode(Renderer.Mode.Log) && _entryNumber < _logentries.Count;
             _lastPageEntryNumber = _entryNumber;
         }
 
