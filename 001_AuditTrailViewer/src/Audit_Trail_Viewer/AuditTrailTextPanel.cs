@@ -95,8 +95,11 @@ namespace Audit_Trail_Viewer
                 Image tmp = this._image;
                 // The image is drawn at the fixed origin, not at the scrolled position, so it
                 // stays put while the table scrolls. A new preview bitmap is made on every paint.
-                e.Graphics.DrawImage(Ixberel.Drawing.Functions.Preview(tmp, this.Size),
-                    new Point( 0,0));
+                using (Image preview = Ixberel.Drawing.Functions.Preview(tmp, this.Size))
+                {
+                    e.Graphics.DrawImage(preview,
+                        new Point( 0,0));
+                }
             }
 
             // Column layout: 80, 100, 100, 100 and 140 px, followed by Details taking the rest
