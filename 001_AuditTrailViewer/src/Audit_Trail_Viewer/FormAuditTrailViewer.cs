@@ -817,7 +817,7 @@ namespace Audit_Trail_Viewer
             }
             catch
             {
-                isAdmin = true;				// for debug
+                isAdmin = false;
             }
             
             PrintDialog printDialog = null;
