@@ -250,10 +250,9 @@ namespace Audit_Trail_Viewer
                                                         (originalString.Substring(index, boldStartIndex - index),
                                                          LogEntry.SpecialStringFormats.None));
                             }
-                            // The closing tag is searched from index, not from boldStartIndex.
-                            // With input "</B>x<B>y</B>", the earlier stray "</B>" is found first,
-                            // so the length given to Substring is negative and the call throws.
-                            int formatEndIndex = originalString.IndexOf(BoldEnd, index);
+                            // The closing tag is searched from boldStartIndex, so a stray "</B>"
+                            // before the opening tag, as in "</B>x<B>y</B>", is not matched.
+                            int formatEndIndex = originalString.IndexOf(BoldEnd, boldStartIndex);
                             // The test is "> 0" rather than ">= 0". A closing tag at position 0
                             // cannot follow an opening tag anyway, so this only skips a stray tag
                             // at the very start.
@@ -289,9 +288,9 @@ namespace Audit_Trail_Viewer
                                                          LogEntry.SpecialStringFormats.None));
 
                             }
-                            // Searching from index has the same stray-closing-tag behaviour as the
+                            // Searching from deleteStartIndex skips stray closing tags, as in the
                             // bold branch.
-                            int formatEndIndex = originalString.IndexOf(DeleteEnd, index);
+                            int formatEndIndex = originalString.IndexOf(DeleteEnd, deleteStartIndex);
                             if (formatEndIndex > 0)
                             {
                                 str = originalString.Substring(deleteStartIndex, formatEndIndex - deleteStartIndex);
