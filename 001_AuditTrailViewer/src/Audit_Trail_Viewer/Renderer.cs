@@ -100,12 +100,12 @@ namespace Audit_Trail_Viewer
         private Renderer() { }
 
         /// <summary>
-        /// This constructor stores the font field directly and skips the Font setter, so the bold,
-        /// strikeout and underline variants stay null until Font is assigned.
+        /// This constructor assigns the font through the Font setter, so the bold, strikeout and
+        /// underline variants are built at once.
         /// </summary>
         public Renderer(Font font, Renderer.Mode displaymode)
         {
-            _font = font;
+            Font = font;
             _displaymode = displaymode;
         }
 
@@ -249,9 +249,15 @@ namespace Audit_Trail_Viewer
                     SizeF contentSize = RenderItem(graphics, col, drawnFont);
                     row_height = Math.Max(row_height, contentSize.Height);
 
-                    // Each cell index must have a header column, because widths are only listed
-                    // for header titles.
-                    columnWidthList[index] = Math.Max(columnWidthList[index], contentSize.Width);
+                    // A cell without a listed width column starts a new width entry.
+                    if (index < columnWidthList.Count)
+                    {
+                        columnWidthList[index] = Math.Max(columnWidthList[index], contentSize.Width);
+                    }
+                    else
+                    {
+                        columnWidthList.Add(contentSize.Width);
+                    }
                     index++;
                 }
 
@@ -471,15 +477,24 @@ namespace Audit_Trail_Viewer
             while (remainString.Length>0) {
                 int maxIntervalInPixels = Convert.ToInt32(maxWidth - x);
                 // Under 6 pixels left on the line, the run moves to the next line without
-                // consuming text. If a whole line is this narrow, the loop never ends.
-                if (maxIntervalInPixels <= 5) // can not hold a char
+                // consuming text. A line that is this narrow from its start takes one character.
+                if ((maxIntervalInPixels <= 5) && (x > leftOffset)) // can not hold a char
                 {
                     x = leftOffset;
                     y = y + checkMaxHeightOfString.Height;
                     continue;
                 }
 
-                int maxCount = BasicFunctions.GetMaxCharsOfOneRow(graphics, remainString, currentFont, true, maxIntervalInPixels);
+                int maxCount = 1;
+                if (maxIntervalInPixels > 5)
+                {
+                    maxCount = BasicFunctions.GetMaxCharsOfOneRow(graphics, remainString, currentFont, true, maxIntervalInPixels);
+                }
+                // A line start always takes at least one character.
+                if ((maxCount < 1) && (x <= leftOffset))
+                {
+                    maxCount = 1;
+                }
                 if (maxCount >= remainString.Length) // print total remainString;
                 {
                     if (reallyDraw == true) { // draw only if real print; remove those redundant drawing
@@ -618,8 +633,8 @@ namespace Audit_Trail_Viewer
             {
                 LogEntry.List showList = content as LogEntry.List;
 
-                // Widths come from the measured size; the cell positions below use size.Width, so
-                // both must match to line up.
+                // Widths come from the measured size; the cell positions below use the same
+                // widths, so they line up.
                 float[] columnWidth = { realSize.Width * 0.4F, realSize.Width * 0.6F };
 
                 realSize.Height = 0;
@@ -639,8 +654,8 @@ namespace Audit_Trail_Viewer
                             // only the outer box is thick and shaded.
                             format_child = (format_child & (~RenderFormat.ThickFrame) & (~RenderFormat.Bar)) | RenderFormat.ThinFrame;
                         }
-                        RenderItem(graphics, format_child, row._key, new PointF(location.X, location.Y + realSize.Height), new SizeF(size.Width * 0.4F, height));
-                        RenderItem(graphics, format_child, row._value, new PointF(location.X + size.Width * 0.4F, location.Y + realSize.Height), new SizeF(size.Width * 0.6F, height));
+                        RenderItem(graphics, format_child, row._key, new PointF(location.X, location.Y + realSize.Height), new SizeF(columnWidth[0], height));
+                        RenderItem(graphics, format_child, row._value, new PointF(location.X + columnWidth[0], location.Y + realSize.Height), new SizeF(columnWidth[1], height));
                     }
                     realSize.Height += height;
                 }
