@@ -55,6 +55,7 @@ namespace Verifier.Controls
             this._mouseWheelTimer.Interval = 1000.0;
             this._mouseWheelTimer.AutoReset = false;
             this._mouseWheelTimer.Enabled = false;
+            this._mouseWheelTimer.SynchronizingObject = control;
             this._mouseWheelTimer.Elapsed += new ElapsedEventHandler(this._mouseWheelTimer_Elapsed);
         }
         private void _activeROI_ROICreated(object sender, EventArgs e)
@@ -667,8 +668,8 @@ namespace Verifier.Controls
             return tf;
         }
         /// <summary>
-        /// No SynchronizingObject is set, so Elapsed is raised on a thread-pool thread.
-        /// CalculateIXRORIOValue and the IXRORIOValueChanged handlers therefore run off the UI thread here.
+        /// SynchronizingObject is the control, so Elapsed is raised on the UI thread.
+        /// CalculateIXRORIOValue and the IXRORIOValueChanged handlers therefore run on the UI thread here.
         /// </summary>
         private void _mouseWheelTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -907,7 +908,7 @@ namespace Verifier.Controls
                     graphics.FillEllipse(brush2, 0, 0, image.Width, image.Height);
                 }
                 graphics.Dispose();
-                Bitmap img = new Bitmap(Functions.Clip(this._overlayScan.Image, rect.Location, image));
+                Image img = Functions.Clip(this._overlayScan.Image, rect.Location, image);
                 float[] ixroRioValue = null;
                 // In developer mode, -999 is set and reported before the statistics run.
                 bool flag = base._isDeveloper;
@@ -924,6 +925,8 @@ namespace Verifier.Controls
                     base._grayValue100Percent,
                     flag,
                     ref ixroRioValue);
+                img.Dispose();
+                image.Dispose();
                 if (ixroRioValue != null)
                 {
                     // ixroRioValue[0] is a percentage between the null and 100 percent gray values.
