@@ -456,6 +456,7 @@ namespace Verifier.Controls
 			this.RemoveAll();
 			this._firstKnob = null;
 			this._secondKnob = null;
+			this._roiRegion = null;
 			if (this._parentControl != null)
 			{
 				this._parentControl.Invalidate(true);
@@ -920,7 +921,7 @@ namespace Verifier.Controls
 			Point2r ptcne = new Point2r((roipoints[1].X + roipoints[0].X) / 2.0f, (roipoints[1].Y + roipoints[0].Y) / 2.0f);
 			Vec2r diffvector = new Vec2r(ptone, pttwo);
 			// restore _scale value, and size factor is length of trapezoid 
-			_sizeFactor = (float) (diffvector.Length / _imageWidth);
+			_sizeFactor = (float) (diffvector.Length / Math.Min(_imageWidth, _imageHeight));
 			// The knobs go on the perpendicular through the midpoint, at ±knobdist. Points (100,0)
 			// and (100,40) with the default 50 give knobs at (50,20) and (150,20).
 			Vec2r knob_vector = new Vec2r();
@@ -958,8 +959,8 @@ namespace Verifier.Controls
             this._outerSecondKnob.Bounding.UseBounds = false;
 			this.Add(this._outerFirstKnob);
 			this.Add(this._outerSecondKnob);
-			// This reproduces the distance between the two points only when the width is the
-			// shorter side. The wheel factor of 6 used during creation is not applied here.
+			// This reproduces the distance between the two points. The wheel factor of 6 used
+			// during creation is not applied here.
 			Pen pen = new Pen(Color.FromArgb(60, Color.Red), (float)Math.Min(this._imageWidth, this._imageHeight) * this._sizeFactor);
             this._roiRegion = new OverlayPolygon(pen);
 			this._roiRegion.Bounding.UseBounds = false;
