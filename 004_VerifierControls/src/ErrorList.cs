@@ -94,8 +94,8 @@ namespace Verifier.Controls
                 this.textBoxError.Text = _errors;
                 this.textBoxError.ForeColor = Color.Red;
             }
-            // With no main errors, both the heading and the box are hidden. This branch and the
-            // one below never set Visible back to true.
+            // With no main errors, both the heading and the box are hidden. The else branches
+            // below make them visible again.
             if (_mainErrors.Length == 0)
             {
                 this.labelMainErorr.Visible = false;
@@ -107,6 +107,8 @@ namespace Verifier.Controls
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.MainErrors", ref name);
                 this.labelMainErorr.Text = name + ":";
                 this.textBoxMainErrors.Text = _mainErrors;
+                this.labelMainErorr.Visible = true;
+                this.textBoxMainErrors.Visible = true;
             }
             if (_infomsg.Length == 0)
             {
@@ -119,6 +121,8 @@ namespace Verifier.Controls
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Info", ref name);
                 this.labelInfo.Text = name + ":";
                 this.textBoxInformation.Text = _infomsg;
+                this.labelInfo.Visible = true;
+                this.textBoxInformation.Visible = true;
                 this.textBoxInformation.ForeColor = Color.Blue;
             }
         }
