@@ -106,7 +106,7 @@ namespace Verifier.Controls
 			}
 			set
 			{
-				if(_data == null)
+				if(value == null)
 				{
 					throw new NullReferenceException();
 				}
@@ -743,6 +743,7 @@ namespace Verifier.Controls
 		#region Overriden Events
 		protected override void OnLoad(System.EventArgs e)
 		{
+			base.OnLoad(e);
 			// Layout depends on the control's size and font, so the scale factors are only
 			// computed once the control is loaded.
 			this._startup=false;
