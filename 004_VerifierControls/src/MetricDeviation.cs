@@ -726,6 +726,7 @@ namespace Verifier.Controls
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             this._startup = false;
             this.OnValuesChanged();
         }
@@ -1018,7 +1019,7 @@ namespace Verifier.Controls
                     RectangleF rectValueLabel = this.RectValueLabel;
                     RectangleF rectValuePointer = this.RectValuePointer;
                     Image image = Functions.Preview(Verifier.Controls.Properties.Resources.imagePointer, new Size(11, 8));
-                    Functions.Preview(Verifier.Controls.Properties.Resources.imagePointer_error, new Size(11, 8));
+                    Functions.Preview(Verifier.Controls.Properties.Resources.imagePointer_error, new Size(11, 8)).Dispose();
                     if (this._bargroundvisible)
                     {
                         this.DrawBarGround(e, rectValueLabel);
@@ -1062,6 +1063,7 @@ namespace Verifier.Controls
                         e.Graphics.DrawString(this._maxValue.ToString(), this._axisFont, brushes[0], rectMax);
                         e.Graphics.DrawImage(image, (float) (this.BarRight - (image.Width / 2)), rectValuePointer.Top);
                     }
+                    image.Dispose();
                 }
                 catch (Exception)
                 {
@@ -1088,12 +1090,18 @@ namespace Verifier.Controls
                 string text = value.ToString();
                 Size size = this.LabelSize(text);
                 float x = this._draworigin + ((value - this._marginValueMin) * this._xfactor);
-                e.Graphics.DrawString(text + " " + this._unit, this._axisFont, brush, (float) (x - (size.Width / 2)), (float) rectErrorLabel.Top);
+                if (value != float.MinValue)
+                {
+                    e.Graphics.DrawString(text + " " + this._unit, this._axisFont, brush, (float) (x - (size.Width / 2)), (float) rectErrorLabel.Top);
+                }
                 value = this._errorMax;
                 text = value.ToString();
                 size = this.LabelSize(text);
                 x = this._draworigin + ((value - this._marginValueMin) * this._xfactor);
-                e.Graphics.DrawString(text + " " + this._unit, this._axisFont, brush, (float) (x - (size.Width / 2)), (float) rectErrorLabel.Top);
+                if (value != float.MaxValue)
+                {
+                    e.Graphics.DrawString(text + " " + this._unit, this._axisFont, brush, (float) (x - (size.Width / 2)), (float) rectErrorLabel.Top);
+                }
             }
         }
 
