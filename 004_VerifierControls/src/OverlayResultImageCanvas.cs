@@ -115,11 +115,12 @@ namespace Verifier.Controls
             // Fires once per Start; the wheel handler restarts it on every step.
             _mouseWheelTimer.AutoReset          = false;
             _mouseWheelTimer.Enabled            = false;
+            _mouseWheelTimer.SynchronizingObject = control;
             _mouseWheelTimer.Elapsed            += new ElapsedEventHandler( _mouseWheelTimer_Elapsed );
         }
 
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not on the UI thread. The
+        /// Elapsed is marshalled onto the control's UI thread through SynchronizingObject. The
         /// lock keeps two elapsed calculations on this canvas from overlapping.
         /// </summary>
         private void _mouseWheelTimer_Elapsed( object sender, ElapsedEventArgs e )
@@ -380,8 +381,8 @@ namespace Verifier.Controls
 
         public void CalculateIXRORIOValue()
         {
-            // Nothing is measured and no event is raised while there is no spot.
-            if (_captureROI == null)
+            // Nothing is measured and no event is raised while there is no spot or no scan image.
+            if (_captureROI == null || _overlayScan == null)
             {
                 return;
             }
@@ -423,7 +424,7 @@ namespace Verifier.Controls
             }
             g.Dispose();
 
-            new Bitmap(Functions.Clip(_overlayScan.Image, captureROI.Location, maskImage));
+            Functions.Clip(_overlayScan.Image, captureROI.Location, maskImage).Dispose();
 
             // Spot center in image pixels; this is the point passed with the change event.
             PointF pcspoint = new PointF(captureROI.Left + captureROI.Width / 2, captureROI.Top + captureROI.Height / 2);
@@ -434,6 +435,7 @@ namespace Verifier.Controls
             // when no statistic is produced; then the stored values are left unchanged, but the
             // event below still fires with the spot center.
             Functions.AverageColorWithStatistic(_overlayScan.Image, Point.Round(captureROI.Location), maskImage, _grayValueNullPercent, _grayValue100Percent, false, ref resultstats);
+            maskImage.Dispose();
             if (resultstats != null)
             {
                 // Maps the relative statistic back onto the absolute gray scale between the 0 %
@@ -631,6 +633,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayBorderGrid != null) _overlayDynamic.Remove(_overlayBorderGrid);
                     _overlayBorderGrid = null;
                 }
             }
@@ -702,6 +705,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayIdealGrid != null) _overlayDynamic.Remove(_overlayIdealGrid);
                     _overlayIdealGrid = null;
                 }
             }
@@ -760,6 +764,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayCenterGrid != null) _overlayDynamic.Remove(_overlayCenterGrid);
                     _overlayCenterGrid = null;
                 }
             }
@@ -829,6 +834,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayErrorModulePoints != null) _overlayDynamic.Remove(_overlayErrorModulePoints);
                     _overlayErrorModulePoints = null;
                 }
             }
@@ -897,6 +903,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayWarningModulePoints != null) _overlayDynamic.Remove(_overlayWarningModulePoints);
                     _overlayWarningModulePoints = null;
                 }
             }
@@ -966,6 +973,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayCenterPoints != null) _overlayDynamic.Remove(_overlayCenterPoints);
                     _overlayCenterPoints = null;
                 }
             }
@@ -1036,6 +1044,7 @@ namespace Verifier.Controls
                 }
                 else
                 {
+                    if (_overlayQuietZone != null) _overlayDynamic.Remove(_overlayQuietZone);
                     _overlayQuietZone = null;
                 }
             }
