@@ -265,7 +265,11 @@ namespace Verifier.Controls
             // This fills the whole client area, which is why OnPaintBackground paints nothing.
             SolidBrush bbrush = new SolidBrush(this.BackColor);
             graphics.FillRectangle(bbrush,0,0,this.Width,this.Height);
-            if(bitmap != null) graphics.DrawImage(bitmap,new Point(0,0));
+            if(bitmap != null)
+            {
+                graphics.DrawImage(bitmap,new Point(0,0));
+                bitmap.Dispose();
+            }
         }
         /// <summary>
         /// Methode um den Anzeigebereich der Kurve wieder auf die permanente Skalierung intern zu stellen
