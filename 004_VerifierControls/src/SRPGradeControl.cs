@@ -182,6 +182,8 @@ namespace Verifier.Controls
     {
       _content = contents;
       _light = lights;
+      _profileName = "";
+      _orderNumber = "";
       //
       // Necesario para admitir el Diseñador de Windows Forms
       //
