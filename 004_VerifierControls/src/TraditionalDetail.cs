@@ -1154,7 +1154,7 @@ namespace Verifier.Controls
         public void Reload()
         {
             TraditionalDetail_Load(this, null);  // Import also new values for Verifier Warning   #34417  
-            this.panelTable.Update();        // refresh page
+            this.panelTable.Refresh();        // refresh page
         }
         #endregion
     }
