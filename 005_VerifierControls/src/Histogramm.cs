@@ -32,8 +32,8 @@ namespace Verifier.Controls
         private float _yScale = 500.0f;
         private string _deviationType = "";
         /// <summary>
-        /// Row indices in TraditionalDetail whose first column equals the type letter. A scan with
-        /// more than 20 matching rows makes IndexOfDeviationType throw IndexOutOfRangeException.
+        /// Row indices in TraditionalDetail whose first column equals the type letter. The arrays
+        /// start with 20 slots and IndexOfDeviationType enlarges them when more rows match.
         /// </summary>
         private int[] _indexofBs = new int[20];
         private int[] _indexofSs = new int[20];
@@ -594,6 +594,10 @@ namespace Verifier.Controls
                     // CompareTo is culture-aware; an exact match yields 0.
                     if (_scanResult.TraditionalDetail[i, 0].CompareTo(deviationtype) == 0)
                     {
+                        if (count >= indexes.Length)
+                        {
+                            Array.Resize(ref indexes, indexes.Length * 2);
+                        }
                         indexes[count] = i;
                         count++;
                     }
