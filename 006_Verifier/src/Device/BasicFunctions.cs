@@ -276,11 +276,14 @@ namespace Verifier.Device
                         string tfile = tPathName + "\\config_ohne_dpm.xml";
                         if (File.Exists(tfile))
                         {
-                            // If config_ohne_dpm.xml exists, one 0xFF byte is appended to it to
-                            // prove modify rights on the existing file.
-                            using (FileStream fs2 = new FileStream(tfile, FileMode.Append, FileAccess.Write))
+                            // If config_ohne_dpm.xml exists, one 0xFF byte is appended to it and
+                            // removed again to prove modify rights on the existing file.
+                            using (FileStream fs2 = new FileStream(tfile, FileMode.Open, FileAccess.Write))
                             {
+                                long originalLength = fs2.Length;
+                                fs2.Seek(0, SeekOrigin.End);
                                 fs2.WriteByte(0xFF);
+                                fs2.SetLength(originalLength);
                             }
                         }
                     }
@@ -2373,7 +2376,7 @@ namespace Verifier.Device
 							    {
 							        if (showAsExample)
 							        {
-							            filename = filename.Replace("%#DI" + checkStr + "%", "DI " + checkStr + "...");
+							            filename = filename.Remove(diPercent_ind, diPercent_cte - diPercent_ind + 1).Insert(diPercent_ind, "DI " + checkStr + "...");
 							        }
 							        else
 							        {
