@@ -1142,7 +1142,7 @@ namespace Verifier.Device {
 					return;
 				}
 
-				if (_actionToDo == dialogOpeningFile)
+				if ((_actionToDo == dialogOpeningFile) || (_actionToDo == 4))
 				{
 					if (newDir.Length > 0)
 					{
@@ -1468,7 +1468,7 @@ namespace Verifier.Device {
 				// Outside the root the dialog is locked: OK, Parent and New Directory are
 				// disabled, and the list is emptied until another directory is chosen.
 				if (!_enableWinSystem 
-					& (!_currentDir.Contains(_rootDir)))
+					&& (!_currentDir.Contains(_rootDir)))
 				{
 					string msg =
 						Ixberel.IO.Localization.Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.FileDlgSelf_DirectoryMustBeUnderRoot", 
