@@ -69,7 +69,7 @@ namespace Verifier.Device
                 // parse leaves the reset value because the catch swallows the error.
                 itemSize = -1;
                 index = originalStr.IndexOf(ItemSize);
-                if (index > 0)
+                if (index >= 0)
                 {
                     if (index < length)
                     {
@@ -90,7 +90,7 @@ namespace Verifier.Device
                     }
                 }
                 index = originalStr.IndexOf(ForeColor);
-                if (index > 0)
+                if (index >= 0)
                 {
                     if (index < length)
                     {
@@ -116,7 +116,7 @@ namespace Verifier.Device
                 }
                 fontSize = -1;
                 index = originalStr.IndexOf(Font);
-                if (index > 0)
+                if (index >= 0)
                 {
                     if (index < length)
                     {
@@ -138,7 +138,7 @@ namespace Verifier.Device
                 }
                 special = 0;
                 index = originalStr.IndexOf(Special);
-                if (index > 0)
+                if (index >= 0)
                 {
                     if (index < length)
                     {
