@@ -245,9 +245,9 @@ namespace Verifier.Network.GarlaZaDiscovery
 				}
 			set
 				{
-				if (value.Length != GarlaZaRequestPacket.Size)
+				if (value.Length != Size)
 					throw new Exception("Size of set array don't match!");
-				Array.Copy(value, _bytes, GarlaZaRequestPacket.Size);
+				Array.Copy(value, _bytes, Size);
 				}
 			}
 
