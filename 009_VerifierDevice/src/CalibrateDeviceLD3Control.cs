@@ -148,7 +148,7 @@ namespace Verifier.Device
       this.numericUpDownBlackCalib.Location = new System.Drawing.Point(398, 192);
       this.numericUpDownBlackCalib.Margin = new System.Windows.Forms.Padding(4);
       this.numericUpDownBlackCalib.Minimum = new decimal(new int[] {
-            1,
+            0,
             0,
             0,
             0});
