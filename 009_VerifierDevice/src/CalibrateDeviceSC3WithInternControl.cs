@@ -924,7 +924,7 @@ namespace Verifier.Device
 
 				}
 			}
-			catch { }
+			catch { targetvalue = ""; }
 
 			if (targetvalue.Length > 0)
 			{
