@@ -169,6 +169,7 @@ namespace Verifier.Device
             {
                 // For these types the duration option is turned off and cannot be chosen.
                 radioCalibrationDuration.Checked = false;
+                radioNoExpire.Checked = true;
                 numericUpDownCalibDuration.Enabled = false;
                 radioCalibrationDuration.Enabled = false;
             }
