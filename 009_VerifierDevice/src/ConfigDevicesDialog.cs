@@ -564,6 +564,7 @@ namespace Verifier.Device
 						Ixberel.IO.Localization.Localizator.Translate(control);
 
 						ListViewItem devicesItem = new ListViewItem( name,type.ToString() );
+						devicesItem.Name = name;
 						devicesItem.SubItems.Add(DeviceType.Text(type));
 						devicesItem.Tag = control;
 						listDevices.Items.Add(devicesItem);
@@ -678,11 +679,11 @@ namespace Verifier.Device
 					ConfigDeviceControl control = listDevices.Items[iCounter].Tag as ConfigDeviceControl;
 					string strName = control.Device.Name;
 					XmlNode nodeDevice = null;
-					// Nodes are matched by the device's current name, and the first match wins.
-					// When none matches, for example after a rename, a new DEVICE node is
-					// inserted.
+					// Nodes are matched by the name the device had when loaded, and the first match
+					// wins. When none matches, a new DEVICE node is inserted.
+					string originalName = listDevices.Items[iCounter].Name;
 					foreach(XmlNode candidate in nodeDevices.SelectNodes("DEVICE")) {
-						if(candidate.Attributes["NAME"] != null && candidate.Attributes["NAME"].Value == strName) {
+						if(candidate.Attributes["NAME"] != null && candidate.Attributes["NAME"].Value == originalName) {
 							nodeDevice = candidate;
 							break;
 						}
