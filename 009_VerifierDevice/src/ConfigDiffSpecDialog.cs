@@ -519,9 +519,10 @@ namespace Verifier.Device {
                 this.SetParameterUnit(ref SymbolUnit, (string)e.Node.Tag);
                 labelUnitMax.Text = SymbolUnit;
                 labelUnitMin.Text = SymbolUnit;
+                // Cleared while the values are loaded, so the value-change handlers that fire
+                // during SetConfigFromXMLToGUI see no selected node; assigned only afterwards.
+                _oldTreeNode = null;
                 SetConfigFromXMLToGUI((string)e.Node.Tag);
-                // Assigned only after the values are loaded. The value-change handlers that fire
-                // during SetConfigFromXMLToGUI therefore still see the previously selected node.
                 _oldTreeNode = e.Node;
             }
         }
@@ -764,6 +765,11 @@ namespace Verifier.Device {
                     configNode.Attributes["ACTION"].Value = value;
                 }
             } catch (Exception) {
+            }
+
+            // For DECODE/CHECKDIGIT only the action is stored.
+            if (parametername.CompareTo("DECODE/CHECKDIGIT") == 0) {
+                return;
             }
 
             try {
