@@ -73,7 +73,7 @@ namespace Verifier.Device
 
             // SetActionToXml stores the selected index, so the order On, Display, Off fixes the
             // stored values. Reflectance margin gets no Display entry, so its Off item sits at
-            // index 1.
+            // index 1 and is shifted to Off when saved.
             comboBoxReflectanceMargin.Items.Clear();
             comboBoxContrastUniformity.Items.Clear();
             comboBoxModuleSize.Items.Clear();
@@ -430,7 +430,7 @@ namespace Verifier.Device
                 node = Config.DocumentElement.SelectSingleNode("CONFIGCODESPEC/PARAMETER2D/REFLECTANCEMARGIN");
                 if (node != null)
                 {
-                    node.Attributes["ACTION"].Value = SetActionToXml(comboBoxReflectanceMargin.SelectedIndex);
+                    node.Attributes["ACTION"].Value = SetActionToXml(comboBoxReflectanceMargin.SelectedIndex == 1 ? 2 : comboBoxReflectanceMargin.SelectedIndex);
                 }
             }
             catch (Exception) { }
