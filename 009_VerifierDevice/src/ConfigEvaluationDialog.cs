@@ -380,7 +380,7 @@ namespace Verifier.Device
 			this.AcceptButton = this.buttonOK;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.CancelButton = this.buttonOK;
+			this.CancelButton = this.buttonCancel;
 			this.ClientSize = new System.Drawing.Size(704, 642);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.buttonCancel);
