@@ -352,9 +352,11 @@ namespace Verifier.Device
                 FlexibleMessagingBox.Show(temp, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            for (int i = 0; i < listActiveSymbologies.SelectedItems.Count; i++)
+            ListViewItem[] selectedItems = new ListViewItem[listActiveSymbologies.SelectedItems.Count];
+            listActiveSymbologies.SelectedItems.CopyTo(selectedItems, 0);
+            for (int i = 0; i < selectedItems.Length; i++)
             {
-                ListViewItem lsiCode = listActiveSymbologies.SelectedItems[i];
+                ListViewItem lsiCode = selectedItems[i];
                 foreach (TreeNode nodegroup in treeViewAvailableSymbologies.Nodes)
                 {
                     if (nodegroup.Nodes.Count > 0)
@@ -431,7 +433,7 @@ namespace Verifier.Device
         private void listActiveSymbologies_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ArrayList lst = new ArrayList();
-            if (listActiveSymbologies.SelectedItems.Count > 0)
+            if (listActiveSymbologies.SelectedItems.Count > 0 && listActiveSymbologies.SelectedItems[0].Tag is SymbologyAndOrdernumber)
             {
                 Symbologies tmpcodetype = ((SymbologyAndOrdernumber)listActiveSymbologies.SelectedItems[0].Tag).Symbology;
                 lst.Add(tmpcodetype);
@@ -442,7 +444,7 @@ namespace Verifier.Device
         private void listActiveSymbologies_Enter(object sender, System.EventArgs e)
         {
             ArrayList lst = new ArrayList();
-            if (listActiveSymbologies.SelectedItems.Count > 0)
+            if (listActiveSymbologies.SelectedItems.Count > 0 && listActiveSymbologies.SelectedItems[0].Tag is SymbologyAndOrdernumber)
             {
                 Symbologies tmpcodetype = ((SymbologyAndOrdernumber)listActiveSymbologies.SelectedItems[0].Tag).Symbology;
                 lst.Add(tmpcodetype);
