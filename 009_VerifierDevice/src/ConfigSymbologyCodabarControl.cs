@@ -190,6 +190,7 @@ namespace Verifier.Device
             this.radioCheckDigitModulo16.TabStop = true;
             this.radioCheckDigitModulo16.Text = "According modulo 16";
             this.radioCheckDigitModulo16.UseVisualStyleBackColor = true;
+            this.radioCheckDigitModulo16.CheckedChanged += new System.EventHandler(this.checkCheckDigit_CheckedChanged);
             // 
             // radioCheckDigitNone
             // 
@@ -201,6 +202,7 @@ namespace Verifier.Device
             this.radioCheckDigitNone.TabStop = true;
             this.radioCheckDigitNone.Text = "None";
             this.radioCheckDigitNone.UseVisualStyleBackColor = true;
+            this.radioCheckDigitNone.CheckedChanged += new System.EventHandler(this.checkCheckDigit_CheckedChanged);
             // 
             // radioCheckDigitModulo11
             // 
@@ -212,6 +214,7 @@ namespace Verifier.Device
             this.radioCheckDigitModulo11.TabStop = true;
             this.radioCheckDigitModulo11.Text = "According modulo 11";
             this.radioCheckDigitModulo11.UseVisualStyleBackColor = true;
+            this.radioCheckDigitModulo11.CheckedChanged += new System.EventHandler(this.checkCheckDigit_CheckedChanged);
             // 
             // checkAnsi
             // 
@@ -221,6 +224,7 @@ namespace Verifier.Device
             this.checkAnsi.TabIndex = 54;
             this.checkAnsi.Text = "Ansi";
             this.checkAnsi.UseVisualStyleBackColor = true;
+            this.checkAnsi.CheckedChanged += new System.EventHandler(this.checkAnsi_CheckedChanged);
             // 
             // radioCheckDigitModulo10
             // 
@@ -232,6 +236,7 @@ namespace Verifier.Device
             this.radioCheckDigitModulo10.TabStop = true;
             this.radioCheckDigitModulo10.Text = "Modulo 10";
             this.radioCheckDigitModulo10.UseVisualStyleBackColor = true;
+            this.radioCheckDigitModulo10.CheckedChanged += new System.EventHandler(this.checkCheckDigit_CheckedChanged);
             // 
             // ConfigSymbologyCodabarControl
             // 
