@@ -92,6 +92,7 @@ namespace Verifier.Device
             this.radioCheckDigitNone.TabStop = true;
             this.radioCheckDigitNone.Text = "None";
             this.radioCheckDigitNone.UseVisualStyleBackColor = true;
+            this.radioCheckDigitNone.CheckedChanged += new System.EventHandler(this.radioCheckDigit_CheckedChanged);
             // 
             // radioCheckDigitModulo10
             // 
@@ -104,6 +105,7 @@ namespace Verifier.Device
             this.radioCheckDigitModulo10.TabStop = true;
             this.radioCheckDigitModulo10.Text = "Modulo 10";
             this.radioCheckDigitModulo10.UseVisualStyleBackColor = true;
+            this.radioCheckDigitModulo10.CheckedChanged += new System.EventHandler(this.radioCheckDigit_CheckedChanged);
             // 
             // checkAnsi
             // 
@@ -113,6 +115,7 @@ namespace Verifier.Device
             this.checkAnsi.TabIndex = 52;
             this.checkAnsi.Text = "Ansi";
             this.checkAnsi.UseVisualStyleBackColor = true;
+            this.checkAnsi.CheckedChanged += new System.EventHandler(this.checkAnsi_CheckedChanged);
             // 
             // ConfigSymbologyCode2of5IntControl
             // 
