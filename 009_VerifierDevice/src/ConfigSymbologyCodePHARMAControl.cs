@@ -220,14 +220,15 @@ namespace Verifier.Device
       }
       set
       {
-        // NotConfigured only disables the group and leaves the radios as they are. This setter
-        // never enables the group again, so later values still read back as NotConfigured.
+        // NotConfigured only disables the group and leaves the radios as they are. Any other
+        // value enables the group again.
         if (value == PharmaSize.Disabled)
         {
           this.groupSize.Enabled = false;
           return;
         }
 
+        this.groupSize.Enabled = true;
         this.radioNormal.Checked = value == PharmaSize.Normal;
         this.radioMini.Checked = value == PharmaSize.Mini;
         this.radioAutomatic.Checked = value == PharmaSize.Automatic;
