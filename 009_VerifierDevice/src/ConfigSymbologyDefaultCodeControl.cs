@@ -1901,15 +1901,15 @@ namespace Verifier.Device
 							{
 								numericMDSizeNormConfigFrom.DecimalPlaces = 2;
 								numericMDSizeNormConfigFrom.Increment = Convert.ToDecimal(0.01f);
-								numericMDSizeNormConfigFrom.Maximum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMax);
-								numericMDSizeNormConfigFrom.Minimum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMin);
-								numericMDSizeNormConfigFrom.Value = (decimal)BasicFunctions.MillimeterToMil(fLimitFrom);
+								numericMDSizeNormConfigFrom.Maximum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMax / 1000.0f);
+								numericMDSizeNormConfigFrom.Minimum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMin / 1000.0f);
+								numericMDSizeNormConfigFrom.Value = (decimal)BasicFunctions.MillimeterToMil(fLimitFrom / 1000.0f);
 
 								numericMDSizeNormConfigTo.DecimalPlaces = 2;
 								numericMDSizeNormConfigTo.Increment = Convert.ToDecimal(0.01f);
-								numericMDSizeNormConfigTo.Maximum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMax);
-								numericMDSizeNormConfigTo.Minimum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMin);
-								numericMDSizeNormConfigTo.Value = (decimal)BasicFunctions.MillimeterToMil(fLimitTo);
+								numericMDSizeNormConfigTo.Maximum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMax / 1000.0f);
+								numericMDSizeNormConfigTo.Minimum = (decimal)BasicFunctions.MillimeterToMil(_moduleSizeMin / 1000.0f);
+								numericMDSizeNormConfigTo.Value = (decimal)BasicFunctions.MillimeterToMil(fLimitTo / 1000.0f);
 							}
 							else
 							{
@@ -2168,6 +2168,7 @@ namespace Verifier.Device
 
 					if (IsRatioVisible)
 					{
+						nScale = 1000;
 						comboBoxRatio.Items.Clear();
 						comboBoxRatio.Items.Add(strOn);
 						comboBoxRatio.Items.Add(strDisplay);
@@ -2485,7 +2486,7 @@ namespace Verifier.Device
 			#region Code Height
 			try
 			{
-				if (_isParameterIndividuell && _hasQuietzoneSetting)
+				if (_isParameterIndividuell && _hasCodeHeightSetting)
 				{
 					configNode = _configNode.SelectSingleNode("CodeHeight");
 					// Code height is stored at 1000 times the displayed micrometers, like the
