@@ -721,7 +721,7 @@ namespace Verifier.Device
                                     process.WaitForExit(0x1f40);
                                     // Only the first line of standard error is read, and any
                                     // non-empty line counts as a failed conversion.
-                                    string errorLine = process.StandardError.ReadLine();
+                                    string errorLine = process.HasExited ? process.StandardError.ReadLine() : null;
                                     if (!string.IsNullOrEmpty(errorLine))
                                     {
                                         errorLine = errorLine + "\nPerhaps Libfree office has been opened, please close it first.";
