@@ -470,7 +470,7 @@ namespace Verifier.Device
             this.AcceptButton = this.buttonOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.buttonOK;
+            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(679, 507);
             this.Controls.Add(this.panelLeft);
             this.Controls.Add(this.buttonOK);
@@ -1440,11 +1440,20 @@ namespace Verifier.Device
 
             if (selectedNode != null)
             {
+                string oldNameBase64 = selectedNode.Attributes["NAME"].Value;
                 selectedNode.Attributes["NAME"].Value = Utf8ToBase64(textBoxProfileName.Text.Trim());
+                if (profiles != null && profiles.Attributes["ACTIVE"] != null && oldNameBase64.Length > 0 && profiles.Attributes["ACTIVE"].Value.CompareTo(oldNameBase64) == 0)
+                {
+                    profiles.Attributes["ACTIVE"].Value = selectedNode.Attributes["NAME"].Value;
+                }
                 // Reload rebuilds and resorts the list so the new name shows. The item is then
                 // found again by its new NAME.
                 Reload();
+                _ignoreEvent = true;
                 SetSeletcedListItem(selectedNode);
+                _ignoreEvent = false;
+                buttonDelete.Enabled = textBoxProfileName.Enabled;
+                buttonSaveAs.Enabled = textBoxProfileName.Enabled;
                 _profilesChanged = true;
             }
         }
@@ -1792,7 +1801,12 @@ namespace Verifier.Device
                 }
                 bool isDefaultProfile = false;
                 int def;
-                foreach (XmlNode pNode in profiles.SelectNodes("PROFILE"))
+                List<XmlNode> profileNodes = new List<XmlNode>();
+                foreach (XmlNode node in profiles.SelectNodes("PROFILE"))
+                {
+                    profileNodes.Add(node);
+                }
+                foreach (XmlNode pNode in profileNodes)
                 {
                     isDefaultProfile = false;
                     try
