@@ -1261,14 +1261,28 @@ namespace Verifier.Device
                 while(true)
                 {
                     _eventReceiving.WaitOne( );
-
-                    while (_receivings.Count > 0)
-                    {
-                        if( _receivings[0] != null)
-                          this.OnReceived(_receivings[0]);
-                        _receivings.Remove( _receivings[0] );
-		            }
                     _eventReceiving.Reset();
+
+                    while (true)
+                    {
+                        DataReceivedEventArgs item;
+                        lock (this)
+                        {
+                            if (_receivings.Count == 0)
+                                break;
+                            item = _receivings[0];
+                            _receivings.RemoveAt(0);
+                        }
+                        try
+                        {
+                            if( item != null)
+                              this.OnReceived(item);
+                        }
+                        catch (Exception he)
+                        {
+                            this.WriteLine(he.ToString());
+                        }
+		            }
 
                     Thread.Sleep(0);
                 }
