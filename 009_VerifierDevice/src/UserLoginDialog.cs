@@ -178,6 +178,7 @@ namespace Verifier.Device
                     labelUserName.ForeColor = System.Drawing.Color.Red;
                     FlexibleMessagingBox.Show(userName, Application.ProductName,
                                               MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    buttonLogin.Enabled = true;
                 	return;
                 }
                 _userNameLastInput = userName;
@@ -379,7 +380,7 @@ namespace Verifier.Device
             // 
             this.buttonLogin.Anchor = ((AnchorStyles)(((AnchorStyles.Bottom | AnchorStyles.Left) 
                                                         | AnchorStyles.Right)));
-            this.buttonLogin.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonLogin.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonLogin.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, 
                                                             System.Drawing.FontStyle.Regular, 
                                                             System.Drawing.GraphicsUnit.Point, ((byte)(0)));
