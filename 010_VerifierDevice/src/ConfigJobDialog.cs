@@ -278,6 +278,8 @@ namespace Verifier.Device
         if (letgo == DialogResult.Yes)
         {
           File.Delete(todelete);
+          if (todelete == _actualjobfile)
+            _jobfilemodified = false;
 
           TreeNode parent = onfocus.Parent;
           if (parent != null)
@@ -1276,7 +1278,8 @@ namespace Verifier.Device
                 try
                 {
                   jobnode.AppendChild(configsection);
-                  id.AppendChild(_actualjob.CreateTextNode(Guid.NewGuid().ToString()));
+                  if (string.IsNullOrEmpty(id.Value))
+                    id.AppendChild(_actualjob.CreateTextNode(Guid.NewGuid().ToString()));
                   configsection.Attributes.Append(id);
 
                   MessageBox.Show("The Configuration is successfully imported.", Application.ProductName);
@@ -2255,7 +2258,8 @@ namespace Verifier.Device
               tjobnode.Nodes.Remove(tinstrnode);
               
               jobxml.RemoveChild(jobxml["INSTRUCTIONS"]);
-              jobxml.RemoveChild(jobxml["ADMINISTRATIVE"]);
+              if (jobxml["ADMINISTRATIVE"] != null)
+                jobxml.RemoveChild(jobxml["ADMINISTRATIVE"]);
 
               MessageBox.Show("The instruction data is successfully removed.", Application.ProductName);
               _jobfilemodified = true;
