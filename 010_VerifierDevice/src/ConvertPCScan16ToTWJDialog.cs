@@ -532,13 +532,13 @@ namespace Verifier.Device
     {
       string destinationDirectory = "";
       string destinationTWSDirectory = "";
+      int sourceLength = (source.EndsWith("\\") || source.EndsWith("/")) ? source.Length : source.Length + 1;
 
       string[] files = Directory.GetFiles(source);
       foreach (string file in files)
       {
-        // Assumes source has no trailing separator; the one character after source is dropped as
-        // the separator.
-        destinationDirectory = file.Substring(source.Length + 1);
+        // The separator after source is dropped, whether or not source already ends with one.
+        destinationDirectory = file.Substring(sourceLength);
 	
 				destinationTWSDirectory = destinationDirectory;
         // "a.ixrorio" becomes "a.twj", and any other name gets the extension added, as in "a.dat"
@@ -582,7 +582,12 @@ namespace Verifier.Device
       string[] dirs = Directory.GetDirectories(source);
       foreach (string dir in dirs)
       {
-        destinationDirectory = dir.Substring(source.Length + 1);
+        // The job output folder is not a source folder and is not entered.
+        if (string.Equals(Path.GetFullPath(dir).TrimEnd('\\'), Path.GetFullPath(this.textBoxGoalTWJDirectory.Text).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
+        {
+          continue;
+        }
+        destinationDirectory = dir.Substring(sourceLength);
         if (!Directory.Exists(destination + "\\" + destinationDirectory))
         {
           try
@@ -1125,6 +1130,7 @@ namespace Verifier.Device
 			catch (Exception ex)
 			{
 				ex.ToString();
+				return false;
 			}
 			return true;
 		}
