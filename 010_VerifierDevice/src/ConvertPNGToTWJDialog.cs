@@ -485,7 +485,7 @@ namespace Verifier.Device
             {
                 // Strips the source folder and its separator, e.g. "C:\scans\12.png" under source
                 // "C:\scans" leaves "12.png".
-                actFile = file.Substring(source.Length + 1);
+                actFile = file.Substring(source.TrimEnd('\\', '/').Length + 1);
                 currentDir = actFile;
 
                 //find png in Table
@@ -540,7 +540,12 @@ namespace Verifier.Device
 
             foreach (String subdir in subdirs)
             {
-                actFile = subdir.Substring(source.Length + 1);
+                // The job output folder is not a source folder and is not entered.
+                if (string.Equals(Path.GetFullPath(subdir).TrimEnd('\\'), Path.GetFullPath(this.textBoxGoalTWJDirectory.Text).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                actFile = subdir.Substring(source.TrimEnd('\\', '/').Length + 1);
 
                 //Check the exsitance of the target directoy
                 if (!System.IO.Directory.Exists(destination + "\\" + actFile))
@@ -769,10 +774,11 @@ namespace Verifier.Device
         /// <returns></returns>
         private XmlDocument ConvertPNGTo1DJob(String pngfile)
         {
+            Bitmap pngFile = null;
             try
             {
                 // The file stays locked until the bitmap is disposed.
-                Bitmap pngFile = (Bitmap)Image.FromFile(pngfile, false);
+                pngFile = (Bitmap)Image.FromFile(pngfile, false);
 
                 // Locked in the file's own pixel format so the bytes are copied raw; stride
                 // includes row padding.
@@ -879,6 +885,13 @@ namespace Verifier.Device
                 // Errors are swallowed; the null result makes ProcessFile skip the file.
                 e.ToString();
             }
+            finally
+            {
+                if (pngFile != null)
+                {
+                    pngFile.Dispose();
+                }
+            }
 
             return null;
         }
@@ -890,9 +903,10 @@ namespace Verifier.Device
         /// <returns></returns>
         private XmlDocument ConvertPNGTo2DJob(String pngfile)
         {
+            Bitmap pngFile = null;
             try
             {
-                Bitmap pngFile = (Bitmap)Image.FromFile(pngfile, false);
+                pngFile = (Bitmap)Image.FromFile(pngfile, false);
 
                 BitmapData pngData = pngFile.LockBits(new Rectangle(0, 0, pngFile.Width, pngFile.Height), ImageLockMode.ReadWrite, pngFile.PixelFormat);
 
@@ -1013,6 +1027,13 @@ namespace Verifier.Device
             }
             catch
             {
+            }
+            finally
+            {
+                if (pngFile != null)
+                {
+                    pngFile.Dispose();
+                }
             }
 
             return null;
