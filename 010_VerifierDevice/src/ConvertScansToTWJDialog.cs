@@ -639,9 +639,9 @@ namespace Verifier.Device
             foreach (string fileName in fileEntries)
 
             {
-                // This is the path relative to source and needs source without a trailing
-                // separator. For example, C:\Scans with C:\Scans\a.xml gives a.xml.
-                separator2 = fileName.Substring(source.Length + 1);
+                // This is the path relative to source, with or without a trailing separator.
+                // For example, C:\Scans or C:\Scans\ with C:\Scans\a.xml gives a.xml.
+                separator2 = fileName.Substring(source.TrimEnd('\\', '/').Length + 1);
                 // The original relative name is kept for the tws path. The replaces turn every
                 // occurrence of .xml, .Xml or .XML into .twj, so a.xml becomes a.twj, while other
                 // casings keep their extension.
@@ -680,9 +680,14 @@ namespace Verifier.Device
             string[] subfolders = System.IO.Directory.GetDirectories(source);
             foreach (string folder in subfolders)
             {
+                // The job output folder is not a source folder and is not entered.
+                if (string.Equals(Path.GetFullPath(folder).TrimEnd('\\'), Path.GetFullPath(this.textBoxGoalTWJDirectory.Text).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
                 // Each subfolder is mirrored below both goal roots. Creation failures are ignored,
                 // and saves into a missing job folder then fail and are not counted.
-                separator2 = folder.Substring(source.Length + 1);
+                separator2 = folder.Substring(source.TrimEnd('\\', '/').Length + 1);
                 //creating TWJ-directory
                 if (!System.IO.Directory.Exists(destination + "\\" + separator2))
                 {
@@ -750,13 +755,14 @@ namespace Verifier.Device
                 {
                     //creating the config node
                     confignode = _actualJob.CreateElement("CONFIG");
-                    xmlNode = this._configXml;
-                    // A false result ends this file without saving it.
-                    if (!Ixberel.IO.Configuration.SettingFile.ReplaceNode("confignode", xmlNode, jobNode))
+                    xmlNode = this._configXml.DocumentElement;
+                    if (jobNode.AppendChild(confignode) == null)
                     {
                         return;
                     }
-                    if (jobNode.AppendChild(confignode) == null)
+                    // The imported CONFIG replaces the empty one. A false result ends this file
+                    // without saving it.
+                    if (!Ixberel.IO.Configuration.SettingFile.ReplaceNode("CONFIG", xmlNode, jobNode))
                     {
                         return;
                     }
