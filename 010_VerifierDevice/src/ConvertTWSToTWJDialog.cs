@@ -502,9 +502,9 @@ namespace Verifier.Device
             string[] files = Directory.GetFiles(source, @"*.tws");
             foreach (string fileName in files)
             {
-                // Relies on GetFiles returning paths that start with source plus one separator:
-                // "C:\Old" and "C:\Old\a.tws" give "a.tws".
-                filename = fileName.Substring(source.Length + 1); // name der datei(relative zum source dir geholt
+                // Source without a trailing separator, and the separator after it, are cut off:
+                // "C:\Old" or "C:\Old\" and "C:\Old\a.tws" give "a.tws".
+                filename = fileName.Substring(source.TrimEnd('\\', '/').Length + 1); // name der datei(relative zum source dir geholt
                 tempName = filename;
                 // Both spellings end up as lowercase ".twj"; the original relative name is kept in
                 // tempName for the goal TWS path.
@@ -537,7 +537,12 @@ namespace Verifier.Device
             string[] directories = Directory.GetDirectories(source);
             foreach (string directoryName in directories)
             {
-                filename = directoryName.Substring(source.Length + 1);
+                // The job output folder is not a source folder and is not entered.
+                if (string.Equals(Path.GetFullPath(directoryName).TrimEnd('\\'), Path.GetFullPath(this.textBoxGoalTWJDirectory.Text).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                filename = directoryName.Substring(source.TrimEnd('\\', '/').Length + 1);
                 // Subfolders of both target trees are created before recursing; a creation failure
                 // is ignored, and the files in that folder then fail to save and stay uncounted.
                 if (!Directory.Exists(destination + @"\" + filename))
