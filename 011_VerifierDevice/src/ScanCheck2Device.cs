@@ -868,7 +868,10 @@ namespace Verifier.Device
 
 		private void ProcessReceived()
 		{
-			if(_text.Length == 0)
+			if(_text == null)
+				_text = "";
+
+			if(_text.Length == 0 && _image == null)
 				return ;
 
 			// hier wird der String im XML-Format gebildet
@@ -891,7 +894,8 @@ namespace Verifier.Device
 
 				// find date of expire
 				int iMonth = 0;
-				int iMonthEnd = 0;
+				// A print of graphic columns alone has no text to search for a date.
+				int iMonthEnd = (_text.Length == 0) ? -1 : 0;
 				bool bDateOfExpireFound = false;
 				while(iMonthEnd != -1)
 				{
