@@ -209,7 +209,7 @@ namespace Verifier.Controls
                             {
                                 if (closePreVal)
                                 {
-                                    for (int i = 0; i < baseDoc.Documents.Count; i++)
+                                    for (int i = baseDoc.Documents.Count - 1; i >= 0; i--)
                                     {
                                         if (baseDoc.Documents[i] is ScanDocument && (baseDoc.Documents[i] as ScanDocument).DataType == DocumentDataTypes.StaticModule)
                                         {
@@ -311,8 +311,8 @@ namespace Verifier.Controls
                     }
                     catch
                     {
-                        // The rethrown exception is caught by the empty handler that closes this
-                        // try block. A failed report creation is therefore not shown by the error
+                        // The rethrown exception is passed on by the handler that closes this
+                        // try block. A failed report creation is therefore shown by the error
                         // handler at the end of the method.
                         throw;
                     }
@@ -530,6 +530,7 @@ namespace Verifier.Controls
                 }
                 catch (System.Exception)
                 {
+                    throw;
                 }
                 /*-------------------------------------------------*/
                 // update the dialog if calibration is processing
@@ -595,8 +596,8 @@ namespace Verifier.Controls
             catch (System.Exception ex)
             {
                 string exMessage = "Can not create measurement report.";
-                // Only failures outside the inner handlers get here, for example the configuration
-                // access in single mode.
+                // Failures outside the inner handlers get here, for example the configuration
+                // access in single mode or a failed report creation.
                 exMessage = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.CannotCreateMeasurementDocument", exMessage, "\n" + ex.Message);
                 _documentmanager.ShowErrorMessage(null, exMessage, Verifier.Device.MessageTypes.Info, true);
                 if (symbolresult != null)
