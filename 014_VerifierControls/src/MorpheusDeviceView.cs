@@ -817,16 +817,22 @@ namespace Verifier.Controls
                     if (this._is2DDevice)
                     {
                         px = 3; py = 5;
-                        Graphics g = deviceLiveImageControl.CreateGraphics();
-                        g.DrawString(active, new System.Drawing.Font(this.Font.FontFamily, 10, FontStyle.Underline),
+                        using (Graphics g = deviceLiveImageControl.CreateGraphics())
+                        using (System.Drawing.Font f = new System.Drawing.Font(this.Font.FontFamily, 10, FontStyle.Underline))
+                        {
+                            g.DrawString(active, f,
                                           System.Drawing.Brushes.Red, px, py);
+                        }
                     }
                     else
                     {
                         px = deviceInfoControl.Left + deviceInfoControl.Width + 10;
                         py = deviceInfoControl.Top + deviceInfoControl.Height / 2;
-                        e.Graphics.DrawString(active, new System.Drawing.Font(this.Font.FontFamily, 10, FontStyle.Underline),
+                        using (System.Drawing.Font f = new System.Drawing.Font(this.Font.FontFamily, 10, FontStyle.Underline))
+                        {
+                            e.Graphics.DrawString(active, f,
                                           System.Drawing.Brushes.Red, px, py);
+                        }
                     }
                 }
             }
