@@ -565,7 +565,7 @@ namespace Verifier.Controls
 				{}
 			}
 
-			OnEvaluationCompleted(new DataReceivedEventArgs("ScanLink", resultDoc));
+			// The result is reported after the tool is released and the temporary files are removed.
 			
 
 			#region Release process Resource.
@@ -595,14 +595,17 @@ namespace Verifier.Controls
 			try
 			{
 				// Temporary files are removed on a separate thread. It reads the current file name
-				// fields, so a new StartEvaluation begun before it runs can change which files it
-				// deletes.
+				// fields and is awaited before the result is reported, so a new StartEvaluation
+				// cannot change which files it deletes.
 				Thread thrd = new Thread(new ThreadStart(this.doDeleteTempFiles));
 				thrd.Start();
+				thrd.Join();
 			}
 			catch
 			{}
 			#endregion
+
+			OnEvaluationCompleted(new DataReceivedEventArgs("ScanLink", resultDoc));
 		}
 		private void doDeleteTempFiles()
 		{
