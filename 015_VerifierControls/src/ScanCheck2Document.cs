@@ -217,10 +217,11 @@ namespace Verifier.Controls
             {
                 _title = "ScanCheck2Document";
             }
-            // The suffix is always appended, whichever branch chose the base. For example, base
+            // The suffix is appended unless the base came from the file name. For example, base
             // "2015-03-07" with index 4 gives "2015-03-07_#004". SaveAutoFilename builds file
             // names from this title.
-            _title += DefaultIndexNumber + _indexOfMeasureThisDay.ToString("D3");
+            if (_filename.Length == 0)
+                _title += DefaultIndexNumber + _indexOfMeasureThisDay.ToString("D3");
             OnTitleModified(new DocumentEventArgs(this));
         }
 
