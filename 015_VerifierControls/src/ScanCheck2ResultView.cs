@@ -114,10 +114,10 @@ namespace Verifier.Controls
               panelDocument.Width,
               panelDocument.Height + (rowsAfter - rowsBefore) * spaceLines);
 
-            this.SetBounds(panelDocument.Location.X,
-              panelDocument.Location.Y,
+            this.SetBounds(base.Location.X,
+              base.Location.Y,
               panelDocument.Width,
-              panelDocument.Height + (rowsAfter - rowsBefore) * spaceLines);
+              panelDocument.Height);
 
             panelDocument.Refresh();
         }
