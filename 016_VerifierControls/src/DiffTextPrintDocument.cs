@@ -319,6 +319,11 @@ namespace Verifier.Controls
         {
             base.OnBeginPrint(e);
 
+            _pageNumber = 1;
+            _printedTraditionalLines = 0;
+            _histoPrinted = false;
+            _realPrintForPreview = false;
+
             // The readers are created fresh for each print job, so a preview followed by a real
             // print both start at the first line.
             _stringToPrint = new StringReader(_printString);
@@ -357,9 +362,8 @@ namespace Verifier.Controls
         /// <param name="e"></param>
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
-            // Once a full preview render has finished, every later page call starts with
-            // HasMorePages already true. That flag is checked again before the table loop, the
-            // histogram and the reflectance graph.
+            // The flag is set after the last page of a preview and cleared by OnBeginPrint, so a
+            // new print job does not start with HasMorePages already true.
             if (_isPrintPreview && _realPrintForPreview)
             {
                 e.HasMorePages = true;
@@ -413,7 +417,7 @@ namespace Verifier.Controls
             stringPosY = 0;
             // The header is read again from the start on every page, so it repeats at the top of
             // each page.
-            StringReader headerReader = new StringReader(_headerString);
+            StringReader headerReader = new StringReader(_headerString ?? string.Empty);
             count = 0;
             do
             {
@@ -1009,7 +1013,7 @@ namespace Verifier.Controls
                 e.HasMorePages = true;
                 _pageNumber++;
             }
-            else if (_printedTraditionalLines == GetAllLinesOfTraditionalTable(_traditionalTableString))
+            else if (line == null && (_traditionalTableString == null || _traditionalTableString == "Table Not Printing" || _printedTraditionalLines == GetAllLinesOfTraditionalTable(_traditionalTableString)))
             {
                 //Here traditional table was printed
 
