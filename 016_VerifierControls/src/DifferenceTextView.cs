@@ -541,12 +541,15 @@ namespace Verifier.Controls
                 // shift by (newLines - oldLines) rows; two extra lines move everything down 40 px
                 // at the default 20 px row.
                 panelDocument.SetBounds(panelDocument.Location.X, panelDocument.Location.Y, panelDocument.Width, panelDocument.Height + (newLines - oldLines) * _rowSize);
-                // Assumes the four graph controls exist; if one was not created the null throws
-                // and later shifts are skipped.
-                _histogram.SetBounds(_histogram.Location.X, _histogram.Location.Y + (newLines - oldLines) * _rowSize, _histogram.Width, _histogram.Height);
-                _histogramREF.SetBounds(_histogramREF.Location.X, _histogramREF.Location.Y + (newLines - oldLines) * _rowSize, _histogramREF.Width, _histogramREF.Height);
-                _reflectanceGraph.SetBounds(_reflectanceGraph.Location.X, _reflectanceGraph.Location.Y + (newLines - oldLines) * _rowSize, _reflectanceGraph.Width, _reflectanceGraph.Height);
-                _reflectanceGraphREF.SetBounds(_reflectanceGraphREF.Location.X, _reflectanceGraphREF.Location.Y + (newLines - oldLines) * _rowSize, _reflectanceGraphREF.Width, _reflectanceGraphREF.Height);
+                // Only graph controls that were created are shifted.
+                if (_histogram != null)
+                    _histogram.SetBounds(_histogram.Location.X, _histogram.Location.Y + (newLines - oldLines) * _rowSize, _histogram.Width, _histogram.Height);
+                if (_histogramREF != null)
+                    _histogramREF.SetBounds(_histogramREF.Location.X, _histogramREF.Location.Y + (newLines - oldLines) * _rowSize, _histogramREF.Width, _histogramREF.Height);
+                if (_reflectanceGraph != null)
+                    _reflectanceGraph.SetBounds(_reflectanceGraph.Location.X, _reflectanceGraph.Location.Y + (newLines - oldLines) * _rowSize, _reflectanceGraph.Width, _reflectanceGraph.Height);
+                if (_reflectanceGraphREF != null)
+                    _reflectanceGraphREF.SetBounds(_reflectanceGraphREF.Location.X, _reflectanceGraphREF.Location.Y + (newLines - oldLines) * _rowSize, _reflectanceGraphREF.Width, _reflectanceGraphREF.Height);
                 
                 // Width here is _lineSize + 600, narrower than the _lineSize + 1200 set on load.
                 SetBounds(Location.X, Location.Y, _lineSize + 600, Height + (newLines - oldLines) * _rowSize);
@@ -1790,6 +1793,10 @@ namespace Verifier.Controls
                     text = FormatDiffResultInOneRow(_diffResult.MeasureType, " ", " ", "", " ", _diffResult.Decode, false, false, _diffResult.DecodeStatus, _diffResult.IsDecodeError);
                     centestString += text;
                 }
+                else
+                {
+                    centestString += "\n";
+                }
             }
 
             // Symbolcontrast
@@ -2148,6 +2155,10 @@ namespace Verifier.Controls
                         diffPar.IsMinError, diffPar.IsMaxError,
                         diffPar.ResultStati, diffPar.IsError);
                     tmpString += centestString;
+                }
+                else
+                {
+                    tmpString += "\n";
                 }
             }
             return tmpString;
@@ -2654,22 +2665,10 @@ namespace Verifier.Controls
                 }
                 #region dispose result
                 components = null;
-                // This view disposes the scan, reference and difference results it read from the
-                // document.
-                if (_scanresult != null)
-                {
-                    _scanresult.Dispose();
-                }
+                // This view drops the scan, reference and difference results it read from the
+                // document, which owns them.
                 _scanresult = null;
-                if (_referenceResult != null)
-                {
-                    _referenceResult.Dispose();
-                }
                 _referenceResult = null;
-                if (_diffResult != null)
-                {
-                    _diffResult.Dispose();
-                }
                 _diffResult = null;
                 if (_traditionalDetail != null)
                 {
