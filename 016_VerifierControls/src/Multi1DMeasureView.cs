@@ -73,10 +73,6 @@ namespace Verifier.Controls
 					this.components.Dispose();
 				}
 
-				if(_scanresult != null) {
-					_scanresult.Dispose();
-				}
-
 				_scanresult = null;
 
 				if(_memoryImage != null)
@@ -1586,11 +1582,16 @@ namespace Verifier.Controls
 
 		/// <summary>
 		/// Shows or removes the comment tab, which is always at index 1 after the error tab. Once
-		/// removed, userComments is null, so a later comment would fail; _scanresult must be set
-		/// before a comment is shown.
+		/// removed, userComments is null and is created again for a later comment; _scanresult
+		/// must be set before a comment is shown.
 		/// </summary>
 		private void ReloadComment() {
 			if(this.OwnerDocument != null && this.OwnerDocument.Comment != null) {
+				if(this.userComments == null) {
+					this.userComments = new Verifier.Controls.UserComment();
+					this.userComments.BackColor = System.Drawing.Color.Ivory;
+					this.userComments.Name = "userComments";
+				}
 				this.userComments.Comment = this.OwnerDocument.Comment;
 				this.userComments.IsGS1Code = Verifier.SymbolResult.Functions.IsGS1Code(this._scanresult.Symbology);
 				this.userComments.Reload();
