@@ -922,11 +922,11 @@ namespace Verifier.Controls
             Localizator.Translate("SymbolResult.Text.ADB.Price", "Price")), _column_1_Length),
             this._scanresult.ADBResult.Datasets[0].Price);
         }
-        // The label is chosen by ConditionLabel but the text shown is AdditionalDesription1Label.
+        // The label is chosen by ConditionLabel and the text shown is ConditionLabel.
         if (!string.IsNullOrEmpty(this._scanresult.ADBResult.Datasets[0].Condition))
         {
           string strCondit = string.Format("   {0}:",
-            (!string.IsNullOrEmpty(this._scanresult.ADBResult.DatasetGWW.ConditionLabel)) ? this._scanresult.ADBResult.DatasetGWW.AdditionalDesription1Label :
+            (!string.IsNullOrEmpty(this._scanresult.ADBResult.DatasetGWW.ConditionLabel)) ? this._scanresult.ADBResult.DatasetGWW.ConditionLabel :
             Localizator.Translate("SymbolResult.Text.ADB.Condition", "Condition"));
           resultString.Append(Functions.PrintStringWithManyRowsInSecondColumn(strCondit,
             this._scanresult.ADBResult.Datasets[0].Condition, "", "", _column_1_Length, tableWidth,
@@ -3651,6 +3651,11 @@ namespace Verifier.Controls
     /// </summary>
     private void ReloadResultData()
     {
+      if (_scanLinkPrintImage != null)
+      {
+        _scanLinkPrintImage.Dispose();
+        _scanLinkPrintImage = null;
+      }
       this.Reload();
     }
     #endregion
@@ -3685,12 +3690,7 @@ namespace Verifier.Controls
         {
           components.Dispose();
         }
-        if (_scanresult != null)
-        {
-          // The view disposes the scan result it holds, so the result must not be used elsewhere
-          // after this view is disposed.
-          _scanresult.Dispose();
-        }
+        // The view drops the scan result it holds, which the document owns.
         _scanresult = null;
 
         if (this._scanLinkImage != null)
