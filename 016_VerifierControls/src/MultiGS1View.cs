@@ -982,7 +982,7 @@ namespace Verifier.Controls
                             {
                                 ScanResult childResult = _scanresult.ChildResults[i] as ScanResult;
 
-                                if (childResult != null && (childResult.CodeLengthParameter != null && scanresult.CodeLengthParameter.ValueString != null))
+                                if (childResult != null && (childResult.CodeLengthParameter != null && childResult.CodeLengthParameter.ValueString != null))
                                 {
                                     dataFloat = childResult.CodeLengthParameter.Value;
 
