@@ -2302,8 +2302,8 @@ namespace Verifier.Controls
             int nImageHeight = locationy;
             Image image = _scanresult.ScanImage;
 
-            // The preview is built only once and reused from the ref argument. Reload never clears
-            // _symbolImage, so a new scan image is not picked up while the view lives.
+            // The preview is built once and reused from the ref argument. _symbolImage is cleared
+            // when the result data changes, so a new scan image is picked up on the next reload.
             if (symbolImage == null && image != null)
             {
                 // The preview width is the image's width in hundredths of an inch, clamped to
@@ -2901,6 +2901,14 @@ namespace Verifier.Controls
         }
 
         private void ReloadResultData() {
+            if(_scanLinkPrintImage != null) {
+                _scanLinkPrintImage.Dispose();
+                _scanLinkPrintImage = null;
+            }
+            if(_symbolImage != null) {
+                _symbolImage.Dispose();
+                _symbolImage = null;
+            }
             this.Reload();
         }
         #endregion
