@@ -414,7 +414,7 @@ namespace Verifier.Controls
 				int count = GetCountOfLines(_textToBeDrawn);
 				int topCount = count * _defaultFont.Height;
 				//行已满则返回
-				if (yPos + topCount > areaToprint.Bottom)
+				if (yPos + topCount > areaToprint.Bottom && topCount <= areaToprint.Height - docHeaderHeight)
 				{
 					_isPrintFinished = false;
 					return false;
@@ -642,10 +642,11 @@ namespace Verifier.Controls
 				{
 				}
 				// Label line, a 1.5 line gap and the full image must all fit, or the image moves
-				// whole to the next page. An image taller than the page is never split.
+				// whole to the next page. An image taller than the page is never split; it is drawn
+				// where it stands.
 				float imageHeight = _imageToBeDrawn.Height + 2.5f * _defaultFont.Height;
 				//行已满则返回
-				if (yPos + imageHeight > areaToprint.Bottom)
+				if (yPos + imageHeight > areaToprint.Bottom && imageHeight <= areaToprint.Height - docHeaderHeight)
 				{
 					_isPrintFinished = false;
 					return false;
