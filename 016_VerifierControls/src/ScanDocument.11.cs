@@ -113,6 +113,9 @@ namespace Verifier.Controls
                                     // Loading the new XML into the found document merges the
                                     // partial scan; its child results are then rebuilt below.
                                     unfinishedscandocument.Load(xmldocument);
+                                    // The loop does not stop at the first match, so if several
+                                    // documents match, the last one found wins.
+                                    scandocument = unfinishedscandocument;
 
                                     // The node stays collapsed for same-multi results, for
                                     // complete measurements, and for 2D devices unless the type is
@@ -166,10 +169,6 @@ namespace Verifier.Controls
                                     else
                                         if (documentmanager.ActiveDocument != unfinishedscandocument)
                                             documentmanager.ActiveDocument = unfinishedscandocument;
-
-                                    // The loop does not stop at the first match, so if several
-                                    // documents match, the last one found wins.
-                                    scandocument = unfinishedscandocument;
                                 }
                             }
                             break;
@@ -178,6 +177,8 @@ namespace Verifier.Controls
                 catch (Exception ex)
                 {
                     Debugging.DebugTranswin32(ex.ToString());
+                    if (scandocument == null)
+                        IsUnfinishedMultiResult = false;
                 }
             }
 
