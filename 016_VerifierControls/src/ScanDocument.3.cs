@@ -625,9 +625,11 @@ namespace Verifier.Controls
                             SaveAs(filenameFullPath);
                         }
 
-                        // The document takes the target name even when the save was refused
-                        // because no free name could be found.
-                        _filename = filenameFullPath;
+                        // The document takes the target name only when the save was not refused.
+                        if (cansaveFilename)
+                        {
+                            _filename = filenameFullPath;
+                        }
                     }
                     else
                     {
