@@ -953,9 +953,12 @@ namespace Verifier.Controls
                         {
 
                             saved = saveXmlDocumentToFileWithComment(_filename, VrfDataServerDllClient.IsStrictMode);
-                            // Cleared even if the write reported failure, so Save returns false
-                            // but the document no longer counts as modified.
-                            Modified = false;
+                            // Cleared only when the write succeeded, so a failed write keeps the
+                            // document counted as modified.
+                            if (saved)
+                            {
+                                Modified = false;
+                            }
                             GenerateTitle();
                             if (_single2DSimpleView != null)
                             {
