@@ -360,9 +360,12 @@ namespace Verifier.Controls
                 switch (filenameExt)
                 {
                     case ".tws":
-                        // The boolean result of the save is ignored. The code below still runs,
-                        // updates _filename and returns true, unless an exception was thrown.
-                        this.saveXmlDocumentToFileWithComment(filename, VrfDataServerDllClient.IsStrictMode);
+                        // A failed save returns false. Otherwise the code below runs, updates
+                        // _filename and returns true, unless an exception was thrown.
+                        if (!this.saveXmlDocumentToFileWithComment(filename, VrfDataServerDllClient.IsStrictMode))
+                        {
+                            return false;
+                        }
 
                         break;
                     case ".csv":
@@ -378,7 +381,10 @@ namespace Verifier.Controls
                         // Any unknown extension is kept, and ".tws" is appended to it. For
                         // example, "a.xyz" becomes "a.xyz.tws".
                         filename += ".tws";
-                        this.saveXmlDocumentToFileWithComment(filename, VrfDataServerDllClient.IsStrictMode);
+                        if (!this.saveXmlDocumentToFileWithComment(filename, VrfDataServerDllClient.IsStrictMode))
+                        {
+                            return false;
+                        }
                         break;
                 }
 
