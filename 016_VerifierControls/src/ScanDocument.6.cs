@@ -310,10 +310,10 @@ namespace Verifier.Controls
                     // on every export.
                     Directory.CreateDirectory(path);
 
-                    // OpenOrCreate opens an existing file at its start without truncating it.
+                    // Create truncates an existing file before the report is written.
                     // FileShare.Read still lets other readers open the file while it is being
                     // written.
-                    textWriter = new StreamWriter(File.Open(filename, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read), Encoding.UTF8);
+                    textWriter = new StreamWriter(File.Open(filename, FileMode.Create, FileAccess.Write, FileShare.Read), Encoding.UTF8);
 
                     while (true)
                     {
