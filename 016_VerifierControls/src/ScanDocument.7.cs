@@ -201,13 +201,17 @@ namespace Verifier.Controls
                     {
                         try
                         {
-                            // The directory is read again from the configuration, so the
-                            // strict-mode redirect made for the Image Path column does not apply
+                            // The directory is read again from the configuration, and the same
+                            // strict-mode redirect made for the Image Path column is applied
                             // to where the file is written.
                             image_path_str = Configuration.User.Xml["CSVEXPORT"]["SAVEIMAGES"].Attributes["DIRECTORY"].Value;
                         }
                         catch
                         { }
+                        if (VrfDataServerDllClient.IsStrictMode && !image_path_str.Contains(VrfDataServerDllClient.DataRootDirectory))
+                        {
+                            image_path_str = VrfDataServerDllClient.DataRootDirectory + "\\Images";
+                        }
                         // An empty directory setting becomes "?", which is not a usable folder, so
                         // the later write fails and reaches the error handler instead of saving
                         // into the working directory.
