@@ -435,7 +435,7 @@ namespace Verifier.Controls
                 // ValueString from above unchanged.
                 try
                 {
-                    if (curScanResult.IsMilUnit)
+                    if (curScanResult.MeasureType == MeasureTypes.Composite && curScanResult.IsMilUnit)
                     {
                         float value = BasicFunctions.MilToMicrometer((curScanResult as Scan2DResult).ModuleSize.Value);
                         // Math.Round uses round-half-to-even by default. So 253.6 becomes 254,
