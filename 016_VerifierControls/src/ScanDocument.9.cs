@@ -363,7 +363,7 @@ namespace Verifier.Controls
 
 
             //Description
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.DescriptionLabel ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.DescriptionLabel ))
             {
                 text = scanresult.ADBResult.DatasetGWW.DescriptionLabel;
             }
@@ -426,7 +426,7 @@ namespace Verifier.Controls
 
 
             //Offer Type
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.OfferTypeLabel ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.OfferTypeLabel ))
             {
                 text = scanresult.ADBResult.DatasetGWW.OfferTypeLabel;
             }
@@ -457,7 +457,7 @@ namespace Verifier.Controls
 
 
             //Condition
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ConditionLabel ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ConditionLabel ))
             {
                 text = scanresult.ADBResult.DatasetGWW.ConditionLabel;
             }
@@ -487,7 +487,7 @@ namespace Verifier.Controls
 
 
             //Comment 1
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription1Label ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription1Label ))
             {
                 text = scanresult.ADBResult.DatasetGWW.AdditionalDesription1Label;
             }
@@ -516,7 +516,7 @@ namespace Verifier.Controls
             checkAndSetColumnForCSVExport(ref headerbuilder, ref contentbuilder, text, result, false, columArray, separator);
 
             //Comment 2
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription2Label ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription2Label ))
             {
                 text = scanresult.ADBResult.DatasetGWW.AdditionalDesription2Label;
             }
@@ -545,7 +545,7 @@ namespace Verifier.Controls
             checkAndSetColumnForCSVExport(ref headerbuilder, ref contentbuilder, text, result, false, columArray, separator);
 
             //Comment 3
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription3Label ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.AdditionalDesription3Label ))
             {
                 text = scanresult.ADBResult.DatasetGWW.AdditionalDesription3Label;
             }
@@ -574,7 +574,7 @@ namespace Verifier.Controls
             checkAndSetColumnForCSVExport(ref headerbuilder, ref contentbuilder, text, result, false, columArray, separator);
 
             //Valid From
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ValidFromLabel ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ValidFromLabel ))
             {
                 text = scanresult.ADBResult.DatasetGWW.ValidFromLabel;
             }
@@ -602,7 +602,7 @@ namespace Verifier.Controls
             checkAndSetColumnForCSVExport(ref headerbuilder, ref contentbuilder, text, result, false, columArray, separator);
 
             //Valid To
-            if( !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ValidToLabel ))
+            if( scanresult.ADBResult != null && !string.IsNullOrEmpty( scanresult.ADBResult.DatasetGWW.ValidToLabel ))
             {
                 text = scanresult.ADBResult.DatasetGWW.ValidToLabel;
             }
