@@ -3151,6 +3151,12 @@ namespace Verifier.Controls
         {
             if (OwnerDocument != null && OwnerDocument.Comment != null)
             {
+                if (userComments == null)
+                {
+                    userComments = new Verifier.Controls.UserComment();
+                    userComments.BackColor = System.Drawing.Color.Ivory;
+                    userComments.Name = "userComments";
+                }
                 userComments.Comment = OwnerDocument.Comment;
                 // The scan result must not be null here, since its symbology is read without a
                 // check.
@@ -3245,12 +3251,7 @@ namespace Verifier.Controls
                 {
                     components.Dispose();
                 }
-                if (_scanresult != null)
-                {
-                    // The view disposes the scan result it shows, so the result must not be used
-                    // elsewhere after the view is closed.
-                    _scanresult.Dispose();
-                }
+                // The scan result belongs to the document, so the view only drops it.
                 _scanresult = null;
 
                 if (_memoryImage != null)
