@@ -870,9 +870,9 @@ namespace Verifier.Controls
                 buttonSave.Enabled = (scanDocument.Modified == true);
             }
 
-            // _scanresult may be null when the document's result is not a Scan2DResult, yet it is
-            // read here before the null check further down.
-            if (_scanresult.ParentNode != null) {
+            // _scanresult may be null when the document's result is not a Scan2DResult; that case
+            // is treated like a result without a parent node.
+            if (_scanresult != null && _scanresult.ParentNode != null) {
                 this.symbologyContent.IsIndividual = true;
 
                 if (_scanresult.ParentNode.MeasureType == MeasureTypes.Multiaverage || _scanresult.ParentNode.MeasureType == MeasureTypes.Multi2D) {
@@ -1405,9 +1405,7 @@ namespace Verifier.Controls
                     myToolTip.Dispose();
                 }
                 myToolTip = null;
-                // The view disposes the scan result it holds, even though that result was taken
-                // from the document's mapping.
-                if (_scanresult != null) { _scanresult.Dispose(); }
+                // The scan result was taken from the document's mapping, so the view only drops it.
                 _scanresult = null;
 
                 if (_memoryImage != null) { _memoryImage.Dispose(); }
