@@ -2552,9 +2552,8 @@ namespace Verifier.Controls
                     listing += strColumn5Text;
                 }
 
-                // Dereferences ValueString without the null check used just above, so a null value
-                // throws.
-                if (_scanresult.PrintGrowthX.ValueString.CompareTo(SpecialValues.NotAvailableString) != 0)
+                // Extreme values are shown only when ValueString is present and not N/A.
+                if (_scanresult.PrintGrowthX.ValueString != null && _scanresult.PrintGrowthX.ValueString.CompareTo(SpecialValues.NotAvailableString) != 0)
                 {
                     // Extreme values of growthMinX
                     if (_scanresult.PrintGrowthX.MinString != null && _scanresult.PrintGrowthX.MaxString != null)
@@ -2585,7 +2584,7 @@ namespace Verifier.Controls
                     listing += strColumn5Text;
                 }
 
-                if (_scanresult.PrintGrowthY.ValueString.CompareTo(SpecialValues.NotAvailableString) != 0)
+                if (_scanresult.PrintGrowthY.ValueString != null && _scanresult.PrintGrowthY.ValueString.CompareTo(SpecialValues.NotAvailableString) != 0)
                 {
                     // Extreme values of growthMinY
                     if (_scanresult.PrintGrowthY.MinString != null && _scanresult.PrintGrowthY.MaxString != null)
@@ -4628,6 +4627,11 @@ namespace Verifier.Controls
             {
                 _scanLinkImage.Dispose();
                 _scanLinkImage = null;
+            }
+            if (_scanLinkPrintImage != null)
+            {
+                _scanLinkPrintImage.Dispose();
+                _scanLinkPrintImage = null;
             }
             try
             {
