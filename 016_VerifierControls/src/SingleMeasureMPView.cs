@@ -581,7 +581,7 @@ namespace Verifier.Controls
             }
             else if (this.OwnerDocument is IndividualScanDocument)
             {
-                _scanresult = (this.OwnerDocument as ScanDocument).ScanResultMapping as ScanResult;
+                _scanresult = (this.OwnerDocument as IndividualScanDocument).ScanResultMapping as ScanResult;
             }
 
 
@@ -938,14 +938,14 @@ namespace Verifier.Controls
             }
             else
             {
-                // Without a comment, the third tab is removed and disposed. Since userComments is
-                // then null, a later comment cannot be shown unless the view is rebuilt.
+                // Without a comment, the third tab is removed and disposed. The comment control is
+                // detached first, so a later comment can be shown again.
                 if (this.tabControlTraditionalandError.TabCount > 2)
                 {
                     TabPage tp = this.tabControlTraditionalandError.TabPages[2];
                     this.tabControlTraditionalandError.TabPages.Remove(tp);
+                    tp.Controls.Remove(this.userComments);
                     tp.Dispose();
-                    this.userComments = null;
                 }
             }
         }
@@ -1004,12 +1004,7 @@ namespace Verifier.Controls
                 {
                     components.Dispose();
                 }
-                // This view disposes the scan result it shows, even though it was taken from the
-                // owner document.
-                if (_scanresult != null)
-                {
-                    _scanresult.Dispose();
-                }
+                // The scan result was taken from the owner document, so the view only drops it.
                 _scanresult = null;
                 if (_memoryImage != null)
                 {
