@@ -488,10 +488,11 @@ namespace Verifier.Controls
             {
                // The capture is scaled to fit the remaining area while keeping its aspect ratio.
                // Example: a 1000×600 capture (ratio 1.667) on an 800-wide area becomes 800×480. A
-               // portrait capture is instead limited by the available height.
+               // portrait capture, or one too tall for the remaining area, is instead limited by the
+               // available height.
                float ratio = (float)_memoryImage.Width / (float)_memoryImage.Height;
 
-               if (ratio >= 1.0f)
+               if (ratio >= 1.0f && graphWidth / ratio <= graphHeight)
                {
                   graphHeight = (int)(graphWidth / ratio);
                }
@@ -2482,7 +2483,7 @@ namespace Verifier.Controls
                      // is skipped silently.
                      try
                      {
-                        iMetricBase = int.Parse(nodeDec["VALUEBASE"].Value);
+                        iMetricBase = int.Parse(nodeDec.Attributes["VALUEBASE"].Value);
                         fWarningMin = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMIN"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         fWarningMax = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMAX"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         if (fWarningMin != 0)
@@ -2567,7 +2568,7 @@ namespace Verifier.Controls
 
                      try
                      {
-                        iMetricBase = int.Parse(nodeDec["VALUEBASE"].Value);
+                        iMetricBase = int.Parse(nodeDec.Attributes["VALUEBASE"].Value);
                         fWarningMin = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMIN"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         fWarningMax = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMAX"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
 
@@ -2645,7 +2646,7 @@ namespace Verifier.Controls
 
                      try
                      {
-                        iMetricBase = int.Parse(nodeDec["VALUEBASE"].Value);
+                        iMetricBase = int.Parse(nodeDec.Attributes["VALUEBASE"].Value);
                         fWarningMin = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMIN"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         fWarningMax = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMAX"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
 
@@ -2723,7 +2724,7 @@ namespace Verifier.Controls
                      try
                      {
 
-                        iMetricBase = int.Parse(nodeDec["VALUEBASE"].Value);
+                        iMetricBase = int.Parse(nodeDec.Attributes["VALUEBASE"].Value);
                         fWarningMin = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMIN"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         fWarningMax = (int)(float.Parse(nodeDec.SelectSingleNode("NORM").Attributes["WARNMAX"].Value, Verifier.SymbolResult.ResultNode.Culture)) / iMetricBase;
                         if (fWarningMin != 0)
@@ -2993,9 +2994,9 @@ namespace Verifier.Controls
             {
                TabPage page = tabControlTraditionalandError.TabPages[2];
                tabControlTraditionalandError.TabPages.Remove(page);
+               // The comment control is detached before its page is disposed, so it can be shown again later.
+               page.Controls.Remove(userComments);
                page.Dispose();
-               // The comment control is disposed together with its page, so the field is cleared.
-               userComments = null;
             }
          }
       }
@@ -3051,12 +3052,8 @@ namespace Verifier.Controls
                components.Dispose();
             }
 
-            // The view disposes the scan result it was showing, along with the capture bitmap and
-            // the graph and histogram controls.
-            if (_scanresult != null)
-            {
-               _scanresult.Dispose();
-            }
+            // The view drops the scan result it was showing, which the document owns, and
+            // disposes the capture bitmap and the graph and histogram controls.
             _scanresult = null;
 
 
