@@ -38,8 +38,8 @@ namespace Verifier.Controls
         /// </summary>
         private TraditionalDetail _traditionalDetail = null;
         /// <summary>
-        /// Built and drawn into _partialScanImage during Reload, then disposed and set back to null
-        /// in the same pass, so between reloads it is normally null.
+        /// Built and drawn into _partialScanImage during Reload and kept until the next Reload
+        /// rebuilds it, or until the view is disposed.
         /// </summary>
         private ReflectanceGraphics _reflectanceGraph = null;
         /// <summary>
@@ -1749,6 +1749,12 @@ namespace Verifier.Controls
                     {
                         this._partialScanImage = (Image)this._reflectanceGraphRef.getFullImage(this._lineSize, (int)(this._lineSize * 0.8), this.panelDocument.BackColor, this.panelDocument.ForeColor).Clone();
                     }
+                    // The graph from the previous reload is released before it is rebuilt.
+                    if (this._reflectanceGraph != null)
+                    {
+                        this._reflectanceGraph.Dispose();
+                        this._reflectanceGraph = null;
+                    }
                     // Falls back to a graph built from this scan's raw reflectance data when the
                     // owner provides no shared graph image.
                     if (this._reflectanceGraph == null && this._scanresult.ReflectionsDataArray != null)
@@ -1839,10 +1845,8 @@ namespace Verifier.Controls
                         this._partialScanImage = (Image)this._reflectanceGraph.getFullImage(this._lineSize, (int)(this._lineSize * 0.8), this.panelDocument.BackColor, this.panelDocument.ForeColor).Clone();
                     }
 
-                    // Only the captured image is kept; the graph itself is released after every
-                    // reload.
-                    this._reflectanceGraph.Dispose();
-                    this._reflectanceGraph = null;
+                    // The graph is kept for the evaluation text and for printing; it is released
+                    // on the next reload or when the view is disposed.
                 }
                 catch (Exception ex)
                 {
@@ -1937,7 +1941,7 @@ namespace Verifier.Controls
             {
                 UserComment userComment = new UserComment();
                 userComment.Comment = OwnerDocument.Comment;
-                userComment.IsGS1Code = Verifier.SymbolResult.Functions.IsGS1Code(_scanresult.Symbology);
+                userComment.IsGS1Code = _scanresult != null && Verifier.SymbolResult.Functions.IsGS1Code(_scanresult.Symbology);
                 userComment.Reload();
 
                 int pixeltab = (int)((_column_1_Length + _column_2_Length + _column_3_Length + _column_4_Length + _column_5_Length) * this._printFont.Size / this._displayFactor);
@@ -2019,9 +2023,7 @@ namespace Verifier.Controls
                     components.Dispose();
                 }
 
-                // The scan result is disposed together with the view.
-                if (this._scanresult != null)
-                { this._scanresult.Dispose(); }
+                // The scan result belongs to the document, so the view only drops it.
                 this._scanresult = null;
 
                 if (this._traditionalDetail != null)
