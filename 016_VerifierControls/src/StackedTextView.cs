@@ -73,11 +73,8 @@ namespace Verifier.Controls {
 				if (components != null)
 					components.Dispose();
 
-				// The view disposes the scan result it holds, together with both scan-link bitmaps
-				// and the symbol preview.
-				if (_scanresult != null) {
-					_scanresult.Dispose();
-				}
+				// The view drops the scan result it holds, which the document owns, and disposes
+				// both scan-link bitmaps and the symbol preview.
 				_scanresult = null;
 
 				if (_scanLinkImage != null) {
@@ -2368,11 +2365,15 @@ namespace Verifier.Controls {
 				// is added to the panel height.
 				int tableSize = Single2DTextView.CreateCodeWordTable(null, this._nMarginX, 0, this.nChartWidth, this._defaultRowHeight, this._defaultCodewordTableHeight, this._printFont, _scanresult, true);
 
-				// The old screen image is dropped before rebuilding. This way a result without
-				// scan-link data shows no stale table.
+				// The old screen and print images are dropped before rebuilding. This way a result
+				// without scan-link data shows no stale table.
 				if (_scanLinkImage != null) {
 					_scanLinkImage.Dispose();
 					_scanLinkImage = null;
+				}
+				if (_scanLinkPrintImage != null) {
+					_scanLinkPrintImage.Dispose();
+					_scanLinkPrintImage = null;
 				}
 				if (_scanresult.ScanLinkRes != null) {
 					Bitmap _scanLinkIm = null;
@@ -2388,6 +2389,10 @@ namespace Verifier.Controls {
 					}
 				}
 
+				if (_symbolImage != null) {
+					_symbolImage.Dispose();
+					_symbolImage = null;
+				}
 				tableSize += this.CreateSymbolImage(null, this._nMarginX, 0, this.nChartWidth, ref this._symbolImage);	// print symbol image
 				if (_symbolImage != null) {
 					// 20 px of slack are added below the symbol image when one exists.
