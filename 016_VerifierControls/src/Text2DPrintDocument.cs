@@ -363,7 +363,7 @@ namespace Verifier.Controls
             _traditionalTableString = table;
             _traditionalTableColumns = tablecolumn;
             _imageOfHistogram = histo;
-            _imageOfReflection = reflectance;
+            ImageOfReflection = reflectance;
             _viewType = views;
 
             _isHeaderRepeat = false;
@@ -379,8 +379,8 @@ namespace Verifier.Controls
             _printString = temp.PrintString;
             _traditionalTableString = temp.TraditionalTableString;
             _traditionalTableColumns = temp.TraditionalTableColumns;
-            _imageOfHistogram = (Image)temp.ImageOfHistogram.Clone();
-            _imageOfReflection = (Image)temp.ImageOfReflection.Clone();
+            _imageOfHistogram = temp.ImageOfHistogram != null ? (Image)temp.ImageOfHistogram.Clone() : null;
+            ImageOfReflection = temp.ImageOfReflection != null ? (Image)temp.ImageOfReflection.Clone() : null;
             _viewType = temp.ViewType;
 
             _isHeaderRepeat = temp.IsHeaderRepeat;
@@ -2066,6 +2066,10 @@ namespace Verifier.Controls
         /// </summary>
         void PrintDryRunCountPages(Rectangle printedArea)
         {
+            // The real pass stops at 20 pages, so the count stops there too.
+            if (_pageNumber >= 20)
+                return;
+
             string strPrinted = "";
 
             float nTextRows = 0;
