@@ -329,15 +329,14 @@ namespace Verifier.Controls
                 returnText += multiLine + "\n";
             }
 
-            // This row uses the Uec parameter for its data but reuses the Symbolcontrast
-            // localisation key and label. It is not limited to DPM or non-DPM, so two rows may
-            // carry the same label.
+            // This row uses the Uec parameter for its data and has its own localisation key and
+            // label. It is not limited to DPM or non-DPM.
             if (scanResult2d.Uec != null && scanResult2d.Uec.GradeStr != null)
             {
-                //Symbolcontrast
+                //Unused error correction
                 curMeasUnitStr = scanResult2d.Uec.UnitString;
-                multiLine = Localizator.Translate("SymbolResult.Text.Symbolcontrast",
-                    "Symbolcontrast") + ":";
+                multiLine = Localizator.Translate("SymbolResult.Text.UnUsedErrorCorrection",
+                    "Unused Error Correction") + ":";
                 multiLine = SpecialSymbol.SetFormatString(multiLine, "Left", leftMargClm0,
                     "Black", charsPerScanClm, 0);
                 multiLine += "\t";
