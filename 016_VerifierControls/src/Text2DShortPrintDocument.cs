@@ -220,6 +220,9 @@ namespace Verifier.Controls
             // transform.
             this.OriginAtMargins = true;
 
+            // Zero makes the first OnPrintPage compute the layout limits for this job.
+            _printableAreaTop = 0;
+
             // Zero makes the first OnPrintPage run the page-counting dry run.
             _totalPages = 0; // calc. total pages 
         }
