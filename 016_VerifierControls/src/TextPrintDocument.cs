@@ -275,10 +275,10 @@ namespace Verifier.Controls
             _traditionalTableString = temp.TraditionalTableString;
             _traditionalTableColumns = temp.TraditionalTableColumns;
 
-            // Throws if the source has no histogram or reflectance image; codewords, scan result
+            // Histogram and reflectance images are cloned when present; codewords, scan result
             // and options are not copied.
-            _imageOfHistogram = (Image)temp.ImageOfHistogram.Clone();
-            _imageOfReflection = (Image)temp.ImageOfReflection.Clone();
+            _imageOfHistogram = temp.ImageOfHistogram != null ? (Image)temp.ImageOfHistogram.Clone() : null;
+            _imageOfReflection = temp.ImageOfReflection != null ? (Image)temp.ImageOfReflection.Clone() : null;
             _viewType = temp.ViewType;
             _isHeaderRepeat = temp.IsHeaderRepeat;
         }
