@@ -948,6 +948,10 @@ namespace Verifier.Controls
                 _single2DTextView.Reload();
             if (_adbTextView != null && this.View != _adbTextView)
                 _adbTextView.Reload();
+            if (_stackedTextView != null && this.View != _stackedTextView)
+                _stackedTextView.Reload();
+            if (_crossRowTextView != null && this.View != _crossRowTextView)
+                _crossRowTextView.Reload();
 
             // Each child document runs its own UpdateView, so the refresh reaches the whole
             // document subtree.
