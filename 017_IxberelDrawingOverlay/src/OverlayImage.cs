@@ -44,7 +44,7 @@ namespace Ixberel.Drawing.Overlay
             set 
             {
                 // lets set the New Bitmap.
-                if (_image != null) 
+                if (_image != null && _image != value) 
                 { 
                     _image.Dispose();
                     _image = null;
