@@ -29,7 +29,7 @@ namespace Ixberel.Drawing.Overlay
             {
                 // The previous list is emptied before replacement, which also affects any outside
                 // reference to it.
-                if (_listLines != null)
+                if (_listLines != null && _listLines != value)
                    _listLines.Clear();
 
                 _listLines = value;
@@ -104,11 +104,15 @@ namespace Ixberel.Drawing.Overlay
         /// </summary>
         public override void UpdateBBox()
         {
-            // An empty list keeps the previously transformed segments, so they are still drawn.
+            // An empty list drops the previously transformed segments, so nothing is drawn.
             if (_listLines.Count > 0)
             {
                 _linesAbsolute = _listLines.ToArray();
                 _globalTransformation.TransformPoints(_linesAbsolute);
+            }
+            else
+            {
+                _linesAbsolute = null;
             }
 
             base.UpdateBBox();
