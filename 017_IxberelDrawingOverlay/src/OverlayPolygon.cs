@@ -226,13 +226,15 @@ namespace Ixberel.Drawing.Overlay
         }
 
         /// <summary>
-        /// An empty point list leaves the previous transformed array and pen width untouched and
-        /// skips the base update.
+        /// An empty point list clears the transformed array and leaves the pen width untouched.
         /// </summary>
         public override void UpdateBBox()
         {
-            if (_listPoint.Count == 0)
+            if (_listPoint.Count == 0) {
+                _pointsForTransformation = null;
+                base.UpdateBBox();
                 return;
+            }
 
             // fuer die scaled version
             if (_style == DrawStyle.ScaledLine || _style == DrawStyle.ScaledLineFill)
