@@ -72,8 +72,8 @@ namespace Ixberel.Drawing.Overlay
        
         protected override void DrawInternal(Graphics drawGraphic)
         {
-            // Nothing is drawn until UpdateBBox has run with at least one point.
-            if (_pointsAbsolute != null)
+            // Nothing is drawn until UpdateBBox has run with at least two points.
+            if (_pointsAbsolute != null && _pointsAbsolute.Length >= 2)
             {
                 drawGraphic.DrawLines(_pen, _pointsAbsolute);
             }
@@ -86,6 +86,10 @@ namespace Ixberel.Drawing.Overlay
                 // Copies the list before transforming, so the stored points stay untransformed.
                 _pointsAbsolute = _listPoints.ToArray();
                 _globalTransformation.TransformPoints(_pointsAbsolute);
+            }
+            else
+            {
+                _pointsAbsolute = null;
             }
 
             base.UpdateBBox();
