@@ -12,7 +12,7 @@ namespace Ixberel.Controls {
         private bool _currentlyAnimating;
 
         public Bitmap AnimatedImage {
-            set { _animatedImage = value; }
+            set { Stop(); _animatedImage = value; Invalidate(); }
         }
 
         public AnimationControl() {
