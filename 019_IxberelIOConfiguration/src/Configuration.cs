@@ -508,6 +508,7 @@ namespace Ixberel.IO.Configuration
         String newHash = "";
         VrfDataServerDllClient.SaveXmlDocumentToFile(_config.Owner.Document, out newHash, _config.Owner.Filename, svnComment, svnDetail, isStrict, isStrict);
         _config.Owner.SavedHash = newHash;
+        _oldXmlDocument = (XmlDocument)_config.Owner.Document.CloneNode(true);
         if (_configuser != null)
         {
           _configuser.ReInintUser();
