@@ -115,6 +115,7 @@ namespace Ixberel.IO.Configuration
             FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs, Encoding.UTF8);
             string text = sr.ReadToEnd();
+            sr.Close();
             // Text after the last closing tag is dropped. For "<CONFIG><a/></CONFIG>xyz", pos is
             // 12 and the kept length is 12 + 9 = 21, giving "<CONFIG><a/></CONFIG>".
             int pos = text.LastIndexOf(lasttag);
@@ -341,7 +342,7 @@ namespace Ixberel.IO.Configuration
 					// 拷贝源节点的子节点到新的目标节点下
 					for(int i=0;i<snode.ChildNodes.Count;i++)
 					{
-						dnode.AppendChild(snode.ChildNodes[i].CloneNode(true));
+						dnode.AppendChild(dnode.OwnerDocument.ImportNode(snode.ChildNodes[i],true));
 					}
 					// 拷贝源节点的属性到新的目标节点下
 					for(int i=0;i<snode.Attributes.Count;i++)
@@ -490,6 +491,10 @@ namespace Ixberel.IO.Configuration
 				}
 				if(node!=null)
 				{
+					while(node.ParentNode!=null)
+					{
+						node=node.ParentNode;
+					}
 					doc.DocumentElement.AppendChild(node);
 				}
 				doc.Save(filename);
@@ -512,6 +517,10 @@ namespace Ixberel.IO.Configuration
 				writer.Formatting=Formatting.Indented;
 				// 写入根节点
 				if(node.BaseURI.Length<=0)
+				{
+					writer.WriteStartElement("config");
+				}
+				else
 				{
 					writer.WriteStartElement("config");
 				}
