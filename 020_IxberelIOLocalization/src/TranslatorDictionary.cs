@@ -138,7 +138,7 @@ namespace Ixberel.IO.Localization
         public void RefreshLanguageIndex(string indexfile)
         {            
             //Fast build from translation files
-            if (File.GetAttributes(indexfile) == FileAttributes.Directory)
+            if ((File.GetAttributes(indexfile) & FileAttributes.Directory) == FileAttributes.Directory)
             {
                 _languageFilePath = indexfile;                    
                 _xmllanguageindex = new XmlDocument();
