@@ -77,6 +77,7 @@ namespace Verifier.SymbolResult
             _layout = string.Empty;
             _description = string.Empty;
             _price = string.Empty;
+            _offer = null;
             _offertype = string.Empty;
             _condition = string.Empty;
             _additionaldesription1 = string.Empty;
