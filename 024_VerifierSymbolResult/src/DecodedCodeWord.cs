@@ -30,7 +30,7 @@ namespace Verifier.SymbolResult
 			{
 				// Device text, when present, takes precedence over the numeric value. The value -1
 				// is shown as "not available".
-				if (this._textVal.Length > 0)
+				if (!string.IsNullOrEmpty(this._textVal))
 					return this._textVal;
 
 				if (this._val == _naCodeWord)
