@@ -67,22 +67,24 @@ namespace Verifier.SymbolResult
 
 			// Entries are re-sorted by their IDX attribute, so the list ends up ordered 0,1,2...
 			// even if the XML order differs. The scan is quadratic in the number of CW nodes.
+			int last = -1;
 			for(int i=0;i<cwlist.Count;i++)//correct, decode.exe may generate irregularities
 			{
 				idx = -1;
-				// The search for IDX == i stops at the first match, so duplicate indexes keep only
-				// the first one. If an index is missing, that position is skipped and later words
-				// move up one place.
+				int best = -1;
+				int bestIdx = -1;
+				// The search takes the smallest IDX above the previous one, keeping the first of
+				// duplicate indexes. If an index is missing, that position is skipped and later
+				// words move up one place.
 				for(int j=0;j<cwlist.Count;j++)
 				{
 					try
 					{
 						idx = int.Parse(cwlist[j].Attributes["IDX"].Value);
-						if(idx==i)
+						if(idx>last && (best<0 || idx<bestIdx))
 						{
-							result = new DecodedCodeWord(cwlist[j]);
-							_allWords.Add(result);
-							break;
+							best = j;
+							bestIdx = idx;
 						}
 					}
 					catch
@@ -90,6 +92,20 @@ namespace Verifier.SymbolResult
 						// A CW without a parsable IDX is never matched and so is dropped.
 						idx = -1;
 					}
+				}
+				if(best<0)
+				{
+					break;
+				}
+				last = bestIdx;
+				try
+				{
+					result = new DecodedCodeWord(cwlist[best]);
+					_allWords.Add(result);
+				}
+				catch
+				{
+					idx = -1;
 				}
 				
 			}
