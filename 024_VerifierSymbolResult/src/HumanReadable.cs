@@ -97,8 +97,8 @@ namespace Verifier.SymbolResult
 				_byteVal = Convert.FromBase64String(xmlresult.Attributes["VAL"].Value);
                 // The flag bits are checked in a fixed order: GB18030, then Kanji, Unicode and
                 // Byte. The first bit that is set decides the decoding, even if others are set
-                // too.
-                if ((_flag & HumanReadFlag.HR_GB18030) != 0)
+                // too, except that GB18030 applies only when the Byte bit is not set.
+                if ((_flag & HumanReadFlag.HR_GB18030) != 0 && (_flag & HumanReadFlag.HR_Byte) == 0)
                 {
                     _val = Encoding.GetEncoding("GB2312").GetString(_byteVal);
                     _hexVal = _val;
