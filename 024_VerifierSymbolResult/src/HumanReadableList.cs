@@ -94,25 +94,41 @@ namespace Verifier.SymbolResult
 
 			// Entries are sorted by IDX in the same way as DecodedCodeWords.MapResult, and entries
 			// with a missing or duplicate IDX are dropped the same way.
+			int last = -1;
 			for(int i=0;i<cwlist.Count;i++)//correct, decode.exe may generate irregularities
 			{
 				idx = -1;
+				int best = -1;
+				int bestIdx = -1;
 				for(int j=0;j<cwlist.Count;j++)
 				{
 					try
 					{
 						idx = int.Parse(cwlist[j].Attributes["IDX"].Value);
-						if(idx==i)
+						if(idx>last && (best<0 || idx<bestIdx))
 						{
-							result = new HumanReadable(cwlist[j]);
-							_allWords.Add(result);
-							break;
+							best = j;
+							bestIdx = idx;
 						}
 					}
 					catch
 					{
 						idx = -1;
 					}
+				}
+				if(best<0)
+				{
+					break;
+				}
+				last = bestIdx;
+				try
+				{
+					result = new HumanReadable(cwlist[best]);
+					_allWords.Add(result);
+				}
+				catch
+				{
+					idx = -1;
 				}
 				
 			}
@@ -130,10 +146,27 @@ namespace Verifier.SymbolResult
             {
                 return;
             }
-            // Generated indexes start above the human-readable count, so they cannot collide with
-            // real codeword indexes up to that count. For example, with 5 entries the new indexes
-            // are 15, 16 and so on.
+            // Generated indexes start above the human-readable count and above every existing
+            // codeword index, so they cannot collide with real codeword indexes. For example, with
+            // 5 entries and codeword indexes below 15 the new indexes are 15, 16 and so on.
             int a_cwIndex = _allWords.Count + 10; //Some CWs will be inserted into decodedCodeWordsa and human read. The CW's index starts at _allWords.Count
+            if (decodedCodeWords.AllWords != null)
+            {
+                foreach (DecodedCodeWord cw in decodedCodeWords.AllWords)
+                {
+                    if (cw.Index >= a_cwIndex)
+                    {
+                        a_cwIndex = cw.Index + 1;
+                    }
+                }
+            }
+            foreach (HumanReadable hr in _allWords)
+            {
+                if (hr.CodeWordeSrc >= a_cwIndex)
+                {
+                    a_cwIndex = hr.CodeWordeSrc + 1;
+                }
+            }
             for(int i=0;i<_allWords.Count;i++)
             {
                 if ((_allWords[i].Flag & HumanReadFlag.HR_SI) == 0)
