@@ -166,7 +166,7 @@ namespace Verifier.SymbolResult
                         errorPoints.Add(new PointF(pixelX, pixelY));
                     }
 
-                    if ((pt.ErrorType & ModuleErrorTypes.WarnMask) != 0)
+                    if (warnPoints != null && (pt.ErrorType & ModuleErrorTypes.WarnMask) != 0)
                     {
                          warnPoints.Add(new PointF(pixelX, pixelY));
                     }
