@@ -1705,6 +1705,8 @@ public override void MapResult(XmlNode xmlresult)
     }
 
     // status
+    _isDPM = false;
+    _internFlag &= ~SymbolResultFlags.DPM;
     nodeTemp = _xmlresult["STATUS"];
     if (nodeTemp != null)
     {
@@ -2830,6 +2832,19 @@ public override void MapResult(XmlNode xmlresult)
     _fPDLQZ = null;
     _fPDBQZ = null;
     _fPDCTSA = null;
+    _fPDQRA = null;
+    _fPDQRA1 = null;
+    _fPDQRA2 = null;
+    _fPDQRA3 = null;
+    _fPDQRA4 = null;
+    _fPDQRB = null;
+    _fPDQRB1 = null;
+    _fPDQRB2 = null;
+    _fPDQRC = null;
+    _fPDBullsEye = null;
+    _fPDLadders = null;
+    _fPDDotCodeQZ = null;
+    _fPDDotCodeInt = null;
     nodeTemp = _xmlresult["FPD"];
     if (nodeTemp != null)
     {
@@ -3825,6 +3840,7 @@ public override void MapResult(XmlNode xmlresult)
     }
 
     // binarized image
+    _binarizedImage = null;
     if (_binarizedImage == null)
     {
         nodeTemp = _xmlresult["BINARIZE"];
