@@ -1305,9 +1305,9 @@ namespace Verifier.SymbolResult
 
 				if (propertykey.Length > 1)
 				{// Get The property Key
-					// The indexer on XmlNode matches a single child element name, so a path
-					// containing '/' finds nothing and ends in "[ERROR]".
-					XmlNode xmlnode = _xmlresult[xmlkeystring];
+					// The '/' separated path is resolved relative to the result node; a missing
+					// node ends in "[ERROR]".
+					XmlNode xmlnode = _xmlresult.SelectSingleNode(xmlkeystring);
                     
 					if (xmlnode != null)
 						return xmlnode.Attributes[propertykey[1]].Value;
@@ -1316,7 +1316,7 @@ namespace Verifier.SymbolResult
 				}
 				else
 				{
-					XmlNode xmlnode = _xmlresult[xmlkeystring];
+					XmlNode xmlnode = _xmlresult.SelectSingleNode(xmlkeystring);
                     
 					if (xmlnode != null)
 						return xmlnode.FirstChild.Value;
