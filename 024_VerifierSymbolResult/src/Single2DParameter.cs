@@ -140,6 +140,12 @@ namespace Verifier.SymbolResult
       _maxToleranceStr = null;
       _minToleranceStr = null;
       _isError = false;
+      _maxTolerance = 0.0f;
+      _minTolerance = 0.0f;
+      _xIndex = 0;
+      _yIndex = 0;
+      _toleranceMask = ToleranceStati.EEmpty;
+      _toleranceStatus = ToleranceStati.EEmpty;
 
       if (xmlresult == null) return;
 
