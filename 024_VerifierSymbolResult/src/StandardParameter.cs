@@ -410,6 +410,9 @@ namespace Verifier.SymbolResult
 
             _isError = _isWarning = _isMaxError = _isMinError = false;
             _gradeDecimalPlace = 0;
+            _toleranceMask = _toleranceStatus = ToleranceStati.EEmpty;
+            _maxTolerance = _minTolerance = 0.0F;
+            _grade = 0.0F;
             if (xmlresult == null)
                 return;
 
@@ -560,7 +563,7 @@ namespace Verifier.SymbolResult
                 }
 
                 // A missing USER or NORM child throws here. That also skips the min tolerance,
-                // which then keeps its earlier value.
+                // which then stays 0.
                 if (ToleranceStatus.Contains(_toleranceMask, ToleranceStati.EUserErrMax))
                     _maxTolerance = float.Parse(xmlresult["USER"].Attributes["ERRMAX"].Value, ResultNode.Culture) / trueValBase;
                 else if (ToleranceStatus.Contains(_toleranceMask, ToleranceStati.ENormErrMax))
