@@ -151,7 +151,7 @@ namespace Verifier.Controls
 				// parent 400 high gives 200.
 				if(size>=30)
 				{
-					if(sc.Height>size || sc.Width>size)
+					if((anchor==AnchorStyles.Top?sc.Height:sc.Width)>size)
 					{
 						sc.SplitterDistance=size;
 					}
@@ -368,8 +368,8 @@ namespace Verifier.Controls
 		/// </summary>
 		public void Clear()
 		{
-			// Canvases and tools are taken from the end. This method never removes entries itself,
-			// so the loops end only as RemoveWorktool, Destroy or event handlers shrink the lists.
+			// Canvases and tools are taken from the end. Each canvas is dropped from the list after
+			// its tools; the inner loop ends only as RemoveWorktool, Destroy or event handlers shrink it.
 			while(_worktoolcanvases.Count>0)
 			{
 				IWorktoolCanvas worktoolcanvas=_worktoolcanvases[_worktoolcanvases.Count-1];
@@ -386,6 +386,7 @@ namespace Verifier.Controls
 						worktool.Destroy();
 					}
 				}
+				_worktoolcanvases.Remove(worktoolcanvas);
 
 			}
 		}
