@@ -245,7 +245,7 @@ namespace Verifier.Controls
         {
             if(e.Worktoolcanvas == this)
             {
-                if(e.Worktool == null)
+                if(e.Worktool == null || _tabControl == null)
                     return;
                 TabPage page = FindPage(e.Worktool);
 			    if(page != null)
@@ -256,7 +256,7 @@ namespace Verifier.Controls
         protected override void OnDragDrop(DragEventArgs e)
         {
             base.OnDragDrop (e);
-		    if(e.Effect == DragDropEffects.Move)
+		    if(e.Effect == DragDropEffects.None)
 			    return;
             if(e.Data.GetDataPresent(Ixberel.Controls.WorktoolBase.WorktoolDropFormat.Name) && e.Effect == DragDropEffects.Move)
 		    {
