@@ -465,7 +465,16 @@ namespace Verifier.Settings
                 }
                 DialogResult result = dlg.ShowDialog();
                 if (result == DialogResult.Yes)
-                    listDevices.Items.Remove(collection[index]);
+                {
+                    ListViewItem removedItem = collection[index];
+                    listDevices.Items.Remove(removedItem);
+                    Control editor = removedItem.Tag as Control;
+                    if (editor != null)
+                    {
+                        panelControls.Controls.Remove(editor);
+                        editor.Dispose();
+                    }
+                }
             }
             // Selecting a row afterwards brings an editor back into the panel.
             if (listDevices.Items.Count > 0)
