@@ -1027,7 +1027,7 @@ namespace Verifier.Settings
                             oldParaText = "Old value: [Serialnumber: " + ((NetworkClient)_oldDevices[i]).SerialNumber + ", IP Address: " + ((NetworkClient)_oldDevices[i]).EndPoint.Address + "]";
                         }
                         XmlNode oldNode = (XmlNode)_oldDevices[i].Tag;
-                        if (oldNode != null) {
+                        if (oldNode != null && oldNode.ParentNode != null) {
                             oldNode.ParentNode.RemoveChild(oldNode);
                         }
                         newDevices[j].WriteXml(Configuration.Config["DEVICES"]);
@@ -1041,7 +1041,9 @@ namespace Verifier.Settings
                 if (same == false) {
                     XmlNode oldNode = (XmlNode)_oldDevices[i].Tag;
                     if (oldNode != null) {
-                        oldNode.ParentNode.RemoveChild(oldNode);
+                        if (oldNode.ParentNode != null) {
+                            oldNode.ParentNode.RemoveChild(oldNode);
+                        }
                         string oldParaText = "Not displayed.";
                         string devicesConfigXPathDevice = devicesConfigXPath + "[DEVICE@NAME=" + _oldDevices[i].Name + "]";
                         string newParaText = "Device has been deleted";
