@@ -209,8 +209,8 @@ namespace Verifier.Settings
 
 			try
 			{
-				// A null node or missing PERMISSIONS is swallowed, and the permission labels keep
-				// the previous user's state.
+				// A null node or missing PERMISSIONS is swallowed, and the permission labels are
+				// cleared and hidden.
 				XmlNodeList userPermissions = _xmlSelectedUser["PERMISSIONS"].SelectNodes("*");
 				ArrayList anlist = new ArrayList();
 				int i;
@@ -246,6 +246,9 @@ namespace Verifier.Settings
 
 			} catch(System.Exception) 
 			{
+				textPermissions.Text = "";
+				labelPermissions.Visible = false;
+				textPermissions.Visible = false;
 			}
 		}
 
