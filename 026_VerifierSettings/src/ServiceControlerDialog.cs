@@ -313,8 +313,8 @@ namespace Verifier.Settings
 		private void btnInstall_Click(object sender, System.EventArgs e)
 		{
 			string shell = @"C:\WINDOWS\Microsoft.NET\Framework\v2.0.50727\installutil.exe";
-			// The trailing space separates the name from the switch that follows.
-			string paramName = @"Service Morpheus ";
+			// The name is quoted when passed, so it may contain spaces.
+			string paramName = @"Service Morpheus";
 			string paramPath = Application.StartupPath + @"\Service.Morpheus.exe";
 			string paramUser = "";
 
@@ -348,7 +348,7 @@ namespace Verifier.Settings
 
 				// The process is not awaited. The catch only sees failures to start installutil,
 				// not its own result.
-				Process p = Process.Start(shell, "/name=" + paramName + paramUser + QuoteArgument(paramPath));
+				Process p = Process.Start(shell, "/name=" + QuoteArgument(paramName) + " " + paramUser + QuoteArgument(paramPath));
 
 			} 
 			catch (System.Exception er)
@@ -362,7 +362,7 @@ namespace Verifier.Settings
 			try
 			{
 				string path = Application.StartupPath;
-				Process p = Process.Start(@"C:\WINDOWS\Microsoft.NET\Framework\v2.0.50727\installutil.exe", @"/uninstall /name=PingService " + QuoteArgument(path + @"\pingservice.exe"));
+				Process p = Process.Start(@"C:\WINDOWS\Microsoft.NET\Framework\v2.0.50727\installutil.exe", @"/uninstall /name=" + QuoteArgument(@"Service Morpheus") + " " + QuoteArgument(path + @"\Service.Morpheus.exe"));
 			} 
 			catch (System.Exception er)
 			{
