@@ -162,6 +162,23 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void ShowsATableRowWithAClosingBoldMarkBeforeItsBoldText()
+        {
+            string detail = "";
+            string comment = Actions.createTableActionText(ActionIDs.Save_TW32_Config, "Parameter;Value",
+                new List<string> { "Grade;C</B> (limit <B>B</B>)" }, false, "", "", ref detail);
+            // A row of type 1 is one with bold and struck-out marks, as in a device's statistics.
+            detail = detail.Replace("<row ", "<row type=\"1\" ");
+            VrfDataServerDllClient.VcomDSClntWrapper_putMemoryStreamToFile(new MemoryStream(), Path.Combine(_root, "stats.xml"), comment, detail);
+            using (FormAuditTrailViewer form = Open())
+            {
+                form.Refresh();
+                Assert.False(form.IsDisposed);
+                Assert.Equal("Audit view [3 filtered, 3 total, 0 errors]:", Shown(form));
+            }
+        }
+
+        [Fact]
         public void ShowsTheLogOfABackupFile()
         {
             string info = "00:11:22:33:44:55;SN42;" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Cube 7"));
