@@ -120,7 +120,7 @@ namespace Verifier.Device
 			this.numericUpDownBlackCalib.BackColor = System.Drawing.Color.White;
 			this.numericUpDownBlackCalib.Location = new System.Drawing.Point(252, 92);
 			this.numericUpDownBlackCalib.Minimum = new decimal(new int[] {
-            1,
+            0,
             0,
             0,
             0});
