@@ -360,7 +360,7 @@ namespace Verifier.Device
             this.numericUpDownBlackCalib.BackColor = System.Drawing.Color.White;
             this.numericUpDownBlackCalib.Location = new System.Drawing.Point(363, 160);
             this.numericUpDownBlackCalib.Minimum = new decimal(new int[] {
-            1,
+            0,
             0,
             0,
             0});
