@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Xml;
 using Verifier.Device;
 using Xunit;
@@ -68,6 +69,14 @@ namespace Verifier.Tests
             string broken = Path.Combine(root, "broken.zip");
             File.WriteAllText(broken, "not a zip archive");
             Assert.False(BasicFunctions.UnpackZip(broken, Path.Combine(root, "out2"), ref comment));
+        }
+
+        [Fact]
+        public void AFileNameExampleWithALowerCaseDITokenIsShown()
+        {
+            Task<string> example = Task.Run(() => BasicFunctions.HandleDIInFileName("Lot_%#DI8p%.twr", true));
+            Assert.True(example.Wait(5000), "the example never came back");
+            Assert.Equal("Lot_DI 8P....twr", example.Result);
         }
     }
 }
