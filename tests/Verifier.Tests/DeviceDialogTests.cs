@@ -307,6 +307,23 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void ARenamedHeadIsWrittenBackUnderItsNewNameWithItsSettings()
+        {
+            XmlDocument devices = Edit(new ConfigDevicesDialog(),
+                "<VERIFIER><CONFIGDEVICE><DEVICES ACTIVE=\"Head 1\">" +
+                "<DEVICE NAME=\"Head 1\" TYPE=\"DevLD3\" APERTURE=\"6\"><SERVICE VALIDATE=\"1\" INTERVAL_DAYS=\"12\" INTERVAL_SCANS=\"500\"/></DEVICE>" +
+                "<DEVICE NAME=\"Head 2\" TYPE=\"DevSC3\" APERTURE=\"6\"><AVAILABLEAPERTURE>3;6;10;</AVAILABLEAPERTURE></DEVICE>" +
+                "</DEVICES></CONFIGDEVICE></VERIFIER>", d =>
+                {
+                    ListView list = Find<ListView>(d, "listDevices");
+                    typeof(ListView).GetMethod("OnAfterLabelEdit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(list, new object[] { new LabelEditEventArgs(1, "Head 9") });
+                });
+            Assert.Equal(new[] { "Head 1", "Head 9" }, devices.SelectNodes("//DEVICE/@NAME").Cast<XmlNode>().Select(n => n.Value));
+            Assert.Equal("12", devices.SelectSingleNode("//DEVICE[@NAME='Head 1']/SERVICE/@INTERVAL_DAYS").Value);
+        }
+
+        [Fact]
         public void ProfilesAreExportedImportedAndSavedFromTheCurrentSettings()
         {
             string twp = Path.Combine(_folder, "day.twp");
