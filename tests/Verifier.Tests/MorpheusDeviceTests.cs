@@ -115,5 +115,24 @@ namespace Verifier.Tests
             Assert.Equal("1", Next(CommandType.ConfigProfiles).SelectSingleNode("VERIFIER/CONFIGPROFILES/@ERROR").Value);
             Assert.NotNull(Next(CommandType.Status).SelectSingleNode("VERIFIER/STATUS"));
         }
+
+        [Fact]
+        public void AReceivedHandlerThatThrowsStopsNoLaterDelivery()
+        {
+            bool thrown = false;
+            _device.Received += (s, e) =>
+            {
+                if (!thrown)
+                {
+                    thrown = true;
+                    throw new InvalidOperationException("handler failed");
+                }
+            };
+            Write(CommandType.DeviceReady, DataType.NoData, new byte[0]);
+            Write(CommandType.Status, DataType.Xml, Encoding.UTF8.GetBytes("<VERIFIER><STATUS STATE=\"1\"/></VERIFIER>"));
+
+            Next(CommandType.DeviceReady);
+            Assert.NotNull(Next(CommandType.Status).SelectSingleNode("VERIFIER/STATUS"));
+        }
     }
 }
