@@ -197,6 +197,26 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void DifferenceLackingParametersKeepsEachRowOnItsLine()
+        {
+            ScanDocument document = Open("Single1D.tws", result =>
+            {
+                string values = " STATUS='127' VAL='50' MIN='5' MAX='60' GRADE='40'";
+                foreach (string name in "MOD RMIN DEFECT DECODABILITY PRINTGROWTH IXRORIO_SC IXRORIO_EC SPACE EVALUE PVALUE MEAN SIZE MAGFAC RATIO CPI".Split(' '))
+                    result.InnerXml += "<" + name + values + "><RS" + values + "/><RB" + values + "/></" + name + ">";
+                result["BAR"].SetAttribute("GRADE", "40");
+                foreach (string name in new[] { "REFERENCE", "DIFFERENCE" })
+                    result.ParentNode.AppendChild(result.OwnerDocument.CreateElement(name)).AppendChild(result.CloneNode(true));
+                XmlElement difference = result.ParentNode["DIFFERENCE"]["SYMBOLRESULT"];
+                difference.RemoveChild(difference["DECODE"]);
+                difference.RemoveChild(difference["DEFECT"]);
+            });
+            string[] lines = ((IViewPrint)document.View).ToText().Split('\n');
+            Assert.Contains(lines, line => line.Contains("[REF]"));
+            Assert.DoesNotContain(lines, line => line.IndexOf("[REF]") != line.LastIndexOf("[REF]"));
+        }
+
+        [Fact]
         public void SavedAndDeletedResultReopensTheSame()
         {
             ScanDocument document = Open("Single1D.tws");
