@@ -275,6 +275,26 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void CsvLeavesTheCompositeZModuleEmptyForANonComposite()
+        {
+            string column = "Composite Z-Module [" + Verifier.SymbolResult.ResultNode.MicrometerShort + "]";
+            XmlElement csv = User("CSVEXPORT");
+            csv.SetAttribute("SEPARATOR", ",");
+            csv.AppendChild(csv.OwnerDocument.CreateElement("COLUMNS")).Attributes.Append(csv.OwnerDocument.CreateAttribute("DEFINE")).Value = "Symbology, " + column;
+            csv["AUTOMATIC"].SetAttribute("USERDIR", Path.Combine(_appData, "out"));
+            csv["AUTOMATIC"].SetAttribute("ENABLEUSERFILE", "True");
+            // A 2D result measured in mil, with its own module size.
+            Open("Single2D.tws", result =>
+            {
+                result["VALUEBASES"].SetAttribute("MILUNIT", "1");
+                result.InnerXml += "<MODULESIZE STATUS='127' VAL='10000'/>";
+            });
+            MenuItem("menuDocumentExportCSV").PerformClick();
+            Assert.Equal(new[] { "Symbology," + column, "\"Code_Datamatrix_ECC200\"," },
+                File.ReadAllLines(Path.Combine(_appData, "out", "export.csv")));
+        }
+
+        [Fact]
         public void ShortAndLongReportsArePreviewedAndPrintedToFile()
         {
             PrinterSettings before = PrinterSettingHelper.MyPrinterSetting;
