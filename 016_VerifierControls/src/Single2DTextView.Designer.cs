@@ -27,10 +27,6 @@ namespace Verifier.Controls
 					components.Dispose();
 				}
 
-				if (_scanresult != null)
-				{
-					_scanresult.Dispose();
-				}
 				_scanresult = null;
 
 				if (_traditionalDetail != null)
@@ -39,10 +35,6 @@ namespace Verifier.Controls
 				}
 				_traditionalDetail = null;
 
-				if (_scanImage != null)
-				{
-					_scanImage.Dispose();
-				}
 				_scanImage = null;
 
 				if (_scanLinkImage != null)
