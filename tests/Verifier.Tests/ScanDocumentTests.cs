@@ -334,6 +334,20 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void GraphicViewShowsTheWarningLimitsOfTheBars()
+        {
+            ScanDocument document = Open("Single1D.tws", result =>
+            {
+                result["BAR"]["NORM"].SetAttribute("WARNMIN", "-10000");
+                result["BAR"]["NORM"].SetAttribute("WARNMAX", "12000");
+            });
+            MenuItem("menuDocumentViewGraphic").PerformClick();
+            MetricDeviation bar = ((Control)document.View).Controls.Find("metricDeviationBar", true).OfType<MetricDeviation>().Single();
+            Assert.Equal(-10f, bar.WarningMin);
+            Assert.Equal(12f, bar.WarningMax);
+        }
+
+        [Fact]
         public void CommentDialogEditsTheComment()
         {
             ScanDocument document = Open("Single1D.tws");
