@@ -71,7 +71,6 @@ namespace Verifier.Controls
                 }
 
                 if (components != null) components.Dispose();
-                if (_scanResult != null) _scanResult.Dispose();
                 _scanResult = null;
                 if (_memoryImage != null) _memoryImage.Dispose();
                 _memoryImage = null;
