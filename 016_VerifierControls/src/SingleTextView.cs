@@ -3906,10 +3906,6 @@ namespace Verifier.Controls
                 }
                 _symbolImage = null;
 
-                if (_scanresult != null)
-                {
-                    _scanresult.Dispose();
-                }
                 _scanresult = null;
 
                 if (_traditionalDetail != null)
