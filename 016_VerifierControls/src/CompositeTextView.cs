@@ -93,10 +93,8 @@ namespace Verifier.Controls
                 {
                     this.components.Dispose();
                 }
-                // The view disposes the result and images it holds. These are the same objects the
-                // owner document returned in Reload.
-                if (_scanresult != null)
-                    _scanresult.Dispose();
+                // The view drops the result, which the owner document returned in Reload, and
+                // disposes the images it holds.
                 _scanresult = null;
 
                 if (_scanImage != null)
