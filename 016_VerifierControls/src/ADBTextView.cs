@@ -52,13 +52,8 @@ namespace Verifier.Controls
                     components.Dispose();
                 }
                 components = null;
-                // The view disposes the result node it holds, even though Reload only borrowed
-                // that node from the owner document.
-                if (_scanresult != null)
-                {
-                    _scanresult.Dispose();
-                    _scanresult = null;
-                }
+                // Reload only borrowed the result node from the owner document, so it is dropped.
+                _scanresult = null;
             }
             base.Dispose(disposing);
         }
