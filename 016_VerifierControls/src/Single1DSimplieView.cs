@@ -529,10 +529,6 @@ namespace Verifier.Controls
                     this.myToolTip.Dispose();
                 }
                 this.myToolTip = null;
-                if (this._scanresult != null)
-                {
-                    this._scanresult.Dispose();
-                }
                 if (this._memoryImage != null)
                 {
                     this._memoryImage.Dispose();
