@@ -288,12 +288,7 @@ namespace Verifier.Controls
                this.components.Dispose();
             }
 
-            if (_scanresult != null)
-            {
-               // The view disposes the result and its image even though both are taken from the
-               // owning document.
-               _scanresult.Dispose();
-            }
+            // The result is taken from the owning document, so the view only drops it.
             _scanresult = null;
 
             if (_scanImage != null)
