@@ -33,7 +33,7 @@ namespace Ixberel.Drawing.Overlay
             {
                 // The previous list is emptied before replacement, which also clears any outside
                 // reference to it.
-                if (_listPoints != null) 
+                if (_listPoints != null && _listPoints != value) 
                     _listPoints.Clear();
 
                 _listPoints = value; 
@@ -121,8 +121,12 @@ namespace Ixberel.Drawing.Overlay
         /// </summary>
         public override void UpdateBBox()
         {
-            // An empty list leaves the previous screen positions and size unchanged.
-            if (_listPoints.Count == 0) return;
+            // An empty list drops the previous screen positions, so nothing is drawn.
+            if (_listPoints.Count == 0)
+            {
+                _pointsAbsolute = null;
+                return;
+            }
 
             // For example, size 5 at scale 2 gives 10 pixel markers.
             _sizeAbsolut.Width = _size * (float)_globalScaling;
