@@ -50,6 +50,20 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void CodewordsAndHumanReadablesNumberedFromOneAreAllRead()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<SYMBOLRESULT>" + Bases + "<STATUS TYPE='256' LIGHT='1'/><DECODE STATUS='127' GRADE='40'><DATALEVEL>" +
+                "<HUMANREADABLE><HR IDX='1' FLAG='2097408' VAL='QQ==' SRC='1'/><HR IDX='2' FLAG='2097408' VAL='Qg==' SRC='2'/><HR IDX='3' FLAG='2097408' VAL='Qw==' SRC='3'/></HUMANREADABLE>" +
+                "<CODEWORD><CW IDX='1' VAL='66'/><CW IDX='3' VAL='68'/><CW IDX='2' VAL='67'/></CODEWORD></DATALEVEL></DECODE></SYMBOLRESULT>");
+
+            var result = new Scan2DResult(doc.DocumentElement);
+
+            Assert.Equal("ABC", result.HumanRead);
+            Assert.Equal(new[] { "66", "67", "68" }, result.CodeWordsList);
+        }
+
+        [Fact]
         public void Result1DParsesGradesDecodeAndParameters()
         {
             var result = new ScanResult(Result1D(30, 150).DocumentElement["SYMBOLRESULT"]);
