@@ -64,6 +64,23 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void RemappedResultKeepsNothingOfTheDpmResultBefore()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<R><SYMBOLRESULT>" + Bases + "<STATUS TYPE='256' LIGHT='1' STATUS='32'/>" +
+                "<SC STATUS='127' VAL='160' GRADE='40' TOLMASK='1' TOLSTATUS='0'><NORM ERRMAX='200'/></SC></SYMBOLRESULT>" +
+                "<SYMBOLRESULT>" + Bases + "<STATUS TYPE='256' LIGHT='1' STATUS='0'/><SC STATUS='127' VAL='160' GRADE='40'/></SYMBOLRESULT></R>");
+            var result = new Scan2DResult(doc.DocumentElement.FirstChild);
+            Assert.True(result.IsDPM);
+            Assert.Equal(100f, result.SymbolContrast.MaxTolerance);
+
+            result.MapResult(doc.DocumentElement.LastChild);
+
+            Assert.False(result.IsDPM);
+            Assert.Equal(0f, result.SymbolContrast.MaxTolerance);
+        }
+
+        [Fact]
         public void Result1DParsesGradesDecodeAndParameters()
         {
             var result = new ScanResult(Result1D(30, 150).DocumentElement["SYMBOLRESULT"]);
