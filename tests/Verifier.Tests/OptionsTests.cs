@@ -406,7 +406,7 @@ namespace Verifier.Tests
                 });
                 Menu(form, "menuExtrasServiceControler").PerformClick();
                 Assert.Null(_failure);
-                Assert.StartsWith("Install 'Service Morpheus ' threw", caption);
+                Assert.StartsWith("Install 'Service Morpheus' threw", caption);
                 form.Close();
             }
         }
