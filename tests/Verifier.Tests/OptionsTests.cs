@@ -314,6 +314,40 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void OkAfterARefusedOkSavesTheDeviceChanges()
+        {
+            foreach (string[] device in new[] { new[] { "Discovery", "BRARIVODiscovery" }, new[] { "Home", "Broadcast" } })
+            {
+                Configuration.Config.KeyNode = SettingFile.AddNode(Configuration.Config.Document, Configuration.Config["DEVICES"], "DEVICE");
+                Configuration.Config.EditAttribute("NAME", device[0]);
+                Configuration.Config.EditAttribute("TYPE", device[1]);
+            }
+            using (TransWin32Form form = new TransWin32Form())
+            {
+                form.Show();
+                Options(form, dialog =>
+                {
+                    DevicesPage(dialog).Items.Cast<ListViewItem>().Single(i => i.Text == "Home").Selected = true;
+                    When(f => f is RemoveDeviceDialog, f => Click(f, "buttonYes"));
+                    Click(dialog, "buttonRemoveDevice");
+                    DevicesPage(dialog).Items.Cast<ListViewItem>().Single(i => i.Text == "Discovery").Selected = true;
+                    Get<NumericUpDown>(dialog, "textBroadcastResponseTimeout").Value = 3000;
+                    // No columns file is chosen, so the first OK is refused and the dialog stays.
+                    Get<RadioButton>(dialog, "radioColumnsFromFile").Checked = true;
+                    WhenMessage(text => { });
+                    Click(dialog, "buttonOK");
+                    Get<RadioButton>(dialog, "radioColumnsDefault").Checked = true;
+                    Click(dialog, "buttonOK");
+                });
+                form.Close();
+            }
+            XmlNode devices = Configuration.Config["DEVICES"];
+            Assert.Equal("3000", devices.SelectSingleNode("DEVICE[@NAME='Discovery']/@TIMEOUT").Value);
+            Assert.Single(devices.SelectNodes("DEVICE[@NAME='Discovery']"));
+            Assert.Null(devices.SelectSingleNode("DEVICE[@NAME='Home']"));
+        }
+
+        [Fact]
         public void EmptyOrUsedDeviceNameAndPortOutOfRangeAreRefused()
         {
             using (TransWin32Form form = new TransWin32Form())
