@@ -47,6 +47,38 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void FailedSaveKeepsTheChangesSavedBefore()
+        {
+            Directory.CreateDirectory(Folder);
+            string file = Path.Combine(Folder, "failedsave.xml");
+            XmlDocument template = new XmlDocument();
+            template.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Default", "config.xml"));
+            XmlElement install = template.CreateElement("INSTALL");
+            install.SetAttribute("ALLUSER", "True");
+            template.DocumentElement.PrependChild(install);
+            template.Save(file);
+
+            Configuration.Initialize(file, Section, false, false);
+            try
+            {
+                Configuration.Config.KeyNode = Configuration.Config["DEVICES"];
+                Configuration.Config.EditAttribute("TEST", "42");
+                Configuration.Save("Test", "");
+                // A folder where the file was makes the next save fail.
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                Assert.ThrowsAny<Exception>(() => Configuration.Save("Test", ""));
+                Assert.Equal("42", Configuration.Config["DEVICES"].Attributes["TEST"].Value);
+            }
+            finally
+            {
+                if (Directory.Exists(file))
+                    Directory.Delete(file);
+                Configuration.Dispose();
+            }
+        }
+
+        [Fact]
         public void MissingUserConfigurationIsCopiedFromDefault()
         {
             string appData = Path.Combine(Folder, Guid.NewGuid().ToString("N"));
