@@ -79,6 +79,18 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void MissingFileIsCreatedWithTheWholeSection()
+        {
+            Directory.CreateDirectory(Folder);
+            string file = Path.Combine(Folder, "created.xml");
+            File.Delete(file);
+            using (Setting setting = new Setting(file, Section))
+            {
+                Assert.NotNull(setting.Root);
+            }
+        }
+
+        [Fact]
         public void MissingUserConfigurationIsCopiedFromDefault()
         {
             string appData = Path.Combine(Folder, Guid.NewGuid().ToString("N"));
