@@ -25,10 +25,7 @@ namespace Verifier.Controls {
                     components.Dispose();
                 }
               
-                if(_scanresult != null) {
-                    _scanresult.Dispose();
-                    _scanresult = null;
-                }
+                _scanresult = null;
 
                 if(_scanLinkImage != null) {
                     _scanLinkImage.Dispose();
