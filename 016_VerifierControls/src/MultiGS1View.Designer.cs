@@ -34,10 +34,6 @@ namespace Verifier.Controls
                     components.Dispose();
                 }
 
-                if (_scanresult != null)
-                {
-                    _scanresult.Dispose();
-                }
                 _scanresult = null;
 
                 if (_memoryImage != null)
