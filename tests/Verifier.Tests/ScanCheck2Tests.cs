@@ -116,5 +116,14 @@ namespace Verifier.Tests
             Assert.Equal("A", Text(print));
             Assert.Null(print.SelectSingleNode("VERIFIER/DOCUMENT/SC2RESULT/PROFILEIMAGE"));
         }
+
+        [Fact]
+        public void PrintoutOfAGraphicColumnAloneBecomesADocument()
+        {
+            XmlDocument print = Print(Bytes(ESC, "A", 0, ESC, "K", 0xC0, 0, new byte[192], 0, ETX));
+
+            Assert.Equal("", Text(print));
+            Assert.NotNull(print.SelectSingleNode("VERIFIER/DOCUMENT/SC2RESULT/PROFILEIMAGE"));
+        }
     }
 }
