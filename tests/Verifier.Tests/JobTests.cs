@@ -126,6 +126,31 @@ namespace Verifier.Tests
             Assert.Equal("a.tws", storage.GetAttribute("USEFILENAME"));
         }
 
+        [Fact]
+        public void AJobFolderInsideTheDocumentFolderIsNotConvertedAgain()
+        {
+            string jobs = Path.Combine(_folder, "Jobs");
+            Directory.CreateDirectory(jobs);
+            File.WriteAllText(Path.Combine(_folder, "a.tws"), "<VERIFIER><DOCUMENT><SCAN/><SYMBOLRESULT/></DOCUMENT></VERIFIER>");
+            Exception failure = null;
+
+            WithJobDialog(jobs, dialog =>
+            {
+                // The converter starts on the job folder; its summary box is closed.
+                using (DeviceSessionTests.Answer<Form>(f => f.Name == "ConvertTWSToTWJDialog", f =>
+                {
+                    Find<TextBox>(f, "textBoxOldTWSDirectory").Text = _folder;
+                    Find<Button>(f, "buttonConvert").PerformClick();
+                }, ex => failure = ex))
+                using (DeviceSessionTests.Answer<Form>(f => f != dialog && f.Name != "ConvertTWSToTWJDialog", f => f.Close(), ex => failure = ex))
+                    Find<Button>(dialog, "buttonConvertDocumentsToJobs").PerformClick();
+            });
+
+            Assert.Null(failure);
+            Assert.True(File.Exists(Path.Combine(jobs, "a.twj")));
+            Assert.Empty(Directory.GetDirectories(jobs));
+        }
+
         private static XmlElement LoadJob(string file)
         {
             XmlDocument doc = new XmlDocument();
