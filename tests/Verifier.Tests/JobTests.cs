@@ -83,6 +83,35 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void RemovedInstructionsAreSavedWithTheJob()
+        {
+            string jobs = Path.Combine(_folder, "Jobs");
+            Directory.CreateDirectory(jobs);
+            string job = Path.Combine(jobs, "A.twj");
+            File.WriteAllText(job, "<VERIFIER><JOB ID=\"1\"><SCAN/><INSTRUCTIONS><STORAGE USEFILENAME=\"*\"/></INSTRUCTIONS></JOB></VERIFIER>");
+            Exception failure = null;
+
+            WithJobDialog(jobs, dialog =>
+            {
+                TreeView explorer = Find<TreeView>(dialog, "treeJobExplorer");
+                explorer.SelectedNode = explorer.Nodes[0].Nodes.Cast<TreeNode>().Single();
+                TreeView parts = Find<TreeView>(dialog, "treeJobConfig");
+                parts.SelectedNode = parts.Nodes.Find("INSTRUCTIONS", true).Single();
+                // The question is answered Yes, the confirmation after it closed.
+                using (DeviceSessionTests.Answer<Form>(f => f != dialog, f =>
+                {
+                    DeviceSessionTests.Answer<Form>(g => g != dialog && g != f, g => g.Close(), ex => failure = ex);
+                    f.DialogResult = DialogResult.Yes;
+                }, ex => failure = ex))
+                    parts.ContextMenuStrip.Items.Find("menuJobConfigRemove", true).Single().PerformClick();
+                explorer.SelectedNode = explorer.Nodes[0];
+            });
+
+            Assert.Null(failure);
+            Assert.Null(LoadJob(job)["INSTRUCTIONS"]);
+        }
+
+        [Fact]
         public void DocumentsWithAResultAreConvertedToJobsAndOthersAreSkipped()
         {
             string jobs = Path.Combine(_folder, "Jobs"), documents = Path.Combine(_folder, "Documents");
