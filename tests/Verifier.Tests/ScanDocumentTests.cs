@@ -197,6 +197,26 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void DifferenceLackingParametersKeepsEachRowOnItsLine()
+        {
+            ScanDocument document = Open("Single1D.tws", result =>
+            {
+                string values = " STATUS='127' VAL='50' MIN='5' MAX='60' GRADE='40'";
+                foreach (string name in "MOD RMIN DEFECT DECODABILITY PRINTGROWTH IXRORIO_SC IXRORIO_EC SPACE EVALUE PVALUE MEAN SIZE MAGFAC RATIO CPI".Split(' '))
+                    result.InnerXml += "<" + name + values + "><RS" + values + "/><RB" + values + "/></" + name + ">";
+                result["BAR"].SetAttribute("GRADE", "40");
+                foreach (string name in new[] { "REFERENCE", "DIFFERENCE" })
+                    result.ParentNode.AppendChild(result.OwnerDocument.CreateElement(name)).AppendChild(result.CloneNode(true));
+                XmlElement difference = result.ParentNode["DIFFERENCE"]["SYMBOLRESULT"];
+                difference.RemoveChild(difference["DECODE"]);
+                difference.RemoveChild(difference["DEFECT"]);
+            });
+            string[] lines = ((IViewPrint)document.View).ToText().Split('\n');
+            Assert.Contains(lines, line => line.Contains("[REF]"));
+            Assert.DoesNotContain(lines, line => line.IndexOf("[REF]") != line.LastIndexOf("[REF]"));
+        }
+
+        [Fact]
         public void SavedAndDeletedResultReopensTheSame()
         {
             ScanDocument document = Open("Single1D.tws");
@@ -255,6 +275,26 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void CsvLeavesTheCompositeZModuleEmptyForANonComposite()
+        {
+            string column = "Composite Z-Module [" + Verifier.SymbolResult.ResultNode.MicrometerShort + "]";
+            XmlElement csv = User("CSVEXPORT");
+            csv.SetAttribute("SEPARATOR", ",");
+            csv.AppendChild(csv.OwnerDocument.CreateElement("COLUMNS")).Attributes.Append(csv.OwnerDocument.CreateAttribute("DEFINE")).Value = "Symbology, " + column;
+            csv["AUTOMATIC"].SetAttribute("USERDIR", Path.Combine(_appData, "out"));
+            csv["AUTOMATIC"].SetAttribute("ENABLEUSERFILE", "True");
+            // A 2D result measured in mil, with its own module size.
+            Open("Single2D.tws", result =>
+            {
+                result["VALUEBASES"].SetAttribute("MILUNIT", "1");
+                result.InnerXml += "<MODULESIZE STATUS='127' VAL='10000'/>";
+            });
+            MenuItem("menuDocumentExportCSV").PerformClick();
+            Assert.Equal(new[] { "Symbology," + column, "\"Code_Datamatrix_ECC200\"," },
+                File.ReadAllLines(Path.Combine(_appData, "out", "export.csv")));
+        }
+
+        [Fact]
         public void ShortAndLongReportsArePreviewedAndPrintedToFile()
         {
             PrinterSettings before = PrinterSettingHelper.MyPrinterSetting;
@@ -291,6 +331,20 @@ namespace Verifier.Tests
                     Assert.StartsWith("%!PS", File.ReadAllText(output));
                 }
             }
+        }
+
+        [Fact]
+        public void GraphicViewShowsTheWarningLimitsOfTheBars()
+        {
+            ScanDocument document = Open("Single1D.tws", result =>
+            {
+                result["BAR"]["NORM"].SetAttribute("WARNMIN", "-10000");
+                result["BAR"]["NORM"].SetAttribute("WARNMAX", "12000");
+            });
+            MenuItem("menuDocumentViewGraphic").PerformClick();
+            MetricDeviation bar = ((Control)document.View).Controls.Find("metricDeviationBar", true).OfType<MetricDeviation>().Single();
+            Assert.Equal(-10f, bar.WarningMin);
+            Assert.Equal(12f, bar.WarningMax);
         }
 
         [Fact]
