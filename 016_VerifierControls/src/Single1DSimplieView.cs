@@ -1553,7 +1553,7 @@ namespace Verifier.Controls
             str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
             str2 = str2 + str;
             layoutColor = scanResult.IsDecodeError ? "Red" : "Blue";
-            intLayoutQuality = scanResult.IsDecodeError ? ((int)2) : 0;
+            intLayoutQuality = scanResult.IsDecodeError ? 2 : 0;
             str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.DecodeGradeNumber.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
             str2 = str2 + (str = str + "\n");
             // Each check line is written only when that check was evaluated.
@@ -1562,7 +1562,7 @@ namespace Verifier.Controls
                 str = result2.StructureCheck.TextLabelShort + ":";
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
                 layoutColor = scanResult.StructureCheck.IsError ? "Red" : "Blue";
-                intLayoutQuality = scanResult.StructureCheck.IsError ? ((int)2) : 0;
+                intLayoutQuality = scanResult.StructureCheck.IsError ? 2 : 0;
                 str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.StructureCheck.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
                 str2 = str2 + (str = str + "\n");
             }
@@ -1581,7 +1581,7 @@ namespace Verifier.Controls
                 str = "Scan Link:";
                 str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
                 layoutColor = scanResult.ScanLinkRes.IsError ? "Red" : "Blue";
-                intLayoutQuality = scanResult.ScanLinkRes.IsError ? ((int)2) : 0;
+                intLayoutQuality = scanResult.ScanLinkRes.IsError ? 2 : 0;
                 str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.ScanLinkRes.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
                 str2 = str2 + (str = str + "\n");
             }
@@ -2144,7 +2144,7 @@ namespace Verifier.Controls
                                 }
                                 try
                                 {
-                                    points[7] = this._scanresult.QZLeft.IsError ? ((float) 1) : ((float) 0);
+                                    points[7] = this._scanresult.QZLeft.IsError ? 1f : 0f;
                                 }
                                 catch
                                 {
@@ -2172,7 +2172,7 @@ namespace Verifier.Controls
                                 }
                                 try
                                 {
-                                    points[11] = this._scanresult.QZRight.IsError ? ((float) 1) : ((float) 0);
+                                    points[11] = this._scanresult.QZRight.IsError ? 1f : 0f;
                                 }
                                 catch
                                 {
@@ -2193,7 +2193,7 @@ namespace Verifier.Controls
                                 }
                                 try
                                 {
-                                    points[14] = (this._scanresult.IsNegativeSymbol > 0) ? ((float) 1) : ((float) 0);
+                                    points[14] = (this._scanresult.IsNegativeSymbol > 0) ? 1f : 0f;
                                 }
                                 catch
                                 {
