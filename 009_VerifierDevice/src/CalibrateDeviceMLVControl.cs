@@ -2061,7 +2061,7 @@ namespace Verifier.Device
 		{
 			try
 			{
-				float moduleSize = (float)(float)this.numericUpDownMetricCalibModuleSize.Value;
+				float moduleSize = (float)this.numericUpDownMetricCalibModuleSize.Value;
 				int w = this.pictureBoxCalibrationCard.Width;
 				int h = this.pictureBoxCalibrationCard.Height;
 
