@@ -116,7 +116,7 @@ namespace Ixberel.IO.Report {
             // columnHeaderMsgID
             // 
             this.columnHeaderMsgID.Text = "ID";
-            this.columnHeaderMsgID.Width = MaxItemsToDisplay;
+            this.columnHeaderMsgID.Width = 100;
             // 
             // buttonClose
             // 
