@@ -646,7 +646,7 @@ namespace Verifier.Controls
 
                         // The password is kept Base64-encoded, and the ActivateUserManagement
                         // marker is added before sending so the reply can be matched.
-                        _lastLGPsD = Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(configPwDialog.ActionUsers[0].Password));
+                        _lastPasswordBase64 = Convert.ToBase64String(System.Text.UTF8Encoding.UTF8.GetBytes(configPwDialog.ActionUsers[0].Password));
                         _pendingCommands.Add(PendingCommandTypes.ActivateUserManagement);
 
                         morpheusDevice.Send(CommandType.ReactivateUserList, cfgNode);

@@ -54,7 +54,7 @@ namespace Verifier.Controls
 
                         SettingFile.EditAttribute(requestedDoc, requestNode, "PASSWORD", _loginDialog.PassWord);
 
-                        _lastLGPsD = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_loginDialog.PassWord));
+                        _lastPasswordBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_loginDialog.PassWord));
 
                         _pendingCommands.Add(PendingCommandTypes.ActivateUserManagement);
                         morpheusDevice.Send(CommandType.ReactivateUserList, requestedDoc);
@@ -98,7 +98,7 @@ namespace Verifier.Controls
 
                         SettingFile.EditAttribute(requestDoc, requestUserNode, "PASSWORD", _loginDialog.PassWord);
 
-                        _lastLGPsD = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_loginDialog.PassWord));
+                        _lastPasswordBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(_loginDialog.PassWord));
 
                         morpheusDevice.Send(CommandType.RequestUserLogin, requestDoc);
 

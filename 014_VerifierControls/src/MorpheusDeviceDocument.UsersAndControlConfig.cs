@@ -151,7 +151,7 @@ namespace Verifier.Controls
                         SettingFile.EditAttribute(configsend, commandnode, "ACTION", "TW32UserLoginDone");
                         // PSD carries the Base64 password stored when user management was last
                         // re-enabled. It is null if that has not happened in this session.
-                        SettingFile.EditAttribute(configsend, commandnode, "PSD", _lastLGPsD);
+                        SettingFile.EditAttribute(configsend, commandnode, "PSD", _lastPasswordBase64);
 
                         morpheusDevice.Send(CommandType.TargetGUI, configsend);
                     }
@@ -501,7 +501,7 @@ namespace Verifier.Controls
                             SettingFile.EditAttribute(configsend, commandnode, "PASSWORD", manageuserdlg.ActionUsers[0].Password);
                             // The password is kept as Base64 of UTF-8 so the next successful login
                             // acknowledgement can send it back in the TW32UserLoginDone message.
-                            _lastLGPsD = Convert.ToBase64String(Encoding.UTF8.GetBytes(manageuserdlg.ActionUsers[0].Password));
+                            _lastPasswordBase64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(manageuserdlg.ActionUsers[0].Password));
                             morpheusDevice.Send(CommandType.ReactivateUserList, configsend);
                         }
                         else

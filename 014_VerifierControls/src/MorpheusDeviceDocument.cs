@@ -40,7 +40,7 @@ namespace Verifier.Controls
         /// </summary>
         private readonly int _TIMERSTATUSNORMAL = 8000;
         private readonly int _TIMERSTATUSLONG = 20000;
-        public string _lastLGPsD = "";
+        public string _lastPasswordBase64 = "";
 
         #endregion
 

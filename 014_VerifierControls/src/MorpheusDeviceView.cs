@@ -3043,7 +3043,7 @@ namespace Verifier.Controls
             string pw = this.textBoxPassword.Text.Trim();
             SettingFile.EditAttribute(root, connectNode, "PASSWORD", pw);
             // The password is also kept Base64 encoded on the device document.
-            doc._lastLGPsD = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(pw));
+            doc._lastPasswordBase64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(pw));
 
             doc.Morpheus.Send( CommandType.RequestUserLogin, root);
  
