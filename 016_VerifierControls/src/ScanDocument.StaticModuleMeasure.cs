@@ -18,7 +18,8 @@ namespace Verifier.Controls
         public static readonly int MaxMeasuresToShow = 99999;
         private static readonly string CSVProtectionString = "\"";
         /// <summary>
-        /// This stays false in the code shown here.
+        /// Set when the user agrees to open a second document with an open measurement ID;
+        /// CreateDocument resets it on each call.
         /// </summary>
         private static bool _openFileWithSameMeasurementID = false;
         private static int TotalTryTimesToSaveCSV = 3;
