@@ -448,7 +448,7 @@ namespace Verifier.Controls
          bool hasNextPage = false;
 
          // Texts are filled in for this page and the comment string. hasNextPage is computed, but
-         // nothing shown here reads it.
+         // this method does not read it.
          CreateCaptureScreenPrintingTexts(ref contactInfo, ref measureInfo, ref commentStr, ref hasNextPage, _scanresult, OwnerDocument.Administrative, OwnerDocument.Comment, true, true);
 
          
