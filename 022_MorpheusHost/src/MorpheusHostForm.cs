@@ -235,11 +235,11 @@ namespace MorpheusHost
 				{
 					if (p.Id == process.Id)
 					{
-						string str1 = "Device canceled";
+						string title = "Device canceled";
 						string str2 = "A device associated software has been terminated!\n\n To reuse try to start this host again from menu or desktop";
-						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.Title", ref str1);
+						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.Title", ref title);
 						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip", ref str2);
-						this.notifyIcon.ShowBalloonTip(4000, str1, str2, ToolTipIcon.Warning);
+						this.notifyIcon.ShowBalloonTip(4000, title, str2, ToolTipIcon.Warning);
 						// The UI thread waits out the 4-second balloon before the entry and its
 						// menu item go.
 						System.Threading.Thread.Sleep(4000);
@@ -730,9 +730,9 @@ namespace MorpheusHost
 					{
 						try
 						{
-							string str1 = "Device started";
+							string title = "Device started";
 							string str2 = "A Verifer PC driver has been started.";
-							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref str1);
+							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref title);
 							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref str2);
 							if (!string.IsNullOrEmpty(titleString))
 							{
@@ -742,7 +742,7 @@ namespace MorpheusHost
 							{
 								str2 += " " + process.MainModule.ModuleName;
 							}
-							this.notifyIcon.ShowBalloonTip(5000, str1, str2, ToolTipIcon.Info);
+							this.notifyIcon.ShowBalloonTip(5000, title, str2, ToolTipIcon.Info);
 						}
 						catch { }
 						return;
@@ -804,29 +804,29 @@ namespace MorpheusHost
 				{
 					if (exc.NativeErrorCode == ERROR_FILE_NOT_FOUND)
 					{
-						string str1 = System.Windows.Forms.Application.ProductName;
+						string title = System.Windows.Forms.Application.ProductName;
 						string str2 = "A file error occured:&#xA;&#xA;{0}";
 
-						Localizator.Translate(this.Name, ref str1);
+						Localizator.Translate(this.Name, ref title);
 						Localizator.Translate("MorpheusHostForm.ErrorMsg.FileNotFound", ref str2);
 
 						//显示与不显示错误信息
 						if (_showError)
 						{
-							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), str1, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 					else if (exc.NativeErrorCode == ERROR_ACCESS_DENIED)
 					{
-						string str1 = System.Windows.Forms.Application.ProductName;
+						string title = System.Windows.Forms.Application.ProductName;
 						string str2 = "An error in Permissions occured:&#xA;&#xA;{0}";
-						Localizator.Translate(this.Name, ref str1);
+						Localizator.Translate(this.Name, ref title);
 						Localizator.Translate("MorpheusHostForm.ErrorMsg.AccessDenied", ref str2);
 
 						//显示与不显示错误信息
 						if (_showError)
 						{
-							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), str1, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 					if (newProcess != null)
@@ -837,12 +837,12 @@ namespace MorpheusHost
 				}
 				catch (System.Exception exc)
 				{
-					string str1 = System.Windows.Forms.Application.ProductName;
-					Localizator.Translate(this.Name, ref str1);
+					string title = System.Windows.Forms.Application.ProductName;
+					Localizator.Translate(this.Name, ref title);
 					//显示与不显示错误信息
 					if (_showError)
 					{
-						FlexibleMessagingBox.Show(exc.Message, str1, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						FlexibleMessagingBox.Show(exc.Message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 					if (newProcess != null)
 					{
@@ -887,9 +887,9 @@ namespace MorpheusHost
 			contextmenuItem.Click += new EventHandler(this.contextmenuNotifyClose_Click);
 			try
 			{
-				string str1 = "Device started";
+				string title = "Device started";
 				string str2 = "A Verifer PC driver has been started.";
-				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref str1);
+				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref title);
 				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref str2);
 				if (!string.IsNullOrEmpty(name))
 				{
@@ -899,7 +899,7 @@ namespace MorpheusHost
 				{
 					str2 += " " + process.MainModule.ModuleName;
 				}
-				this.notifyIcon.ShowBalloonTip(5000, str1, str2, ToolTipIcon.Info);
+				this.notifyIcon.ShowBalloonTip(5000, title, str2, ToolTipIcon.Info);
 			}
 			catch { }
 		}
