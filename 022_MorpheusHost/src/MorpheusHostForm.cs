@@ -236,10 +236,10 @@ namespace MorpheusHost
 					if (p.Id == process.Id)
 					{
 						string title = "Device canceled";
-						string str2 = "A device associated software has been terminated!\n\n To reuse try to start this host again from menu or desktop";
+						string message = "A device associated software has been terminated!\n\n To reuse try to start this host again from menu or desktop";
 						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.Title", ref title);
-						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip", ref str2);
-						this.notifyIcon.ShowBalloonTip(4000, title, str2, ToolTipIcon.Warning);
+						Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip", ref message);
+						this.notifyIcon.ShowBalloonTip(4000, title, message, ToolTipIcon.Warning);
 						// The UI thread waits out the 4-second balloon before the entry and its
 						// menu item go.
 						System.Threading.Thread.Sleep(4000);
@@ -731,18 +731,18 @@ namespace MorpheusHost
 						try
 						{
 							string title = "Device started";
-							string str2 = "A Verifer PC driver has been started.";
+							string message = "A Verifer PC driver has been started.";
 							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref title);
-							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref str2);
+							Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref message);
 							if (!string.IsNullOrEmpty(titleString))
 							{
-								str2 += " " + titleString;
+								message += " " + titleString;
 							}
 							else if (process != null && process.MainModule != null && process.MainModule.ModuleName != null)
 							{
-								str2 += " " + process.MainModule.ModuleName;
+								message += " " + process.MainModule.ModuleName;
 							}
-							this.notifyIcon.ShowBalloonTip(5000, title, str2, ToolTipIcon.Info);
+							this.notifyIcon.ShowBalloonTip(5000, title, message, ToolTipIcon.Info);
 						}
 						catch { }
 						return;
@@ -805,28 +805,28 @@ namespace MorpheusHost
 					if (exc.NativeErrorCode == ERROR_FILE_NOT_FOUND)
 					{
 						string title = System.Windows.Forms.Application.ProductName;
-						string str2 = "A file error occured:&#xA;&#xA;{0}";
+						string message = "A file error occured:&#xA;&#xA;{0}";
 
 						Localizator.Translate(this.Name, ref title);
-						Localizator.Translate("MorpheusHostForm.ErrorMsg.FileNotFound", ref str2);
+						Localizator.Translate("MorpheusHostForm.ErrorMsg.FileNotFound", ref message);
 
 						//显示与不显示错误信息
 						if (_showError)
 						{
-							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							FlexibleMessagingBox.Show(string.Format(message, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 					else if (exc.NativeErrorCode == ERROR_ACCESS_DENIED)
 					{
 						string title = System.Windows.Forms.Application.ProductName;
-						string str2 = "An error in Permissions occured:&#xA;&#xA;{0}";
+						string message = "An error in Permissions occured:&#xA;&#xA;{0}";
 						Localizator.Translate(this.Name, ref title);
-						Localizator.Translate("MorpheusHostForm.ErrorMsg.AccessDenied", ref str2);
+						Localizator.Translate("MorpheusHostForm.ErrorMsg.AccessDenied", ref message);
 
 						//显示与不显示错误信息
 						if (_showError)
 						{
-							FlexibleMessagingBox.Show(string.Format(str2, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							FlexibleMessagingBox.Show(string.Format(message, exc.Message), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 					if (newProcess != null)
@@ -888,18 +888,18 @@ namespace MorpheusHost
 			try
 			{
 				string title = "Device started";
-				string str2 = "A Verifer PC driver has been started.";
+				string message = "A Verifer PC driver has been started.";
 				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceTitle", ref title);
-				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref str2);
+				Localizator.Translate("MorpheusHostForm.notifyIcon.BallonTip.StartDeviceInfo", ref message);
 				if (!string.IsNullOrEmpty(name))
 				{
-					str2 += " " + name;
+					message += " " + name;
 				}
 				else if (process != null && process.MainModule != null && process.MainModule.ModuleName != null)
 				{
-					str2 += " " + process.MainModule.ModuleName;
+					message += " " + process.MainModule.ModuleName;
 				}
-				this.notifyIcon.ShowBalloonTip(5000, title, str2, ToolTipIcon.Info);
+				this.notifyIcon.ShowBalloonTip(5000, title, message, ToolTipIcon.Info);
 			}
 			catch { }
 		}
