@@ -177,7 +177,7 @@ namespace Verifier.Device
 			this.comboBoxEvaluationType.Items.Clear();
 			this.comboBoxEvaluationType.Items.Add("ISO/IEC 15416:2000");
 			this.comboBoxEvaluationType.Items.Add("ANSI X3.182");
-			bool flag = false;
+			bool gbtAvailable = false;
 			bool flag2 = false;
 			try
 			{
@@ -188,7 +188,7 @@ namespace Verifier.Device
 					{
 						if (xmlNode2.Attributes["GBT"].Value == "1")
 						{
-							flag = true;
+							gbtAvailable = true;
 						}
 					}
 					catch
@@ -199,7 +199,7 @@ namespace Verifier.Device
 			catch
 			{
 			}
-			if (flag)
+			if (gbtAvailable)
 			{
 				this.comboBoxEvaluationType.Items.Add("GB/T 14258-2003");
 			}
@@ -245,7 +245,7 @@ namespace Verifier.Device
 					}
 					// Indices 2 and 3 are chosen only when the matching optional item was added
 					// above.
-					if (flag && xmlNode2.Attributes["ANSI"].Value == "2")
+					if (gbtAvailable && xmlNode2.Attributes["ANSI"].Value == "2")
 					{
 						this.comboBoxEvaluationType.SelectedIndex = 2;
 					}
