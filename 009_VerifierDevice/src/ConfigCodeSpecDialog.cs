@@ -178,7 +178,7 @@ namespace Verifier.Device
 			this.comboBoxEvaluationType.Items.Add("ISO/IEC 15416:2000");
 			this.comboBoxEvaluationType.Items.Add("ANSI X3.182");
 			bool gbtAvailable = false;
-			bool flag2 = false;
+			bool iso2016Available = false;
 			try
 			{
 				xmlNode2 = this._config.DocumentElement["CONFIGVERIFY"]["GENERAL"];
@@ -207,13 +207,13 @@ namespace Verifier.Device
 			{
 				if (xmlNode2.Attributes["ISO15416_2016"].Value == "1")
 				{
-					flag2 = true;
+					iso2016Available = true;
 				}
 			}
 			catch
 			{
 			}
-			if (flag2)
+			if (iso2016Available)
 			{
 				this.comboBoxEvaluationType.Items.Add("ISO/IEC 15416:2016");
 			}
@@ -249,7 +249,7 @@ namespace Verifier.Device
 					{
 						this.comboBoxEvaluationType.SelectedIndex = 2;
 					}
-					if (flag2 && xmlNode2.Attributes["ANSI"].Value == "3")
+					if (iso2016Available && xmlNode2.Attributes["ANSI"].Value == "3")
 					{
 						this.comboBoxEvaluationType.SelectedIndex = 3;
 					}
