@@ -220,15 +220,15 @@ namespace Verifier.Device
 			this.comboBoxEvaluationType.SelectedIndex = 0;
 			this.comboBoxEvaluation2DType.Items.Clear();
 			this.comboBoxEvaluation2DType.Items.Add("ISO/IEC 15415");
-			bool flag3 = false;
+			bool dpmActive = false;
 			try
 			{
-				flag3 = bool.Parse(Configuration.User.Xml["DPM"].Attributes["ACTIVE"].Value);
+				dpmActive = bool.Parse(Configuration.User.Xml["DPM"].Attributes["ACTIVE"].Value);
 			}
 			catch (System.Exception)
 			{
 			}
-			if (flag3)
+			if (dpmActive)
 			{
 				this.comboBoxEvaluation2DType.Items.Add("DPM");
 			}
