@@ -686,13 +686,13 @@ namespace Verifier.Device
 
 		private void comboBoxCompareCodeContentAction_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bool flag = this.comboBoxCompareCodeContentAction.SelectedIndex == 0 || this.comboBoxCompareCodeContentAction.SelectedIndex == 1;
-			if (!flag)
+			bool compareContent = this.comboBoxCompareCodeContentAction.SelectedIndex == 0 || this.comboBoxCompareCodeContentAction.SelectedIndex == 1;
+			if (!compareContent)
 			{
 				// Off clears the nominal content, so OK then stores empty content.
 				this.textCodeContent.Text = "";
 			}
-			this.textCodeContent.Enabled = flag;
+			this.textCodeContent.Enabled = compareContent;
 		}
 
 		private void comboBoxEvaluation2DType_SelectedIndexChanged(object sender, System.EventArgs e)
