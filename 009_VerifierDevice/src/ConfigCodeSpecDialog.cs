@@ -777,10 +777,10 @@ namespace Verifier.Device
 				}
 				try
 				{
-					bool flag = this.checkDetailsRelative.Checked;
+					bool relative = this.checkDetailsRelative.Checked;
 					if (this.comboBoxRounded.Text != string.Empty)
 					{
-						if (flag)
+						if (relative)
 						{
 							xmlNode.Attributes["ROUNDING"].Value = this.comboBoxRounded.Text;
 						}
