@@ -249,8 +249,8 @@ namespace Verifier
 
         #region Device documents
 
-        // The network devices get a MorpheusDeviceDocument (014), the serial printers a
-        // ScanCheck2DeviceDocument (015); both below the department.
+        // The network devices get a MorpheusDeviceDocument, the serial printers a
+        // ScanCheck2DeviceDocument; both below the department.
 
         public IDocumentDevice CreateDeviceDocument(XmlNode devicNode, bool connect, IDocument document)
         {
@@ -434,7 +434,7 @@ namespace Verifier
 
         /// <summary>
         /// Opens the file as the document its extension names, below the department: ScanCheck2
-        /// results (.twr, 015) as ScanCheck2Document, measurement files (.tws, .xml) as ScanDocument.
+        /// results (.twr) as ScanCheck2Document, measurement files (.tws, .xml) as ScanDocument.
         /// </summary>
         public bool OpenDocument(string filename)
         {

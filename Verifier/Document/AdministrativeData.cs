@@ -1,4 +1,4 @@
-// 016 names this class Verifier.Document.AdministrativeData while the documents and views in
+// The scan documents name this class Verifier.Document.AdministrativeData while the documents and views in
 // Verifier.Controls use it by its short name: the global using makes both reach it.
 global using Verifier.Document;
 using System;

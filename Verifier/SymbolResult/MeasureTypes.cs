@@ -57,7 +57,7 @@ namespace Verifier.SymbolResult
         /// </summary>
         ADB = 0x00000800,
         /// <summary>
-        /// Kinds of measurement that 016 tells apart and that nothing above means; the device
+        /// Kinds of measurement that the result views tell apart and that nothing above means; the device
         /// sends none of them today.
         /// </summary>
         SinglePreview = 0x00001000,

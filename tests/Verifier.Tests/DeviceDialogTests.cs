@@ -223,7 +223,7 @@ namespace Verifier.Tests
             Assert.Equal("1", printer.SelectSingleNode("//SINGLESCAN/@GRAPHICS").Value);
             Assert.Equal("1", printer.SelectSingleNode("//IS[@INDEX='1']/@ISO").Value);
 
-            // The job dialog (010) gives the code specification with CONFIGVERIFY, the difference
+            // The job dialog gives the code specification with CONFIGVERIFY, the difference
             // specification alone.
             const string spec = "<CONFIGCODESPEC><NOMINAL GRADE=\"25\"/><SC ACTION=\"15\" ERRMAX=\"200\" ERRMIN=\"80\" MASK=\"51\"/></CONFIGCODESPEC>";
             XmlDocument codeSpec = Edit(new ConfigCodeSpecDialog(),

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Verifier.Tests
 {
-    // The device session (014) as the main program joins it: the Devices menu connects the device
+    // The device session (MorpheusDeviceDocument) as the main program joins it: the Devices menu connects the device
     // stand-in (stubs/MorpheusDevice) and shows its MorpheusDeviceView.
     [Collection("Statics")]
     public class DeviceSessionTests : IDisposable

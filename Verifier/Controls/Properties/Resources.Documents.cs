@@ -8,7 +8,7 @@ namespace Verifier.Controls.Properties {
     // with the /str option, or rebuild your VS project.
     internal partial class Resources {
 
-        // The ResourceManager, Culture and imageLightNone stand in the 004 part of this class.
+        // The ResourceManager, Culture and imageLightNone stand in Resources.Designer.cs, the other part of this class.
         
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.

@@ -1,6 +1,6 @@
 namespace Verifier.Controls.Properties {
-    // The images of Verifier.Controls that the group document (013) and the document explorer
-    // (025) show. 004 and 016 hold the other members of this class and its ResourceManager.
+    // The images of Verifier.Controls that the group document and the document explorer
+    // show. Resources.Designer.cs and Resources.Documents.cs hold the other members of this class and its ResourceManager.
     internal partial class Resources {
         internal static System.Drawing.Bitmap imageGroup {
             get {

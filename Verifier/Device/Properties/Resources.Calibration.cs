@@ -10,7 +10,7 @@ namespace Verifier.Device.Properties {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     // ResourceManager, Culture and the class attributes stand in the other part of this class
-    // (006_Verifier/src/Device/Properties/Resources.Designer.cs), which shares its .resx.
+    // (Resources.Designer.cs beside this file), which shares its .resx.
     internal partial class Resources {
         
         /// <summary>

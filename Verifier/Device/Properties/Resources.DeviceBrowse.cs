@@ -1,7 +1,7 @@
 namespace Verifier.Device.Properties {
     
     // The resource of the device browse dialog; ResourceManager and the .resx stand in
-    // 006_Verifier/src/Device/Properties (the other part of this class).
+    // Resources.Designer.cs beside this file (the other part of this class).
     internal partial class Resources {
         
         /// <summary>

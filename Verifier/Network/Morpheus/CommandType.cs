@@ -362,7 +362,7 @@ namespace Verifier.Network.Morpheus
         GENERATE_MLV_CALIBARTIONGREF = 0x00002008,
 
         /// <summary>
-        /// Commands and section names of the device session (014) that no value above means,
+        /// Commands and section names of the device session (MorpheusDeviceDocument) that no value above means,
         /// from 0x00003001 on.
         /// </summary>
         MORPHEUS_WARNING = 0x00003001,
