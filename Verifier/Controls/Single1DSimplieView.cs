@@ -130,8 +130,8 @@ namespace Verifier.Controls
                         // If owner is still null because the document is neither document type,
                         // this throws. The empty catch below then swallows it, and printing goes
                         // ahead without the check.
-                        bool present = owner.SavedInFile && (owner.Modified == false);
-                        if (!present)
+                        bool isSaved = owner.SavedInFile && (owner.Modified == false);
+                        if (!isSaved)
                         {
                             string key = Localizator.TranslateWithMessageID("TransWin32.ErrorMsg.CannotPrintWithoutSave", "Measurement can not be printed before it has been saved!\nPlease save the report first.", "");
                             this.OwnerDocument.DocumentManager.ShowErrorMessage(null, key, MessageTypes.Error, false);
@@ -167,14 +167,14 @@ namespace Verifier.Controls
             }
             if (document != null)
             {
-                bool flag = false;
+                bool saved = false;
                 // A document that has a file but no changes is not written again. The user sees
                 // the existing file name instead.
                 if (document.SavedInFile)
                 {
                     if (document.Modified)
                     {
-                        flag = document.Save(false);
+                        saved = document.Save(false);
                     }
                     else
                     {
@@ -193,9 +193,9 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                else if (flag == false)
+                else if (saved == false)
                 {
-                    flag = document.SaveAutoFilename();
+                    saved = document.SaveAutoFilename();
                 }
                 // Reactivating the document lets the document manager refresh after a save or an
                 // unchanged save.
@@ -221,26 +221,26 @@ namespace Verifier.Controls
             }
             if (document != null)
             {
-                StringBuilder builder = new StringBuilder();
+                StringBuilder filterBuilder = new StringBuilder();
                 string filterelement = "";
                 filterelement = "Symbolresult (*.tws)|*.tws";
                 Localizator.Translate("DocumentManager.FileIO.Filter.tws", ref filterelement);
                 filterelement = BasicFunctions.createWinFilterString(filterelement, "*.tws");
                 // The separator is added only when the builder already has text. That keeps the
                 // filter string valid whichever entries are left out.
-                builder.AppendFormat("{0}{1}", (builder.Length > 0) ? "|" : "", filterelement);
+                filterBuilder.AppendFormat("{0}{1}", (filterBuilder.Length > 0) ? "|" : "", filterelement);
                 // CSV export is offered only outside strict mode. TXT is always offered.
                 if (VrfDataServerDllClient.IsStrictMode == false)
                 {
                     filterelement = "CSV-Export (*.csv)|*.csv";
                     Localizator.Translate("DocumentManager.FileIO.Filter.csv", ref filterelement);
                     filterelement = BasicFunctions.createWinFilterString(filterelement, "*.csv");
-                    builder.AppendFormat("{0}{1}", (builder.Length > 0) ? "|" : "", filterelement);
+                    filterBuilder.AppendFormat("{0}{1}", (filterBuilder.Length > 0) ? "|" : "", filterelement);
                 }
                 filterelement = "TXT-Export (*.txt)|*.txt";
                 Localizator.Translate("DocumentManager.FileIO.Filter.txt", ref filterelement);
                 filterelement = BasicFunctions.createWinFilterString(filterelement, "*.txt");
-                builder.AppendFormat("{0}{1}", (builder.Length > 0) ? "|" : "", filterelement);
+                filterBuilder.AppendFormat("{0}{1}", (filterBuilder.Length > 0) ? "|" : "", filterelement);
                 string path = "";
                 string initialDirectory = "";
                 string fileName = "";
@@ -275,21 +275,21 @@ namespace Verifier.Controls
                 // dialog or the access check below.
                 if (VrfDataServerDllClient.IsStrictMode)
                 {
-                    FileDialogSelf self = new FileDialogSelf(2) {
+                    FileDialogSelf ownDialog = new FileDialogSelf(2) {
                         RootDir = VrfDataServerDllClient.DataRootDirectory,
                         DefaultDir = VrfDataServerDllClient.DataDefaultDirectory,
                         InitialDirectoryForFileSaving = initialDirectory,
                         HasRightsToDeleteFile = ScanDocument.HasRightsToDeleteAndOverWriteFile(this.OwnerDocument.DocumentManager),
-                        FileFilter = builder.ToString(),
+                        FileFilter = filterBuilder.ToString(),
                         FileNameForFileSaving = fileName
                     };
-                    DialogResult result = self.ShowDialog();
-                    if (result == DialogResult.OK)
+                    DialogResult ownDialogResult = ownDialog.ShowDialog();
+                    if (ownDialogResult == DialogResult.OK)
                     {
                         // Remember the chosen folder, so the next dialog starts there.
-                        Configuration.User.UserDocPath = self.CurrentDir;
+                        Configuration.User.UserDocPath = ownDialog.CurrentDir;
                         Cursor.Current = Cursors.WaitCursor;
-                        document.SaveAs(self.FileNameForFileSaving);
+                        document.SaveAs(ownDialog.FileNameForFileSaving);
                         Cursor.Current = Cursors.Default;
                     }
                     return;
@@ -305,7 +305,7 @@ namespace Verifier.Controls
                 SaveFileDialog dialog = new SaveFileDialog {
                     InitialDirectory = initialDirectory,
                     FileName = fileName,
-                    Filter = builder.ToString(),
+                    Filter = filterBuilder.ToString(),
                     FilterIndex = 0,
                     DefaultExt = "tws",
                     CheckFileExists = false,
@@ -313,8 +313,8 @@ namespace Verifier.Controls
                     OverwritePrompt = false,
                     RestoreDirectory = false
                 };
-                DialogResult result2 = dialog.ShowDialog();
-                if (result2 == DialogResult.OK)
+                DialogResult dialogResult = dialog.ShowDialog();
+                if (dialogResult == DialogResult.OK)
                 {
                     Configuration.User.UserDocPath = Path.GetDirectoryName(dialog.FileName);
                     Cursor.Current = Cursors.WaitCursor;
