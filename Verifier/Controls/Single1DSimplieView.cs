@@ -430,7 +430,7 @@ namespace Verifier.Controls
         /// </summary>
         private int CreateTableGrafics(Graphics gs)
         {
-            int num3;
+            int tableBottom;
             int num = 0;
             int initialX = 30;
             int marginY = 30;
@@ -442,22 +442,22 @@ namespace Verifier.Controls
             {
                 if ((this._scanresult.MeasureType == MeasureTypes.StaticModule) || (this._scanresult.MeasureType == MeasureTypes.Multiaverage))
                 {
-                    string s = "Table of multiple measure";
-                    s = Localizator.Translate("SymbolResult.Text.MultiMeasureTable", s);
+                    string multiHeading = "Table of multiple measure";
+                    multiHeading = Localizator.Translate("SymbolResult.Text.MultiMeasureTable", multiHeading);
                     if (gs != null)
                     {
                         // The heading sits at y 0, above the 30 px top margin, and starts at one
                         // third of the current table width.
-                        gs.DrawString(s, new Font(this._printFont.FontFamily, 14f, FontStyle.Bold), Brushes.Black, (float) (this._maxWidth / 3), 0f);
+                        gs.DrawString(multiHeading, new Font(this._printFont.FontFamily, 14f, FontStyle.Bold), Brushes.Black, (float) (this._maxWidth / 3), 0f);
                     }
                 }
                 else if (this._scanresult.MeasureType == MeasureTypes.Stacked15416)
                 {
-                    string str2 = "Table of stacked rows";
-                    str2 = Localizator.Translate("SymbolResult.Text.StackedRowTable", str2);
+                    string stackedHeading = "Table of stacked rows";
+                    stackedHeading = Localizator.Translate("SymbolResult.Text.StackedRowTable", stackedHeading);
                     if (gs != null)
                     {
-                        gs.DrawString(str2, new Font(this._printFont.FontFamily, 14f, FontStyle.Bold), Brushes.Black, (float) (this._maxWidth / 3), 0f);
+                        gs.DrawString(stackedHeading, new Font(this._printFont.FontFamily, 14f, FontStyle.Bold), Brushes.Black, (float) (this._maxWidth / 3), 0f);
                     }
                 }
             }
@@ -472,12 +472,12 @@ namespace Verifier.Controls
                     textToPrint = reader.ReadLine();
                     if (textToPrint != null)
                     {
-                        string[] strArray = textToPrint.Split(new char[] { '\t' });
-                        for (int i = 0; i < strArray.Length; i++)
+                        string[] cells = textToPrint.Split(new char[] { '\t' });
+                        for (int i = 0; i < cells.Length; i++)
                         {
                             // 300 is the cell width used when the format string gives no width or
                             // a width of 0 or less.
-                            this.DrawOneLineStringItem(gs, r, ref x, y, strArray[i], 300, ref usingfontHeight);
+                            this.DrawOneLineStringItem(gs, r, ref x, y, cells[i], 300, ref usingfontHeight);
                         }
                         // Keep a 30 px right margin. A row of three 300 px cells from x = 30 ends
                         // at 930, so _maxWidth becomes 960.
@@ -497,7 +497,7 @@ namespace Verifier.Controls
             {
                 exception.ToString();
             }
-            return (num3 = y);
+            return (tableBottom = y);
         }
 
         /// <summary>
@@ -576,20 +576,20 @@ namespace Verifier.Controls
             int fontSize = 10;
             int style = 0;
             int percent = defaultItemSize;
-            Brush blackBrush = Brushes.Black;
+            Brush textBrush = Brushes.Black;
             Font thisfont = this._printFont;
             SpecialSymbol.GetFormatString(textToPrint, ref toPrint, ref layoutType, ref percent, ref color, ref fontSize, ref style);
             if (color == "Red")
             {
-                blackBrush = Brushes.Red;
+                textBrush = Brushes.Red;
             }
             else if (color == "Blue")
             {
-                blackBrush = Brushes.Blue;
+                textBrush = Brushes.Blue;
             }
             else
             {
-                blackBrush = Brushes.Black;
+                textBrush = Brushes.Black;
             }
             // Size 10 is the base size. A size of 0 or less is treated as 10, so the cell uses
             // _printFont unchanged.
@@ -648,7 +648,7 @@ namespace Verifier.Controls
             }
             if (graphics != null)
             {
-                graphics.DrawString(toPrint, thisfont, blackBrush, r);
+                graphics.DrawString(toPrint, thisfont, textBrush, r);
             }
             marginX += percent;
             // Passed back so CreateTableGrafics can step to the next line.
