@@ -1101,14 +1101,14 @@ namespace Verifier.Controls
                 if ((this.panel1.Width >= this.panelView.Width) && (this.panel1.Height >= this.panelView.Height))
                 {
                     this._memoryImage = new Bitmap(this.panel1.Width, this.panel1.Height);
-                    Rectangle r = new Rectangle(0, 0, this.panel1.Width, this.panel1.Height);
-                    this.panelView.DrawToBitmap(this._memoryImage, r);
+                    Rectangle panelBounds = new Rectangle(0, 0, this.panel1.Width, this.panel1.Height);
+                    this.panelView.DrawToBitmap(this._memoryImage, panelBounds);
                 }
                 else
                 {
                     this._memoryImage = new Bitmap(this.panelView.Width, this.panelView.Height);
-                    Rectangle rectangle2 = new Rectangle(0, 0, this.panelView.Width, this.panelView.Height);
-                    this.panelView.DrawToBitmap(this._memoryImage, rectangle2);
+                    Rectangle viewBounds = new Rectangle(0, 0, this.panelView.Width, this.panelView.Height);
+                    this.panelView.DrawToBitmap(this._memoryImage, viewBounds);
                 }
                 string title = base.OwnerDocument.Title;
                 document.DocumentName = title;
@@ -1160,11 +1160,11 @@ namespace Verifier.Controls
             {
                 e.Graphics.TranslateTransform((float) -e.MarginBounds.X, (float) -e.MarginBounds.Y);
             }
-            RectangleF ef2 = e.MarginBounds;
+            RectangleF marginArea = e.MarginBounds;
             // Clip the margin box to the physical printable area, so nothing is placed where the
             // printer cannot print.
-            ef2.Intersect(rect);
-            Rectangle margins = new Rectangle((int) ef2.X, (int) ef2.Y, (int) ef2.Width, (int) ef2.Height);
+            marginArea.Intersect(rect);
+            Rectangle margins = new Rectangle((int) marginArea.X, (int) marginArea.Y, (int) marginArea.Width, (int) marginArea.Height);
             Font MyFontL = new Font("Arial", 12f);
             string measureInfo = "";
             string contactInfo = "";
@@ -1172,20 +1172,20 @@ namespace Verifier.Controls
             bool hasNextPage = false;
             this.CreateCaptureScreenPrintingTexts(ref measureInfo, ref contactInfo, ref comments, ref hasNextPage, this._scanresult, base.OwnerDocument.Administrative, base.OwnerDocument.Comment, true, true);
             int xLineNumber1 = margins.Top + 5;
-            int num2 = 0;
-            int num3 = 0;
+            int measureInfoHeight = 0;
+            int contactInfoHeight = 0;
             if (measureInfo.Length > 0)
             {
                 e.Graphics.DrawString(measureInfo, MyFontL, Brushes.Black, (float) margins.Left, (float) xLineNumber1);
-                num2 = TextRenderer.MeasureText(e.Graphics, measureInfo, MyFontL).Height;
+                measureInfoHeight = TextRenderer.MeasureText(e.Graphics, measureInfo, MyFontL).Height;
             }
             if (contactInfo.Length > 0)
             {
-                num3 = TextRenderer.MeasureText(e.Graphics, contactInfo, MyFontL).Height;
+                contactInfoHeight = TextRenderer.MeasureText(e.Graphics, contactInfo, MyFontL).Height;
                 e.Graphics.DrawString(contactInfo, MyFontL, Brushes.Black, (float) (margins.Left + (margins.Width / 2)), (float) xLineNumber1);
             }
             // The image starts below the taller of the two header blocks, plus 5 px.
-            xLineNumber1 += Math.Max(num2, num3);
+            xLineNumber1 += Math.Max(measureInfoHeight, contactInfoHeight);
             xLineNumber1 = Math.Max(xLineNumber1, margins.Top);
             xLineNumber1 += 5;
             int width = margins.Width;
@@ -1195,14 +1195,14 @@ namespace Verifier.Controls
                 // Scale the capture to fit. For a landscape capture the width is filled; otherwise
                 // the remaining height is filled. A 1200×600 capture on a 1000 px wide box is
                 // drawn at 1000×500.
-                float num6 = ((float) this._memoryImage.Width) / ((float) this._memoryImage.Height);
-                if (num6 >= 1f)
+                float aspectRatio = ((float) this._memoryImage.Width) / ((float) this._memoryImage.Height);
+                if (aspectRatio >= 1f)
                 {
-                    height = (int) (width / num6);
+                    height = (int) (width / aspectRatio);
                 }
                 else
                 {
-                    width = (int) (height * num6);
+                    width = (int) (height * aspectRatio);
                 }
                 e.Graphics.DrawImage(this._memoryImage, margins.Left, xLineNumber1, width, height);
             }
@@ -1215,18 +1215,18 @@ namespace Verifier.Controls
             xLineNumber1 = Math.Min(xLineNumber1, margins.Bottom);
             if (comments.Length > 0)
             {
-                Rectangle layoutRectangle = new Rectangle(margins.Left, xLineNumber1 + 5, margins.Width / 2, 80);
-                e.Graphics.DrawString(comments, MyFontL, Brushes.Black, layoutRectangle);
+                Rectangle commentRectangle = new Rectangle(margins.Left, xLineNumber1 + 5, margins.Width / 2, 80);
+                e.Graphics.DrawString(comments, MyFontL, Brushes.Black, commentRectangle);
             }
-            string s = base.OwnerDocument.Title;
+            string fileNameText = base.OwnerDocument.Title;
             // The file name line always shows a .tws extension, even for an unsaved title.
-            if (!s.EndsWith(".tws"))
+            if (!fileNameText.EndsWith(".tws"))
             {
-                s = s + ".tws";
+                fileNameText = fileNameText + ".tws";
             }
             StringFormat format = new StringFormat();
-            Rectangle rectangle3 = new Rectangle((margins.Left + (margins.Width / 2)) + 5, xLineNumber1 + 5, margins.Width / 2, 80);
-            e.Graphics.DrawString(s, MyFontL, Brushes.Black, rectangle3, format);
+            Rectangle fileNameRectangle = new Rectangle((margins.Left + (margins.Width / 2)) + 5, xLineNumber1 + 5, margins.Width / 2, 80);
+            e.Graphics.DrawString(fileNameText, MyFontL, Brushes.Black, fileNameRectangle, format);
         }
 
         /// <summary>
@@ -1241,7 +1241,7 @@ namespace Verifier.Controls
             string measureText = string.Empty;
             string contactText = string.Empty;
             string commentText = string.Empty;
-            string text = string.Empty;
+            string fieldText = string.Empty;
             if (versionPrinted && !string.IsNullOrEmpty(adminData.SoftwareVersion))
             {
                 contactText = contactText + adminData.SoftwareVersion + "\n";
@@ -1279,45 +1279,45 @@ namespace Verifier.Controls
             }
             // result is dereferenced here before the null check on the next line. A null result
             // throws at this point.
-            text = DeviceType.Text(result.SerialNumber);
+            fieldText = DeviceType.Text(result.SerialNumber);
             if ((result != null) && (result.SWVersion != null))
             {
-                text = text + " (V." + result.SWVersion.ToString() + ")";
+                fieldText = fieldText + " (V." + result.SWVersion.ToString() + ")";
             }
-            measureText = Localizator.Translate("SymbolResult.Text.Device", "Device") + ": " + text + "\n";
+            measureText = Localizator.Translate("SymbolResult.Text.Device", "Device") + ": " + fieldText + "\n";
             measureText = measureText + Localizator.Translate("SymbolResult.Text.DeviceSerialNumber", "Device Serial Number") + ": " + result.SerialNumberText + "\n";
             try
             {
                 int aperture = int.Parse(result.Aperture);
                 // Aperture is given in mil, and 1 mil = 0.0254 mm. 6 mil gives "6 mil, 0.152 mm".
-                // A value that will not parse leaves text as the device string set above.
+                // A value that will not parse leaves fieldText as the device string set above.
                 float apertureMillimeter = aperture * 0.0254f;
-                text = aperture.ToString() + " mil, " + apertureMillimeter.ToString("F3") + " mm";
+                fieldText = aperture.ToString() + " mil, " + apertureMillimeter.ToString("F3") + " mm";
                 if (result is Scan2DResult)
                 {
-                    text = text + "/" + (result as Scan2DResult).GetLightSourceString(true);
+                    fieldText = fieldText + "/" + (result as Scan2DResult).GetLightSourceString(true);
                 }
             }
             catch (Exception)
             {
             }
-            measureText = measureText + Localizator.Translate("SymbolResult.Text.Aperture", "Aperture") + ": " + text + "\n";
+            measureText = measureText + Localizator.Translate("SymbolResult.Text.Aperture", "Aperture") + ": " + fieldText + "\n";
             measureText = measureText + Localizator.Translate("SymbolResult.Text.MeasureDate", "Date") + ": " + DateTimeFormatHelper.FormatDateAndTime(result.MeasureDateTime) + "\n";
             if ((adminData != null) && (adminData.Responsible != null))
             {
-                text = adminData.Responsible;
+                fieldText = adminData.Responsible;
                 // Throws if Responsible is set and UserAlias is null.
                 if (adminData.UserAlias.Length > 0)
                 {
-                    text = adminData.UserAlias + "(" + text + ")";
+                    fieldText = adminData.UserAlias + "(" + fieldText + ")";
                 }
-                measureText = measureText + Localizator.Translate("SymbolResult.Text.Responsible", "Responsible") + ": " + text;
+                measureText = measureText + Localizator.Translate("SymbolResult.Text.Responsible", "Responsible") + ": " + fieldText;
             }
             if ((adminData != null) && !string.IsNullOrEmpty(adminData.Ordernumber))
             {
                 // Line feeds are shown as " [LF] ", so multi-line values stay on one printed line.
-                text = adminData.Ordernumber.Replace("\n", " [LF] ");
-                commentText = commentText + Localizator.Translate("SymbolResult.Text.Ordernumber", "Order number") + ": " + text + "\n";
+                fieldText = adminData.Ordernumber.Replace("\n", " [LF] ");
+                commentText = commentText + Localizator.Translate("SymbolResult.Text.Ordernumber", "Order number") + ": " + fieldText + "\n";
             }
             if (commentData != null)
             {
@@ -1331,11 +1331,11 @@ namespace Verifier.Controls
                 }
                 if (!string.IsNullOrEmpty(commentData.User))
                 {
-                    text = commentData.User.Replace("\n", " [LF] ");
-                    text = Localizator.Translate("SymbolResult.Text.UserComment", "User Comment") + ": " + text;
-                    commentText = commentText + text;
+                    fieldText = commentData.User.Replace("\n", " [LF] ");
+                    fieldText = Localizator.Translate("SymbolResult.Text.UserComment", "User Comment") + ": " + fieldText;
+                    commentText = commentText + fieldText;
                     // This assignment replaces any true set by the GS1 checks above.
-                    hasNextPage = text.Length > 60;
+                    hasNextPage = fieldText.Length > 60;
                 }
             }
             measureInfo = measureText;
