@@ -1351,171 +1351,171 @@ namespace Verifier.Controls
         /// </summary>
         public static string Create1DMultiGradeTable(Verifier.SymbolResult.ResultNode scanResult, Font printFont, int width)
         {
-            string str = "";
-            string str2 = "";
+            string line = "";
+            string table = "";
             if (scanResult == null)
             {
-                return str2;
+                return table;
             }
             if (scanResult.ChildResults == null)
             {
-                return str2;
+                return table;
             }
             if (scanResult.ChildResults.Count <= 0)
             {
-                return str2;
+                return table;
             }
-            Verifier.SymbolResult.ScanResult result = scanResult as Verifier.SymbolResult.ScanResult;
-            if (result == null)
+            Verifier.SymbolResult.ScanResult multiResult = scanResult as Verifier.SymbolResult.ScanResult;
+            if (multiResult == null)
             {
-                return str2;
+                return table;
             }
-            Verifier.SymbolResult.ScanResult result2 = null;
+            Verifier.SymbolResult.ScanResult childResult = null;
             string layoutColor = "";
             int intLayoutQuality = 0;
             string micrometerShort = Verifier.SymbolResult.ResultNode.MicrometerShort;
             if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GradesTable", "Table of grades for statistic Module") + ":";
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 43, "Black", 12, 1);
-                str2 = str2 + (str = str + "\n");
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Grade", "Grade");
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString("0", "Left", 5, "Blue", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString("1", "Left", 5, "Blue", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString("2", "Left", 5, "Blue", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString("3", "Left", 5, "Blue", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString("4", "Left", 5, "Blue", 12, 0);
-                str2 = str2 + (str = str + "\n");
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GradesTable", "Table of grades for statistic Module") + ":";
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 43, "Black", 12, 1);
+                table = table + (line = line + "\n");
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Grade", "Grade");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString("0", "Left", 5, "Blue", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString("1", "Left", 5, "Blue", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString("2", "Left", 5, "Blue", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString("3", "Left", 5, "Blue", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString("4", "Left", 5, "Blue", 12, 0);
+                table = table + (line = line + "\n");
                 try
                 {
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Measurements", "Measurements");
-                    str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
+                    line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Measurements", "Measurements");
+                    line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
                     // ST_GradeTable is split on ';' into five counts for grades 0–4. If there are
                     // fewer than five, the catch stops the row early, and whatever was added so
                     // far is still appended below.
-                    string[] strArray = scanResult.ST_GradeTable.Split(new char[] { ';' });
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(strArray[0], "Left", 5, "Blue", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(strArray[1], "Left", 5, "Blue", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(strArray[2], "Left", 5, "Blue", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(strArray[3], "Left", 5, "Blue", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(strArray[4], "Left", 5, "Blue", 12, 0);
+                    string[] gradeCounts = scanResult.ST_GradeTable.Split(new char[] { ';' });
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(gradeCounts[0], "Left", 5, "Blue", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(gradeCounts[1], "Left", 5, "Blue", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(gradeCounts[2], "Left", 5, "Blue", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(gradeCounts[3], "Left", 5, "Blue", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(gradeCounts[4], "Left", 5, "Blue", 12, 0);
                 }
                 catch
                 {
                 }
-                str2 = str2 + (str = str + "\n");
+                table = table + (line = line + "\n");
                 // A size-4 blank line is used as a thin spacer.
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             }
-            int num2 = 1;
+            int columnCount = 1;
             if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.StaticModule)
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FiveBestFiveWorstMeasurements", "Five best and five worst measurements") + ":";
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x2b, "Black", 12, 1);
-                str2 = str2 + (str = str + "\n");
-                num2 = 10;
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FiveBestFiveWorstMeasurements", "Five best and five worst measurements") + ":";
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x2b, "Black", 12, 1);
+                table = table + (line = line + "\n");
+                columnCount = 10;
             }
             else
             {
-                num2 = result.TotalResults;
+                columnCount = multiResult.TotalResults;
             }
-            str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Scan", "Scan") + ":";
-            str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-            for (int i = 1; i <= num2; i++)
+            line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Scan", "Scan") + ":";
+            line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+            for (int i = 1; i <= columnCount; i++)
             {
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(i.ToString(), "Left", 5, "Blue", 12, 0);
-                str = str + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(i.ToString(), "Left", 5, "Blue", 12, 0);
+                line = line + "\t";
             }
-            str2 = str2 + str;
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0) + "\n";
-            if (result.ScanReflectanceProfileClass != null)
+            table = table + line;
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0) + "\n";
+            if (multiResult.ScanReflectanceProfileClass != null)
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScanReflectanceProfileClass", "Scan Reflectance Profile") + ":";
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-                for (int j = 1; j <= num2; j++)
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScanReflectanceProfileClass", "Scan Reflectance Profile") + ":";
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+                for (int j = 1; j <= columnCount; j++)
                 {
                     // Each column is filled by searching every child for the matching ScanNumber,
                     // so the cost is columns × children.
-                    for (int k = 0; k < result.ChildResults.Count; k++)
+                    for (int k = 0; k < multiResult.ChildResults.Count; k++)
                     {
-                        result2 = result.ChildResults[k] as Verifier.SymbolResult.ScanResult;
-                        // result2 is used before its null check. A child that is not a ScanResult
+                        childResult = multiResult.ChildResults[k] as Verifier.SymbolResult.ScanResult;
+                        // childResult is used before its null check. A child that is not a ScanResult
                         // throws at this point, out of the method.
-                        if (result2.ScanNumber == j)
+                        if (childResult.ScanNumber == j)
                         {
-                            if ((result2 != null) && (result2.ScanReflectanceProfileClass != null))
+                            if ((childResult != null) && (childResult.ScanReflectanceProfileClass != null))
                             {
-                                layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
-                                intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
+                                layoutColor = (childResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+                                intLayoutQuality = (childResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
                                 // A failing scan is drawn red with style 2, and a passing one blue
                                 // with style 0.
-                                str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.FormatGrade(result2.ScanReflectanceProfileClassNumber, (result2.IsISO2016 ? 1 : 0), false), "Left", 5, layoutColor, 12, intLayoutQuality);
+                                line = line + Verifier.Device.SpecialSymbol.SetFormatString(childResult.FormatGrade(childResult.ScanReflectanceProfileClassNumber, (childResult.IsISO2016 ? 1 : 0), false), "Left", 5, layoutColor, 12, intLayoutQuality);
                             }
-                            else if (k <= (result.ScanNumber - 1))
+                            else if (k <= (multiResult.ScanNumber - 1))
                             {
-                                str = str + Verifier.Device.SpecialSymbol.SetFormatString("ND", "Left", 5, "Red", 12, 2);
+                                line = line + Verifier.Device.SpecialSymbol.SetFormatString("ND", "Left", 5, "Red", 12, 2);
                             }
                             else
                             {
-                                str = str + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0);
+                                line = line + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0);
                             }
-                            str = str + "\t";
+                            line = line + "\t";
                         }
                     }
                 }
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0);
-                str2 = (str2 + str) + "\n";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0);
+                table = (table + line) + "\n";
             }
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 10, 0) + "\n";
-            str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.TotalGradeClass", "Total grade class") + ":";
-            int num6 = TextRenderer.MeasureText(str, new Font(printFont, FontStyle.Bold)).Width;
-            num6 = (int) (num6 * 1.2f);
-            // num6 is a pixel width and width is the table width in pixels, so this ratio is
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 10, 0) + "\n";
+            line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.TotalGradeClass", "Total grade class") + ":";
+            int labelWidth = TextRenderer.MeasureText(line, new Font(printFont, FontStyle.Bold)).Width;
+            labelWidth = (int) (labelWidth * 1.2f);
+            // labelWidth is a pixel width and width is the table width in pixels, so this ratio is
             // usually below 1, and the Max below then sets the column to 23. For a 200 px label in
             // a 500 px table, 240 / 500 gives 0, which becomes 23.
-            int num7 = (int) (num6 / ((float) width));
-            if (num7 >= 90)
+            int labelColumnWidth = (int) (labelWidth / ((float) width));
+            if (labelColumnWidth >= 90)
             {
-                num7 = 90;
+                labelColumnWidth = 90;
             }
-            num7 = Math.Max(num7, 0x17);
-            str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", num7, "Black", 12, 1) + "\t";
-            layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+            labelColumnWidth = Math.Max(labelColumnWidth, 0x17);
+            line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", labelColumnWidth, "Black", 12, 1) + "\t";
+            layoutColor = (multiResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
             // Style 3 includes the bold bit, so the total grade is drawn bold, red when not passed
             // and blue otherwise.
-            intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
-            str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
-            str2 = str2 + (str = str + "\n");
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+            intLayoutQuality = (multiResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
+            line = line + Verifier.Device.SpecialSymbol.SetFormatString(multiResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
+            table = table + (line = line + "\n");
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             if (scanResult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
             {
-                if ((result.ZModuleParameter != null) && (result.ZModuleParameter.ValueString != null))
+                if ((multiResult.ZModuleParameter != null) && (multiResult.ZModuleParameter.ValueString != null))
                 {
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ZModule", "ZModule");
-                    str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ZModuleParameter.ValueString + result.ZModuleParameter.UnitString, "Left", 10, "Blue", 12, 0);
-                    str2 = str2 + (str = str + "\n");
-                    str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                    line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ZModule", "ZModule");
+                    line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(multiResult.ZModuleParameter.ValueString + multiResult.ZModuleParameter.UnitString, "Left", 10, "Blue", 12, 0);
+                    table = table + (line = line + "\n");
+                    table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
                 }
-                if ((result.CodeLengthParameter != null) && (result.CodeLengthParameter.ValueString != null))
+                if ((multiResult.CodeLengthParameter != null) && (multiResult.CodeLengthParameter.ValueString != null))
                 {
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeLength", "Code Length");
-                    str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.CodeLengthParameter.ValueString + result.CodeLengthParameter.UnitString, "Left", 10, "Blue", 12, 0);
-                    str2 = str2 + (str = str + "\n");
-                    str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                    line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeLength", "Code Length");
+                    line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(multiResult.CodeLengthParameter.ValueString + multiResult.CodeLengthParameter.UnitString, "Left", 10, "Blue", 12, 0);
+                    table = table + (line = line + "\n");
+                    table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
                 }
-                if ((result.CodeHeightParameter != null) && (result.CodeHeightParameter.ValueString != null))
+                if ((multiResult.CodeHeightParameter != null) && (multiResult.CodeHeightParameter.ValueString != null))
                 {
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeHeight", "Code Height");
-                    str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 0x17, "Black", 12, 0) + "\t";
-                    str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.CodeHeightParameter.ValueString + result.CodeHeightParameter.UnitString, "Left", 10, "Blue", 12, 0);
-                    str2 = str2 + (str = str + "\n");
-                    str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                    line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeHeight", "Code Height");
+                    line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 0x17, "Black", 12, 0) + "\t";
+                    line = line + Verifier.Device.SpecialSymbol.SetFormatString(multiResult.CodeHeightParameter.ValueString + multiResult.CodeHeightParameter.UnitString, "Left", 10, "Blue", 12, 0);
+                    table = table + (line = line + "\n");
+                    table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
                 }
             }
-            return str2;
+            return table;
         }
 
         /// <summary>
