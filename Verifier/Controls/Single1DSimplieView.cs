@@ -1526,185 +1526,185 @@ namespace Verifier.Controls
         /// </summary>
         public static string CreateStackedGradeTable(Verifier.SymbolResult.ResultNode scanResult, Font printFont, int width)
         {
-            string str = "";
-            string str2 = "";
+            string line = "";
+            string table = "";
             if (scanResult == null)
             {
-                return str2;
+                return table;
             }
             if (scanResult.ChildResults == null)
             {
-                return str2;
+                return table;
             }
             if (scanResult.ChildResults.Count <= 0)
             {
-                return str2;
+                return table;
             }
-            ScanResult result2 = scanResult as ScanResult;
-            if (result2 == null)
+            ScanResult stackedResult = scanResult as ScanResult;
+            if (stackedResult == null)
             {
-                return str2;
+                return table;
             }
-            ScanResult result = null;
+            ScanResult childResult = null;
             string layoutColor = "";
             int intLayoutQuality = 0;
             string micrometerShort = Verifier.SymbolResult.ResultNode.MicrometerShort;
-            str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.StackedDecode", "Stacked Decode") + ":";
-            str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
-            str2 = str2 + str;
+            line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.StackedDecode", "Stacked Decode") + ":";
+            line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
+            table = table + line;
             layoutColor = scanResult.IsDecodeError ? "Red" : "Blue";
             intLayoutQuality = scanResult.IsDecodeError ? 2 : 0;
-            str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.DecodeGradeNumber.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
-            str2 = str2 + (str = str + "\n");
+            line = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.DecodeGradeNumber.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
+            table = table + (line = line + "\n");
             // Each check line is written only when that check was evaluated.
-            if ((result2.StructureCheck != null) && ((result2.StructureCheck.CheckStatus & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
+            if ((stackedResult.StructureCheck != null) && ((stackedResult.StructureCheck.CheckStatus & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
-                str = result2.StructureCheck.TextLabelShort + ":";
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
+                line = stackedResult.StructureCheck.TextLabelShort + ":";
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
                 layoutColor = scanResult.StructureCheck.IsError ? "Red" : "Blue";
                 intLayoutQuality = scanResult.StructureCheck.IsError ? 2 : 0;
-                str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.StructureCheck.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
-                str2 = str2 + (str = str + "\n");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.StructureCheck.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
+                table = table + (line = line + "\n");
             }
-            if ((result2.CodeCompare != null) && ((result2.CodeCompare.ResultStati & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
+            if ((stackedResult.CodeCompare != null) && ((stackedResult.CodeCompare.ResultStati & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeCompare", "Code Compare") + ":";
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeCompare", "Code Compare") + ":";
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
                 // Code compare counts as an error unless its value is exactly 1.
                 layoutColor = (scanResult.CodeCompare.Value != 1f) ? "Red" : "Blue";
                 intLayoutQuality = (scanResult.CodeCompare.Value != 1f) ? 2 : 0;
-                str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
-                str2 = str2 + (str = str + "\n");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.CodeCompare.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
+                table = table + (line = line + "\n");
             }
-            if ((result2.ScanLinkRes != null) && ((result2.ScanLinkRes.Status & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
+            if ((stackedResult.ScanLinkRes != null) && ((stackedResult.ScanLinkRes.Status & ResultStatus.Result_Reported) == ResultStatus.Result_Reported))
             {
-                str = "Scan Link:";
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
+                line = "Scan Link:";
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
                 layoutColor = scanResult.ScanLinkRes.IsError ? "Red" : "Blue";
                 intLayoutQuality = scanResult.ScanLinkRes.IsError ? 2 : 0;
-                str = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.ScanLinkRes.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
-                str2 = str2 + (str = str + "\n");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(scanResult.FormatGrade(scanResult.ScanLinkRes.Grade.ToString()), "Left", 7, layoutColor, 12, intLayoutQuality);
+                table = table + (line = line + "\n");
             }
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             int totalRows = 1;
             try
             {
                 for (int j = 0; j < scanResult.ChildResults.Count; j++)
                 {
-                    result = scanResult.ChildResults[j] as ScanResult;
+                    childResult = scanResult.ChildResults[j] as ScanResult;
                     // The highest RowIndex among the children becomes TotalRows, which sets the
                     // number of row columns. A null child throws, and the catch leaves TotalRows
                     // unchanged.
-                    totalRows = Math.Max((int) totalRows, (int) result.RowIndex);
+                    totalRows = Math.Max((int) totalRows, (int) childResult.RowIndex);
                 }
                 scanResult.TotalRows = totalRows;
             }
             catch
             {
             }
-            str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.StackedRow", "Stacked row") + ":";
-            str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
+            line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.StackedRow", "Stacked row") + ":";
+            line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
             for (int i = 1; i <= scanResult.TotalRows; i++)
             {
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(i.ToString(), "Left", 5, "Blue", 12, 0);
-                str = str + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(i.ToString(), "Left", 5, "Blue", 12, 0);
+                line = line + "\t";
             }
-            str2 = str2 + str;
-            str = Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0);
-            str2 = str2 + str + "\n";
+            table = table + line;
+            line = Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 12, 0);
+            table = table + line + "\n";
             if (scanResult.ScanReflectanceProfileClass != null)
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScanReflectanceProfileClass", "Scan Reflectance Profile") + ":";
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
-                string str6 = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScansProRow", "Total scans pro row") + ":";
-                str6 = Verifier.Device.SpecialSymbol.SetFormatString(str6, "Left", 30, "Black", 12, 0) + "\t";
-                string str7 = "";
-                bool flag = false;
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScanReflectanceProfileClass", "Scan Reflectance Profile") + ":";
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
+                string scansPerRowLabel = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ScansProRow", "Total scans pro row") + ":";
+                scansPerRowLabel = Verifier.Device.SpecialSymbol.SetFormatString(scansPerRowLabel, "Left", 30, "Black", 12, 0) + "\t";
+                string scansPerRowLine = "";
+                bool hasScansPerRow = false;
                 for (int m = 1; m <= scanResult.TotalRows; m++)
                 {
-                    bool flag2 = false;
+                    bool rowFound = false;
                     for (int n = 0; n < scanResult.ChildResults.Count; n++)
                     {
-                        result = scanResult.ChildResults[n] as ScanResult;
-                        // flag keeps the value from the last child looked at, so the scans-per-row
+                        childResult = scanResult.ChildResults[n] as ScanResult;
+                        // hasScansPerRow keeps the value from the last child looked at, so the scans-per-row
                         // line is shown according to the last child only.
-                        flag = result.TotalResults > 1;
-                        if (result.RowIndex == m)
+                        hasScansPerRow = childResult.TotalResults > 1;
+                        if (childResult.RowIndex == m)
                         {
-                            flag2 = true;
-                            if ((result != null) && (result.ScanReflectanceProfileClass != null))
+                            rowFound = true;
+                            if ((childResult != null) && (childResult.ScanReflectanceProfileClass != null))
                             {
-                                layoutColor = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
-                                intLayoutQuality = (result.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
-                                str = str + Verifier.Device.SpecialSymbol.SetFormatString(result.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 5, layoutColor, 12, intLayoutQuality);
-                                if (result.TotalResults > 1)
+                                layoutColor = (childResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+                                intLayoutQuality = (childResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 2 : 0;
+                                line = line + Verifier.Device.SpecialSymbol.SetFormatString(childResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 5, layoutColor, 12, intLayoutQuality);
+                                if (childResult.TotalResults > 1)
                                 {
                                     // "n/m" is red when a row has fewer child scans than expected.
-                                    bool flag3 = result.ChildResults.Count >= result.TotalResults;
-                                    layoutColor = flag3 ? "Blue" : "Red";
-                                    intLayoutQuality = flag3 ? 0 : 2;
-                                    str7 = str7 + Verifier.Device.SpecialSymbol.SetFormatString(result.ChildResults.Count.ToString() + "/" + result.TotalResults.ToString(), "Left", 5, layoutColor, 12, intLayoutQuality);
-                                    str7 = str7 + "\t";
+                                    bool isRowComplete = childResult.ChildResults.Count >= childResult.TotalResults;
+                                    layoutColor = isRowComplete ? "Blue" : "Red";
+                                    intLayoutQuality = isRowComplete ? 0 : 2;
+                                    scansPerRowLine = scansPerRowLine + Verifier.Device.SpecialSymbol.SetFormatString(childResult.ChildResults.Count.ToString() + "/" + childResult.TotalResults.ToString(), "Left", 5, layoutColor, 12, intLayoutQuality);
+                                    scansPerRowLine = scansPerRowLine + "\t";
                                 }
-                                str = str + "\t";
+                                line = line + "\t";
                             }
                         }
                     }
                     // A row with no child still gets a blank cell, so later columns stay in line
                     // with the row numbers.
-                    if (!flag2)
+                    if (!rowFound)
                     {
-                        str = str + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0);
-                        str = str + "\t";
-                        if (flag)
+                        line = line + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0);
+                        line = line + "\t";
+                        if (hasScansPerRow)
                         {
-                            str7 = (str7 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0)) + "\t";
+                            scansPerRowLine = (scansPerRowLine + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Blue", 12, 0)) + "\t";
                         }
                     }
                 }
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 10, "Black", 12, 1);
-                if (flag)
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 10, "Black", 12, 1);
+                if (hasScansPerRow)
                 {
-                    str7 = str7 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 10, "Black", 12, 1);
-                    str7 = (str6 + str7) + "\n";
+                    scansPerRowLine = scansPerRowLine + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 10, "Black", 12, 1);
+                    scansPerRowLine = (scansPerRowLabel + scansPerRowLine) + "\n";
                 }
                 // The scans-per-row line, when present, goes before the profile line.
-                str2 = (str2 + str7 + str) + "\n";
+                table = (table + scansPerRowLine + line) + "\n";
             }
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 10, 0) + "\n";
-            str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.TotalGradeClass", "Total grade class") + ":";
-            int num8 = TextRenderer.MeasureText(str, new Font(printFont, FontStyle.Bold)).Width;
-            num8 = (int) (num8 * 1.2f);
-            int num9 = (int) (num8 / ((float) width));
-            if (num9 >= 90)
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 5, "Black", 10, 0) + "\n";
+            line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.TotalGradeClass", "Total grade class") + ":";
+            int labelWidth = TextRenderer.MeasureText(line, new Font(printFont, FontStyle.Bold)).Width;
+            labelWidth = (int) (labelWidth * 1.2f);
+            int labelColumnWidth = (int) (labelWidth / ((float) width));
+            if (labelColumnWidth >= 90)
             {
-                num9 = 90;
+                labelColumnWidth = 90;
             }
             // The minimum width here is 30, matching this table's 30 % label column.
-            num9 = Math.Max(num9, 30);
-            str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", num9, "Black", 12, 1) + "\t";
-            layoutColor = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
-            intLayoutQuality = (result2.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
-            str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
-            str2 = str2 + (str = str + "\n");
-            str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
-            if ((result2.ZModuleParameter != null) && (result2.ZModuleParameter.ValueString != null))
+            labelColumnWidth = Math.Max(labelColumnWidth, 30);
+            line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", labelColumnWidth, "Black", 12, 1) + "\t";
+            layoutColor = (stackedResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? "Red" : "Blue";
+            intLayoutQuality = (stackedResult.StatusLight != Verifier.SymbolResult.ResultLights.Good) ? 3 : 1;
+            line = line + Verifier.Device.SpecialSymbol.SetFormatString(stackedResult.ScanReflectanceProfileClassNumber.ToString("F1"), "Left", 6, layoutColor, 12, intLayoutQuality);
+            table = table + (line = line + "\n");
+            table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+            if ((stackedResult.ZModuleParameter != null) && (stackedResult.ZModuleParameter.ValueString != null))
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ZModule", "ZModule");
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.ZModuleParameter.ValueString + result2.ZModuleParameter.UnitString, "Left", 10, "Blue", 12, 0);
-                str2 = str2 + (str = str + "\n");
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ZModule", "ZModule");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(stackedResult.ZModuleParameter.ValueString + stackedResult.ZModuleParameter.UnitString, "Left", 10, "Blue", 12, 0);
+                table = table + (line = line + "\n");
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             }
-            if ((result2.CodeHeightParameter != null) && (result2.CodeHeightParameter.ValueString != null))
+            if ((stackedResult.CodeHeightParameter != null) && (stackedResult.CodeHeightParameter.ValueString != null))
             {
-                str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeHeight", "Code Height");
-                str = Verifier.Device.SpecialSymbol.SetFormatString(str, "Left", 30, "Black", 12, 0) + "\t";
-                str = str + Verifier.Device.SpecialSymbol.SetFormatString(result2.CodeHeightParameter.ValueString + result2.CodeHeightParameter.UnitString, "Left", 10, "Blue", 12, 0);
-                str2 = str2 + (str = str + "\n");
-                str2 = str2 + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
+                line = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.CodeHeight", "Code Height");
+                line = Verifier.Device.SpecialSymbol.SetFormatString(line, "Left", 30, "Black", 12, 0) + "\t";
+                line = line + Verifier.Device.SpecialSymbol.SetFormatString(stackedResult.CodeHeightParameter.ValueString + stackedResult.CodeHeightParameter.UnitString, "Left", 10, "Blue", 12, 0);
+                table = table + (line = line + "\n");
+                table = table + Verifier.Device.SpecialSymbol.SetFormatString(" ", "Left", 0x2b, "Black", 4, 0) + "\n";
             }
-            return str2;
+            return table;
         }
 
         /// <summary>
