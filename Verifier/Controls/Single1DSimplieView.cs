@@ -2518,18 +2518,18 @@ namespace Verifier.Controls
         /// </summary>
         private void ResizePanelView(int newHeightOfContent)
         {
-            int num = 3;
+            int gap = 3;
             this.panelView.SuspendLayout();
             this.symbologyContent.Height = newHeightOfContent;
-            this.srpgradingCtrl.Top = ((this.symbologyContent.Top + this.symbologyContent.Height) + num);
+            this.srpgradingCtrl.Top = ((this.symbologyContent.Top + this.symbologyContent.Height) + gap);
             this.panelLiveImage.Top = this.srpgradingCtrl.Top;
-            this.tabControlInfo.Top = ((this.srpgradingCtrl.Top + this.srpgradingCtrl.Height) + num);
-            this.pictureBoxReflectance.Top = ((this.tabControlInfo.Top + this.tabControlInfo.Height) + num);
+            this.tabControlInfo.Top = ((this.srpgradingCtrl.Top + this.srpgradingCtrl.Height) + gap);
+            this.pictureBoxReflectance.Top = ((this.tabControlInfo.Top + this.tabControlInfo.Height) + gap);
             this.panelToolActions.Top = this.pictureBoxReflectance.Top;
             this.panelFrame.Top = this.pictureBoxReflectance.Top;
-            this.pictureBoxReflectance.Height = (this.panelView.Height - this.pictureBoxReflectance.Top) - num;
-            this.resultImageControl.Top = ((this.tabControlInfo.Top + this.tabControlInfo.Height) + num);
-            this.resultImageControl.Height = (this.panelView.Height - this.pictureBoxReflectance.Top) - num;
+            this.pictureBoxReflectance.Height = (this.panelView.Height - this.pictureBoxReflectance.Top) - gap;
+            this.resultImageControl.Top = ((this.tabControlInfo.Top + this.tabControlInfo.Height) + gap);
+            this.resultImageControl.Height = (this.panelView.Height - this.pictureBoxReflectance.Top) - gap;
             this.panelToolActions.Height = this.pictureBoxReflectance.Height;
             this.panelFrame.Height = this.pictureBoxReflectance.Height;
             this._originalPictureBoxHeight = this.pictureBoxReflectance.Height;
@@ -2607,10 +2607,10 @@ namespace Verifier.Controls
         /// </summary>
         public void ReloadComment()
         {
-            string str = "User Comment";
-            Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.UserComment", ref str);
-            this.tabPageUserComment.Text = str;
-            this.commentInfo.Titel = str;
+            string tabTitle = "User Comment";
+            Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.UserComment", ref tabTitle);
+            this.tabPageUserComment.Text = tabTitle;
+            this.commentInfo.Titel = tabTitle;
             if ((base.OwnerDocument != null) && (base.OwnerDocument.Comment != null))
             {
                 this.commentInfo.Content = base.OwnerDocument.Comment.User;
@@ -2640,8 +2640,8 @@ namespace Verifier.Controls
                     this.commentGS1BusinessInfo.IsShowHeader = false;
                     this.commentGS1BusinessInfo.IsScrollable = true;
                     this.commentGS1BusinessInfo.Dock = DockStyle.Fill;
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GS1BusinessComment", "GS1 Business Comment");
-                    this.commentGS1BusinessInfo.Titel = str;
+                    tabTitle = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GS1BusinessComment", "GS1 Business Comment");
+                    this.commentGS1BusinessInfo.Titel = tabTitle;
                     if ((base.OwnerDocument != null) && (base.OwnerDocument.Comment != null))
                     {
                         this.commentGS1BusinessInfo.Content = base.OwnerDocument.Comment.GS1Business;
@@ -2650,25 +2650,25 @@ namespace Verifier.Controls
                     {
                         this.commentGS1BusinessInfo.Content = this.commentGS1BusinessInfo.Content.Replace("\n", "\r\n");
                         this.commentGS1BusinessInfo.Reload();
-                        TabPage page = null;
-                        foreach (TabPage page2 in this.tabControlInfo.TabPages)
+                        TabPage businessPage = null;
+                        foreach (TabPage tabPage in this.tabControlInfo.TabPages)
                         {
-                            if (page2.Contains(this.commentGS1BusinessInfo))
+                            if (tabPage.Contains(this.commentGS1BusinessInfo))
                             {
-                                page = page2;
+                                businessPage = tabPage;
                                 break;
                             }
                         }
-                        if (page == null)
+                        if (businessPage == null)
                         {
-                            page = new TabPage();
-                            page.Name = "GS1BusinessComment";
-                            page.Controls.Add(this.commentGS1BusinessInfo);
-                            this.tabControlInfo.TabPages.Add(page);
+                            businessPage = new TabPage();
+                            businessPage.Name = "GS1BusinessComment";
+                            businessPage.Controls.Add(this.commentGS1BusinessInfo);
+                            this.tabControlInfo.TabPages.Add(businessPage);
                             this.commentGS1BusinessInfo.Dock = DockStyle.Fill;
                             this.commentGS1BusinessInfo.Visible = true;
                         }
-                        page.Text = this.commentGS1BusinessInfo.Titel;
+                        businessPage.Text = this.commentGS1BusinessInfo.Titel;
                     }
                     else
                     {
@@ -2687,8 +2687,8 @@ namespace Verifier.Controls
                     this.commentGS1EductionInfo.IsShowHeader = false;
                     this.commentGS1EductionInfo.IsScrollable = true;
                     this.commentGS1EductionInfo.Dock = DockStyle.Fill;
-                    str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GS1EducationalComment", "GS1 Educational Comment");
-                    this.commentGS1EductionInfo.Titel = str;
+                    tabTitle = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.GS1EducationalComment", "GS1 Educational Comment");
+                    this.commentGS1EductionInfo.Titel = tabTitle;
                     if ((base.OwnerDocument != null) && (base.OwnerDocument.Comment != null))
                     {
                         this.commentGS1EductionInfo.Content = base.OwnerDocument.Comment.GS1Educational;
@@ -2697,25 +2697,25 @@ namespace Verifier.Controls
                     {
                         this.commentGS1EductionInfo.Content = this.commentGS1EductionInfo.Content.Replace("\n", "\r\n");
                         this.commentGS1EductionInfo.Reload();
-                        TabPage page3 = null;
-                        foreach (TabPage page4 in this.tabControlInfo.TabPages)
+                        TabPage educationalPage = null;
+                        foreach (TabPage tabPage in this.tabControlInfo.TabPages)
                         {
-                            if (page4.Contains(this.commentGS1EductionInfo))
+                            if (tabPage.Contains(this.commentGS1EductionInfo))
                             {
-                                page3 = page4;
+                                educationalPage = tabPage;
                                 break;
                             }
                         }
-                        if (page3 == null)
+                        if (educationalPage == null)
                         {
-                            page3 = new TabPage();
-                            page3.Name = "GS1EducationalComment";
-                            page3.Controls.Add(this.commentGS1EductionInfo);
-                            this.tabControlInfo.TabPages.Add(page3);
+                            educationalPage = new TabPage();
+                            educationalPage.Name = "GS1EducationalComment";
+                            educationalPage.Controls.Add(this.commentGS1EductionInfo);
+                            this.tabControlInfo.TabPages.Add(educationalPage);
                             this.commentGS1EductionInfo.Dock = DockStyle.Fill;
                             this.commentGS1EductionInfo.Visible = true;
                         }
-                        page3.Text = this.commentGS1EductionInfo.Titel;
+                        educationalPage.Text = this.commentGS1EductionInfo.Titel;
                     }
                     else
                     {
@@ -2782,9 +2782,9 @@ namespace Verifier.Controls
             }
             try
             {
-                bool flag = false;
-                this._savedFileName = Single2DTextView.CreateFileNameString(base.OwnerDocument, ref flag);
-                if (flag)
+                bool isModified = false;
+                this._savedFileName = Single2DTextView.CreateFileNameString(base.OwnerDocument, ref isModified);
+                if (isModified)
                 {
                     // Unsaved documents get the not-saved marker before the title.
                     this.labelCaption.Text = BasicFunctions.NotSavedSymbol + this.labelCaption.Text;
