@@ -1840,13 +1840,13 @@ namespace Verifier.Controls
             this._isSingleMeasure = this._scanresult.MeasureType == MeasureTypes.Single;
             if (this._scanresult != null)
             {
-                string str2 = "";
+                string displayText = "";
                 this.symbologyContent.Relaod();
                 if (this._scanresult.Symbology != Verifier.SymbolResult.Symbologies.None)
                 {
-                    string str3 = string.IsNullOrEmpty(this._scanresult.SymbologyName) ? this._scanresult.Symbology.ToString() : this._scanresult.SymbologyName;
-                    Localizator.Translate("Symbology.Text." + this._scanresult.Symbology.ToString(), ref str3);
-                    this.symbologyContent.Symbology = str3;
+                    string symbologyName = string.IsNullOrEmpty(this._scanresult.SymbologyName) ? this._scanresult.Symbology.ToString() : this._scanresult.SymbologyName;
+                    Localizator.Translate("Symbology.Text." + this._scanresult.Symbology.ToString(), ref symbologyName);
+                    this.symbologyContent.Symbology = symbologyName;
                 }
                 else
                 {
@@ -1863,14 +1863,14 @@ namespace Verifier.Controls
                 }
                 this.symbologyContent.Content = strNormal;
                 this.symbologyContent.isError = this._scanresult.StatusLight == Verifier.SymbolResult.ResultLights.Fail;
-                StringBuilder builder = new StringBuilder();
-                StringBuilder builder2 = new StringBuilder();
-                StringBuilder builder3 = new StringBuilder();
-                int num = 0;
-                int num2 = 0;
-                int num3 = 0;
+                StringBuilder errorBuilder = new StringBuilder();
+                StringBuilder warningBuilder = new StringBuilder();
+                StringBuilder infoBuilder = new StringBuilder();
+                int errorCount = 0;
+                int warningCount = 0;
+                int infoCount = 0;
                 // Errors come from ErrorArray, or else from ErrorV2Array. Bold-display messages
-                // are listed first. num, num2 and num3 keep running counts for errors, warnings
+                // are listed first. errorCount, warningCount and infoCount keep running counts for errors, warnings
                 // and infos, passed as the message index.
                 if (this._scanresult.ErrorArray.Count > 0)
                 {
@@ -1879,9 +1879,9 @@ namespace Verifier.Controls
                         ErrorMessage message = this._scanresult.ErrorArray[i];
                         if (message.IsBoldDisplay)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message, num, this._scanresult);
-                            builder.Append(str2);
-                            num++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message, errorCount, this._scanresult);
+                            errorBuilder.Append(displayText);
+                            errorCount++;
                         }
                     }
                     for (int j = 0; j < this._scanresult.ErrorArray.Count; j++)
@@ -1891,35 +1891,35 @@ namespace Verifier.Controls
                         {
                             if (!message2.IsBoldDisplay)
                             {
-                                str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, num, this._scanresult);
+                                displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, errorCount, this._scanresult);
                                 if (message2.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                                 {
                                     // This message is shown on a single line followed by a pointer
                                     // to the text report, instead of its full multi-line text.
-                                    str2 = str2.Replace("\r\n", "");
-                                    builder.Append(str2);
-                                    str2 = "Details of error message are in the text report";
-                                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DetailErrorInTextReport", ref str2);
-                                    builder.Append(" <" + str2 + ">\r\n");
+                                    displayText = displayText.Replace("\r\n", "");
+                                    errorBuilder.Append(displayText);
+                                    displayText = "Details of error message are in the text report";
+                                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DetailErrorInTextReport", ref displayText);
+                                    errorBuilder.Append(" <" + displayText + ">\r\n");
                                 }
                                 else
                                 {
-                                    builder.Append(str2);
+                                    errorBuilder.Append(displayText);
                                 }
-                                num++;
+                                errorCount++;
                             }
                         }
                         else if (message2.IsWarning)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, num2, this._scanresult);
-                            builder2.Append(str2);
-                            num2++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, warningCount, this._scanresult);
+                            warningBuilder.Append(displayText);
+                            warningCount++;
                         }
                         else if (message2.IsInfoMsg)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, num3, this._scanresult);
-                            builder3.Append(str2);
-                            num3++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessage(message2, infoCount, this._scanresult);
+                            infoBuilder.Append(displayText);
+                            infoCount++;
                         }
                     }
                 }
@@ -1930,9 +1930,9 @@ namespace Verifier.Controls
                         ErrorMessageV2 mv2 = this._scanresult.ErrorV2Array[k];
                         if (mv2.IsBoldDisplay)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv2, num);
-                            builder.Append(str2);
-                            num++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv2, errorCount);
+                            errorBuilder.Append(displayText);
+                            errorCount++;
                         }
                     }
                     for (int m = 0; m < this._scanresult.ErrorV2Array.Count; m++)
@@ -1942,33 +1942,33 @@ namespace Verifier.Controls
                         {
                             if (!mv4.IsBoldDisplay)
                             {
-                                str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, num);
+                                displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, errorCount);
                                 if (mv4.MessageID == ErrorMessageType.CA_Error_In_CodeAnalysis)
                                 {
-                                    str2 = str2.Replace("\r\n", "");
-                                    builder.Append(str2);
-                                    str2 = "Details of error message are in the text report";
-                                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DetailErrorInTextReport", ref str2);
-                                    builder.Append(" <" + str2 + ">\r\n");
+                                    displayText = displayText.Replace("\r\n", "");
+                                    errorBuilder.Append(displayText);
+                                    displayText = "Details of error message are in the text report";
+                                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.DetailErrorInTextReport", ref displayText);
+                                    errorBuilder.Append(" <" + displayText + ">\r\n");
                                 }
                                 else
                                 {
-                                    builder.Append(str2);
+                                    errorBuilder.Append(displayText);
                                 }
-                                num++;
+                                errorCount++;
                             }
                         }
                         else if (mv4.IsWarning)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, num2);
-                            builder2.Append(str2);
-                            num2++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, warningCount);
+                            warningBuilder.Append(displayText);
+                            warningCount++;
                         }
                         else if (mv4.IsInfoMsg)
                         {
-                            str2 = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, num3);
-                            builder3.Append(str2);
-                            num3++;
+                            displayText = Verifier.SymbolResult.ResultNode.CreateErrorMessageV2(this._scanresult, mv4, infoCount);
+                            infoBuilder.Append(displayText);
+                            infoCount++;
                         }
                     }
                 }
@@ -1978,34 +1978,34 @@ namespace Verifier.Controls
                     // warning tab selected later takes over only if it has content.
                     this.tabControlInfo.SelectedTab = this.tabPageUserComment;
                 }
-                if (num3 > 0)
+                if (infoCount > 0)
                 {
-                    str2 = "Info";
-                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Info", ref str2);
-                    this.infoInfo.Titel = str2;
-                    this.infoInfo.Content = builder3.ToString();
+                    displayText = "Info";
+                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Info", ref displayText);
+                    this.infoInfo.Titel = displayText;
+                    this.infoInfo.Content = infoBuilder.ToString();
                     // The info box scrolls from three messages up.
-                    this.infoInfo.IsScrollable = num3 >= 3;
+                    this.infoInfo.IsScrollable = infoCount >= 3;
                     this.infoInfo.IsShowHeader = false;
                     this.infoInfo.Reload();
-                    TabPage page = null;
-                    foreach (TabPage page2 in this.tabControlInfo.TabPages)
+                    TabPage infoPage = null;
+                    foreach (TabPage tabPage in this.tabControlInfo.TabPages)
                     {
-                        if (page2.Contains(this.infoInfo))
+                        if (tabPage.Contains(this.infoInfo))
                         {
-                            page = page2;
+                            infoPage = tabPage;
                             break;
                         }
                     }
-                    if (page == null)
+                    if (infoPage == null)
                     {
-                        page = new TabPage();
-                        page.Name = "infoInfo";
-                        page.Controls.Add(this.infoInfo);
-                        page.Text = this.infoInfo.Titel;
+                        infoPage = new TabPage();
+                        infoPage.Name = "infoInfo";
+                        infoPage.Controls.Add(this.infoInfo);
+                        infoPage.Text = this.infoInfo.Titel;
                         // The info tab is inserted at position 2, before the comment tab, and only
                         // once. A later Reload finds the existing page through Contains.
-                        this.tabControlInfo.TabPages.Insert(2, page);
+                        this.tabControlInfo.TabPages.Insert(2, infoPage);
                         this.infoInfo.Dock = DockStyle.Fill;
                     }
                 }
@@ -2020,44 +2020,44 @@ namespace Verifier.Controls
                         }
                     }
                 }
-                str2 = "Warning";
-                Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Warning", ref str2);
-                this.tabPageWarnings.Text = str2;
-                this.warningInfo.Titel = str2;
+                displayText = "Warning";
+                Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Warning", ref displayText);
+                this.tabPageWarnings.Text = displayText;
+                this.warningInfo.Titel = displayText;
                 this.warningInfo.IsShowHeader = false;
-                if (num2 == 0)
+                if (warningCount == 0)
                 {
                     this.warningInfo.IsWarning = false;
-                    str2 = "No warning";
-                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.NoWarning", ref str2);
-                    this.warningInfo.Content = str2;
+                    displayText = "No warning";
+                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.NoWarning", ref displayText);
+                    this.warningInfo.Content = displayText;
                 }
                 else
                 {
                     this.warningInfo.IsWarning = true;
-                    this.warningInfo.Content = builder2.ToString();
-                    this.warningInfo.IsScrollable = num2 >= 3;
+                    this.warningInfo.Content = warningBuilder.ToString();
+                    this.warningInfo.IsScrollable = warningCount >= 3;
                     this.tabControlInfo.SelectedTab = this.tabPageWarnings;
                 }
                 this.warningInfo.Reload();
                 this.warningInfo.Dock = DockStyle.Fill;
-                str2 = "Error";
-                Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Error", ref str2);
-                this.tabPageErrors.Text = str2;
-                this.errorInfo.Titel = str2;
+                displayText = "Error";
+                Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Error", ref displayText);
+                this.tabPageErrors.Text = displayText;
+                this.errorInfo.Titel = displayText;
                 this.errorInfo.IsShowHeader = false;
-                if (num == 0)
+                if (errorCount == 0)
                 {
                     this.errorInfo.IsError = false;
-                    str2 = "No Error";
-                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.NoError", ref str2);
-                    this.errorInfo.Content = str2;
+                    displayText = "No Error";
+                    Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.NoError", ref displayText);
+                    this.errorInfo.Content = displayText;
                 }
                 else
                 {
                     this.errorInfo.IsError = true;
-                    this.errorInfo.Content = builder.ToString();
-                    this.errorInfo.IsScrollable = num >= 3;
+                    this.errorInfo.Content = errorBuilder.ToString();
+                    this.errorInfo.IsScrollable = errorCount >= 3;
                     // Tab selection order is info/comment, then warnings, then errors, so errors
                     // win when present.
                     this.tabControlInfo.SelectedTab = this.tabPageErrors;
@@ -2203,10 +2203,10 @@ namespace Verifier.Controls
                             // CalibFactor is scaled by 1e6 and converted to mil when the result
                             // uses mil units. A value that will not parse throws to the outer
                             // catch, and no profile image is made.
-                            float num9 = float.Parse(this._scanresult.CalibFactor) / 1E+06f;
+                            float calibFactor = float.Parse(this._scanresult.CalibFactor) / 1E+06f;
                             if (this._scanresult.IsMilUnit)
                             {
-                                num9 = BasicFunctions.MillimeterToMil(num9);
+                                calibFactor = BasicFunctions.MillimeterToMil(calibFactor);
                                 points[15] = 1f;
                             }
                             else
@@ -2220,12 +2220,12 @@ namespace Verifier.Controls
                             _reflectanceGraph.Pro_Essential_Add_All_Data(0);
                             _reflectanceGraph.Pro_Essential_Add_All_Data(1);
 
-                            Image image = this.pictureBoxReflectance.Image;
-                            int num10 = 1600;
+                            Image oldImage = this.pictureBoxReflectance.Image;
+                            int imageWidth = 1600;
                             try
                             {
-                                int num11 = Screen.FromControl(this).Bounds.Width;
-                                num10 = (int) (num11 * 0.7f);
+                                int screenWidth = Screen.FromControl(this).Bounds.Width;
+                                imageWidth = (int) (screenWidth * 0.7f);
                             }
                             catch
                             {
@@ -2233,13 +2233,13 @@ namespace Verifier.Controls
                             // 229/545 is the designer size of the profile box, so the image keeps
                             // its aspect at 70 % of screen width. A 1920 px screen gives 1344 ×
                             // 564. 1600 px is used when the screen cannot be read.
-                            int num13 = (num10 * 0xe5) / 0x221;
+                            int imageHeight = (imageWidth * 0xe5) / 0x221;
                             // Swap in the new image before disposing the old one, so the box never
                             // refers to a disposed bitmap.
-                            this.pictureBoxReflectance.Image = _reflectanceGraph.getFullImage(num10, num13, Color.White, Color.Black);
-                            if (image != null)
+                            this.pictureBoxReflectance.Image = _reflectanceGraph.getFullImage(imageWidth, imageHeight, Color.White, Color.Black);
+                            if (oldImage != null)
                             {
-                                image.Dispose();
+                                oldImage.Dispose();
                             }
                             _reflectanceGraph.Dispose();
                             _reflectanceGraph = null;
@@ -2259,25 +2259,25 @@ namespace Verifier.Controls
                 try
                 {
                     this.srpgradingCtrl.Light = this._scanresult.StatusLight;
-                    str2 = "";
+                    displayText = "";
                     // Any light other than Fail, Good or Warning is labelled with the Fail
                     // translation, with NoDecode as the fallback text.
-                    string result = ResultLights.NoDecode.ToString();
+                    string lightText = ResultLights.NoDecode.ToString();
                     if (((this._scanresult.StatusLight == ResultLights.Fail) || (this._scanresult.StatusLight == ResultLights.Good)) || (this._scanresult.StatusLight == ResultLights.Warning))
                     {
-                        Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref result);
+                        Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light." + this._scanresult.StatusLight.ToString(), ref lightText);
                     }
                     else
                     {
-                        Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Fail", ref result);
+                        Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Light.Fail", ref lightText);
                     }
-                    str2 = str2 + result + " ";
+                    displayText = displayText + lightText + " ";
                     // The grade is left off for a failed result.
                     if (this._scanresult.StatusLight != Verifier.SymbolResult.ResultLights.Fail)
                     {
-                        str2 = str2 + this._scanresult.ScanReflectanceProfileClass;
+                        displayText = displayText + this._scanresult.ScanReflectanceProfileClass;
                     }
-                    this.srpgradingCtrl.Content = str2;
+                    this.srpgradingCtrl.Content = displayText;
                     try
                     {
                         this.srpgradingCtrl.IsComplete = ScanDocument.IsCompleteMeasureDocument(_scanresult.XmlResult);
@@ -2316,8 +2316,8 @@ namespace Verifier.Controls
                 // This StringReader is created and not used.
                 new StringReader(this._tableString);
                 // Measuring pass only, with no graphics. Its height plus 10 px sizes panelTable.
-                int num12 = this.CreateTableGrafics(null);
-                this.panelTable.SetBounds(this.panelTable.Location.X, this.panelTable.Location.Y, this._maxWidth, num12 + 10);
+                int tableHeight = this.CreateTableGrafics(null);
+                this.panelTable.SetBounds(this.panelTable.Location.X, this.panelTable.Location.Y, this._maxWidth, tableHeight + 10);
                 try
                 {
                     bool isError = false;
@@ -2329,13 +2329,13 @@ namespace Verifier.Controls
                         this.articleDatabaseInfo.IsError = isError;
                         this.articleDatabaseInfo.Content = content;
                         this.articleDatabaseInfo.Titel = Localizator.Translate("SymbolResult.Text.ADB", "Database (ADB)");
-                        TabPage page3 = new TabPage();
-                        page3.Name = "ADBTabpage";
-                        page3.Text = this.articleDatabaseInfo.Titel;
-                        page3.Controls.Add(this.articleDatabaseInfo);
-                        this.tabControlInfo.TabPages.Add(page3);
+                        TabPage adbPage = new TabPage();
+                        adbPage.Name = "ADBTabpage";
+                        adbPage.Text = this.articleDatabaseInfo.Titel;
+                        adbPage.Controls.Add(this.articleDatabaseInfo);
+                        this.tabControlInfo.TabPages.Add(adbPage);
                         this.articleDatabaseInfo.Dock = DockStyle.Fill;
-                        this.tabControlInfo.SelectedTab = page3;
+                        this.tabControlInfo.SelectedTab = adbPage;
                     }
                 }
                 catch (Exception)
@@ -2345,8 +2345,8 @@ namespace Verifier.Controls
                 // The GUID is shown only for a top-level result.
                 if (this._scanresult.ParentNode == null)
                 {
-                    str2 = Localizator.Translate("SymbolResult.Text.GUID", "GUID");
-                    this.textBoxGlobalID.Text = str2 + ": " + Verifier.SymbolResult.Functions.FormatGUID(this._scanresult);
+                    displayText = Localizator.Translate("SymbolResult.Text.GUID", "GUID");
+                    this.textBoxGlobalID.Text = displayText + ": " + Verifier.SymbolResult.Functions.FormatGUID(this._scanresult);
                     this.textBoxGlobalID.Visible = true;
                 }
 
@@ -2362,13 +2362,13 @@ namespace Verifier.Controls
             this.resultImageControl.Visible = false;
             this.panelFrame.Visible = false;
             this.pictureBoxReflectance.Visible = false;
-            bool present = false;
+            bool showScanImage = false;
             if (this._scanresult.ScanImage != null)
             {
                 // The scanned image is offered for single, statistic and stacked measures. Multi
                 // measures never show it.
-                present = this._isSingleMeasure || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416);
-                if (present)
+                showScanImage = this._isSingleMeasure || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage) || (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416);
+                if (showScanImage)
                 {
                     if (this.resultImageControl != null)
                     {
@@ -2381,24 +2381,24 @@ namespace Verifier.Controls
                     this.resultImageControl.IsNegativeSymbol = this._scanresult.IsNegativeSymbol;
                     try
                     {
-                        string s = this._scanresult.Aperture;
-                        s = s.Replace(',', '.');
+                        string apertureText = this._scanresult.Aperture;
+                        apertureText = apertureText.Replace(',', '.');
                         // Aperture in mil, with ',' accepted as the decimal sign. It is turned
                         // into micrometers: 6 mil gives 152.4.
-                        int num17 = int.Parse(s, ResultNode.Culture);
-                        this.resultImageControl.ModuleSize = ((float) num17) * 25.4f;
+                        int apertureMil = int.Parse(apertureText, ResultNode.Culture);
+                        this.resultImageControl.ModuleSize = ((float) apertureMil) * 25.4f;
                     }
                     catch
                     {
                     }
                     List<PointF> scanLines = new List<PointF>();
                     Verifier.SymbolResult.ScanResult childresult = null;
-                    Verifier.SymbolResult.ScanResult result6 = null;
+                    Verifier.SymbolResult.ScanResult rowScan = null;
                     if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
                     {
-                        for (int num18 = 0; num18 < this._scanresult.ChildResults.Count; num18++)
+                        for (int childIndex = 0; childIndex < this._scanresult.ChildResults.Count; childIndex++)
                         {
-                            childresult = this._scanresult.ChildResults[num18] as Verifier.SymbolResult.ScanResult;
+                            childresult = this._scanresult.ChildResults[childIndex] as Verifier.SymbolResult.ScanResult;
                             if (childresult != null)
                             {
                                 scanLines.Add(childresult.StartPoint);
@@ -2408,20 +2408,20 @@ namespace Verifier.Controls
                     }
                     else if (this._scanresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Stacked15416)
                     {
-                        for (int num23 = 0; num23 < this._scanresult.ChildResults.Count; num23++)
+                        for (int childIndex = 0; childIndex < this._scanresult.ChildResults.Count; childIndex++)
                         {
-                            childresult = this._scanresult.ChildResults[num23] as Verifier.SymbolResult.ScanResult;
+                            childresult = this._scanresult.ChildResults[childIndex] as Verifier.SymbolResult.ScanResult;
                             if (childresult != null)
                             {
                                 if (childresult.MeasureType == Verifier.SymbolResult.MeasureTypes.Multiaverage)
                                 {
-                                    for (int num21 = 0; num21 < childresult.ChildResults.Count; num21++)
+                                    for (int scanIndex = 0; scanIndex < childresult.ChildResults.Count; scanIndex++)
                                     {
-                                        result6 = childresult.ChildResults[num21] as Verifier.SymbolResult.ScanResult;
-                                        if (result6 != null)
+                                        rowScan = childresult.ChildResults[scanIndex] as Verifier.SymbolResult.ScanResult;
+                                        if (rowScan != null)
                                         {
-                                            scanLines.Add(result6.StartPoint);
-                                            scanLines.Add(result6.StopPoint);
+                                            scanLines.Add(rowScan.StartPoint);
+                                            scanLines.Add(rowScan.StopPoint);
                                         }
                                     }
                                 }
@@ -2457,7 +2457,7 @@ namespace Verifier.Controls
                     this.resultImageControl.ImageScan = this._scanresult.ScanImage;
                 }
             }
-            if (present)
+            if (showScanImage)
             {
                 this.buttonShowInfo.Visible = true;
                 this.resultImageControl.Visible = true;
