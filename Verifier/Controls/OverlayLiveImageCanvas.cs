@@ -76,8 +76,8 @@ namespace Verifier.Controls
                     // and the zoom. Example: e.X 250, image at X 50, zoom 2 gives 100.
                     // ConvertImageCordToControlCord is the inverse.
                     float x = (((float)e.X) - this.ScanImagePosition.X) / base._zoomFactor;
-                    float num2 = (((float)e.Y) - this.ScanImagePosition.Y) / base._zoomFactor;
-                    this._activeROI.SetMousePointInScanImage(x, num2);
+                    float y = (((float)e.Y) - this.ScanImagePosition.Y) / base._zoomFactor;
+                    this._activeROI.SetMousePointInScanImage(x, y);
                 }
                 catch
                 {
@@ -195,8 +195,8 @@ namespace Verifier.Controls
                 try
                 {
                     float x = (((float)e.X) - this.ScanImagePosition.X) / base._zoomFactor;
-                    float num2 = (((float)e.Y) - this.ScanImagePosition.Y) / base._zoomFactor;
-                    this._activeROI.SetMousePointInScanImage(x, num2);
+                    float y = (((float)e.Y) - this.ScanImagePosition.Y) / base._zoomFactor;
+                    this._activeROI.SetMousePointInScanImage(x, y);
                 }
                 catch
                 {
@@ -273,11 +273,11 @@ namespace Verifier.Controls
             {
                 if ((this._overlayScan != null) && (this._overlayScan.Image != null))
                 {
-                    string str = (string)this._overlayScan.Image.Tag;
+                    string tag = (string)this._overlayScan.Image.Tag;
                     // The zoom limits apply only when the tag is exactly "LiveImage", so a tag
                     // with further tokens zooms without them. Above 5.5 only zooming out is
                     // allowed, and at or below MinZoomFactor only zooming in.
-                    if (((str != null) && (str.CompareTo("LiveImage") == 0)))
+                    if (((tag != null) && (tag.CompareTo("LiveImage") == 0)))
                     {
                         if (((base.ZoomFactor > 5.5) && (e.Delta > 0)))
                         {
