@@ -299,66 +299,66 @@ namespace Verifier.Controls
             int height = base._control.Height;
             if ((this._overlayScan != null) && (this._overlayScan.Image != null))
             {
-                int num3 = this._overlayScan.Image.Width;
+                int imageWidth = this._overlayScan.Image.Width;
                 this._overlayScan.HighQualityShrinking = false;
                 Color color = Color.FromArgb(150, Color.Gold);
                 SolidBrush brush = new SolidBrush(color);
                 Pen pen = new Pen(color, 1f);
                 FillMode fillmode = FillMode.Winding;
                 // The busy indicator sits in the top-right corner, centred at 95 percent of the
-                // width and 5 percent of the height, with a half-length num6 of at least 30 px. If
-                // the centre is closer to the top than num6, it is pushed down to num6 + 2 so the
-                // diamond stays on screen. Example: height 400 gives num5 20 and num6 30, so num5
-                // becomes 32 and num7 67.
-                int num4 = (19 * width) / 20;
-                int num5 = height / 20;
-                int num6 = Math.Max(30, height / 0x20);
-                if (num5 < num6)
+                // width and 5 percent of the height, with a half-length tipDistance of at least 30 px. If
+                // the centre is closer to the top than tipDistance, it is pushed down to tipDistance + 2 so the
+                // diamond stays on screen. Example: height 400 gives centerY 20 and tipDistance 30, so centerY
+                // becomes 32 and indicatorBottom 67.
+                int centerX = (19 * width) / 20;
+                int centerY = height / 20;
+                int tipDistance = Math.Max(30, height / 0x20);
+                if (centerY < tipDistance)
                 {
-                    num5 = num6 + 2;
+                    centerY = tipDistance + 2;
                 }
-                int num7 = (num5 + num6) + 5;
-                PointF[] tfArray = new PointF[4];
-                PointF center = new PointF((float)num4, (float)num5);
+                int indicatorBottom = (centerY + tipDistance) + 5;
+                PointF[] diamond = new PointF[4];
+                PointF center = new PointF((float)centerX, (float)centerY);
                 // The diamond turns 30 degrees per scan and repeats every 12 scans. The angle is
                 // negative, so it turns clockwise on screen.
-                int num8 = ((int)this._countOfScan) % 12;
-                int angle = -30 * num8;
+                int phase = ((int)this._countOfScan) % 12;
+                int angle = -30 * phase;
                 // The diamond points are bottom tip, left, top tip and right, each rotated about
                 // the centre. The side points sit one third of the tip distance from the centre.
-                tfArray[0].X = num4;
-                tfArray[0].Y = num5 + num6;
-                PointF ef2 = this.PointRotate(center, tfArray[0], (double)angle);
-                tfArray[0].X = ef2.X;
-                tfArray[0].Y = ef2.Y;
-                tfArray[1].X = num4 - (num6 / 3);
-                tfArray[1].Y = num5;
-                ef2 = this.PointRotate(center, tfArray[1], (double)angle);
-                tfArray[1].X = ef2.X;
-                tfArray[1].Y = ef2.Y;
-                tfArray[2].X = num4;
-                tfArray[2].Y = num5 - num6;
-                ef2 = this.PointRotate(center, tfArray[2], (double)angle);
-                tfArray[2].X = ef2.X;
-                tfArray[2].Y = ef2.Y;
-                tfArray[3].X = num4 + (num6 / 3);
-                tfArray[3].Y = num5;
-                ef2 = this.PointRotate(center, tfArray[3], (double)angle);
-                tfArray[3].X = ef2.X;
-                tfArray[3].Y = ef2.Y;
-                e.Graphics.DrawPolygon(pen, tfArray);
-                e.Graphics.FillPolygon(brush, tfArray, fillmode);
+                diamond[0].X = centerX;
+                diamond[0].Y = centerY + tipDistance;
+                PointF rotated = this.PointRotate(center, diamond[0], (double)angle);
+                diamond[0].X = rotated.X;
+                diamond[0].Y = rotated.Y;
+                diamond[1].X = centerX - (tipDistance / 3);
+                diamond[1].Y = centerY;
+                rotated = this.PointRotate(center, diamond[1], (double)angle);
+                diamond[1].X = rotated.X;
+                diamond[1].Y = rotated.Y;
+                diamond[2].X = centerX;
+                diamond[2].Y = centerY - tipDistance;
+                rotated = this.PointRotate(center, diamond[2], (double)angle);
+                diamond[2].X = rotated.X;
+                diamond[2].Y = rotated.Y;
+                diamond[3].X = centerX + (tipDistance / 3);
+                diamond[3].Y = centerY;
+                rotated = this.PointRotate(center, diamond[3], (double)angle);
+                diamond[3].X = rotated.X;
+                diamond[3].Y = rotated.Y;
+                e.Graphics.DrawPolygon(pen, diamond);
+                e.Graphics.FillPolygon(brush, diamond, fillmode);
                 try
                 {
                     if ((this._overlayScan != null) && this._overlayScan.IsDisplayImageMirrored)
                     {
-                        int num9 = this._mirrorSymolImage.Width / 2;
-                        int num10 = this._mirrorSymolImage.Height / 2;
+                        int iconWidth = this._mirrorSymolImage.Width / 2;
+                        int iconHeight = this._mirrorSymolImage.Height / 2;
                         // The mirror icon is drawn at half size, 10 px from the right edge. It
                         // sits below the busy indicator or at one twelfth of the height, whichever
                         // is lower.
-                        float num11 = Math.Max(num7, height / 12);
-                        e.Graphics.DrawImage(this._mirrorSymolImage, (float)((width - num9) - 10), num11, num9, num10);
+                        float iconTop = Math.Max(indicatorBottom, height / 12);
+                        e.Graphics.DrawImage(this._mirrorSymolImage, (float)((width - iconWidth) - 10), iconTop, iconWidth, iconHeight);
                     }
                 }
                 catch
@@ -501,7 +501,7 @@ namespace Verifier.Controls
                                     if ((this._symBolPos[0].Y == 0f) && (this._symBolPos[1].Y == 0f))
                                     {
 
-                                        float x = Math.Abs(Math.Abs(this._symBolPos[0].X - this._symBolPos[1].X) - num3);
+                                        float x = Math.Abs(Math.Abs(this._symBolPos[0].X - this._symBolPos[1].X) - imageWidth);
                                         if (x <= 5f)
                                         {
                                             throw new Exception("Invalid roi");
