@@ -371,83 +371,83 @@ namespace Verifier.Controls
                 }
                 // The image Tag is a list of ';'-separated tokens. Unknown tokens are ignored, and
                 // only the last DPM_AREA token is kept.
-                string[] strArray = ((string)this._overlayScan.Image.Tag).Split(new char[] { ';' });
-                string str2 = "";
-                bool flag = false;
-                bool flag2 = false;
-                bool flag3 = false;
-                bool flag4 = false;
-                bool flag5 = false;
-                bool flag6 = false;
+                string[] tokens = ((string)this._overlayScan.Image.Tag).Split(new char[] { ';' });
+                string token = "";
+                bool notCalibrated = false;
+                bool waitForLive = false;
+                bool waitForScan = false;
+                bool liveWith1DPos = false;
+                bool liveWithPos = false;
+                bool liveImage = false;
                 string resultArea = "";
-                for (int i = 0; i < strArray.Length; i++)
+                for (int i = 0; i < tokens.Length; i++)
                 {
-                    str2 = strArray[i];
-                    if (!(String.IsNullOrEmpty(str2)))
+                    token = tokens[i];
+                    if (!(String.IsNullOrEmpty(token)))
                     {
-                        if (str2.CompareTo("CalibResult") == 0)
+                        if (token.CompareTo("CalibResult") == 0)
                         {
                             this._overlayScan.HighQualityShrinking = true;
                         }
-                        else if (str2.CompareTo("NotCalibrated") == 0)
+                        else if (token.CompareTo("NotCalibrated") == 0)
                         {
-                            flag = true;
+                            notCalibrated = true;
                         }
-                        else if (str2.CompareTo("WaitForLive") == 0)
+                        else if (token.CompareTo("WaitForLive") == 0)
                         {
-                            flag2 = true;
+                            waitForLive = true;
                         }
-                        else if (str2.CompareTo("WaitForScan") == 0)
+                        else if (token.CompareTo("WaitForScan") == 0)
                         {
-                            flag3 = true;
+                            waitForScan = true;
                         }
-                        else if (str2.CompareTo("LiveImage") == 0)
+                        else if (token.CompareTo("LiveImage") == 0)
                         {
-                            flag6 = true;
+                            liveImage = true;
                         }
-                        else if (str2.CompareTo("LiveWithPos") == 0)
+                        else if (token.CompareTo("LiveWithPos") == 0)
                         {
-                            flag5 = true;
+                            liveWithPos = true;
                         }
-                        else if (str2.CompareTo("LiveWith1DPos") == 0)
+                        else if (token.CompareTo("LiveWith1DPos") == 0)
                         {
-                            flag4 = true;
+                            liveWith1DPos = true;
                         }
-                        else if (str2.StartsWith("DPM_AREA"))
+                        else if (token.StartsWith("DPM_AREA"))
                         {
-                            resultArea = str2;
+                            resultArea = token;
                         }
                     }
                 }
                 // WaitForLive wins over WaitForScan. The calibration warning is drawn
                 // independently of both.
-                if (flag2)
+                if (waitForLive)
                 {
-                    string text = "Waiting for live image ...";
-                    Localizator.Translate("SymbolResult.Text.WaitForLive", ref text);
+                    string waitForLiveText = "Waiting for live image ...";
+                    Localizator.Translate("SymbolResult.Text.WaitForLive", ref waitForLiveText);
                     System.Drawing.Font font = new Font("Arial", 20f, FontStyle.Bold);
-                    e.Graphics.DrawString(text, font, Brushes.Orange, (float)(width / 12), (float)(height / 2));
+                    e.Graphics.DrawString(waitForLiveText, font, Brushes.Orange, (float)(width / 12), (float)(height / 2));
                 }
-                else if (flag3)
+                else if (waitForScan)
                 {
-                    string str4 = "Waiting for scan ...";
-                    Localizator.Translate("SymbolResult.Text.WaitForScan", ref str4);
-                    System.Drawing.Font font2 = new Font("Arial", 20f, FontStyle.Bold);
-                    e.Graphics.DrawString(str4, font2, Brushes.Orange, (float)(width / 12), (float)(height / 2));
+                    string waitForScanText = "Waiting for scan ...";
+                    Localizator.Translate("SymbolResult.Text.WaitForScan", ref waitForScanText);
+                    System.Drawing.Font font = new Font("Arial", 20f, FontStyle.Bold);
+                    e.Graphics.DrawString(waitForScanText, font, Brushes.Orange, (float)(width / 12), (float)(height / 2));
                 }
-                if (flag)
+                if (notCalibrated)
                 {
-                    string str5 = "Scan not calibrated";
-                    Localizator.Translate("SymbolResult.Text.Scan_Is_Not_Calibrated", ref str5);
-                    System.Drawing.Font font3 = new Font("Arial", 14f, FontStyle.Bold | FontStyle.Underline);
-                    e.Graphics.DrawString(str5, font3, Brushes.Red, (float)(width / 12), (float)(height / 12));
+                    string notCalibratedText = "Scan not calibrated";
+                    Localizator.Translate("SymbolResult.Text.Scan_Is_Not_Calibrated", ref notCalibratedText);
+                    System.Drawing.Font warningFont = new Font("Arial", 14f, FontStyle.Bold | FontStyle.Underline);
+                    e.Graphics.DrawString(notCalibratedText, warningFont, Brushes.Red, (float)(width / 12), (float)(height / 12));
                 }
-                if ((flag5 || flag4))
+                if ((liveWithPos || liveWith1DPos))
                 {
-                    Pen pen2 = new Pen(Color.Green, 2f);
-                    if (flag4)
+                    Pen symbolPen = new Pen(Color.Green, 2f);
+                    if (liveWith1DPos)
                     {
-                        pen2 = new Pen(Color.LightPink, 5f);
+                        symbolPen = new Pen(Color.LightPink, 5f);
                     }
                     if (((this._symBolPos != null) && (this._symBolPos.Count > 0)))
                     {
@@ -468,26 +468,26 @@ namespace Verifier.Controls
                             ConvertImageCordToControlCord(ref x2, ref y2);
                             ConvertImageCordToControlCord(ref x3, ref y3);
                             ConvertImageCordToControlCord(ref x4, ref y4);
-                            bool flag8 = false;
-                            if (flag4)
+                            bool isFilled = false;
+                            if (liveWith1DPos)
                             {
                                 // For a 1D symbol, three scan lines are drawn at one quarter, one
                                 // half and three quarters of the way along edges 1-4 and 2-3.
-                                float num14 = x1 + ((x4 - x1) / 4f);
-                                float num15 = y1 + ((y4 - y1) / 4f);
-                                float num16 = x2 + ((x3 - x2) / 4f);
-                                float num17 = y2 + ((y3 - y2) / 4f);
-                                e.Graphics.DrawLine(pen2, num14, num15, num16, num17);
-                                num14 = x1 + ((x4 - x1) / 2f);
-                                num15 = y1 + ((y4 - y1) / 2f);
-                                num16 = x2 + ((x3 - x2) / 2f);
-                                num17 = y2 + ((y3 - y2) / 2f);
-                                e.Graphics.DrawLine(pen2, num14, num15, num16, num17);
-                                num14 = x1 + (((x4 - x1) * 3f) / 4f);
-                                num15 = y1 + (((y4 - y1) * 3f) / 4f);
-                                num16 = x2 + (((x3 - x2) * 3f) / 4f);
-                                num17 = y2 + (((y3 - y2) * 3f) / 4f);
-                                e.Graphics.DrawLine(pen2, num14, num15, num16, num17);
+                                float startX = x1 + ((x4 - x1) / 4f);
+                                float startY = y1 + ((y4 - y1) / 4f);
+                                float endX = x2 + ((x3 - x2) / 4f);
+                                float endY = y2 + ((y3 - y2) / 4f);
+                                e.Graphics.DrawLine(symbolPen, startX, startY, endX, endY);
+                                startX = x1 + ((x4 - x1) / 2f);
+                                startY = y1 + ((y4 - y1) / 2f);
+                                endX = x2 + ((x3 - x2) / 2f);
+                                endY = y2 + ((y3 - y2) / 2f);
+                                e.Graphics.DrawLine(symbolPen, startX, startY, endX, endY);
+                                startX = x1 + (((x4 - x1) * 3f) / 4f);
+                                startY = y1 + (((y4 - y1) * 3f) / 4f);
+                                endX = x2 + (((x3 - x2) * 3f) / 4f);
+                                endY = y2 + (((y3 - y2) * 3f) / 4f);
+                                e.Graphics.DrawLine(symbolPen, startX, startY, endX, endY);
                             }
                             else
                             {
@@ -495,14 +495,14 @@ namespace Verifier.Controls
                                 {
                                     // A polygon is rejected when points 0 and 1 both lie on row 0
                                     // and span the image width within 5 px. The throw lands in the
-                                    // catch, so flag8 stays false and only the outline is drawn.
+                                    // catch, so isFilled stays false and only the outline is drawn.
                                     // Example: width 640 with X 0 and 637 gives 3, which is
                                     // rejected.
                                     if ((this._symBolPos[0].Y == 0f) && (this._symBolPos[1].Y == 0f))
                                     {
 
-                                        float x = Math.Abs(Math.Abs(this._symBolPos[0].X - this._symBolPos[1].X) - imageWidth);
-                                        if (x <= 5f)
+                                        float widthGap = Math.Abs(Math.Abs(this._symBolPos[0].X - this._symBolPos[1].X) - imageWidth);
+                                        if (widthGap <= 5f)
                                         {
                                             throw new Exception("Invalid roi");
                                         }
@@ -513,7 +513,7 @@ namespace Verifier.Controls
                                     points[2] = new PointF(x3, y3);
                                     points[3] = new PointF(x4, y4);
                                     e.Graphics.FillPolygon(new SolidBrush(Color.FromArgb(150, Color.Green)), points, FillMode.Winding);
-                                    flag8 = true;
+                                    isFilled = true;
                                 }
                                 catch
                                 {
@@ -521,12 +521,12 @@ namespace Verifier.Controls
                             }
                             // The outline is the path for 1D symbols and for 2D polygons that
                             // could not be filled.
-                            if (!flag8)
+                            if (!isFilled)
                             {
-                                e.Graphics.DrawLine(pen2, x1, y1, x2, y2);
-                                e.Graphics.DrawLine(pen2, x2, y2, x3, y3);
-                                e.Graphics.DrawLine(pen2, x3, y3, x4, y4);
-                                e.Graphics.DrawLine(pen2, x4, y4, x1, y1);
+                                e.Graphics.DrawLine(symbolPen, x1, y1, x2, y2);
+                                e.Graphics.DrawLine(symbolPen, x2, y2, x3, y3);
+                                e.Graphics.DrawLine(symbolPen, x3, y3, x4, y4);
+                                e.Graphics.DrawLine(symbolPen, x4, y4, x1, y1);
                             }
                         }
                         catch
@@ -540,36 +540,36 @@ namespace Verifier.Controls
                     // parsed with the default culture. Example: centre (100,80), r 10, zoom 2 and
                     // image at (0,0) give a 40 px circle with top-left (180,140). A zero or
                     // negative radius draws nothing, and a malformed token is swallowed.
-                    string[] strArray2 = resultArea.Split(new char[] { '|' });
+                    string[] areaFields = resultArea.Split(new char[] { '|' });
                     try
                     {
-                        float x = float.Parse(strArray2[1], BasicFunctions.DefaultCulture);
-                        float y = float.Parse(strArray2[2], BasicFunctions.DefaultCulture);
-                        float f = float.Parse(strArray2[3], BasicFunctions.DefaultCulture);
-                        if (f > 0f)
+                        float x = float.Parse(areaFields[1], BasicFunctions.DefaultCulture);
+                        float y = float.Parse(areaFields[2], BasicFunctions.DefaultCulture);
+                        float radius = float.Parse(areaFields[3], BasicFunctions.DefaultCulture);
+                        if (radius > 0f)
                         {
-                            x -= f;
-                            y -= f;
+                            x -= radius;
+                            y -= radius;
                             ConvertImageCordToControlCord(ref x, ref y);
-                            f *= base._zoomFactor;
-                            Color color6 = Color.FromArgb(50, 0xff, 0xff, 0);
-                            SolidBrush brush5 = new SolidBrush(color6);
-                            e.Graphics.FillEllipse(brush5, x, y, f * 2f, f * 2f);
-                            Pen pen3 = new Pen(color6, 2f);
-                            e.Graphics.DrawEllipse(pen3, x, y, f * 2f, f * 2f);
+                            radius *= base._zoomFactor;
+                            Color areaColor = Color.FromArgb(50, 0xff, 0xff, 0);
+                            SolidBrush areaBrush = new SolidBrush(areaColor);
+                            e.Graphics.FillEllipse(areaBrush, x, y, radius * 2f, radius * 2f);
+                            Pen areaPen = new Pen(areaColor, 2f);
+                            e.Graphics.DrawEllipse(areaPen, x, y, radius * 2f, radius * 2f);
                         }
                     }
                     catch
                     {
                     }
                 }
-                if (flag6)
+                if (liveImage)
                 {
-                    Pen pen4 = new Pen(Color.Red, 8f);
+                    Pen crossPen = new Pen(Color.Red, 8f);
                     // For live images, a red cross is drawn at the control centre, with arms of
                     // one eighth of the height on each side.
-                    e.Graphics.DrawLine(pen4, width / 2, (height / 2) - (height / 8), width / 2, (height / 2) + (height / 8));
-                    e.Graphics.DrawLine(pen4, (width / 2) - (height / 8), height / 2, (width / 2) + (height / 8), height / 2);
+                    e.Graphics.DrawLine(crossPen, width / 2, (height / 2) - (height / 8), width / 2, (height / 2) + (height / 8));
+                    e.Graphics.DrawLine(crossPen, (width / 2) - (height / 8), height / 2, (width / 2) + (height / 8), height / 2);
                 }
             }
             else
