@@ -574,68 +574,68 @@ namespace Verifier.Controls
             }
             else
             {
-                System.Drawing.Font font4 = new Font("Arial", (float)((width < 600) ? 24 : 28), FontStyle.Bold);
-                bool flag9 = false;
+                System.Drawing.Font messageFont = new Font("Arial", (float)((width < 600) ? 24 : 28), FontStyle.Bold);
+                bool hasDevStatus = false;
                 try
                 {
                     // With no image, the tokens come from the control's Tag. A null Tag throws in
                     // Split; the catch swallows it and "No Image" is still drawn.
-                    string s = (string)base._control.Tag;
-                    string[] strArray3 = s.Split(new char[] { ';' });
-                    string str8 = "";
-                    bool flag10 = false;
-                    bool flag11 = false;
-                    string str9 = "";
-                    for (int j = 0; j < strArray3.Length; j++)
+                    string controlTag = (string)base._control.Tag;
+                    string[] tokens = controlTag.Split(new char[] { ';' });
+                    string token = "";
+                    bool waitForLive = false;
+                    bool waitForScan = false;
+                    string devStatusText = "";
+                    for (int j = 0; j < tokens.Length; j++)
                     {
-                        str8 = strArray3[j];
-                        if (!(String.IsNullOrEmpty(str8)))
+                        token = tokens[j];
+                        if (!(String.IsNullOrEmpty(token)))
                         {
-                            if (str8.CompareTo("WaitForLive") == 0)
+                            if (token.CompareTo("WaitForLive") == 0)
                             {
-                                flag10 = true;
+                                waitForLive = true;
                             }
-                            if (str8.CompareTo("WaitForScan") == 0)
+                            if (token.CompareTo("WaitForScan") == 0)
                             {
-                                flag11 = true;
+                                waitForScan = true;
                             }
-                            else if (str8.Contains("DevStatus"))
+                            else if (token.Contains("DevStatus"))
                             {
                                 // DevStatus text replaces both wait hints and suppresses "No
                                 // Image". Substring assumes the token starts with the "DevStatus:"
                                 // prefix.
-                                flag9 = true;
-                                str9 = str8.Substring("DevStatus:".Length);
+                                hasDevStatus = true;
+                                devStatusText = token.Substring("DevStatus:".Length);
                             }
                         }
                     }
-                    string str10 = "";
-                    if (flag10)
+                    string waitText = "";
+                    if (waitForLive)
                     {
-                        str10 = "Waiting for live image ...";
-                        Localizator.Translate("SymbolResult.Text.WaitForLive", ref str10);
+                        waitText = "Waiting for live image ...";
+                        Localizator.Translate("SymbolResult.Text.WaitForLive", ref waitText);
                     }
-                    else if (flag11)
+                    else if (waitForScan)
                     {
-                        str10 = "Waiting for scan ...";
-                        Localizator.Translate("SymbolResult.Text.WaitForScan", ref str10);
+                        waitText = "Waiting for scan ...";
+                        Localizator.Translate("SymbolResult.Text.WaitForScan", ref waitText);
                     }
-                    if (flag9)
+                    if (hasDevStatus)
                     {
-                        e.Graphics.DrawString(str9, font4, Brushes.Orange, (float)(base._control.Width / 12), (float)(base._control.Height / 4));
+                        e.Graphics.DrawString(devStatusText, messageFont, Brushes.Orange, (float)(base._control.Width / 12), (float)(base._control.Height / 4));
                     }
-                    else if (str10.Length > 0)
+                    else if (waitText.Length > 0)
                     {
-                        e.Graphics.DrawString(str10, font4, Brushes.Orange, (float)(base._control.Width / 12), (float)(base._control.Height / 2));
+                        e.Graphics.DrawString(waitText, messageFont, Brushes.Orange, (float)(base._control.Width / 12), (float)(base._control.Height / 2));
                     }
                 }
                 catch
                 {
                 }
-                if (!flag9)
+                if (!hasDevStatus)
                 {
-                    string str11 = Localizator.Translate("SymbolResult.Text.NoImage", "No Image");
-                    e.Graphics.DrawString(str11, font4, Brushes.Orange, (float)(base._control.Width / 3), (float)(base._control.Height / 3));
+                    string noImageText = Localizator.Translate("SymbolResult.Text.NoImage", "No Image");
+                    e.Graphics.DrawString(noImageText, messageFont, Brushes.Orange, (float)(base._control.Width / 3), (float)(base._control.Height / 3));
                 }
             }
         }
