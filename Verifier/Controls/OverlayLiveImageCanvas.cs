@@ -654,18 +654,18 @@ namespace Verifier.Controls
             }
         }
         /// <summary>
-        /// Rotates p1 about center. With y pointing down, a positive angle turns counter-clockwise
+        /// Rotates point about center. With y pointing down, a positive angle turns counter-clockwise
         /// on screen. Example: relative (1,0) at 90 degrees gives (0,-1).
         /// </summary>
-        private PointF PointRotate(PointF center, PointF p1, double angle)
+        private PointF PointRotate(PointF center, PointF point, double angle)
         {
-            PointF tf = new PointF();
+            PointF rotated = new PointF();
             double rad = (angle * Math.PI) / 180.0;
-            double x = ((p1.X - center.X) * Math.Cos(rad)) + ((p1.Y - center.Y) * Math.Sin(rad)) + center.X;
-            double y = (-(p1.X - center.X) * Math.Sin(rad)) + ((p1.Y - center.Y) * Math.Cos(rad)) + center.Y;
-            tf.X = (float)x;
-            tf.Y = (float)y;
-            return tf;
+            double x = ((point.X - center.X) * Math.Cos(rad)) + ((point.Y - center.Y) * Math.Sin(rad)) + center.X;
+            double y = (-(point.X - center.X) * Math.Sin(rad)) + ((point.Y - center.Y) * Math.Cos(rad)) + center.Y;
+            rotated.X = (float)x;
+            rotated.Y = (float)y;
+            return rotated;
         }
         /// <summary>
         /// SynchronizingObject is the control, so Elapsed is raised on the UI thread.
@@ -891,28 +891,28 @@ namespace Verifier.Controls
                 // The mask is one pixel larger than the rectangle and at least 1 x 1. A white
                 // ellipse on transparent limits the statistics to the circle, while a single-pixel
                 // mask is all white.
-                Bitmap image = new Bitmap(
+                Bitmap mask = new Bitmap(
                     Math.Max((int)(rect.Size.Width + 1f), 1),
                     Math.Max((int)(rect.Size.Height + 1f), 1));
-                Graphics graphics = Graphics.FromImage(image);
-                if ((image.Width * image.Height) <= 1)
+                Graphics graphics = Graphics.FromImage(mask);
+                if ((mask.Width * mask.Height) <= 1)
                 {
                     Brush brush = new SolidBrush(Color.White);
-                    graphics.FillRectangle(brush, 0, 0, image.Width, image.Height);
+                    graphics.FillRectangle(brush, 0, 0, mask.Width, mask.Height);
                 }
                 else
                 {
-                    Brush brush2 = new SolidBrush(Color.Transparent);
-                    graphics.FillRectangle(brush2, 0, 0, image.Width, image.Height);
-                    brush2 = new SolidBrush(Color.White);
-                    graphics.FillEllipse(brush2, 0, 0, image.Width, image.Height);
+                    Brush fillBrush = new SolidBrush(Color.Transparent);
+                    graphics.FillRectangle(fillBrush, 0, 0, mask.Width, mask.Height);
+                    fillBrush = new SolidBrush(Color.White);
+                    graphics.FillEllipse(fillBrush, 0, 0, mask.Width, mask.Height);
                 }
                 graphics.Dispose();
-                Image img = Functions.Clip(this._overlayScan.Image, rect.Location, image);
+                Image clipped = Functions.Clip(this._overlayScan.Image, rect.Location, mask);
                 float[] ixroRioValue = null;
                 // In developer mode, -999 is set and reported before the statistics run.
-                bool flag = base._isDeveloper;
-                if (flag)
+                bool isDeveloper = base._isDeveloper;
+                if (isDeveloper)
                 {
                     base._pcsvalueAbsolute = -999f;
                     this.OnIXRORIOValueChanged(new EventArgs());
@@ -920,21 +920,21 @@ namespace Verifier.Controls
                 Functions.AverageColorWithStatistic(
                     this._overlayScan.Image,
                     Point.Round(rect.Location),
-                    image,
+                    mask,
                     base._grayValueNullPercent,
                     base._grayValue100Percent,
-                    flag,
+                    isDeveloper,
                     ref ixroRioValue);
-                img.Dispose();
-                image.Dispose();
+                clipped.Dispose();
+                mask.Dispose();
                 if (ixroRioValue != null)
                 {
                     // ixroRioValue[0] is a percentage between the null and 100 percent gray values.
                     // absolute = p * (g100 - g0) / 100 + g0, truncated to int. Example: g0 20,
                     // g100 220 and p 50 give 120.
-                    float num2 = (ixroRioValue[0] * (base._grayValue100Percent - base._grayValueNullPercent) / 100f)
+                    float absoluteValue = (ixroRioValue[0] * (base._grayValue100Percent - base._grayValueNullPercent) / 100f)
                         + base._grayValueNullPercent;
-                    base._pcsvalueAbsolute = (int)num2;
+                    base._pcsvalueAbsolute = (int)absoluteValue;
                     base._pcsvalue[0] = base._pcsvalueAbsolute.ToString();
                     base._pcsvalue[1] = ixroRioValue[0].ToString("F1");
                     base._pcsvalue[2] = ixroRioValue[1].ToString("F1");
