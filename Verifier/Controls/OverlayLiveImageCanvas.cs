@@ -1018,9 +1018,9 @@ namespace Verifier.Controls
                         // The first image sets the zoom so the whole image fits the control.
                         // Example: control 800 x 600 and image 1600 x 900 give min(0.5, 0.667) =
                         // 0.5. Later images keep the current zoom.
-                        float num = Convert.ToSingle(base._control.Width) / Convert.ToSingle(value.Width);
-                        float num2 = Convert.ToSingle(base._control.Height) / Convert.ToSingle(value.Height);
-                        base.ZoomFactor = Math.Min(num, num2);
+                        float widthZoom = Convert.ToSingle(base._control.Width) / Convert.ToSingle(value.Width);
+                        float heightZoom = Convert.ToSingle(base._control.Height) / Convert.ToSingle(value.Height);
+                        base.ZoomFactor = Math.Min(widthZoom, heightZoom);
                     }
                     else
                     {
