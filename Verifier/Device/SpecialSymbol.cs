@@ -30,9 +30,9 @@ namespace Verifier.Device
             }
             else
             {
-                string str = "";
+                string tagValue = "";
                 int index = 0;
-                int num2 = 0;
+                int closingIndex = 0;
                 // length tracks the earliest tag found, so the final Substring keeps only the text
                 // before all markup.
                 int length = originalStr.Length;
@@ -43,19 +43,19 @@ namespace Verifier.Device
                     {
                         length = index;
                     }
-                    num2 = originalStr.LastIndexOf(Align);
+                    closingIndex = originalStr.LastIndexOf(Align);
                     // Everything between the first and last copy of a tag is taken as the value. A
                     // missing closing tag leaves the value unparsed.
-                    if ((num2 > 0) && (num2 > index))
+                    if ((closingIndex > 0) && (closingIndex > index))
                     {
                         try
                         {
                             int startIndex = index + Align.Length;
-                            int count = num2 - index - Align.Length;
-                            str = originalStr.Substring(startIndex, count);
-                            if (str != "")
+                            int count = closingIndex - index - Align.Length;
+                            tagValue = originalStr.Substring(startIndex, count);
+                            if (tagValue != "")
                             {
-                                alignType = str;
+                                alignType = tagValue;
                             }
                         }
                         catch
@@ -75,14 +75,14 @@ namespace Verifier.Device
                     {
                         length = index;
                     }
-                    num2 = originalStr.LastIndexOf(ItemSize);
-                    if ((num2 > 0) && (num2 > index))
+                    closingIndex = originalStr.LastIndexOf(ItemSize);
+                    if ((closingIndex > 0) && (closingIndex > index))
                     {
                         try
                         {
-                            int num6 = index + ItemSize.Length;
-                            int num7 = num2 - index - ItemSize.Length;
-                            itemSize = int.Parse(originalStr.Substring(num6, num7));
+                            int startIndex = index + ItemSize.Length;
+                            int count = closingIndex - index - ItemSize.Length;
+                            itemSize = int.Parse(originalStr.Substring(startIndex, count));
                         }
                         catch
                         {
@@ -96,17 +96,17 @@ namespace Verifier.Device
                     {
                         length = index;
                     }
-                    num2 = originalStr.LastIndexOf(ForeColor);
-                    if ((num2 > 0) && (num2 > index))
+                    closingIndex = originalStr.LastIndexOf(ForeColor);
+                    if ((closingIndex > 0) && (closingIndex > index))
                     {
                         try
                         {
-                            int num8 = index + ForeColor.Length;
-                            int num9 = num2 - index - ForeColor.Length;
-                            str = originalStr.Substring(num8, num9);
-                            if (str != "")
+                            int startIndex = index + ForeColor.Length;
+                            int count = closingIndex - index - ForeColor.Length;
+                            tagValue = originalStr.Substring(startIndex, count);
+                            if (tagValue != "")
                             {
-                                foreColorType = str;
+                                foreColorType = tagValue;
                             }
                         }
                         catch
@@ -122,14 +122,14 @@ namespace Verifier.Device
                     {
                         length = index;
                     }
-                    num2 = originalStr.LastIndexOf(Font);
-                    if ((num2 > 0) && (num2 > index))
+                    closingIndex = originalStr.LastIndexOf(Font);
+                    if ((closingIndex > 0) && (closingIndex > index))
                     {
                         try
                         {
-                            int num10 = index + Font.Length;
-                            int num11 = num2 - index - Font.Length;
-                            fontSize = int.Parse(originalStr.Substring(num10, num11));
+                            int startIndex = index + Font.Length;
+                            int count = closingIndex - index - Font.Length;
+                            fontSize = int.Parse(originalStr.Substring(startIndex, count));
                         }
                         catch
                         {
@@ -144,14 +144,14 @@ namespace Verifier.Device
                     {
                         length = index;
                     }
-                    num2 = originalStr.LastIndexOf(Special);
-                    if ((num2 > 0) && (num2 > index))
+                    closingIndex = originalStr.LastIndexOf(Special);
+                    if ((closingIndex > 0) && (closingIndex > index))
                     {
                         try
                         {
-                            int num12 = index + Special.Length;
-                            int num13 = num2 - index - Special.Length;
-                            special = int.Parse(originalStr.Substring(num12, num13));
+                            int startIndex = index + Special.Length;
+                            int count = closingIndex - index - Special.Length;
+                            special = int.Parse(originalStr.Substring(startIndex, count));
                         }
                         catch
                         {
@@ -174,16 +174,16 @@ namespace Verifier.Device
             int fontSize = 10;
             int special = 0;
             string[] strArray = originalStr.Split(new char[] { '\t' });
-            string str5 = string.Empty;
+            string columnText = string.Empty;
             realText = "";
-            bool flag = false;
+            bool anyFormatted = false;
             for (int i = 0; i < strArray.Length; i++)
             {
-                GetFormatString(strArray[i], ref str5, ref fontType, ref itemSize, ref foreColorType, ref fontSize, ref special);
+                GetFormatString(strArray[i], ref columnText, ref fontType, ref itemSize, ref foreColorType, ref fontSize, ref special);
                 if ((((fontType.Length > 0) || (foreColorType.Length > 0)) || ((itemSize > 0) || (fontSize != 10))) || (special > 0))
                 {
-                    flag = true;
-                    realText = realText + str5;
+                    anyFormatted = true;
+                    realText = realText + columnText;
                     if ((strArray.Length > 1) && (i < (strArray.Length - 1)))
                     {
                         realText = realText + "\t";
@@ -192,7 +192,7 @@ namespace Verifier.Device
             }
             // If no column passed the test, the input is returned unchanged. Null input throws at
             // Split.
-            if (!flag)
+            if (!anyFormatted)
             {
                 realText = originalStr;
             }
