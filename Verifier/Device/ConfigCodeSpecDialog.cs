@@ -164,8 +164,8 @@ namespace Verifier.Device
 			{
 				// When individual symbology settings are on, RATIO, ZMODULE, the quiet zones and
 				// module size are left out of the tree.
-				int num = int.Parse(this.Config.DocumentElement.SelectSingleNode("CONFIGVERIFY/GENERAL").Attributes["USESYMBOLOGYMODSIZEACTION"].Value);
-				this._isIndividualSetting = (num > 0);
+				int useSymbologyModSizeAction = int.Parse(this.Config.DocumentElement.SelectSingleNode("CONFIGVERIFY/GENERAL").Attributes["USESYMBOLOGYMODSIZEACTION"].Value);
+				this._isIndividualSetting = (useSymbologyModSizeAction > 0);
 			}
 			catch
 			{
@@ -299,9 +299,9 @@ namespace Verifier.Device
 				xmlNode2 = this._config.DocumentElement["CONFIGCODESPEC"]["NOMINAL"];
 				// GRADE is stored in tenths, so "25" shows as 2.5. A value outside the control's
 				// range of 0.1 to 4 throws and leaves the designer default.
-				float num2 = float.Parse(xmlNode2.Attributes["GRADE"].Value);
-				num2 /= 10f;
-				this.numericUpDownSelectedGrade.Value = (decimal)num2;
+				float nominalGrade = float.Parse(xmlNode2.Attributes["GRADE"].Value);
+				nominalGrade /= 10f;
+				this.numericUpDownSelectedGrade.Value = (decimal)nominalGrade;
 			}
 			catch (System.Exception)
 			{
@@ -514,10 +514,10 @@ namespace Verifier.Device
 						// In absolute mode ROUNDING is stored at 1000 times the shown step, so
 						// 2000 shows as 2. Values below 1000 give 0 and keep the default "1". In
 						// relative mode the value is used as is.
-						int num3 = int.Parse(xmlNode2.Attributes["ROUNDING"].Value) / 1000;
-						if (num3 > 0)
+						int roundingStep = int.Parse(xmlNode2.Attributes["ROUNDING"].Value) / 1000;
+						if (roundingStep > 0)
 						{
-							this.comboBoxRounded.Text = num3.ToString();
+							this.comboBoxRounded.Text = roundingStep.ToString();
 						}
 					}
 				}
@@ -559,8 +559,8 @@ namespace Verifier.Device
 
 		private void comboBoxTolerance_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			int num = this.comboBoxTolerance.Items.IndexOf(this.comboBoxTolerance.Text);
-			if (num == 1)
+			int toleranceIndex = this.comboBoxTolerance.Items.IndexOf(this.comboBoxTolerance.Text);
+			if (toleranceIndex == 1)
 			{
 				this.checkBoxUserMin.Enabled = true;
 				this.checkBoxUserMax.Enabled = true;
