@@ -748,8 +748,8 @@ namespace Verifier.Device
 				if (xmlNode != null)
 				{
 					// This converts back to tenths by truncation, so 2.5 is stored as 25.
-					int num = (int)((float)this.numericUpDownSelectedGrade.Value * 10f);
-					xmlNode.Attributes["GRADE"].Value = num.ToString();
+					int gradeTenths = (int)((float)this.numericUpDownSelectedGrade.Value * 10f);
+					xmlNode.Attributes["GRADE"].Value = gradeTenths.ToString();
 				}
 			}
 			catch (System.Exception)
@@ -788,8 +788,8 @@ namespace Verifier.Device
 						{
 							// This is the inverse of the load scaling: "5" is stored as 5000. An
 							// empty rounding text writes nothing.
-							int num2 = int.Parse(this.comboBoxRounded.Text) * 1000;
-							xmlNode.Attributes["ROUNDING"].Value = num2.ToString();
+							int roundingValue = int.Parse(this.comboBoxRounded.Text) * 1000;
+							xmlNode.Attributes["ROUNDING"].Value = roundingValue.ToString();
 						}
 					}
 				}
@@ -855,77 +855,77 @@ namespace Verifier.Device
 
 		private void numericUpDownSelectedGrade_ValueChanged(object sender, System.EventArgs e)
 		{
-			float num = (float)this.numericUpDownSelectedGrade.Value;
+			float selectedGrade = (float)this.numericUpDownSelectedGrade.Value;
 			// Shows the ANSI letter that matches the numeric grade next to the field.
-			string text = BasicFunctions.ToAnsiGrade(num);
+			string text = BasicFunctions.ToAnsiGrade(selectedGrade);
 			this.labelSelectedGradeANSI.Text = "(" + text + ")";
 		}
 
 		private string GetGradeStringFromGrade(string Grade, int Evaluationtype)
 		{
 			string result;
-			float num;
+			float gradeValue;
 			if (Grade == "5")
 			{
-				num = 0.5f;
+				gradeValue = 0.5f;
 				if (Evaluationtype == 1)
 				{
-					result = "D (" + num.ToString() + ")";
+					result = "D (" + gradeValue.ToString() + ")";
 				}
 				else
 				{
-					result = "1 (" + num.ToString() + ")";
+					result = "1 (" + gradeValue.ToString() + ")";
 				}
 			}
 			else
 			{
 				if (Grade == "15")
 				{
-					num = 1.5f;
+					gradeValue = 1.5f;
 					if (Evaluationtype == 1)
 					{
-						result = "C (" + num.ToString() + ")";
+						result = "C (" + gradeValue.ToString() + ")";
 					}
 					else
 					{
-						result = "2 (" + num.ToString() + ")";
+						result = "2 (" + gradeValue.ToString() + ")";
 					}
 					return result;
 				}
 				if (Grade == "25")
 				{
-					num = 2.5f;
+					gradeValue = 2.5f;
 					if (Evaluationtype == 1)
 					{
-						result = "B (" + num.ToString() + ")";
+						result = "B (" + gradeValue.ToString() + ")";
 					}
 					else
 					{
-						result = "3 (" + num.ToString() + ")";
+						result = "3 (" + gradeValue.ToString() + ")";
 					}
 					return result;
 				}
 				if (Grade == "35")
 				{
-					num = 3.5f;
+					gradeValue = 3.5f;
 					if (Evaluationtype == 1)
 					{
-						result = "A (" + num.ToString() + ")";
+						result = "A (" + gradeValue.ToString() + ")";
 					}
 					else
 					{
-						result = "4 (" + num.ToString() + ")";
+						result = "4 (" + gradeValue.ToString() + ")";
 					}
 					return result;
 				}
-				num = 1.5f;
+				gradeValue = 1.5f;
 				if (Evaluationtype == 1)
 				{
-					result = "C (" + num.ToString() + ")";
+					result = "C (" + gradeValue.ToString() + ")";
 				}
 				else
 				{
-					result = "2 (" + num.ToString() + ")";
+					result = "2 (" + gradeValue.ToString() + ")";
 				}
 			}
 			return result;
