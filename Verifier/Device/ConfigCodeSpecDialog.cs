@@ -992,13 +992,13 @@ namespace Verifier.Device
 		{
 			if (comboBoxIndex == 0)
 			{
-				int num = 127;
-				return num.ToString();
+				int actionCode = 127;
+				return actionCode.ToString();
 			}
 			if (comboBoxIndex == 1)
 			{
-				int num2 = 123;
-				return num2.ToString();
+				int actionCode = 123;
+				return actionCode.ToString();
 			}
 			return 1.ToString();
 		}
@@ -1041,15 +1041,15 @@ namespace Verifier.Device
 						// division for all but RATIO. For example, with a base of 100, ERRMAX 250
 						// shows as 2.
 						int parameterValueBase = ConfigEvaluationDetailedControl.GetParameterValueBase(parametername);
-						int num = 3000;
-						int num2 = -3000;
-						ConfigEvaluationDetailedControl.SetParameterRange(ref num, ref num2, parametername);
+						int rangeMin = 3000;
+						int rangeMax = -3000;
+						ConfigEvaluationDetailedControl.SetParameterRange(ref rangeMin, ref rangeMax, parametername);
 						// The range is set before Value. A stored value outside it throws, and the
 						// catch then skips reading the tolerance mask below.
-						this.numericUpDownMax.Minimum = num;
-						this.numericUpDownMax.Maximum = num2;
-						this.numericUpDownMin.Minimum = num;
-						this.numericUpDownMin.Maximum = num2;
+						this.numericUpDownMax.Minimum = rangeMin;
+						this.numericUpDownMax.Maximum = rangeMax;
+						this.numericUpDownMin.Minimum = rangeMin;
+						this.numericUpDownMin.Maximum = rangeMax;
 						if (parametername.CompareTo("RATIO") == 0)
 						{
 							this.numericUpDownMax.DecimalPlaces = 3;
