@@ -398,8 +398,8 @@ namespace Verifier.Controls
 				int val;
 				int p;
 				int min, max, norm;
-				string str;
-				string str1;
+				string labelText;
+				string messageText;
 				int i;
 				bool error;
 				float valFF;
@@ -446,50 +446,50 @@ namespace Verifier.Controls
 							// The aperture is stored in mil, and 1 mil is 0.0254 mm, so 6 shows as
 							// "6 mil, 0.152 mm".
 							float aperture = val * 0.0254f;
-							str = "Aperture:";
-							Localizator.Translate( "SymbolResult.Text.Aperture", ref str );
+							labelText = "Aperture:";
+							Localizator.Translate( "SymbolResult.Text.Aperture", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + " mil, " + aperture.ToString( "F3" ) + " mm", colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
-							str = "Kind of Light:";
-							Localizator.Translate( "SymbolResult.Text.Light", ref str );
+							labelText = "Kind of Light:";
+							Localizator.Translate( "SymbolResult.Text.Light", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( System.Net.WebUtility.HtmlEncode( s.Attributes[ "WAVELENGTH" ].Value ) + " nm", colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
-							str = "Unit:";
-							Localizator.Translate( "SymbolResult.Text.LengthUnit", ref str );
+							labelText = "Unit:";
+							Localizator.Translate( "SymbolResult.Text.LengthUnit", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( "Micrometer[µm]", colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
-							str = "Ordernumber:";
-							Localizator.Translate( "SymbolResult.Text.Ordernumber", ref str );
+							labelText = "Ordernumber:";
+							Localizator.Translate( "SymbolResult.Text.Ordernumber", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( "-", colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
-							str = "Date:";
-							Localizator.Translate( "SymbolResult.Text.MeasureDate", ref str );
+							labelText = "Date:";
+							Localizator.Translate( "SymbolResult.Text.MeasureDate", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str, colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText, colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( System.Net.WebUtility.HtmlEncode( s.Attributes[ "DATE" ].Value ), colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
-							str = "Time:";
-							Localizator.Translate( "SymbolResult.Text.MeasureTime", ref str );
+							labelText = "Time:";
+							Localizator.Translate( "SymbolResult.Text.MeasureTime", ref labelText );
 							buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str, colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText, colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( System.Net.WebUtility.HtmlEncode( s.Attributes[ "TIME" ].Value ), colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
@@ -512,19 +512,19 @@ namespace Verifier.Controls
 								colWidths[ 0 ] = 60;
 								colWidths[ 1 ] = 40;
 
-								str = "Symbology:";
-								Localizator.Translate( "SymbolResult.Text.Symbology", ref str );
+								labelText = "Symbology:";
+								Localizator.Translate( "SymbolResult.Text.Symbology", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( System.Net.WebUtility.HtmlEncode( node.SelectSingleNode( "SYMBOLOGY" ).FirstChild.Value ), colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
-								str = "Code Content (HR):";
-								Localizator.Translate( "SymbolResult.Text.CodeContentHR", ref str );
+								labelText = "Code Content (HR):";
+								Localizator.Translate( "SymbolResult.Text.CodeContentHR", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( System.Net.WebUtility.HtmlEncode( node.SelectSingleNode( "HUMANREAD" ).FirstChild.Value ), colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
@@ -567,25 +567,25 @@ namespace Verifier.Controls
 								colWidths[ 0 ] = 60;
 								colWidths[ 1 ] = 40;
 
-								str = "Symbol";
-								Localizator.Translate( "SymbolResult.Text.Symbol", ref str );
+								labelText = "Symbol";
+								Localizator.Translate( "SymbolResult.Text.Symbol", ref labelText );
 
 								// LIGHT values 0, 1 and 2 have their own texts. Every other value
 								// is shown with the error text.
 								int light = int.Parse( node.Attributes[ "LIGHT" ].Value );
-								str1 = "<unknown>";
+								messageText = "<unknown>";
 								if( light == 0 )
-									Localizator.Translate( "SymbolResult.Text.SymbolNoDecode", ref str1 );
+									Localizator.Translate( "SymbolResult.Text.SymbolNoDecode", ref messageText );
 								else if( light == 1 )
-									Localizator.Translate( "SymbolResult.Text.SymbolGood", ref str1 );
+									Localizator.Translate( "SymbolResult.Text.SymbolGood", ref messageText );
 								else if( light == 2 )
-									Localizator.Translate( "SymbolResult.Text.SymbolWarning", ref str1 );
+									Localizator.Translate( "SymbolResult.Text.SymbolWarning", ref messageText );
 								else
-									Localizator.Translate( "SymbolResult.Text.SymbolError", ref str1 );
+									Localizator.Translate( "SymbolResult.Text.SymbolError", ref messageText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
-									new TableItem( str1, colWidths[ 1 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( messageText, colWidths[ 1 ], TableItem.TextAlign.left ),
 								}, false ) );
 
 								buffer.Append( EndTable() );
@@ -632,12 +632,12 @@ namespace Verifier.Controls
 													buffer.Append( "<br/>\r" );
 												}
 
-												str1 = "#Unknown ErrorText#";
+												messageText = "#Unknown ErrorText#";
 												// The translation key is built from the message ID.
 												// An ID without a translation shows the default
 												// text.
-												Localizator.Translate( "SymbolResult.ErrorMsg." + message.MessageID.ToString(), ref str1 );
-												buffer.Append( "  " + str1 );
+												Localizator.Translate( "SymbolResult.ErrorMsg." + message.MessageID.ToString(), ref messageText );
+												buffer.Append( "  " + messageText );
 												buffer.Append( "<br/>\r" );
 
 												countError++;
@@ -681,9 +681,9 @@ namespace Verifier.Controls
 													buffer.Append( "<br/>\r" );
 												}
 
-												str1 = "#Unknown ErrorText#";
-												Localizator.Translate( "SymbolResult.ErrorMsg." + message.MessageID.ToString(), ref str1 );
-												buffer.Append( "  " + str1 );
+												messageText = "#Unknown ErrorText#";
+												Localizator.Translate( "SymbolResult.ErrorMsg." + message.MessageID.ToString(), ref messageText );
+												buffer.Append( "  " + messageText );
 												buffer.Append( "<br/>\r" );
 
 												countWarning++;
@@ -719,11 +719,11 @@ namespace Verifier.Controls
 								// NOMINAL is shown as stored, while ACTUAL below is divided by
 								// grade_factor.
 								p = int.Parse( node.Attributes[ "NOMINAL" ].Value );
-								str = "Selected Grade:";
-								Localizator.Translate( "SymbolResult.Text.SelectedGrade", ref str );
+								labelText = "Selected Grade:";
+								Localizator.Translate( "SymbolResult.Text.SelectedGrade", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( " ", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, false ) );
@@ -732,11 +732,11 @@ namespace Verifier.Controls
 							try
 							{
 								p = int.Parse( node.Attributes[ "ACTUAL" ].Value ) / grade_factor;
-								str = "Scan Reflectance Profile:";
-								Localizator.Translate( "SymbolResult.Text.ScanReflectanceProfile", ref str );
+								labelText = "Scan Reflectance Profile:";
+								Localizator.Translate( "SymbolResult.Text.ScanReflectanceProfile", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( " ", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, false ) );
@@ -760,11 +760,11 @@ namespace Verifier.Controls
 							try
 							{
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
-								str = "Decode:";
-								Localizator.Translate( "SymbolResult.Text.Decode", ref str );
+								labelText = "Decode:";
+								Localizator.Translate( "SymbolResult.Text.Decode", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( " ", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, false ) );
@@ -786,11 +786,11 @@ namespace Verifier.Controls
 								// mask 2 with status 4 gives 0 and a black row. Every row below
 								// uses the same test.
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Edgecontrast:";
-								Localizator.Translate( "SymbolResult.Text.Edgecontrast", ref str );
+								labelText = "Edgecontrast:";
+								Localizator.Translate( "SymbolResult.Text.Edgecontrast", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, error ) );
@@ -806,11 +806,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value ) / reflexion_factor;
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Symbolcontrast:";
-								Localizator.Translate( "SymbolResult.Text.Symbolcontrast", ref str );
+								labelText = "Symbolcontrast:";
+								Localizator.Translate( "SymbolResult.Text.Symbolcontrast", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, error ) );
@@ -828,11 +828,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value );
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Modulation:";
-								Localizator.Translate( "SymbolResult.Text.Modulation", ref str );
+								labelText = "Modulation:";
+								Localizator.Translate( "SymbolResult.Text.Modulation", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, error ) );
@@ -848,11 +848,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value );
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Rmin/Rmax:";
-								Localizator.Translate( "SymbolResult.Text.RminRmax", ref str );
+								labelText = "Rmin/Rmax:";
+								Localizator.Translate( "SymbolResult.Text.RminRmax", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 									{
-										new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+										new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 										new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 										new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									}, error ) );
@@ -868,11 +868,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value );
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Defect:";
-								Localizator.Translate( "SymbolResult.Text.Defect", ref str );
+								labelText = "Defect:";
+								Localizator.Translate( "SymbolResult.Text.Defect", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -888,11 +888,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value );
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Decodability:";
-								Localizator.Translate( "SymbolResult.Text.Decodability", ref str );
+								labelText = "Decodability:";
+								Localizator.Translate( "SymbolResult.Text.Decodability", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -918,11 +918,11 @@ namespace Verifier.Controls
 								val = int.Parse( node.Attributes[ "VAL" ].Value );
 								p = int.Parse( node.Attributes[ "GRADE" ].Value ) / grade_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Bar Deviation:";
-								Localizator.Translate( "SymbolResult.Text.BarDeviation", ref str );
+								labelText = "Bar Deviation:";
+								Localizator.Translate( "SymbolResult.Text.BarDeviation", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( p.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -951,11 +951,11 @@ namespace Verifier.Controls
 								float val2 = float.Parse( node.Attributes[ "VAL" ].Value, ResultNode.Culture ) / 100f;
 								float normMin = float.Parse( node.SelectSingleNode( "NORM" ).Attributes[ "ERRMIN" ].Value, ResultNode.Culture ) / 100f;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "IXRORIO(SC):";
-								Localizator.Translate( "SymbolResult.Text.PCSSC", ref str );
+								labelText = "IXRORIO(SC):";
+								Localizator.Translate( "SymbolResult.Text.PCSSC", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val2.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "min " + normMin.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -969,11 +969,11 @@ namespace Verifier.Controls
 								// is scaled like the value, e.g. a raw 140 shows as "min 70%".
 								p = int.Parse( n.SelectSingleNode( "NORM" ).Attributes[ "ERRMIN" ].Value ) / reflexion_factor;
 								error = ( int.Parse( n.Attributes[ "TOLMASK" ].Value ) & int.Parse( n.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "BrightValue:";
-								Localizator.Translate( "SymbolResult.Text.BrightValue", ref str );
+								labelText = "BrightValue:";
+								Localizator.Translate( "SymbolResult.Text.BrightValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "min " + p.ToString() + "%", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -985,11 +985,11 @@ namespace Verifier.Controls
 								val = int.Parse( n.Attributes[ "VAL" ].Value ) / reflexion_factor;
 								norm = int.Parse( n.SelectSingleNode( "NORM" ).Attributes[ "ERRMAX" ].Value ) / reflexion_factor;
 								error = ( int.Parse( n.Attributes[ "TOLMASK" ].Value ) & int.Parse( n.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "DarkValue:";
-								Localizator.Translate( "SymbolResult.Text.DarkValue", ref str );
+								labelText = "DarkValue:";
+								Localizator.Translate( "SymbolResult.Text.DarkValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "max " + norm.ToString() + "%", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1004,11 +1004,11 @@ namespace Verifier.Controls
 								float val2 = float.Parse( node.Attributes[ "VAL" ].Value, ResultNode.Culture ) / 100f;
 								float normMin = float.Parse( node.SelectSingleNode( "NORM" ).Attributes[ "ERRMIN" ].Value, ResultNode.Culture ) / 100f;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "IXRORIO(EC):";
-								Localizator.Translate( "SymbolResult.Text.PCSEC", ref str );
+								labelText = "IXRORIO(EC):";
+								Localizator.Translate( "SymbolResult.Text.PCSEC", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val2.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "min " + normMin.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1020,11 +1020,11 @@ namespace Verifier.Controls
 								val = int.Parse( n.Attributes[ "VAL" ].Value ) / reflexion_factor;
 								p = int.Parse( n.SelectSingleNode( "NORM" ).Attributes[ "ERRMIN" ].Value ) / reflexion_factor;
 								error = ( int.Parse( n.Attributes[ "TOLMASK" ].Value ) & int.Parse( n.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "BrightValue:";
-								Localizator.Translate( "SymbolResult.Text.BrightValue", ref str );
+								labelText = "BrightValue:";
+								Localizator.Translate( "SymbolResult.Text.BrightValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "min " + p.ToString() + "%", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1036,11 +1036,11 @@ namespace Verifier.Controls
 								val = int.Parse( n.Attributes[ "VAL" ].Value ) / reflexion_factor;
 								norm = int.Parse( n.SelectSingleNode( "NORM" ).Attributes[ "ERRMAX" ].Value ) / reflexion_factor;
 								error = ( int.Parse( n.Attributes[ "TOLMASK" ].Value ) & int.Parse( n.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "DarkValue:";
-								Localizator.Translate( "SymbolResult.Text.DarkValue", ref str );
+								labelText = "DarkValue:";
+								Localizator.Translate( "SymbolResult.Text.DarkValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( "max " + norm.ToString() + "%", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1071,11 +1071,11 @@ namespace Verifier.Controls
 								min = int.Parse( node.Attributes[ "MIN" ].Value ) / metric_factor;
 								max = int.Parse( node.Attributes[ "MAX" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Bar:";
-								Localizator.Translate( "SymbolResult.Text.Bar", ref str );
+								labelText = "Bar:";
+								Localizator.Translate( "SymbolResult.Text.Bar", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( min.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( max.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									new TableItem( "max ± " + ( int.Parse(
@@ -1093,11 +1093,11 @@ namespace Verifier.Controls
 								min = int.Parse( node.Attributes[ "MIN" ].Value ) / metric_factor;
 								max = int.Parse( node.Attributes[ "MAX" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Space:";
-								Localizator.Translate( "SymbolResult.Text.Space", ref str );
+								labelText = "Space:";
+								Localizator.Translate( "SymbolResult.Text.Space", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( min.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( max.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									new TableItem( "max ± " + ( int.Parse( 
@@ -1115,11 +1115,11 @@ namespace Verifier.Controls
 								min = int.Parse( node.Attributes[ "MIN" ].Value ) / metric_factor;
 								max = int.Parse( node.Attributes[ "MAX" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "E-Value:";
-								Localizator.Translate( "SymbolResult.Text.EValue", ref str );
+								labelText = "E-Value:";
+								Localizator.Translate( "SymbolResult.Text.EValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( min.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( max.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									new TableItem( "max ± " + ( int.Parse( 
@@ -1137,11 +1137,11 @@ namespace Verifier.Controls
 								min = int.Parse( node.Attributes[ "MIN" ].Value ) / metric_factor;
 								max = int.Parse( node.Attributes[ "MAX" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "P-Value:";
-								Localizator.Translate( "SymbolResult.Text.PValue", ref str );
+								labelText = "P-Value:";
+								Localizator.Translate( "SymbolResult.Text.PValue", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( min.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( max.ToString(), colWidths[ 2 ], TableItem.TextAlign.right ),
 									new TableItem( "max ± " + ( int.Parse( 
@@ -1169,11 +1169,11 @@ namespace Verifier.Controls
 								// division, so fractions are dropped.
 								val = int.Parse( node.Attributes[ "VAL" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Mean:";
-								Localizator.Translate( "SymbolResult.Text.Mean", ref str );
+								labelText = "Mean:";
+								Localizator.Translate( "SymbolResult.Text.Mean", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1188,11 +1188,11 @@ namespace Verifier.Controls
 							{
 								val = int.Parse( node.Attributes[ "VAL" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Z-Module:";
-								Localizator.Translate( "SymbolResult.Text.ZModule", ref str );
+								labelText = "Z-Module:";
+								Localizator.Translate( "SymbolResult.Text.ZModule", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1207,11 +1207,11 @@ namespace Verifier.Controls
 							{
 								val = int.Parse( node.Attributes[ "VAL" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Size:";
-								Localizator.Translate( "SymbolResult.Text.Size", ref str );
+								labelText = "Size:";
+								Localizator.Translate( "SymbolResult.Text.Size", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( val.ToString() + "%", colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1228,11 +1228,11 @@ namespace Verifier.Controls
 								// raw 1250 shows as 1.25.
 								float valDouble = float.Parse( node.Attributes[ "VAL" ].Value, ResultNode.Culture ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "MF:";
-								Localizator.Translate( "SymbolResult.Text.MagnificationFactor", ref str );
+								labelText = "MF:";
+								Localizator.Translate( "SymbolResult.Text.MagnificationFactor", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( valDouble.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1248,11 +1248,11 @@ namespace Verifier.Controls
 								valFF = float.Parse( node.Attributes[ "VAL" ].Value, ResultNode.Culture ) / metric_factor;
 								norm = int.Parse( node.SelectSingleNode( "NORM" ).Attributes[ "ERRMAX" ].Value ) / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Chars per Inch:";
-								Localizator.Translate( "SymbolResult.Text.CharsPerInch", ref str );
+								labelText = "Chars per Inch:";
+								Localizator.Translate( "SymbolResult.Text.CharsPerInch", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( valFF.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1269,11 +1269,11 @@ namespace Verifier.Controls
 								// raw 2500000 shows as 2.5.
 								valFF = float.Parse( node.Attributes[ "VAL" ].Value, ResultNode.Culture ) / metric_factor / metric_factor;
 								error = ( int.Parse( node.Attributes[ "TOLMASK" ].Value ) & int.Parse( node.Attributes[ "TOLSTATUS" ].Value ) ) != 0;
-								str = "Ratio:";
-								Localizator.Translate( "SymbolResult.Text.Ratio", ref str );
+								labelText = "Ratio:";
+								Localizator.Translate( "SymbolResult.Text.Ratio", ref labelText );
 								buffer.Append( AddTableRow( new TableItem[]
 								{
-									new TableItem( str + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
+									new TableItem( labelText + ":", colWidths[ 0 ], TableItem.TextAlign.left ),
 									new TableItem( valFF.ToString(), colWidths[ 1 ], TableItem.TextAlign.right ),
 									new TableItem( " ", colWidths[ 2 ], TableItem.TextAlign.right ),
 								}, error ) );
@@ -1294,9 +1294,9 @@ namespace Verifier.Controls
 						// Any exception that no section handles ends up here. The text is appended
 						// after whatever was built so far, so a table or paragraph opened by the
 						// failing part may stay unclosed. Body and html are still closed below.
-						str = "Inconsitent HTML-Sequence";
-						Localizator.Translate( "SymbolResult.Text.InconsitentHTMLSequence", ref str );
-						buffer.Append( str );
+						labelText = "Inconsitent HTML-Sequence";
+						Localizator.Translate( "SymbolResult.Text.InconsitentHTMLSequence", ref labelText );
+						buffer.Append( labelText );
 					}
 					buffer.Append( "</body>" );
 				}
