@@ -1038,9 +1038,9 @@ namespace Verifier.Controls
                 fieldlabel += _scanresult.ObjectiveText;
                 if (_scanresult.ImageScale > 0)
                 {
-                    string str = Localizator.Translate("SymbolResult.Text.Resolution", "Resolution");
-                    str += " " + _scanresult.ImageScale.ToString("F1") + ResultNode.MicrometerSymbol;
-                    fieldlabel = fieldlabel + ", " + str;
+                    string resolutionText = Localizator.Translate("SymbolResult.Text.Resolution", "Resolution");
+                    resolutionText += " " + _scanresult.ImageScale.ToString("F1") + ResultNode.MicrometerSymbol;
+                    fieldlabel = fieldlabel + ", " + resolutionText;
                 }
                 header += fieldlabel + "\n";
 
@@ -1286,22 +1286,22 @@ namespace Verifier.Controls
                 // 01.01, Valid to 31.12". Otherwise each date that exists gets its own line.
                 if (!string.IsNullOrEmpty(_scanresult.ADBResult.Datasets[0].ValidFrom) && !string.IsNullOrEmpty(_scanresult.ADBResult.Datasets[0].ValidTo))
                 {
-                    string str1 = Functions.FormatString(string.Format("   {0}:", (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidFromLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidFromLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidFrom", "Valid from")), _column_1_Length, -1);
-                    string str2 = (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidToLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidToLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidTo", "Valid to" );
-                    adbString.AppendFormat("{0}\t{1}, {2} {3}\n", str1, _scanresult.ADBResult.Datasets[0].ValidFrom, str2, _scanresult.ADBResult.Datasets[0].ValidTo);
+                    string validFromLabel = Functions.FormatString(string.Format("   {0}:", (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidFromLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidFromLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidFrom", "Valid from")), _column_1_Length, -1);
+                    string validToLabel = (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidToLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidToLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidTo", "Valid to" );
+                    adbString.AppendFormat("{0}\t{1}, {2} {3}\n", validFromLabel, _scanresult.ADBResult.Datasets[0].ValidFrom, validToLabel, _scanresult.ADBResult.Datasets[0].ValidTo);
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(_scanresult.ADBResult.Datasets[0].ValidFrom))
                     {
-                        string str1 = Functions.FormatString(string.Format("   {0}:", (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidFromLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidFromLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidFrom", "Valid from" )), _column_1_Length, -1);
-                        adbString.AppendFormat("{0}\t{1}\n", str1, _scanresult.ADBResult.Datasets[0].ValidFrom);
+                        string validFromLabel = Functions.FormatString(string.Format("   {0}:", (!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidFromLabel)) ? _scanresult.ADBResult.DatasetGWW.ValidFromLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidFrom", "Valid from" )), _column_1_Length, -1);
+                        adbString.AppendFormat("{0}\t{1}\n", validFromLabel, _scanresult.ADBResult.Datasets[0].ValidFrom);
                     }
 
                     if (!string.IsNullOrEmpty(_scanresult.ADBResult.Datasets[0].ValidTo))
                     {
-                        string str2 = Functions.FormatString(!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidToLabel) ? _scanresult.ADBResult.DatasetGWW.ValidToLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidTo", "Valid to"), _column_1_Length, -1);
-                        adbString.AppendFormat("{0}\t{1}\n", str2, _scanresult.ADBResult.Datasets[0].ValidTo);
+                        string validToLabel = Functions.FormatString(!string.IsNullOrEmpty(_scanresult.ADBResult.DatasetGWW.ValidToLabel) ? _scanresult.ADBResult.DatasetGWW.ValidToLabel : Localizator.Translate("SymbolResult.Text.ADB.ValidTo", "Valid to"), _column_1_Length, -1);
+                        adbString.AppendFormat("{0}\t{1}\n", validToLabel, _scanresult.ADBResult.Datasets[0].ValidTo);
                     }
                 }
 
