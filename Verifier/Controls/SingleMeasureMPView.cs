@@ -217,18 +217,18 @@ namespace Verifier.Controls
             CreateCaptureScreenPrintingTexts(ref strMeasureInfo, ref strContactInfo, ref strComments, this._scanresult, this.OwnerDocument.Administrative, this.OwnerDocument.Comment, true, true);
 
             int y = rectangle.Top + 5;
-            int num4 = 0;
-            int num5 = 0;
+            int measureInfoHeight = 0;
+            int contactInfoHeight = 0;
             if (strMeasureInfo.Length > 0)
             {
                 e.Graphics.DrawString(strMeasureInfo, font, Brushes.Black, (float)rectangle.Left, (float)y);
                 Size size = TextRenderer.MeasureText(e.Graphics, strMeasureInfo, font);
-                num4 = size.Height;
+                measureInfoHeight = size.Height;
             }
             if (strContactInfo.Length > 0)
             {
                 Size size2 = TextRenderer.MeasureText(e.Graphics, strContactInfo, font);
-                num5 = size2.Height;
+                contactInfoHeight = size2.Height;
                 // The contact block starts at the horizontal middle of the page. Device
                 // information uses the left half and contact information the right half, both
                 // beginning on the same line.
@@ -237,7 +237,7 @@ namespace Verifier.Controls
 
             // The image starts below whichever of the two text blocks is taller. If both are
             // empty, it starts 5 units below the top, plus the extra 5 added next.
-            y += Math.Max(num4, num5);
+            y += Math.Max(measureInfoHeight, contactInfoHeight);
             y = Math.Max(y, rectangle.Top);
             y += 5;
             
