@@ -142,10 +142,10 @@ namespace Verifier.Controls
           // Order numbers are trimmed from the front so the end stays visible. "Order Number:
           // 123456789" first becomes "Order Number: ...56789", then loses one more leading digit
           // per pass.
-          string text3 = formattedText + "...";
+          string ellipsisPrefix = formattedText + "...";
           while (Length > Width)
           {
-            delText = text3+text.Substring(text3.Length + 1, text.Length - 1 - text3.Length);
+            delText = ellipsisPrefix+text.Substring(ellipsisPrefix.Length + 1, text.Length - 1 - ellipsisPrefix.Length);
             Length = System.Windows.Forms.TextRenderer.MeasureText(panelLight.CreateGraphics(), delText, _pfont).Width;
             text = delText;
           }
