@@ -2875,8 +2875,8 @@ namespace Verifier.Controls
             int gridtop = 30;
             // Results at or above Invalid reserve another 30 px, giving a 60 px header, so the
             // error message drawn at y = 30 does not overlap the grid.
-            int result1 = (int)result.Result;
-            if (result1 >= (int)ScanLinkResultType.Error)
+            int resultCode = (int)result.Result;
+            if (resultCode >= (int)ScanLinkResultType.Error)
             {
               gridtop += 30;
             }
