@@ -27,7 +27,7 @@ namespace Verifier.Controls
             // A null device makes the rename a silent no-op; no message is shown.
             if (morpheusDevice != null)
             {
-                bool flag = false;
+                bool hasRight = false;
                 string message = "";
                 try
                 {
@@ -41,16 +41,16 @@ namespace Verifier.Controls
                             // Strict mode asks for a different right than normal mode, so the
                             // message below names the IT Administrator role instead of an
                             // administrator.
-                            flag = HasRightToAuditTrailConfigure(); 
-                            if (!flag)
+                            hasRight = HasRightToAuditTrailConfigure(); 
+                            if (!hasRight)
                             {
                                 message = Localizator.TranslateWithMessageID("DocumentManager.ErrorMsg.RenameDeviceNoRight", "You have no rights to configure device name. Please login as IT Administrator.", "");
                             }
                         }
                         else
                         {
-                            flag = HasRightToConfigureMorpheus();
-                            if (!flag)
+                            hasRight = HasRightToConfigureMorpheus();
+                            if (!hasRight)
                             {
                                 message = Ixberel.IO.Localization.Localizator.TranslateWithMessageID("UpdateServerForm.ErrorMsg.AdminUserNeeded", "You have no right to do that. Please login as administrator.", "");
                             }
@@ -58,8 +58,8 @@ namespace Verifier.Controls
                     }
                     else
                     {
-                        flag = !_passWordRequired;
-                        if (!flag)
+                        hasRight = !_passWordRequired;
+                        if (!hasRight)
                         {
                             message = Localizator.TranslateWithMessageID("UpdateServerForm.ErrorMsg.PassWordNeeded", "You have no right to do that. Please input password first.", "");
                         }
@@ -69,9 +69,9 @@ namespace Verifier.Controls
                 {
                 }
                 
-                // Any exception in the rights check leaves flag false, so the rename is refused;
+                // Any exception in the rights check leaves hasRight false, so the rename is refused;
                 // with an empty message it is refused without any dialog.
-                if (!flag)
+                if (!hasRight)
                 {
                     if (message.Length > 0)
                     {
@@ -157,17 +157,17 @@ namespace Verifier.Controls
                 path = Ixberel.IO.Configuration.ConfigUser.UserDesktopFolder;
             }
 
-            string str2 = "";
+            string fileFilter = "";
             string strFilter = "Symbolresult (*.tws)|*.tws";
             Ixberel.IO.Localization.Localizator.Translate("DocumentManager.FileIO.Filter.tws", ref strFilter);
             strFilter = Verifier.Device.BasicFunctions.createWinFilterString(strFilter, "*.tws");
             // The filter string joins the .tws and .xml entries with "|", which the file dialogs
             // expect between description/pattern pairs.
-            str2 = str2 + strFilter + "|";
+            fileFilter = fileFilter + strFilter + "|";
             strFilter = "Generic Xml-DataFormat (*.xml)|*.xml";
             Ixberel.IO.Localization.Localizator.Translate("DocumentManager.FileIO.Filter.xml", ref strFilter);
             strFilter = Verifier.Device.BasicFunctions.createWinFilterString(strFilter, "*.xml");
-            str2 += strFilter;
+            fileFilter += strFilter;
 
             DialogResult result = DialogResult.None;
             string strFilePath  = "";
@@ -180,7 +180,7 @@ namespace Verifier.Controls
                 dialog.RootDir = Ixberel.VrfDataServerClient.VrfDataServerDllClient.DataRootDirectory;
                 dialog.DefaultDir = Ixberel.VrfDataServerClient.VrfDataServerDllClient.DataDefaultDirectory;
                 dialog.CurrentDir = Ixberel.IO.Configuration.Configuration.User.UserDocPath;
-                dialog.FileFilter = str2;
+                dialog.FileFilter = fileFilter;
                 result = dialog.ShowDialog();
 
                 if (result == DialogResult.OK)
@@ -208,7 +208,7 @@ namespace Verifier.Controls
 
                 OpenFileDialog od = new OpenFileDialog();
                 od.InitialDirectory = path;
-                od.Filter = str2;
+                od.Filter = fileFilter;
                 od.FilterIndex = 0;
                 od.RestoreDirectory = false;
                 od.Multiselect = false;
