@@ -320,8 +320,8 @@ namespace Verifier.Controls
 			// Returns the header height measured from bound.Top; with drawnIt false nothing is
 			// drawn, but the height is the same, so the caller can reserve space for the header on
 			// any page.
-			string str = "Barcode Verification Report";
-			Ixberel.IO.Localization.Localizator.Translate("Global.VerificationReport", ref str);
+			string lineText = "Barcode Verification Report";
+			Ixberel.IO.Localization.Localizator.Translate("Global.VerificationReport", ref lineText);
 			float hei = bound.Top;
 			int left = bound.Left;
 			// Values are aligned at a fixed column a quarter of the page width from the left edge.
@@ -331,10 +331,10 @@ namespace Verifier.Controls
 			if (graph != null)
 			{
 				//center title of print
-				left += (bound.Width - System.Windows.Forms.TextRenderer.MeasureText(graph, str, titlFont).Width) / 2;
+				left += (bound.Width - System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, titlFont).Width) / 2;
 				if (drawnIt)
 				{
-					graph.DrawString(str, titlFont, System.Drawing.Brushes.Black, left, hei, format);				
+					graph.DrawString(lineText, titlFont, System.Drawing.Brushes.Black, left, hei, format);				
 				}
 			}
 			
@@ -353,15 +353,15 @@ namespace Verifier.Controls
 			System.Drawing.Font commonFont = new System.Drawing.Font(this._printFont.FontFamily, 12, System.Drawing.FontStyle.Regular);
 			
 
-			str = "Symbol";
-			Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Symbol", ref str);
-			str += ":";
+			lineText = "Symbol";
+			Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Symbol", ref lineText);
+			lineText += ":";
 			
 			if (graph != null)
 			{
 				if (drawnIt)
 				{
-					graph.DrawString(str, symbolFont, System.Drawing.Brushes.Black, bound.Left, hei, format);				
+					graph.DrawString(lineText, symbolFont, System.Drawing.Brushes.Black, bound.Left, hei, format);				
 				}
 			}
 			
@@ -441,38 +441,38 @@ namespace Verifier.Controls
 			}
 
 			// Advances by the height of the "Symbol:" label, not of the value string.
-			hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, symbolFont).Height;
+			hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, symbolFont).Height;
 			
 			if (this._adminData != null && !string.IsNullOrEmpty(this._adminData.Ordernumber))
 			{
-				str = "Ordernumber";
+				lineText = "Ordernumber";
 
-				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Ordernumber", ref str);
-				str += ":";
+				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Ordernumber", ref lineText);
+				lineText += ":";
 				//prints order number string
 				if (drawnIt)
 				{
-					graph.DrawString(str, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
+					graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
 					graph.DrawString(this._adminData.Ordernumber, commonFont, System.Drawing.Brushes.Blue, valLeft, hei, format);
 				}
 
-				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, commonFont).Height;
+				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, commonFont).Height;
 			}
 
 			if (this._scanResult != null && !string.IsNullOrEmpty(this._scanResult.ProfileName))
 			{
-				str = "Profile";
+				lineText = "Profile";
 
-				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Profile", ref str);
-				str += ":";
+				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Profile", ref lineText);
+				lineText += ":";
 				//prints profile name string
 				if (drawnIt)
 				{
-					graph.DrawString(str, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
+					graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
 					graph.DrawString(this._scanResult.ProfileName, commonFont, System.Drawing.Brushes.Blue, valLeft, hei, format);
 				}
 
-				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, commonFont).Height;
+				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, commonFont).Height;
 			}
 
 			#region measure date time
@@ -521,13 +521,13 @@ namespace Verifier.Controls
 
 			if (this._scanResult != null)
 			{
-				str = "Date";
+				lineText = "Date";
 
-				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.MeasureDate", ref str);
-				str += ":";
+				Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.MeasureDate", ref lineText);
+				lineText += ":";
 				if (drawnIt)
 				{
-					graph.DrawString(str, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
+					graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);						
 					graph.DrawString(Verifier.Device.DateTimeFormatHelper.FormatDateAndTime(this._scanResult.MeasureDateTime), commonFont, System.Drawing.Brushes.Blue, valLeft, hei, format);
 				}
 
@@ -535,28 +535,28 @@ namespace Verifier.Controls
 				{
 					if (drawnIt)
 					{
-						str = "__________________ (";
-						str = str + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
-						graph.DrawString(str, commonFont, System.Drawing.Brushes.Blue, 0.65f*bound.Width, hei, format);					
+						lineText = "__________________ (";
+						lineText = lineText + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
+						graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Blue, 0.65f*bound.Width, hei, format);					
 					}
 				}
 
-				// When the signature was drawn, str holds the signature text, so the line height
+				// When the signature was drawn, lineText holds the signature text, so the line height
 				// is measured from it.
-				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, commonFont).Height;
+				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, commonFont).Height;
 			}
 
-			str = "Responsible";
-			Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Responsible", ref str);
-			str += ":";
+			lineText = "Responsible";
+			Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Responsible", ref lineText);
+			lineText += ":";
 			if (drawnIt)
 			{
-				graph.DrawString(str, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);					
+				graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Black, bound.Left, hei, format);					
 			}
 			
-			// Resets str so the later height step measures a single space when no signature is
+			// Resets lineText so the later height step measures a single space when no signature is
 			// drawn on this line.
-			str = " ";
+			lineText = " ";
 			if (drawnIt)
 			{
 				graph.DrawString(respon, commonFont, System.Drawing.Brushes.Blue, valLeft, hei, format);
@@ -566,15 +566,15 @@ namespace Verifier.Controls
 			{
 				if (drawnIt)
 				{
-					str = "__________________ (";
-					str = str + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
+					lineText = "__________________ (";
+					lineText = lineText + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
 
-					graph.DrawString(str, commonFont, System.Drawing.Brushes.Blue, junctionPoint, hei, format);					
+					graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Blue, junctionPoint, hei, format);					
 				}
 			}
 
 			// Double height leaves a blank gap below the responsible line.
-			hei += 2* System.Windows.Forms.TextRenderer.MeasureText(graph, str, commonFont).Height;
+			hei += 2* System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, commonFont).Height;
 
 			
 			#endregion
@@ -582,30 +582,30 @@ namespace Verifier.Controls
 
 			if (this._signatureFields >= 2)
 			{	//two signature lines
-				str = "__________________ (";
-				string str2 = str;
-				str = str + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
+				lineText = "__________________ (";
+				string secondSignatureText = lineText;
+				lineText = lineText + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.Signature", "Signature") + ")";
 				
 
 				if (drawnIt)
 				{
-					graph.DrawString(str, commonFont, System.Drawing.Brushes.Blue, bound.Left, hei, format);					
+					graph.DrawString(lineText, commonFont, System.Drawing.Brushes.Blue, bound.Left, hei, format);					
 				}
-				str2 = str2 + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.SecondSignature", "Second Signature") + ")";
+				secondSignatureText = secondSignatureText + Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.SecondSignature", "Second Signature") + ")";
 				if (drawnIt)
 				{
-					graph.DrawString(str2, commonFont, System.Drawing.Brushes.Blue, junctionPoint, hei, format);
+					graph.DrawString(secondSignatureText, commonFont, System.Drawing.Brushes.Blue, junctionPoint, hei, format);
 				}
-				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, commonFont).Height;
+				hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, commonFont).Height;
 
 			}
 
 			//filename printing
 			if (!string.IsNullOrEmpty(this._fileNameText))
 			{
-				str = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FileName", "File name") + ":";
+				lineText = Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.FileName", "File name") + ":";
 				
-				str = str + "      " + this._fileNameText;
+				lineText = lineText + "      " + this._fileNameText;
 
 				string modColor = "Black";
 				if (_isFileModified)
@@ -615,8 +615,8 @@ namespace Verifier.Controls
 
 				// The file name is wrapped to the page width minus 20; at most the first three
 				// resulting lines are printed, and red marks a modified file.
-				str = PrintStringWithFullRows(graph, str, 8, (bound.Width - 20), modColor, 0, true);
-				string[] strs = str.Split('\n');
+				lineText = PrintStringWithFullRows(graph, lineText, 8, (bound.Width - 20), modColor, 0, true);
+				string[] strs = lineText.Split('\n');
 
 				//just one, the first line in printfont size
 				float left1 = bound.Left;
@@ -644,13 +644,13 @@ namespace Verifier.Controls
 				else
 				{
 					left1 = bound.Left;
-					PrintContentComponent.DrawOneLineStringItem(graph, this._printFont, drawnIt, new System.Drawing.RectangleF(bound.Left, hei, bound.Width, 20), ref left1, (int)hei, str, 50, ref heiAdapt1);
+					PrintContentComponent.DrawOneLineStringItem(graph, this._printFont, drawnIt, new System.Drawing.RectangleF(bound.Left, hei, bound.Width, 20), ref left1, (int)hei, lineText, 50, ref heiAdapt1);
 					hei += heiAdapt1;
 				}
 			}
 			
-			str = "----";
-			System.Drawing.Size strSize = System.Windows.Forms.TextRenderer.MeasureText(graph, str, symbolFont);
+			lineText = "----";
+			System.Drawing.Size strSize = System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, symbolFont);
 			int strIntSize = strSize.Width;
 			if (graph != null)
 			{
@@ -659,17 +659,17 @@ namespace Verifier.Controls
 				// is skipped and only four dashes are measured.
 				while (strIntSize < bound.Width)
 				{
-					str = str + str;
-					strSize = System.Windows.Forms.TextRenderer.MeasureText(graph, str, symbolFont);
+					lineText = lineText + lineText;
+					strSize = System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, symbolFont);
 					strIntSize = strSize.Width;
 				}
 			
 				if (drawnIt)
 				{
-					graph.DrawString(str, symbolFont, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(bound.Left, hei, bound.Width, 20), format);						
+					graph.DrawString(lineText, symbolFont, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(bound.Left, hei, bound.Width, 20), format);						
 				}
 			}
-			hei += System.Windows.Forms.TextRenderer.MeasureText(graph, str, symbolFont).Height;
+			hei += System.Windows.Forms.TextRenderer.MeasureText(graph, lineText, symbolFont).Height;
 			
 			return hei - bound.Top;
 		}
