@@ -31,8 +31,6 @@ namespace Verifier.Controls
                     _modulePoints = null;
                 }
 
-                if (_scanresult != null)
-                    _scanresult.Dispose();
                 _scanresult = null;
 
                 components.Dispose();
