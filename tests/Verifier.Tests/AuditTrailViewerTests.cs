@@ -46,8 +46,11 @@ namespace Verifier.Tests
             form.InitSystemInfo(new User("alice", XmlValueEncodings.ASCII, "", UserType.SimpleUser), "Cube 1", "SN1");
             form.Show();
             Control view = Find<Control>(form, "panelView");
+            // The log is shown once the collecting thread has ended, whichever thread ran its handler.
+            System.Threading.Thread collect = (System.Threading.Thread)typeof(FormAuditTrailViewer).GetField("_collectDataThread",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
             DateTime end = DateTime.Now.AddSeconds(20);
-            while (!view.Visible && DateTime.Now < end)
+            while ((!view.Visible || (collect != null && collect.IsAlive)) && DateTime.Now < end)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
