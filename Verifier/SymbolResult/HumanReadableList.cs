@@ -128,7 +128,7 @@ namespace Verifier.SymbolResult
 				}
 				catch
 				{
-					idx = -1;
+					// An entry that can't be read is left out.
 				}
 				
 			}
