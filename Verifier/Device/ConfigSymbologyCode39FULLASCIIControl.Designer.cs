@@ -99,6 +99,7 @@ namespace Verifier.Device
             this.radioButtonANSIMH.TabStop = true;
             this.radioButtonANSIMH.Text = "ANS MH10.8.2";
             this.radioButtonANSIMH.UseVisualStyleBackColor = true;
+            this.radioButtonANSIMH.CheckedChanged += new System.EventHandler(this.radioCheckStructure_CheckedChanged);
             // 
             // radioHIBC
             // 
@@ -110,6 +111,7 @@ namespace Verifier.Device
             this.radioHIBC.TabStop = true;
             this.radioHIBC.Text = "HIBC";
             this.radioHIBC.UseVisualStyleBackColor = true;
+            this.radioHIBC.CheckedChanged += new System.EventHandler(this.radioCheckStructure_CheckedChanged);
             // 
             // radioNone
             // 
@@ -121,6 +123,7 @@ namespace Verifier.Device
             this.radioNone.TabStop = true;
             this.radioNone.Text = "None";
             this.radioNone.UseVisualStyleBackColor = true;
+            this.radioNone.CheckedChanged += new System.EventHandler(this.radioCheckStructure_CheckedChanged);
             // 
             // groupCheckDigit
             // 

@@ -287,6 +287,27 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void Code39FullAsciiWithHibcStructureIsWrittenBackWithoutCheckDigit()
+        {
+            ConfigSymbologiesDialog.VerifierVersion = new Version(1, 2, 0, 0);
+            XmlDocument symbologies = Edit(new ConfigSymbologiesDialog(),
+                "<VERIFIER><CONFIGDECODE><DECODING ORDERSELECT=\"1\"/><AVAILABLECODES>101;133;</AVAILABLECODES>" +
+                "<SINGLEORDER>101;</SINGLEORDER><MATCHORDER>101;133;</MATCHORDER><DEFAULTMATCHORDER>101;133;</DEFAULTMATCHORDER>" +
+                "<CODEORDER>101;133;</CODEORDER><CODES/></CONFIGDECODE><CONFIGVERIFY><GENERAL ANSI=\"0\" USESYMBOLOGYMODSIZEACTION=\"0\"/><DETAIL UNIT=\"0\"/>" +
+                "<CODES><CODE39FULLASCII CHECKDIGIT=\"43\" ANSI=\"0\" STRUCTUREID=\"0\"/></CODES></CONFIGVERIFY></VERIFIER>", d =>
+                {
+                    ListView active = Find<ListView>(d, "listActiveSymbologies");
+                    active.SelectedItems.Clear();
+                    active.Items.Cast<ListViewItem>().Single(i => i.Tag.GetType().GetProperty("Symbology").GetValue(i.Tag).Equals(Verifier.SymbolResult.Symbologies.Code_39FULLASCII)).Selected = true;
+                    Control page = All(d).Single(c => c.GetType().Name == "ConfigSymbologyCode39FULLASCIIControl");
+                    Find<RadioButton>(page, "radioHIBC").Checked = true;
+                    Assert.False(Find<GroupBox>(page, "groupCheckDigit").Enabled);
+                });
+            XmlElement code = (XmlElement)symbologies.SelectSingleNode("//CODE39FULLASCII");
+            Assert.Equal(new[] { "0", "1002" }, new[] { code.GetAttribute("CHECKDIGIT"), code.GetAttribute("STRUCTUREID") });
+        }
+
+        [Fact]
         public void TheActivatedScanHeadAndItsApertureAreWrittenBack()
         {
             XmlDocument devices = Edit(new ConfigDevicesDialog(),
