@@ -164,7 +164,7 @@ namespace Verifier.Device
 
         /// <summary>
         /// Tab separates columns. Each column is stripped separately, and a tab is put back after
-        /// every kept column except the last.
+        /// every column except the last.
         /// </summary>
         public static void GetFormatString(string originalStr, ref string realText)
         {
@@ -180,17 +180,17 @@ namespace Verifier.Device
             for (int i = 0; i < strArray.Length; i++)
             {
                 GetFormatString(strArray[i], ref columnText, ref fontType, ref itemSize, ref foreColorType, ref fontSize, ref special);
-                if ((((fontType.Length > 0) || (foreColorType.Length > 0)) || ((itemSize > 0) || (fontSize != 10))) || (special > 0))
+                if ((((fontType.Length > 0) || (foreColorType.Length > 0)) || ((itemSize > 0) || (fontSize != -1))) || (special > 0))
                 {
                     anyFormatted = true;
-                    realText = realText + columnText;
-                    if ((strArray.Length > 1) && (i < (strArray.Length - 1)))
-                    {
-                        realText = realText + "\t";
-                    }
+                }
+                realText = realText + columnText;
+                if ((strArray.Length > 1) && (i < (strArray.Length - 1)))
+                {
+                    realText = realText + "\t";
                 }
             }
-            // If no column passed the test, the input is returned unchanged. Null input throws at
+            // If no column carried a tag, the input is returned unchanged. Null input throws at
             // Split.
             if (!anyFormatted)
             {

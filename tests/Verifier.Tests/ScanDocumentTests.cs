@@ -275,6 +275,17 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void TxtLinesKeepEveryColumnWithoutItsFormatTags()
+        {
+            string line = "Grade" + SpecialSymbol.Font + "10" + SpecialSymbol.Font + "\t" + SpecialSymbol.SetFormatString("A", "Left", 5, "Blue", 8);
+            string text = "";
+            SpecialSymbol.GetFormatString(line, ref text);
+            Assert.Equal("Grade\tA", text);
+            SpecialSymbol.GetFormatString("Grade" + SpecialSymbol.Font + "10" + SpecialSymbol.Font, ref text);
+            Assert.Equal("Grade", text);
+        }
+
+        [Fact]
         public void CsvLeavesTheCompositeZModuleEmptyForANonComposite()
         {
             string column = "Composite Z-Module [" + Verifier.SymbolResult.ResultNode.MicrometerShort + "]";
