@@ -130,6 +130,12 @@ namespace Verifier.Tests
             GarlaZaAnswerPacket parsed = new GarlaZaAnswerPacket(received);
             Assert.Equal(DeviceTypes.DevMLV, parsed.DeviceType);
 
+            foreach (string format in new[] { "Binary", "ASN1", "Xml" })
+            {
+                parsed.FeatureFormat = (FeatureFormats)Enum.Parse(typeof(FeatureFormats), format);
+                Assert.Equal(format, new GarlaZaAnswerPacket(parsed.Bytes).FeatureFormat.ToString());
+            }
+
             received[0] ^= 0xFF;
             Assert.ThrowsAny<Exception>(() => new Header(received));
         }

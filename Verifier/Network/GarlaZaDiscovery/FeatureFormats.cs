@@ -6,11 +6,11 @@ namespace Verifier.Network.GarlaZaDiscovery
     public enum FeatureFormats : uint
     {
         /// <summary>
-        /// Every member is 0, so a stored value cannot tell them apart.
+        /// None (0) is what a new answer packet carries.
         /// </summary>
         None = 0x00000000,
-        Binary = 0x00000000,
-        ASN1 = 0x00000000,
-        Xml = 0x00000000,
+        Binary = 0x10000000,
+        ASN1 = 0x20000000,
+        Xml = 0x30000000,
     }
 }
