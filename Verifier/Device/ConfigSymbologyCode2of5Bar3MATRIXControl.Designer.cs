@@ -72,6 +72,7 @@ namespace Verifier.Device
             this.radioCheckDigitNone.TabStop = true;
             this.radioCheckDigitNone.Text = "None";
             this.radioCheckDigitNone.UseVisualStyleBackColor = true;
+            this.radioCheckDigitNone.CheckedChanged += new System.EventHandler(this.radioCheckDigit_CheckedChanged);
             // 
             // radioCheckDigitModulo10
             // 
@@ -84,6 +85,7 @@ namespace Verifier.Device
             this.radioCheckDigitModulo10.TabStop = true;
             this.radioCheckDigitModulo10.Text = "Modulo 10";
             this.radioCheckDigitModulo10.UseVisualStyleBackColor = true;
+            this.radioCheckDigitModulo10.CheckedChanged += new System.EventHandler(this.radioCheckDigit_CheckedChanged);
             // 
             // ConfigSymbologyCode2of5Bar3MATRIXControl
             // 
