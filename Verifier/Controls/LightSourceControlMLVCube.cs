@@ -1051,19 +1051,14 @@ namespace Verifier.Controls
 
             if (!this._isDeveloper)
             {
-                // Only these exact masks tick a preset; any other mask, such as one a developer
-                // built LED by LED, ticks none here.
-                if (ldp == LightSourceMLVCubeLEDPosition.LED_90_Q)
-                    this.checkQuadCenter.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_E | LightSourceMLVCubeLEDPosition.LED_45_N
-                    | LightSourceMLVCubeLEDPosition.LED_45_S | LightSourceMLVCubeLEDPosition.LED_45_W))
-                    this.checkBox45QSide.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_W))
-                    this.checkBoxDPM45W.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_N))
-                    this.checkBoxDPM45N.Checked = true;
-                else if (ldp == (LightSourceMLVCubeLEDPosition.LED_45_W | LightSourceMLVCubeLEDPosition.LED_45_N))
-                    this.checkBoxDPM45NW.Checked = true;
+                // Only these exact masks tick a preset, and every other preset is cleared; any
+                // other mask, such as one a developer built LED by LED, ticks none here.
+                this.checkQuadCenter.Checked = ldp == LightSourceMLVCubeLEDPosition.LED_90_Q;
+                this.checkBox45QSide.Checked = ldp == (LightSourceMLVCubeLEDPosition.LED_45_E | LightSourceMLVCubeLEDPosition.LED_45_N
+                    | LightSourceMLVCubeLEDPosition.LED_45_S | LightSourceMLVCubeLEDPosition.LED_45_W);
+                this.checkBoxDPM45W.Checked = ldp == (LightSourceMLVCubeLEDPosition.LED_45_W);
+                this.checkBoxDPM45N.Checked = ldp == (LightSourceMLVCubeLEDPosition.LED_45_N);
+                this.checkBoxDPM45NW.Checked = ldp == (LightSourceMLVCubeLEDPosition.LED_45_W | LightSourceMLVCubeLEDPosition.LED_45_N);
             }
 
             foreach (Control ctr in this.panelLight.Controls)

@@ -323,6 +323,24 @@ namespace Verifier.Tests
             Assert.Equal("12", devices.SelectSingleNode("//DEVICE[@NAME='Head 1']/SERVICE/@INTERVAL_DAYS").Value);
         }
 
+        // An MLV head's light source, shown again for a document with another preset: only that
+        // preset stays ticked.
+        [Fact]
+        public void TheLightSourceShownAgainTicksOnlyTheNewPreset()
+        {
+            using (Verifier.Controls.LightSourceControlMLVCube control = new Verifier.Controls.LightSourceControlMLVCube())
+            {
+                Func<Verifier.SymbolResult.LightSourceMLVCubeLEDPosition, XmlDocument> head = mask => Xml(
+                    "<VERIFIER><CONFIGDEVICE><DEVICES ACTIVE=\"Head 1\"><DEVICE NAME=\"Head 1\" TYPE=\"DevMLV\" LIGHTSOURCE=\"" +
+                    Verifier.SymbolResult.LightSourceMLVCubeStandardLights.ToConfigString(mask, 1) + "\"/></DEVICES></CONFIGDEVICE></VERIFIER>");
+                control.ConfigureXML = head(Verifier.SymbolResult.LightSourceMLVCubeLEDPosition.LED_45_N);
+                Assert.True(Find<CheckBox>(control, "checkBoxDPM45N").Checked);
+                control.ConfigureXML = head(Verifier.SymbolResult.LightSourceMLVCubeLEDPosition.LED_90_Q);
+                Assert.True(Find<CheckBox>(control, "checkQuadCenter").Checked);
+                Assert.False(Find<CheckBox>(control, "checkBoxDPM45N").Checked);
+            }
+        }
+
         [Fact]
         public void ProfilesAreExportedImportedAndSavedFromTheCurrentSettings()
         {
