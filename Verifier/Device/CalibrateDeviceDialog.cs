@@ -1493,8 +1493,8 @@ namespace Verifier.Device
                             }
 
                             // Card type 0 stores into ZMODULE_OLD and other card types into
-                            // ZMODULE. MLVZ310 and MLVZ510 always use ZMODULECUBE, whatever the
-                            // card type.
+                            // ZMODULE. MLVZ310 and MLVZ510 and the P types always use ZMODULECUBE,
+                            // whatever the card type, as Load reads it.
                             string ModuleDimBranding = "ZMODULE";
                             if (CalibrateDeviceMLVControl.CalibrationCardType == 0)
                             {
@@ -1502,7 +1502,7 @@ namespace Verifier.Device
                             }
 
                             DeviceTypes dev_type = sc3_dt.Device.Type;
-                            if (dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide)
+                            if (dev_type == DeviceTypes.MLV_Cube_Narrow || dev_type == DeviceTypes.MLV_Cube_Wide || dev_type == DeviceTypes.MLV_Cube_V2 || dev_type == DeviceTypes.MLV_Cube_Boost_V2)
                             {
                                 ModuleDimBranding = "ZMODULECUBE";
                             }
