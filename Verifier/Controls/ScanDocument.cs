@@ -933,10 +933,9 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
 
                                     // Each pass resolves the first AI marker still left in temp
                                     // and replaces every copy of it, so the loop ends once IndexOf
-                                    // finds no marker. A marker with no closing end symbol still
-                                    // gets replaced as start plus empty id plus end, which does
-                                    // not match the text, so temp does not change and the loop
-                                    // keeps finding the same position.
+                                    // finds no marker. A marker with no closing end symbol has
+                                    // no id to resolve, so it stays as text and the loop ends
+                                    // there; no marker after it can have an end symbol either.
                                     _aiValue = "";
                                     if (posEnd > 0)
                                     {
@@ -983,7 +982,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                                         temp = temp.Replace(_orgaiValue, "");
                                     }
                                 }
-                            } while (bContinue);
+                            } while (bContinue && posEnd > 0);
                         }
 
                         // DI (for RSS)

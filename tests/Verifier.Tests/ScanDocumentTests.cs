@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Configuration;
@@ -250,6 +251,25 @@ namespace Verifier.Tests
             _manager.CloseDocument(created, RequireSaveTypes.Ask, true, true);
             Assert.True(_manager.OpenDocument(created.FileName));
             Assert.Equal("1234567890128", ((ScanDocument)_manager.ActiveDocument).ScanResultMapping.HumanRead);
+        }
+
+        [Fact]
+        public void AnAIOrDITokenWhoseEndTheDateTakesStaysInTheTitle()
+        {
+            XmlDocument measurement = new XmlDocument();
+            measurement.Load(Copy("Single1D.tws"));
+            measurement.DocumentElement.ReplaceChild(measurement.DocumentElement["DOCUMENT"]["SYMBOLRESULT"], measurement.DocumentElement["DOCUMENT"]);
+            ScanDocument document = new ScanDocument();
+            Assert.True(document.Load(measurement));
+            User("DOCUMENTS").SetAttribute("SAVEAUTOFILENAMEISSIMPLE", "False");
+            // The token typed without its end symbol, then the date token, which ends it for the check.
+            foreach (string token in new[] { "%#AI01" })
+            {
+                User("DOCUMENTS").SetAttribute("SAVEAUTOFILENAMEEXPERTMARCO", token + "%#D%");
+                Task title = Task.Run(() => document.GenerateTitle());
+                Assert.True(title.Wait(5000), "the title never came back");
+                Assert.Equal(token + "2006-05-09", document.Title);
+            }
         }
 
         [Fact]
