@@ -1028,7 +1028,7 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                                         temp = temp.Replace(_orgaiValue, "");
                                     }
                                 }
-                            } while (bContinue);
+                            } while (bContinue && posEnd > 0);
                         }
                         // Removing an empty first field can leave the title starting with the
                         // splitter, so one leading splitter is trimmed. A trailing splitter is not

@@ -263,7 +263,7 @@ namespace Verifier.Tests
             Assert.True(document.Load(measurement));
             User("DOCUMENTS").SetAttribute("SAVEAUTOFILENAMEISSIMPLE", "False");
             // The token typed without its end symbol, then the date token, which ends it for the check.
-            foreach (string token in new[] { "%#AI01" })
+            foreach (string token in new[] { "%#AI01", "%#DI8P" })
             {
                 User("DOCUMENTS").SetAttribute("SAVEAUTOFILENAMEEXPERTMARCO", token + "%#D%");
                 Task title = Task.Run(() => document.GenerateTitle());
