@@ -343,9 +343,9 @@ namespace Verifier.Controls
 
 			// Scanner types and their virtual variants are grouped so both print the same light
 			// source text.
-			bool rRDCScan = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScanner || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScannerVirtual;
-			bool rDC60ScanWH = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLight || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLightVirtual;
-			bool laserScan = this._scanResult.DeviceType == Verifier.Device.DeviceTypes.DevLD || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.LaserScannerVirtual;
+			bool rRDCScan = this._scanResult != null && (this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScanner || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60AutoScannerVirtual);
+			bool rDC60ScanWH = this._scanResult != null && (this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLight || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.RDC60ScannerWhiteLightVirtual);
+			bool laserScan = this._scanResult != null && (this._scanResult.DeviceType == Verifier.Device.DeviceTypes.DevLD || this._scanResult.DeviceType == Verifier.Device.DeviceTypes.LaserScannerVirtual);
 
 			bool anyNonCameraScanSource = rRDCScan || rDC60ScanWH || laserScan;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
@@ -10,6 +11,7 @@ using Ixberel.IO.Configuration;
 using Ixberel.IO.Localization;
 using Verifier.Controls;
 using Verifier.Device;
+using Verifier.SymbolResult;
 using Xunit;
 
 namespace Verifier.Tests
@@ -331,6 +333,34 @@ namespace Verifier.Tests
                     Assert.StartsWith("%!PS", File.ReadAllText(output));
                 }
             }
+        }
+
+        // The first page of the short report on the result, as the print preview draws it.
+        private static Bitmap ShortReportPage(ResultNode result)
+        {
+            Text2DShortPrintDocument report = new Text2DShortPrintDocument { ScanResult = result };
+            PreviewPrintController preview = new PreviewPrintController();
+            report.PrintController = preview;
+            report.Print();
+            return (Bitmap)preview.GetPreviewPageInfo()[0].Image;
+        }
+
+        // Pixels of the colour in the top eighth of the page, where the header stands.
+        private static int PixelsInHeader(Bitmap page, Func<Color, bool> colour)
+        {
+            int count = 0;
+            for (int y = 0; y < page.Height / 8; y++)
+                for (int x = 0; x < page.Width; x++)
+                    if (colour(page.GetPixel(x, y)))
+                        count++;
+            return count;
+        }
+
+        [Fact]
+        public void ShortReportWithoutAResultPrintsItsHeader()
+        {
+            // The title and the labels are drawn in black.
+            Assert.NotEqual(0, PixelsInHeader(ShortReportPage(null), c => c.R < 80 && c.G < 80 && c.B < 80));
         }
 
         [Fact]
