@@ -412,8 +412,8 @@ namespace Verifier.Controls
 					}
 				}
 		
-				// Any status other than Fail is drawn underlined in red, Fail in blue.
-				if (this._scanResult.StatusLight != Verifier.SymbolResult.ResultLights.Fail)
+				// A Fail status is drawn underlined in red, any other status in blue.
+				if (this._scanResult.StatusLight == Verifier.SymbolResult.ResultLights.Fail)
 				{
 					if (drawnIt)
 					{

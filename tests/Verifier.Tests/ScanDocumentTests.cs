@@ -357,6 +357,18 @@ namespace Verifier.Tests
         }
 
         [Fact]
+        public void ShortReportHeaderMarksOnlyAFailingGradeRed()
+        {
+            foreach (string light in new[] { "1", "4" })
+            {
+                XmlDocument xml = new XmlDocument();
+                xml.Load(Copy("Single1D.tws", result => result["STATUS"].SetAttribute("LIGHT", light)));
+                Bitmap page = ShortReportPage(new ScanResult(xml.DocumentElement["DOCUMENT"]["SYMBOLRESULT"]));
+                Assert.Equal(light == "4", PixelsInHeader(page, c => c.R > 200 && c.G < 80 && c.B < 80) > 0);
+            }
+        }
+
+        [Fact]
         public void ShortReportWithoutAResultPrintsItsHeader()
         {
             // The title and the labels are drawn in black.
