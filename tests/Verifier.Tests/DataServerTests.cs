@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Ixberel.IO.Configuration;
 using Ixberel.VrfDataServerClient;
+using Verifier.Controls;
 using Verifier.Device;
 using Xunit;
 
@@ -120,6 +122,18 @@ namespace Verifier.Tests
             Assert.Equal(DialogResult.OK, save.DialogResult);
             Assert.Equal(Native(root + "\\reports\\run2.tws"), Native(save.FileNameForFileSaving));
             Assert.Contains("Create new directory", LoggedActions());
+        }
+
+        // In strict mode the logged-in user's rights decide; all rights include configuring.
+        [Fact]
+        public void InStrictModeAUserWithAllRightsMayConfigureTheDevice()
+        {
+            using (MorpheusDeviceDocument document = new MorpheusDeviceDocument())
+            {
+                typeof(MorpheusDeviceDocument).GetField("_activeUser", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(document, new User { UserRights = UserRights.RightAll });
+                Assert.True(document.HasRightToConfigureMorpheus());
+            }
         }
 
         [Fact]
