@@ -1075,6 +1075,10 @@ namespace Verifier.Device
 						ToleranceStati toleranceStati = ToleranceStatus.Parse(xmlNode.Attributes["MASK"].Value);
 						if (ToleranceStatus.Intersect(toleranceStati, ToleranceStati.EUserErrMax | ToleranceStati.EUserErrMin))
 						{
+							// The previous parameter's boxes are cleared first, before the
+							// selection, since clearing both falls back to Norm.
+							this.checkBoxUserMax.Checked = false;
+							this.checkBoxUserMin.Checked = false;
 							text = "User specification";
 							Localizator.Translate("SymbolResult.Text.UserSpecification", ref text);
 							this.comboBoxTolerance.SelectedItem = text;

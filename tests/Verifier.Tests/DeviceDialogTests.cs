@@ -247,6 +247,29 @@ namespace Verifier.Tests
             XmlElement sc = (XmlElement)diffSpec.SelectSingleNode("//SC");
             Assert.Equal("120", sc.GetAttribute("ERRMAX"));
         }
+
+        private static TreeNode Node(Control parent, string tag)
+        {
+            return Find<TreeView>(parent, "treeViewParameters").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == tag);
+        }
+
+        // SC has only the user maximum, EC only the user minimum; BAR's limits are 1 mil (25.4 µm).
+        private const string UserLimits = "<CONFIGCODESPEC><NOMINAL GRADE=\"25\"/><BAR ACTION=\"1\" ERRMAX=\"25400\" ERRMIN=\"-25400\" MASK=\"12\"/>" +
+            "<SC ACTION=\"1\" ERRMAX=\"200\" ERRMIN=\"80\" MASK=\"4\"/><EC ACTION=\"1\" ERRMAX=\"180\" ERRMIN=\"60\" MASK=\"8\"/></CONFIGCODESPEC>";
+
+        [Fact]
+        public void EachParameterKeepsItsOwnUserLimitsInTheSpecAndDetailedPages()
+        {
+            XmlDocument codeSpec = Edit(new ConfigCodeSpecDialog(),
+                "<VERIFIER>" + UserLimits + "<CONFIGVERIFY><GENERAL ANSI=\"0\"/><DETAIL RELATIV=\"1\" ROUNDING=\"1\"/></CONFIGVERIFY></VERIFIER>", d =>
+                {
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Assert.Equal(new[] { 100m, 40m }, new[] { Find<NumericUpDown>(d, "numericUpDownMax").Value, Find<NumericUpDown>(d, "numericUpDownMin").Value });
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    Assert.False(Find<CheckBox>(d, "checkBoxUserMax").Checked);
+                });
+            Assert.Equal(new[] { "4", "8" }, new[] { codeSpec.SelectSingleNode("//SC/@MASK").Value, codeSpec.SelectSingleNode("//EC/@MASK").Value });
+        }
     
         [Fact]
         public void SymbologyOrderAndASymbologysSettingsAndTheEvaluationPagesAreWrittenBack()
