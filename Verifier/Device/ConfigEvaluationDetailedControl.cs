@@ -779,6 +779,10 @@ namespace Verifier.Device
 					ToleranceStati mask = ToleranceStatus.Parse( detailSpec.Attributes["MASK"].Value );
 					if ( ToleranceStatus.Intersect( mask, ToleranceStati.EMaskUser ) )
 					{
+						// The previous parameter's boxes are cleared first, before the selection,
+						// since clearing both falls back to Norm.
+						checkBoxUserMax.Checked = false;
+						checkBoxUserMin.Checked = false;
 						string strUser = "User specification";
 						Localization.Localizator.Translate( "SymbolResult.Text.UserSpecification", ref strUser );
 						comboBoxTolerance.SelectedItem = strUser;

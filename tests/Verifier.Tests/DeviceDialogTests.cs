@@ -269,6 +269,21 @@ namespace Verifier.Tests
                     Assert.False(Find<CheckBox>(d, "checkBoxUserMax").Checked);
                 });
             Assert.Equal(new[] { "4", "8" }, new[] { codeSpec.SelectSingleNode("//SC/@MASK").Value, codeSpec.SelectSingleNode("//EC/@MASK").Value });
+
+            // The detailed page shows BAR in mil; the unit then goes to micrometres.
+            XmlDocument evaluation = Edit(new ConfigEvaluationDialog { IsDetailed = true },
+                "<VERIFIER><CONFIGVERIFY><GENERAL ANSI=\"0\" USESYMBOLOGYMODSIZEACTION=\"0\"/><DETAIL UNIT=\"1\" RELATIV=\"0\"/></CONFIGVERIFY>" + UserLimits + "</VERIFIER>", d =>
+                {
+                    TabControl tabs = Find<TabControl>(d, "tabControlConfig");
+                    tabs.SelectedIndex = 1;
+                    tabs.SelectedIndex = 0;
+                    Find<CheckBox>(d, "checkUnitMil").Checked = false;
+                    tabs.SelectedIndex = 1;
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    d.ValidateChildren();
+                });
+            Assert.Equal("8", evaluation.SelectSingleNode("//EC/@MASK").Value);
         }
     
         [Fact]
