@@ -622,8 +622,10 @@ namespace Verifier.Device
 		{
 			_isUnitSelectionMil = IsMilSelected;
 
-			// "CONTRAST" is a group node, so the detail panel ends up hidden.
-			SetDetailSpecFromXMLToGUI( "CONTRAST" );
+			// The pending parameter is shown again in the current unit, as BeforeSelect writes it
+			// back in that unit. Without one, "CONTRAST" is a group node, so the detail panel ends
+			// up hidden.
+			SetDetailSpecFromXMLToGUI( null != _oldTreeNode ? _oldTreeNode.Tag as string : "CONTRAST" );
 		}
 
 		void SetDetailSpecFromXMLToGUI( string parametername )

@@ -283,6 +283,7 @@ namespace Verifier.Tests
                     Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
                     d.ValidateChildren();
                 });
+            Assert.Equal(25400m, decimal.Parse(evaluation.SelectSingleNode("//BAR/@ERRMAX").Value, System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal("8", evaluation.SelectSingleNode("//EC/@MASK").Value);
         }
     
