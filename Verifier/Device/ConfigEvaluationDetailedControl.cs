@@ -622,8 +622,10 @@ namespace Verifier.Device
 		{
 			_isUnitSelectionMil = IsMilSelected;
 
-			// "CONTRAST" is a group node, so the detail panel ends up hidden.
-			SetDetailSpecFromXMLToGUI( "CONTRAST" );
+			// The pending parameter is shown again in the current unit, as BeforeSelect writes it
+			// back in that unit. Without one, "CONTRAST" is a group node, so the detail panel ends
+			// up hidden.
+			SetDetailSpecFromXMLToGUI( null != _oldTreeNode ? _oldTreeNode.Tag as string : "CONTRAST" );
 		}
 
 		void SetDetailSpecFromXMLToGUI( string parametername )
@@ -779,6 +781,10 @@ namespace Verifier.Device
 					ToleranceStati mask = ToleranceStatus.Parse( detailSpec.Attributes["MASK"].Value );
 					if ( ToleranceStatus.Intersect( mask, ToleranceStati.EMaskUser ) )
 					{
+						// The previous parameter's boxes are cleared first, before the selection,
+						// since clearing both falls back to Norm.
+						checkBoxUserMax.Checked = false;
+						checkBoxUserMin.Checked = false;
 						string strUser = "User specification";
 						Localization.Localizator.Translate( "SymbolResult.Text.UserSpecification", ref strUser );
 						comboBoxTolerance.SelectedItem = strUser;

@@ -247,6 +247,45 @@ namespace Verifier.Tests
             XmlElement sc = (XmlElement)diffSpec.SelectSingleNode("//SC");
             Assert.Equal("120", sc.GetAttribute("ERRMAX"));
         }
+
+        private static TreeNode Node(Control parent, string tag)
+        {
+            return Find<TreeView>(parent, "treeViewParameters").Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == tag);
+        }
+
+        // SC has only the user maximum, EC only the user minimum; BAR's limits are 1 mil (25.4 µm).
+        private const string UserLimits = "<CONFIGCODESPEC><NOMINAL GRADE=\"25\"/><BAR ACTION=\"1\" ERRMAX=\"25400\" ERRMIN=\"-25400\" MASK=\"12\"/>" +
+            "<SC ACTION=\"1\" ERRMAX=\"200\" ERRMIN=\"80\" MASK=\"4\"/><EC ACTION=\"1\" ERRMAX=\"180\" ERRMIN=\"60\" MASK=\"8\"/></CONFIGCODESPEC>";
+
+        [Fact]
+        public void EachParameterKeepsItsOwnUserLimitsInTheSpecAndDetailedPages()
+        {
+            XmlDocument codeSpec = Edit(new ConfigCodeSpecDialog(),
+                "<VERIFIER>" + UserLimits + "<CONFIGVERIFY><GENERAL ANSI=\"0\"/><DETAIL RELATIV=\"1\" ROUNDING=\"1\"/></CONFIGVERIFY></VERIFIER>", d =>
+                {
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Assert.Equal(new[] { 100m, 40m }, new[] { Find<NumericUpDown>(d, "numericUpDownMax").Value, Find<NumericUpDown>(d, "numericUpDownMin").Value });
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    Assert.False(Find<CheckBox>(d, "checkBoxUserMax").Checked);
+                });
+            Assert.Equal(new[] { "4", "8" }, new[] { codeSpec.SelectSingleNode("//SC/@MASK").Value, codeSpec.SelectSingleNode("//EC/@MASK").Value });
+
+            // The detailed page shows BAR in mil; the unit then goes to micrometres.
+            XmlDocument evaluation = Edit(new ConfigEvaluationDialog { IsDetailed = true },
+                "<VERIFIER><CONFIGVERIFY><GENERAL ANSI=\"0\" USESYMBOLOGYMODSIZEACTION=\"0\"/><DETAIL UNIT=\"1\" RELATIV=\"0\"/></CONFIGVERIFY>" + UserLimits + "</VERIFIER>", d =>
+                {
+                    TabControl tabs = Find<TabControl>(d, "tabControlConfig");
+                    tabs.SelectedIndex = 1;
+                    tabs.SelectedIndex = 0;
+                    Find<CheckBox>(d, "checkUnitMil").Checked = false;
+                    tabs.SelectedIndex = 1;
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    d.ValidateChildren();
+                });
+            Assert.Equal(25400m, decimal.Parse(evaluation.SelectSingleNode("//BAR/@ERRMAX").Value, System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal("8", evaluation.SelectSingleNode("//EC/@MASK").Value);
+        }
     
         [Fact]
         public void SymbologyOrderAndASymbologysSettingsAndTheEvaluationPagesAreWrittenBack()
