@@ -93,12 +93,10 @@ namespace Verifier.Controls
                 {
                     this.components.Dispose();
                 }
-                // The view drops the result, which the owner document returned in Reload, and
-                // disposes the images it holds.
+                // The view drops the result and its scan image, which the owner document returned
+                // in Reload, and disposes the scan link images it made.
                 _scanresult = null;
 
-                if (_scanImage != null)
-                    _scanImage.Dispose();
                 _scanImage = null;
 
                 if (_scanLinkImage != null)

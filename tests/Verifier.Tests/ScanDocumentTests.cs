@@ -347,6 +347,24 @@ namespace Verifier.Tests
             Assert.Equal(12f, bar.WarningMax);
         }
 
+        // A cross-row and a composite result with a scan image: the image is the document's, so
+        // its text view leaves it usable when the view is disposed.
+        [Theory]
+        [InlineData("Composite", "CompositeTextView")]
+        public void DisposedTextViewLeavesTheDocumentsScanImage(string type, string view)
+        {
+            ScanDocument document = Open("Single2D.tws", result =>
+            {
+                result["STATUS"].SetAttribute("TYPE", ((int)Enum.Parse(typeof(Verifier.SymbolResult.MeasureTypes), type)).ToString());
+                result.ParentNode.Attributes["TYPE"].Value = type;
+                result.InnerXml += "<SCAN><HEADER NUMBER='0'/><DATA TYPE='Image' BITPERVALUE='8' WIDTH='2' HEIGHT='2'>AAAA/w==</DATA></SCAN>";
+            });
+            MenuItem("menuDocumentViewText").PerformClick();
+            Assert.Equal(view, document.View.GetType().Name);
+            ((Control)document.View).Dispose();
+            Assert.Equal(2, document.ScanResultMapping.ScanImage.Width);
+        }
+
         [Fact]
         public void CommentDialogEditsTheComment()
         {
