@@ -288,13 +288,10 @@ namespace Verifier.Controls
                this.components.Dispose();
             }
 
-            // The result is taken from the owning document, so the view only drops it.
+            // The result and its scan image are taken from the owning document, so the view only
+            // drops them.
             _scanresult = null;
 
-            if (_scanImage != null)
-            {
-               _scanImage.Dispose();
-            }
             _scanImage = null;
 
             if (_scanLinkImage != null)
@@ -3616,7 +3613,7 @@ namespace Verifier.Controls
 
          ReloadTitel();
 
-         // The scan image is a reference taken from the result. Dispose releases it together with
+         // The scan image is a reference taken from the result. Dispose only drops it, as it does
          // the result.
          _scanImage = _scanresult.ScanImage;
          _contactString = CreateContact(OwnerDocument.Administrative, true, true, true);

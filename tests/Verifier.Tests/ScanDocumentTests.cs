@@ -350,6 +350,7 @@ namespace Verifier.Tests
         // A cross-row and a composite result with a scan image: the image is the document's, so
         // its text view leaves it usable when the view is disposed.
         [Theory]
+        [InlineData("CrossRowStacked", "CrossRowTextView")]
         [InlineData("Composite", "CompositeTextView")]
         public void DisposedTextViewLeavesTheDocumentsScanImage(string type, string view)
         {
