@@ -39,6 +39,14 @@ namespace Ixberel.Drawing.Overlay
         }
 
         /// <summary>
+        /// Determines whether the last hit test hit the box.
+        /// </summary>
+        public override bool Hit
+        {
+            get { return _hit; }
+        }
+
+        /// <summary>
         /// width of the boundingbox
         /// </summary>
         public float Width
