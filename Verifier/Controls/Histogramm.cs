@@ -801,6 +801,12 @@ namespace Verifier.Controls
                 {
                     Pego1.PeData.Y[0, i] = NoData;
                 }
+                // The bars, labels and lines of the previous curve are removed as well.
+                Pego1.PeAnnotation.Graph.X.Clear();
+                Pego1.PeAnnotation.Graph.Y.Clear();
+                Pego1.PeAnnotation.Graph.Type.Clear();
+                Pego1.PeAnnotation.Graph.Color.Clear();
+                Pego1.PeAnnotation.Graph.Text.Clear();
             }
 
             return ret;
