@@ -197,8 +197,7 @@ namespace Verifier.Controls
                                 string sError = response.DocumentElement["CALIBRATERESULT"].Attributes["RESULT"].Value;
                                 // RESULT is read as an unsigned 32-bit code so that high flag bits
                                 // fit. A missing or negative value lands in the catch below as
-                                // "Unknown error", but errorResult stays 0. The step chaining
-                                // further down then treats the step as successful.
+                                // "Unknown error", and the step counts as failed.
                                 errorResult = uint.Parse(sError);
                                 if (errorResult == 0)
                                 {
@@ -258,6 +257,7 @@ namespace Verifier.Controls
                             catch (Exception)
                             {
                                 calibrationProgressError = -1;
+                                errorResult = uint.MaxValue;
                                 ResultData = @"Unknown error";
 
                             }

@@ -28,6 +28,8 @@ namespace MorpheusDeviceStub
         public string ResultFile;
         public string StoreDir;
         public string Responsible = "";
+        /// <summary>The RESULT of each finished calibration: 0, or the device's error code.</summary>
+        public string CalibrationResult = "0";
 
         public readonly List<StubUser> Users = new List<StubUser>();
         public bool UserListDeactivated = true;
@@ -58,6 +60,7 @@ namespace MorpheusDeviceStub
                     case "--port": s.Port = int.Parse(next()); break;
                     case "--udp": s.UdpPort = int.Parse(next()); break;
                     case "--serial": s.SerialNumber = next(); break;
+                    case "--calibresult": s.CalibrationResult = next(); break;
                     case "--password": s.DevicePassword = next(); break;
                     case "--result": s.ResultFile = next(); break;
                     case "--store": s.StoreDir = next(); break;

@@ -50,11 +50,11 @@ namespace MorpheusDeviceStub
 
             XmlElement entry = _state.AddCalibLogEntry("CALIBRATION");
             entry.SetAttribute("TYPE", type);
-            entry.SetAttribute("RESULT", "0");
+            entry.SetAttribute("RESULT", _state.CalibrationResult);
             if (head?["CALIBRATE"] != null)
                 entry.AppendChild(entry.OwnerDocument.ImportNode(head["CALIBRATE"], true));
 
-            XmlDocument doc = Doc("CALIBRATERESULT", "STATUS", "Finished", "RESULT", "0");
+            XmlDocument doc = Doc("CALIBRATERESULT", "STATUS", "Finished", "RESULT", _state.CalibrationResult);
             if (type.Length > 0)
                 doc.DocumentElement["CALIBRATERESULT"].SetAttribute("TYPE", type);
             Send(Cmd.CalibrateResult, doc);

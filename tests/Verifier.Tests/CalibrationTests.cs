@@ -77,6 +77,24 @@ namespace Verifier.Tests
             Assert.StartsWith("  CANCELADJUST", lines[5]);
         }
 
+        // A calibration the device ends with an error code the program does not know (here one
+        // with the high bit, written signed) is shown as failed, and the wizard does not go on.
+        [Fact]
+        public void ACalibrationFinishedWithAnUnknownErrorEndsTheWizard()
+        {
+            const string LD4 = "0030.202.000-00001-0";
+            _session.StartDevice("--serial " + LD4 + " --calibresult -2147483643", Result, DeviceConfig.Replace("TYPE='DevLD3'", "TYPE='DevLD4'"));
+            MorpheusDeviceDocument session = _session.Connect(LD4);
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            _session.When<CalibrateDeviceDialog>(white => Click(white, "buttonOK"));
+            _session.Command(session, "Calibrate");
+            Func<CalibrateProgressDialog> progress = () => Application.OpenForms.OfType<CalibrateProgressDialog>().FirstOrDefault(d => d.Visible && d.IsResult);
+            Assert.True(Until(() => progress() != null));
+            Assert.Equal(-1, progress().IsError);
+            Assert.False(Until(() => Application.OpenForms.OfType<CalibrateDeviceDialog>().Any(d => d.Visible), 2000));
+            _session.Check();
+        }
+
         // The stand-in as it starts by default (its own serial and configuration): the wizard's
         // white and black calibration is its only step, and the wizard ends after it.
         [Fact]
