@@ -292,9 +292,9 @@ namespace Verifier.Controls
                             {
                                 if(this._calibrateDialog.CalibrationType.CompareTo("Metric2D")==0 && this.Device.SWVersion < new Version("1.0.15.0"))
                                     
-                                    return; 
-                                
-                                this.morpheusDevice.Send(CommandType.Calibrate, this._calibrateDialog.Config);
+                                    this._pendingCommands.Remove(PendingCommandTypes.IsCalibrating);
+                                else
+                                    this.morpheusDevice.Send(CommandType.Calibrate, this._calibrateDialog.Config);
                             }
                                                          
 

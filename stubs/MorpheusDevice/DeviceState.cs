@@ -60,6 +60,7 @@ namespace MorpheusDeviceStub
                     case "--port": s.Port = int.Parse(next()); break;
                     case "--udp": s.UdpPort = int.Parse(next()); break;
                     case "--serial": s.SerialNumber = next(); break;
+                    case "--version": s.Version = next(); break;
                     case "--calibresult": s.CalibrationResult = next(); break;
                     case "--password": s.DevicePassword = next(); break;
                     case "--result": s.ResultFile = next(); break;

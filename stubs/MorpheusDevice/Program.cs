@@ -5,7 +5,7 @@
 //
 //   mono MorpheusDeviceStub.exe [--port 10051] [--udp 10049|0] [--result symbolresult.xml]
 //        [--config config.xml] [--users users.xml] [--password PWD] [--store DIR]
-//        [--serial SERIALNO] [--calibresult 0]
+//        [--serial SERIALNO] [--version 1.0.25.0] [--calibresult 0]
 using System;
 using System.IO;
 using System.Net;

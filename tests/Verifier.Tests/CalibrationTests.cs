@@ -95,6 +95,39 @@ namespace Verifier.Tests
             _session.Check();
         }
 
+        // On an MLV cube with firmware older than 1.0.15 the scale (Metric2D) adjustment picked in
+        // the wizard is not sent; the wizard ends, and the next calibration opens a new dialog.
+        [Fact]
+        public void AScaleAdjustmentOnOldFirmwareEndsTheWizardAndTheNextCalibrationStarts()
+        {
+            const string Cube = "0030.035.000-00001-0";
+            _session.StartDevice("--serial " + Cube + " --version 1.0.10.0", Result, DeviceConfig.Replace("TYPE='DevLD3' APERTURE='6'>",
+                "TYPE='DevMLVCube' APERTURE='6'><CALIBDATES LED='1' LEDPOWER='50'/><CALIBRATE WHITE='800' LIGHTGREY='600' DARKGREY='300' BLACK='50'/>"));
+            MorpheusDeviceDocument session = _session.Connect(Cube);
+            Assert.True(Until(() => session.IsDeviceBusy == 0 && session.Opened));
+            while (_session._kept.TryDequeue(out string _)) { }
+            _session.When<CalibrateDeviceDialog>(d =>
+            {
+                TabControl tabs = Find<TabControl>(d, "tabControlCalibration");
+                if (tabs.Visible)
+                    tabs.SelectedTab = tabs.TabPages["tabPageScaleCalibration"];
+                Click(d, "buttonOK");
+            });
+            _session.Command(session, "Calibrate");
+            Assert.True(Until(() => Application.OpenForms.OfType<CalibrateDeviceDialog>().Any()));
+            Assert.True(Until(() => !Application.OpenForms.OfType<CalibrateDeviceDialog>().Any()));
+            bool shown = false;
+            _session.When<CalibrateDeviceDialog>(d =>
+            {
+                shown = true;
+                Click(d, "buttonCancel");
+            });
+            _session.Command(session, "Calibrate");
+            Assert.True(Until(() => shown));
+            _session.Check();
+            Assert.DoesNotContain(_session._kept, k => k == "Kept CONFIGDEVICE");
+        }
+
         // The stand-in as it starts by default (its own serial and configuration): the wizard's
         // white and black calibration is its only step, and the wizard ends after it.
         [Fact]
