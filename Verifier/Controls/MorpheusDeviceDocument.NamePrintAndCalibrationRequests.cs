@@ -590,8 +590,8 @@ namespace Verifier.Controls
                         
                         XmlDocument xmlCommand = new XmlDocument();
                         xmlCommand.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><VERIFIER/>");
-                        // The changed rights are sent under the GET settings command name, and the
-                        // SET acknowledgement is awaited.
+                        // The changed rights are sent as the CONFIGCONTROL node with the SET command,
+                        // and its acknowledgement is awaited.
                         if (SettingFile.ReplaceNode(((CommandType)(CommandType.ConfigControl)).ToString().ToUpper(), _config.DocumentElement, xmlCommand.DocumentElement))
                         {
                             morpheusDevice.Send(CommandType.ConfigControl, xmlCommand);
