@@ -383,9 +383,9 @@ public partial class ScanDocument : DocumentBase, IDocument, IDocumentScan, IDoc
                     ret |= ViewTypes.Graphic;
                     ret |= ViewTypes.Text;
                     ret |= ViewTypes.ADB;
-                    // The structure check view is offered only when the ADB result statuses or the
-                    // structure check status include all three of Fail, Pass and Warning together,
-                    // not just any one of them.
+                    // The structure check shows in the ADB view, offered above for every result; the
+                    // test below adds it again when the ADB result or the structure check is reported
+                    // (IsParam, Calculate and Report all set, as in Result_Reported).
                     if ((this._scanresultmapping.ADBResult != null && (this._scanresultmapping.ADBResult.ResultStati & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
                             == (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
                         || (this._scanresultmapping.StructureCheck != null && (this._scanresultmapping.StructureCheck.CheckStatus & (ResultStatus.IsParam | ResultStatus.Calculate | ResultStatus.Report))
