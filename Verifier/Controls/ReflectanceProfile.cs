@@ -50,6 +50,7 @@ namespace Verifier.Controls
                 if(value == null)
                 {
                     _data = new ArrayList();
+                    Invalidate();
                     return;
                 }
                 // The min and max are taken only from the new list, and every element must be a
@@ -63,6 +64,13 @@ namespace Verifier.Controls
                     if(p.Y<_ymin) _ymin = p.Y;
                     if(p.Y>_ymax)_ymax = p.Y;
                 }
+                // The scales follow the new data at once, as OnSizeChanged sets them.
+                if(_data.Count > 0)
+                {
+                    _xscale = (this.Width - 30f) / (_data.Count-1);
+                    _yscale = (float)((this.Height - 30f) / _ymax);
+                }
+                Invalidate();
             }
         }
         /// <summary>
@@ -81,7 +89,12 @@ namespace Verifier.Controls
         public double MaxValue
         {
             get{ return _ymax; }
-            set{ _ymax = value; }
+            set
+            {
+                _ymax = value;
+                if(_data.Count > 0) _yscale = (float)((this.Height - 30f) / _ymax);
+                Invalidate();
+            }
         }
         /// <summary>
         /// Rate der Tick-Lines
@@ -169,9 +182,9 @@ namespace Verifier.Controls
             base.OnSizeChanged (e);
             if(_data != null && _data.Count > 0)
             {
-                // The scales are recomputed only on resize, so a new Data or MaxValue takes effect
-                // after the next size change. Example: width 425 with 101 points gives 395 / 100 =
-                // 3.95 px per point. Height 250 with _ymax 100 gives 220 / 100 = 2.2.
+                // The Data and MaxValue setters compute the scales the same way. Example: width 425
+                // with 101 points gives 395 / 100 = 3.95 px per point. Height 250 with _ymax 100
+                // gives 220 / 100 = 2.2.
                 _xscale = (this.Width - 30f) / (_data.Count-1);		// X-Skalierungsfaktor
                 _yscale = (float)((this.Height - 30f) / _ymax);		// Y-Skalierungsfaktor
             }
