@@ -1064,7 +1064,7 @@ namespace Verifier.Device
                 }
                 try
                 {
-                    number = sr.AverageBar.Value;
+                    number = sr.Bar.Max;
                     value = (int)number;
                     keys.Add("Param_BarMax_Val");
                     values.Add(value.ToString());

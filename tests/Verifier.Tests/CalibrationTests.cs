@@ -183,7 +183,8 @@ namespace Verifier.Tests
             MorpheusDeviceDocument session = Connect(result:
                 "<VERIFIER><SYMBOLRESULT><VALUEBASES GRADE='10' REFLEXION='2' METRIC='1000'/><STATUS TYPE='1'/>" +
                 "<DECODE STATUS='127' GRADE='40'><ID>110</ID><HUMANREAD>4008654123454</HUMANREAD></DECODE><GRADE NOMINAL='15' ACTUAL='40' ACTUALSTRING='4.0'/>" +
-                "<SC STATUS='127' VAL='150' VALUEBASE='2' GRADE='40' MIN='10' MAX='160'/><ZMODULE STATUS='19' VAL='330000' VALUEBASE='1000'/></SYMBOLRESULT></VERIFIER>");
+                "<SC STATUS='127' VAL='150' VALUEBASE='2' GRADE='40' MIN='10' MAX='160'/><ZMODULE STATUS='19' VAL='330000' VALUEBASE='1000'/>" +
+                "<BAR STATUS='127' MIN='-12000' MAX='15000' VALUEBASE='1000'/><MEAN STATUS='127' VAL='3000' VALUEBASE='1000'/></SYMBOLRESULT></VERIFIER>");
             bool answered = false;
             _session.When<GenerateCalibReferenceDialog>(d =>
             {
@@ -206,6 +207,9 @@ namespace Verifier.Tests
                 text = reader.ReadToEnd();
             Assert.Contains("Serial number: C-17", text);
             Assert.Contains("SC: 75 (67 - 83)", text);
+            // The largest bar deviation is reported as the maximum, not the mean again.
+            Assert.Contains("Mean bar deviation: 3 (-2 - 8)", text);
+            Assert.Contains("Max. bar deviation: 15 (0 - 30)", text);
         }
 
         // The static IXRORIO measure shows the value the device measures.
