@@ -627,6 +627,12 @@ namespace Verifier.Device
                 // append instructions to export to STORAGE
                 XmlNode jobN = _actualJob.DocumentElement.SelectSingleNode("JOB");
 
+                // The imported configuration, if any, goes into every job.
+                if (_configXml != null && !SettingFile.ReplaceNode("CONFIG", _configXml.DocumentElement, jobN))
+                {
+                    return;
+                }
+
                 // storage and instruction attributes are provided by user
                 XmlNode instrNod = _actualJob.CreateElement("INSTRUCTIONS");
                 if (instrNod != null)

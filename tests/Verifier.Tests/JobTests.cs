@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -178,6 +180,45 @@ namespace Verifier.Tests
             Assert.Null(failure);
             Assert.True(File.Exists(Path.Combine(jobs, "a.twj")));
             Assert.Empty(Directory.GetDirectories(jobs));
+        }
+
+        [Fact]
+        public void AnImportedConfigurationGoesIntoTheJobsConvertedFromImages()
+        {
+            string jobs = Path.Combine(_folder, "Jobs"), images = Path.Combine(_folder, "Images");
+            Directory.CreateDirectory(jobs);
+            Directory.CreateDirectory(images);
+            using (Bitmap image = new Bitmap(40, 10, PixelFormat.Format8bppIndexed))
+                image.Save(Path.Combine(images, "1.png"), ImageFormat.Png);
+            string config = Path.Combine(_folder, "config.twj");
+            File.WriteAllText(config, "<VERIFIER><JOB><CONFIG><CONFIGVERIFY LEVEL=\"7\"/></CONFIG></JOB></VERIFIER>");
+            Exception failure = null;
+
+            WithJobDialog(jobs, dialog =>
+            {
+                // The user picks the configuration in the file dialog, then converts; the messages
+                // after each step are closed.
+                using (DeviceSessionTests.Answer<Form>(f => f.Name == "ConvertPNGToTWJDialog", f =>
+                {
+                    Find<TextBox>(f, "textBoxPNGDirectory").Text = images;
+                    int seen = 0;
+                    DeviceSessionTests.Answer<Form>(g => g.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm" && ++seen > 3, g =>
+                    {
+                        Control[] controls = DeviceSessionTests.All(g).ToArray();
+                        controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = config;
+                        DeviceSessionTests.Press(controls.OfType<Button>().Single(b => b.Text == "Open"));
+                    }, ex => failure = ex);
+                    DeviceSessionTests.Answer<Form>(g => g.GetType().Name == "MessageBoxForm", g => g.Close(), ex => failure = ex);
+                    DeviceSessionTests.Click(f, "buttonSearchConfig");
+                    Assert.Equal(config, Find<TextBox>(f, "textBoxConfiguration").Text);
+                    DeviceSessionTests.Answer<Form>(g => g.GetType().Name == "MessageBoxForm", g => g.Close(), ex => failure = ex);
+                    DeviceSessionTests.Click(f, "buttonConvert");
+                }, ex => failure = ex))
+                    Find<Button>(dialog, "buttonConvertPNGToJob").PerformClick();
+            });
+
+            Assert.Null(failure);
+            Assert.Equal("7", LoadJob(Path.Combine(jobs, "1.png.twj")).SelectSingleNode("CONFIG/CONFIGVERIFY/@LEVEL")?.Value);
         }
 
         private static XmlElement LoadJob(string file)
