@@ -172,8 +172,8 @@ namespace Verifier.Device
 			}
 			Localizator.Translate(this);
 			System.Xml.XmlNode xmlNode2 = null;
-			// The position of each evaluation item is the value written to the ANSI attribute on
-			// OK. Optional standards are appended only when their flag is set.
+			// The ANSI attribute stores 0 = ISO 2000, 1 = ANSI, 2 = GB/T and 3 = ISO 2016. Optional
+			// standards are appended only when their flag is set.
 			this.comboBoxEvaluationType.Items.Clear();
 			this.comboBoxEvaluationType.Items.Add("ISO/IEC 15416:2000");
 			this.comboBoxEvaluationType.Items.Add("ANSI X3.182");
@@ -243,15 +243,15 @@ namespace Verifier.Device
 					{
 						this.comboBoxEvaluationType.SelectedIndex = 1;
 					}
-					// Indices 2 and 3 are chosen only when the matching optional item was added
+					// Values 2 and 3 are chosen only when the matching optional item was added
 					// above.
 					if (gbtAvailable && xmlNode2.Attributes["ANSI"].Value == "2")
 					{
-						this.comboBoxEvaluationType.SelectedIndex = 2;
+						this.comboBoxEvaluationType.SelectedItem = "GB/T 14258-2003";
 					}
 					if (iso2016Available && xmlNode2.Attributes["ANSI"].Value == "3")
 					{
-						this.comboBoxEvaluationType.SelectedIndex = 3;
+						this.comboBoxEvaluationType.SelectedItem = "ISO/IEC 15416:2016";
 					}
 				}
 				catch
@@ -713,7 +713,7 @@ namespace Verifier.Device
 			{
 				try
 				{
-					xmlNode.Attributes["ANSI"].Value = this.comboBoxEvaluationType.SelectedIndex.ToString();
+					xmlNode.Attributes["ANSI"].Value = "ISO/IEC 15416:2016".Equals(this.comboBoxEvaluationType.SelectedItem) ? "3" : this.comboBoxEvaluationType.SelectedIndex.ToString();
 				}
 				catch
 				{
@@ -978,7 +978,7 @@ namespace Verifier.Device
 				}
 				else
 				{
-					result = "OFF";
+					result = "Off";
 					Localizator.Translate("SymbolResult.Text.ConfigParameterOff", ref result);
 				}
 			}

@@ -161,7 +161,7 @@ namespace Verifier.Device
 		public static string GetActionFromXml(string xmlaction)
 		{
 			// This is the reverse of SetActionToXml: "127" is ON (index 0) and "123" is Display
-			// (index 1). Every other value, including "1", reads as OFF. The result is translated
+			// (index 1). Every other value, including "1", reads as Off. The result is translated
 			// text. It only selects a combo item if that combo was filled with the same
 			// translation keys.
 			string translatedaction="";
@@ -181,7 +181,7 @@ namespace Verifier.Device
 			}
             else
             {
-                translatedaction = "OFF";
+                translatedaction = "Off";
                 Ixberel.IO.Localization.Localizator.Translate("SymbolResult.Text.ConfigParameterOff", ref translatedaction);
            }
             return translatedaction;

@@ -199,11 +199,11 @@ namespace Verifier.Device
 					// above.
 					if (bGBT && xn.Attributes["ANSI"].Value == "2")
 					{
-						this.comboBoxEvaluationType.SelectedIndex = 2;
+						this.comboBoxEvaluationType.SelectedItem = "GB/T 14258-2003";
 					}
 					if (bISO2016 && xn.Attributes["ANSI"].Value == "3")
 					{
-						this.comboBoxEvaluationType.SelectedIndex = 3;
+						this.comboBoxEvaluationType.SelectedItem = "ISO/IEC 15416:2016";
 					}
 				}
 				catch
@@ -474,8 +474,9 @@ namespace Verifier.Device
 					try
 					{
 						// Assigned directly, so an absent ANSI attribute throws, the exception is
-						// caught and nothing is written. The stored value is the 1D combo index.
-						xn.Attributes["ANSI"].Value = comboBoxEvaluationType.SelectedIndex.ToString();
+						// caught and nothing is written. The stored value is the 1D combo index,
+						// except ISO 2016, which is always 3.
+						xn.Attributes["ANSI"].Value = "ISO/IEC 15416:2016".Equals(comboBoxEvaluationType.SelectedItem) ? "3" : comboBoxEvaluationType.SelectedIndex.ToString();
 					}
 					catch
 					{

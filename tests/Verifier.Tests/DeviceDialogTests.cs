@@ -286,6 +286,51 @@ namespace Verifier.Tests
             Assert.Equal(25400m, decimal.Parse(evaluation.SelectSingleNode("//BAR/@ERRMAX").Value, System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal("8", evaluation.SelectSingleNode("//EC/@MASK").Value);
         }
+
+        // SC is on and EC off; moving from SC to EC shows EC as Off and leaves it off.
+        [Fact]
+        public void AParameterThatIsOffStaysOffAfterOneThatIsOnInTheSpecAndDetailedPages()
+        {
+            const string actions = "<CONFIGCODESPEC><NOMINAL GRADE=\"25\"/><SC ACTION=\"127\" ERRMAX=\"200\" ERRMIN=\"80\" MASK=\"0\"/>" +
+                "<EC ACTION=\"1\" ERRMAX=\"180\" ERRMIN=\"60\" MASK=\"0\"/></CONFIGCODESPEC>";
+            XmlDocument codeSpec = Edit(new ConfigCodeSpecDialog(),
+                "<VERIFIER>" + actions + "<CONFIGVERIFY><GENERAL ANSI=\"0\"/><DETAIL RELATIV=\"1\" ROUNDING=\"1\"/></CONFIGVERIFY></VERIFIER>", d =>
+                {
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    Assert.Equal("Off", Find<ComboBox>(d, "comboBoxAction").SelectedItem);
+                });
+            Assert.Equal(new[] { "127", "1" }, new[] { codeSpec.SelectSingleNode("//SC/@ACTION").Value, codeSpec.SelectSingleNode("//EC/@ACTION").Value });
+
+            XmlDocument evaluation = Edit(new ConfigEvaluationDialog { IsDetailed = true },
+                "<VERIFIER><CONFIGVERIFY><GENERAL ANSI=\"0\" USESYMBOLOGYMODSIZEACTION=\"0\"/><DETAIL UNIT=\"0\" RELATIV=\"1\"/></CONFIGVERIFY>" + actions + "</VERIFIER>", d =>
+                {
+                    Find<TabControl>(d, "tabControlConfig").SelectedIndex = 1;
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "SC");
+                    Find<TreeView>(d, "treeViewParameters").SelectedNode = Node(d, "EC");
+                    Assert.Equal("Off", Find<ComboBox>(d, "comboBoxAction").SelectedItem);
+                    d.ValidateChildren();
+                });
+            Assert.Equal(new[] { "127", "1" }, new[] { evaluation.SelectSingleNode("//SC/@ACTION").Value, evaluation.SelectSingleNode("//EC/@ACTION").Value });
+        }
+
+        // Without GB/T the 2016 standard is the third item, yet it reads and writes code 3.
+        [Fact]
+        public void TheIso2016StandardKeepsItsCodeWhenGbtIsNotOffered()
+        {
+            const string general = "<VERIFIER><CONFIGVERIFY><GENERAL ANSI=\"3\" ISO15416_2016=\"1\" USESYMBOLOGYMODSIZEACTION=\"0\"/><DETAIL UNIT=\"0\" RELATIV=\"1\" ROUNDING=\"1\"/></CONFIGVERIFY>" +
+                "<CONFIGCODESPEC><NOMINAL GRADE=\"25\"/></CONFIGCODESPEC></VERIFIER>";
+            XmlDocument codeSpec = Edit(new ConfigCodeSpecDialog(), general, d =>
+                Assert.Equal("ISO/IEC 15416:2016", Find<ComboBox>(d, "comboBoxEvaluationType").SelectedItem));
+            Assert.Equal("3", codeSpec.SelectSingleNode("//GENERAL/@ANSI").Value);
+
+            XmlDocument evaluation = Edit(new ConfigEvaluationDialog(), general, d =>
+            {
+                Assert.Equal("ISO/IEC 15416:2016", Find<ComboBox>(d, "comboBoxEvaluationType").SelectedItem);
+                d.ValidateChildren();
+            });
+            Assert.Equal("3", evaluation.SelectSingleNode("//GENERAL/@ANSI").Value);
+        }
     
         [Fact]
         public void SymbologyOrderAndASymbologysSettingsAndTheEvaluationPagesAreWrittenBack()
